@@ -1,0 +1,34 @@
+using System;
+using System.Collections.Generic;
+using Microsoft.FSharp.Core;
+
+namespace DevExpress.SolriNex.Formatting.Core
+{
+	[CompilationMapping(SourceConstructFlags.Module),
+	Serializable]
+	public class BlankLinesOptionsRepository
+	{
+		internal static IDictionary<string, string> nameToPreviewRepository;
+
+
+        /// <summary>
+        /// Returns null for a name with no entry instead of throwing, so callers must check for
+        /// null.
+        /// </summary>
+        public static string GetPreviewCode(string name)
+        {
+            string previewString = null;
+            bool result = nameToPreviewRepository.TryGetValue(name, out previewString);
+            string previewString1 = previewString;
+            if (result)
+            {
+                return previewString1;
+            }
+            else
+            {
+                return null;
+            }
+
+        }
+    }
+}
