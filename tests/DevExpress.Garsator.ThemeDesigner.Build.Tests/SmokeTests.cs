@@ -1,0 +1,8 @@
+using Xunit;
+
+namespace DevExpress.Garsator.ThemeDesigner.Build.Tests {
+    public class SmokeTests {
+        [Fact]
+        public void Placeholder() { Assert.True(true); }
+    }
+}
