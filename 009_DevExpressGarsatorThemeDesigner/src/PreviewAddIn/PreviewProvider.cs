@@ -1,4 +1,5 @@
 using System;
+using System.AddIn;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
@@ -60,7 +61,7 @@ namespace DevExpress.Garsator.ThemeDesigner.PreviewAddIn {
 
         public void ShowComplexPreview() {
             CurrentDispatcher?.BeginInvoke(DispatcherPriority.Normal, new Action(() => {
-                if(AddinStatus == AddinStatus.Uninitialized) {
+                if(AddinStatus == AddinStatus.NotInitialized) {
                     Host.AddinException("Addin is not initialized.", new InvalidOperationException());
                     return;
                 }
