@@ -218,6 +218,8 @@ namespace DevExpress.Garsator.ThemeDesigner.PreviewAddIn {
                                             "You can find it at: " + AddinLogLocation + Environment.NewLine);
                     }
 
+                    if(simulateAddinInitializeException)
+                        throw new InvalidOperationException("Simulated add-in initialize exception.");
                     CreatePreviewManager();
                     Host.AddinInitialized();
                     AddinStatus = AddinStatus.Initialized;
@@ -277,6 +279,8 @@ namespace DevExpress.Garsator.ThemeDesigner.PreviewAddIn {
 
                 try {
                     Host.PreviewInitializing(preview);
+                    if(simulatePreviewInitializeException)
+                        throw new InvalidOperationException("Simulated preview initialize exception.");
                     CloseUnregisteredWindows();
 
                     // The old preview is detached from the previous HwndSource before a new window
@@ -457,10 +461,14 @@ namespace DevExpress.Garsator.ThemeDesigner.PreviewAddIn {
             Host.PreviewLoaded(preview, Handle);
         }
 
-        void IPreviewProviderTests.BeginSimulateAddinInitializeException() { }
-        void IPreviewProviderTests.EndSimulateAddinInitializeException() { }
-        void IPreviewProviderTests.BeginSimulatePreviewInitializeException() { }
-        void IPreviewProviderTests.EndSimulatePreviewInitializeException() { }
+        // The test hooks: between Begin and End, Initialize and SelectPreview fail as if loading had
+        // thrown, down their own error paths.
+        bool simulateAddinInitializeException;
+        bool simulatePreviewInitializeException;
+        void IPreviewProviderTests.BeginSimulateAddinInitializeException() { simulateAddinInitializeException = true; }
+        void IPreviewProviderTests.EndSimulateAddinInitializeException() { simulateAddinInitializeException = false; }
+        void IPreviewProviderTests.BeginSimulatePreviewInitializeException() { simulatePreviewInitializeException = true; }
+        void IPreviewProviderTests.EndSimulatePreviewInitializeException() { simulatePreviewInitializeException = false; }
 
         public void PreviewZoomChanged(int level) {
             Host.PreviewZoomChanged(level);

@@ -113,7 +113,7 @@ namespace DevExpress.Garsator.ThemeDesigner.PreviewAddIn {
 
         #region loading Preview
 
-        private static Tuple<bool, string> GetDemoPath(string binPath, string assemblyVersion) {
+        internal static Tuple<bool, string> GetDemoPath(string binPath, string assemblyVersion) {
             // The fallback demo folder sits two directories above binPath.
             var root = Path.GetFullPath(Path.Combine(binPath, @"..\.."));
             var docs = Environment
