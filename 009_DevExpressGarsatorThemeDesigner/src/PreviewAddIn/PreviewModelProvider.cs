@@ -49,13 +49,20 @@ namespace DevExpress.Garsator.ThemeDesigner.PreviewAddIn {
         /// for in the installed demos, or else beside the assemblies; with neither this throws.
         /// </summary>
         public string GetDemos() {
-            DataDirectoryHelperRuntimeWrapper.DataPath = PreviewViewModel.GetDemoPath(assembliesDirectory, dxVersion).Item2;
+            var demoPath = PreviewViewModel.GetDemoPath(assembliesDirectory, dxVersion).Item2;
             return RunInsideSTA(() => {
-                var data = new DemoBaseControlDataRuntimeWrapper("WPF", null, new DataLoaderActionsRuntimeWrapper());
-                return new XElement("Demos", data.Products.Select(product => Group(product.Name, product.DisplayName,
+                return new XElement("Demos", GetDemoProducts(demoPath).Select(product => Group(product.Name, product.DisplayName,
                     product.Modules.Select(m => m.WpfModule).Where(m => m != null && m.AllowSwitchingThemes)
                         .Select(m => Preview(m.Name, m.DisplayName, false))))).ToString();
             });
+        }
+
+        /// <summary>
+        /// The demos' products, their data looked for in the demos' folder.
+        /// </summary>
+        internal static IEnumerable<ProductDescriptionRuntimeWrapper> GetDemoProducts(string demoPath) {
+            DataDirectoryHelperRuntimeWrapper.DataPath = demoPath;
+            return new DemoBaseControlDataRuntimeWrapper("WPF", null, new DataLoaderActionsRuntimeWrapper()).Products;
         }
 
         static XElement Group(string id, string name, IEnumerable<XElement> previews) {

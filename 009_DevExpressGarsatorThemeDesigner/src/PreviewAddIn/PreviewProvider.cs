@@ -314,7 +314,13 @@ namespace DevExpress.Garsator.ThemeDesigner.PreviewAddIn {
             }));
         }
 
+        /// <summary>
+        /// The windows the last preview opened (its dialogs, the complex preview) close with it;
+        /// the preview's own window is an HwndSource, not one of them.
+        /// </summary>
         private void CloseUnregisteredWindows() {
+            foreach(var window in Application.Current.Windows.Cast<Window>().ToList())
+                window.Close();
         }
 
         static Assembly CurrentDomainAssemblyResolve(object sender, ResolveEventArgs args) {

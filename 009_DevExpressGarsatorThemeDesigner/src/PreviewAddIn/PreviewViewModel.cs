@@ -142,6 +142,8 @@ namespace DevExpress.Garsator.ThemeDesigner.PreviewAddIn {
         }
 
         private UserControl GetPreviewControl(FrameworkElement prev) {
+            if (this.SelectedPreview.IsDemo)
+                return this.GetDemoControl();
             var loader = this.Manager;
             // First throws if the manager has no group and preview matching the selected ids.
             return loader.Groups
@@ -150,6 +152,23 @@ namespace DevExpress.Garsator.ThemeDesigner.PreviewAddIn {
                         .Where(a => a.p.Header == this.SelectedPreview.NameId)
                             .Select(a => a.p.Control)
                             .First();
+        }
+
+        /// <summary>
+        /// A demo is a module of a product, as the catalogue lists them. Its control comes from the
+        /// demo's own assembly, made the entry assembly first, since a demo finds its resources
+        /// through it.
+        /// </summary>
+        private UserControl GetDemoControl() {
+            var demoPath = GetDemoPath(this.Provider.Host.BinFolder, this.Provider.Host.AssemblyVersion).Item2;
+            var module = PreviewModelProvider.GetDemoProducts(demoPath)
+                .Where(p => p.Name == this.SelectedPreview.GroupId)
+                .SelectMany(p => p.Modules)
+                .First(m => m.WpfModule != null && m.WpfModule.Name == this.SelectedPreview.NameId);
+            var assemblyPath = new[] { ".exe", ".dll" }.Select(extension => Path.Combine(demoPath, module.DemoAssemblyName + extension)).First(System.IO.File.Exists);
+            var assembly = Assembly.LoadFrom(assemblyPath);
+            this.ChangeEntryAssembly(assembly);
+            return (UserControl)Activator.CreateInstance(assembly.GetType(module.WpfModule.Type, true));
         }
 
         #endregion loading Preview
