@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Linq.Expressions;
 using System.Reflection;
+using System.Runtime.CompilerServices;
 using System.Runtime.ExceptionServices;
 
 namespace DevExpress.Garsator.ThemeDesigner.PreviewManagerWrappers {
@@ -25,8 +26,10 @@ namespace DevExpress.Garsator.ThemeDesigner.PreviewManagerWrappers {
         public static Type UnpackWrappedType(Type type) {
             if(!typeof(IWrapper).IsAssignableFrom(type))
                 return type;
+            // The wrapper's static constructor resolves the type; a derived wrapper sets the field
+            // of its base.
+            RuntimeHelpers.RunClassConstructor(type.TypeHandle);
             var field = type.GetField("__type", BindingFlags.NonPublic | BindingFlags.Static | BindingFlags.FlattenHierarchy);
-            // Reading the field runs the wrapper's static constructor, which resolves the type.
             return (Type)field.GetValue(null);
         }
 
