@@ -401,7 +401,7 @@ namespace DevExpress.Garsator.Accordion {
 		void DataController_HierarchyChanged(object sender, HierarchyChangedEventArgs e) {
 			if(filterProvider.HasFilter) {
 				if(this.IsUnboundMode() || !e.IsRootItemsChanged)
-					this.UpdateFilter(View, View.FilterPredicate);
+					UpdateFilter();
 			}
 			ValidateExpandState(false);
 			View.OnHierarchyChanged();
@@ -1581,7 +1581,7 @@ namespace DevExpress.Garsator.Accordion {
 					selectedContainer.Focus();
 					return;
 				}
-				if(e.KeyboardDevice.IsKeyDown(Key.Tab) && AccordionHelper.GetNavigationMode(this) == NavigationMode.Cycle) {
+				if(e.KeyboardDevice.IsKeyDown(Key.Tab) && AccordionHelper.GetNavigationMode(this) == KeyboardNavigationMode.Cycle) {
 					if(keyFromAccordion)
 						MoveFocus(new TraversalRequest(FocusNavigationDirection.Previous));
 					else

@@ -590,9 +590,9 @@ namespace DevExpress.Garsator.Accordion {
 		internal bool AllowFiltering() {
 			AccordionControl accordion = GetAccordion();
 			object item = AccordionHelper.IsUnboundMode(accordion) ? this : AccordionHelper.GetItemFromContainer(this);
-			// In unbound mode the container itself is the item to look up. Expander view mode, or
+			// In unbound mode the container itself is the item to look up. Accordion view mode, or
 			// having no accordion, always allows filtering.
-			return accordion == null || accordion.ActualViewMode == AccordionViewMode.Expander || accordion.SelectedRootItemTreeContainsItem(item);
+			return accordion == null || accordion.ActualViewMode == AccordionViewMode.Accordion || accordion.SelectedRootItemTreeContainsItem(item);
 		}
 		void RaiseItemChangedProcessingForNavigation() {
 			// Root-item selection and collapsed-click changes matter only in navigation-pane

@@ -11,7 +11,7 @@ namespace DevExpress.Garsator.Accordion {
     /// Keeps the content row plus the overflow row at a constant total height while the overflow
     /// control's splitter is being dragged.
     /// </summary>
-    public class AccordionResizeBehavior : Behavior<Grid> {
+    public class AccordionResizeBehavior : Behavior<System.Windows.Controls.Grid> {
         public static readonly DependencyProperty OverflowControlProperty = DependencyProperty.Register("OverflowControl", typeof(Control), typeof(AccordionResizeBehavior), new PropertyMetadata(null, (d, e) => ((AccordionResizeBehavior)d).OnOverflowControlChanged((Control)e.OldValue, (Control)e.NewValue)));
         private static readonly DependencyProperty ForceResizeProperty = DependencyProperty.Register("ForceResize", typeof(bool), typeof(AccordionResizeBehavior), new PropertyMetadata(false, (d, e) => ((AccordionResizeBehavior)d).OnForceResizeChanged()));
 
@@ -71,7 +71,7 @@ namespace DevExpress.Garsator.Accordion {
                 });
                 // The overflow row is resolved from the control's Grid.Row, which is read only
                 // when the control is assigned.
-                overflowControlRow = AssociatedObject.RowDefinitions[Grid.GetRow(newValue)];
+                overflowControlRow = AssociatedObject.RowDefinitions[System.Windows.Controls.Grid.GetRow(newValue)];
             }
         }
 

@@ -175,7 +175,7 @@ namespace DevExpress.Garsator.Accordion {
 			}
 			// In CategorySelect mode the newly selected container is deselected again at once, so
 			// selection never moves here.
-			if(Accordion.SelectionMode == AccordionSelectionMode.CategorySelect) {
+			if(Accordion.SelectionMode == SelectionMode.CategorySelect) {
 				var container = GetContainerFromItem(SelectedItem);
 				if(container != null)
 					container.IsSelected = false;

@@ -28,9 +28,9 @@ namespace DevExpress.Garsator.Accordion {
             // to be an AccordionItem, so the cast below throws for any other type.
             if(accordion == null || item.DataContext.IsSummaryItem(accordion)) return;
             AccordionItem accordionItem = (AccordionItem)item.DataContext;
-            // In Expand mode a click only opens children, so an entry without children has nothing
+            // In ShowItems mode a click only opens children, so an entry without children has nothing
             // to do.
-            if(accordion.CollapsedItemClickAction == CollapsedItemClickAction.Expand) {
+            if(accordion.CollapsedItemClickAction == CollapsedItemClickAction.ShowItems) {
                 SuppressHighlighting(!accordionItem.HasItems);
             }
             else {

@@ -73,10 +73,10 @@ namespace DevExpress.Mvvm.UI.ModuleInjection
             }
         }
         /// <summary>
-        /// FullExpand selects any item; other modes select a root item.
+        /// Accordion mode selects any item; other modes select a root item.
         /// </summary>
         protected virtual void OnSelectedItemChanged(object oldValue, object newValue) {
-            if(Target.ViewMode == AccordionViewMode.FullExpand)
+            if(Target.ViewMode == AccordionViewMode.Accordion)
                 Target.SelectedItem = newValue;
             else
                 Target.SelectedRootItem = newValue;
@@ -85,7 +85,7 @@ namespace DevExpress.Mvvm.UI.ModuleInjection
         void OnTargetSelectedItemChanged(object sender, AccordionSelectedItemChangedEventArgs e) {
             // Each control event is handled only in its matching view mode, so one selection
             // change is not applied twice.
-            if(Target.ViewMode != AccordionViewMode.FullExpand)
+            if(Target.ViewMode != AccordionViewMode.Accordion)
                 return;
             Select(e.NewItem);
         }

@@ -1,0 +1,189 @@
+// Stand-in for the outside editors library (DevExpress.Garsator.Editors, .Helpers, .Flyout,
+// .Flyout.Native and DevExpress.Garsator.WindowsUI) as part 004, the accordion, calls it: the
+// multi-select list editor of the collapsed strip, the search control, the flyout, queued actions
+// and keyboard helpers. Called members only, plain bodies.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Collections.ObjectModel;
+using System.Linq;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Controls.Primitives;
+using System.Windows.Input;
+using DevExpress.Data.Filtering;
+using DevExpress.Garsator.Editors.Flyout.Native;
+
+namespace DevExpress.Garsator.Editors {
+	public interface IAction {
+		void Execute();
+	}
+	public interface IAggregateAction : IAction {
+		bool CanAggregate(IAction action);
+	}
+	public enum FilterCondition { Contains }
+	public enum FilterByColumnsMode { Default }
+	public interface ISearchPanelColumnProviderBase {
+		ObservableCollection<string> CustomColumns { get; set; }
+		string GetSearchText();
+		void UpdateColumns(FilterByColumnsMode mode);
+		bool UpdateFilter(string searchText, FilterCondition filterCondition, CriteriaOperator filterCriteria);
+	}
+	public interface ISearchPanelColumnProvider : ISearchPanelColumnProviderBase {
+		IEnumerable<string> Columns { get; }
+	}
+	public class BaseEdit : Control {
+		public static readonly DependencyProperty EditValueProperty = DependencyProperty.Register("EditValue", typeof(object), typeof(BaseEdit), new FrameworkPropertyMetadata(null, FrameworkPropertyMetadataOptions.BindsTwoWayByDefault));
+		public object EditValue {
+			get { return GetValue(EditValueProperty); }
+			set { SetValue(EditValueProperty, value); }
+		}
+	}
+	public class PopupBaseEdit : BaseEdit {
+		public bool IsPopupOpen { get; set; }
+	}
+	/// <summary>
+	/// A multi-select list whose EditValue is the list of selected items, kept in step both ways.
+	/// </summary>
+	public class ListBoxEdit : ListBox {
+		public static readonly DependencyProperty EditValueProperty = BaseEdit.EditValueProperty.AddOwner(typeof(ListBoxEdit), new FrameworkPropertyMetadata(null, FrameworkPropertyMetadataOptions.BindsTwoWayByDefault, (d, e) => ((ListBoxEdit)d).OnEditValueChanged()));
+		bool syncing;
+		public ListBoxEdit() {
+			SelectionMode = SelectionMode.Multiple;
+		}
+		public object EditValue {
+			get { return GetValue(EditValueProperty); }
+			set { SetValue(EditValueProperty, value); }
+		}
+		public bool AllowItemHighlighting { get; set; }
+		protected override DependencyObject GetContainerForItemOverride() {
+			return new ListBoxEditItem();
+		}
+		protected override bool IsItemItsOwnContainerOverride(object item) {
+			return item is ListBoxEditItem;
+		}
+		protected override void OnSelectionChanged(SelectionChangedEventArgs e) {
+			base.OnSelectionChanged(e);
+			if(syncing)
+				return;
+			syncing = true;
+			EditValue = SelectedItems.Cast<object>().ToList();
+			syncing = false;
+		}
+		void OnEditValueChanged() {
+			if(syncing)
+				return;
+			syncing = true;
+			SelectedItems.Clear();
+			foreach(var item in (EditValue as IEnumerable ?? new object[0]))
+				SelectedItems.Add(item);
+			syncing = false;
+		}
+	}
+	public class ListBoxEditItem : ListBoxItem {
+		public ListBoxEdit Owner { get { return ItemsControl.ItemsControlFromItemContainer(this) as ListBoxEdit; } }
+	}
+	/// <summary>
+	/// A search box: each change of the search text is compiled into criteria over the column
+	/// provider's columns and handed to the provider.
+	/// </summary>
+	public class SearchControl : Control {
+		public static readonly DependencyProperty SearchTextProperty = DependencyProperty.Register("SearchText", typeof(string), typeof(SearchControl), new FrameworkPropertyMetadata(null, FrameworkPropertyMetadataOptions.BindsTwoWayByDefault, (d, e) => ((SearchControl)d).UpdateColumnProvider()));
+		public static readonly DependencyProperty ColumnProviderProperty = DependencyProperty.Register("ColumnProvider", typeof(ISearchPanelColumnProviderBase), typeof(SearchControl), new FrameworkPropertyMetadata(null, (d, e) => ((SearchControl)d).UpdateColumnProvider()));
+		public string SearchText {
+			get { return (string)GetValue(SearchTextProperty); }
+			set { SetValue(SearchTextProperty, value); }
+		}
+		public ISearchPanelColumnProviderBase ColumnProvider {
+			get { return (ISearchPanelColumnProviderBase)GetValue(ColumnProviderProperty); }
+			set { SetValue(ColumnProviderProperty, value); }
+		}
+		public FilterCondition FilterCondition { get; set; }
+		public ObservableCollection<string> MRU { get; set; } = new ObservableCollection<string>();
+		protected FrameworkElement GetEditorControl() {
+			return GetTemplateChild("PART_Editor") as FrameworkElement;
+		}
+		void UpdateColumnProvider() {
+			if(ColumnProvider == null)
+				return;
+			var columns = (ColumnProvider as ISearchPanelColumnProvider)?.Columns.ToArray() ?? new string[0];
+			var criteria = string.IsNullOrEmpty(SearchText) ? null : new ContainsOperator(columns, SearchText);
+			ColumnProvider.UpdateFilter(SearchText, FilterCondition, criteria);
+			if(!string.IsNullOrEmpty(SearchText) && !MRU.Contains(SearchText))
+				MRU.Insert(0, SearchText);
+		}
+	}
+}
+namespace DevExpress.Garsator.Editors.Helpers {
+	public static class ModifierKeysHelper {
+		public static ModifierKeys GetKeyboardModifiers() {
+			return Keyboard.Modifiers;
+		}
+		public static ModifierKeys GetKeyboardModifiers(KeyEventArgs e) {
+			return e.KeyboardDevice.Modifiers;
+		}
+		public static bool IsCtrlPressed(ModifierKeys modifiers) {
+			return (modifiers & ModifierKeys.Control) != 0;
+		}
+		public static bool IsShiftPressed(ModifierKeys modifiers) {
+			return (modifiers & ModifierKeys.Shift) != 0;
+		}
+		public static bool NoModifiers(ModifierKeys modifiers) {
+			return modifiers == ModifierKeys.None;
+		}
+	}
+}
+namespace DevExpress.Garsator.Editors.Flyout {
+	public enum FlyoutPlacement { Top, Right }
+	/// <summary>
+	/// Shows its content in a popup placed beside the placement target.
+	/// </summary>
+	public class FlyoutControl : Control {
+		public static readonly DependencyProperty IsOpenProperty = DependencyProperty.Register("IsOpen", typeof(bool), typeof(FlyoutControl), new FrameworkPropertyMetadata(false, (d, e) => ((FlyoutControl)d).OnIsOpenChanged()));
+		public static readonly DependencyProperty ContentProperty = DependencyProperty.Register("Content", typeof(object), typeof(FlyoutControl));
+		public static readonly DependencyProperty ContentTemplateProperty = DependencyProperty.Register("ContentTemplate", typeof(DataTemplate), typeof(FlyoutControl));
+		readonly ContentPresenter presenter = new ContentPresenter();
+		public FlyoutControl() {
+			Settings = new FlyoutSettings();
+			Popup = new Popup { Child = presenter };
+			presenter.SetBinding(ContentPresenter.ContentProperty, new System.Windows.Data.Binding("Content") { Source = this });
+			presenter.SetBinding(ContentPresenter.ContentTemplateProperty, new System.Windows.Data.Binding("ContentTemplate") { Source = this });
+			presenter.SetBinding(DataContextProperty, new System.Windows.Data.Binding("DataContext") { Source = this });
+		}
+		protected Popup Popup { get; private set; }
+		public FlyoutSettings Settings { get; set; }
+		public UIElement PlacementTarget { get; set; }
+		public bool StaysOpen {
+			get { return Popup.StaysOpen; }
+			set { Popup.StaysOpen = value; }
+		}
+		public bool IsOpen {
+			get { return (bool)GetValue(IsOpenProperty); }
+			set { SetValue(IsOpenProperty, value); }
+		}
+		public object Content {
+			get { return GetValue(ContentProperty); }
+			set { SetValue(ContentProperty, value); }
+		}
+		public DataTemplate ContentTemplate {
+			get { return (DataTemplate)GetValue(ContentTemplateProperty); }
+			set { SetValue(ContentTemplateProperty, value); }
+		}
+		void OnIsOpenChanged() {
+			Popup.PlacementTarget = PlacementTarget;
+			Popup.Placement = (FlyoutPlacement)Settings.GetValue(FlyoutSettings.PlacementProperty) == FlyoutPlacement.Top ? PlacementMode.Top : PlacementMode.Right;
+			Popup.IsOpen = IsOpen;
+		}
+	}
+}
+namespace DevExpress.Garsator.Editors.Flyout.Native {
+	public class FlyoutSettings : DependencyObject {
+		public static readonly DependencyProperty PlacementProperty = DependencyProperty.Register("Placement", typeof(DevExpress.Garsator.Editors.Flyout.FlyoutPlacement), typeof(FlyoutSettings));
+		public static readonly DependencyProperty ShowIndicatorProperty = DependencyProperty.Register("ShowIndicator", typeof(bool), typeof(FlyoutSettings));
+	}
+}
+namespace DevExpress.Garsator.WindowsUI {
+	public class Flyout : ContentControl {
+		public bool ShowIndicator { get; set; }
+	}
+}
