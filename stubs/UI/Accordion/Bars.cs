@@ -1,4 +1,4 @@
-// Stand-in for the outside bars library (DevExpress.Garsator.Bars, .Bars.Native) as part 004, the
+// Stand-in for the outside bars library (the Bars and Bars.Native namespaces below) as part 004, the
 // accordion, calls it: the navigation bar's client contract, bar items, the popup menu and its
 // customization actions. The navigation bar host itself is not rebuilt. Called members only.
 using System.Collections.Generic;

@@ -1,4 +1,4 @@
-// Stand-in for the outside UI framework's core (DevExpress.Garsator.Core, .Core.Native) as part
+// Stand-in for the outside UI framework's core (the Core and Core.Native namespaces below) as part
 // 004, the accordion, calls it: lockers, postponed and queued actions, the theme manager, the
 // expander, visual-tree and data-source helpers. Called members only, plain bodies.
 using System;

@@ -1,5 +1,5 @@
-// Stand-in for the outside editors library (DevExpress.Garsator.Editors, .Helpers, .Flyout,
-// .Flyout.Native and DevExpress.Garsator.WindowsUI) as part 004, the accordion, calls it: the
+// Stand-in for the outside editors library (the Editors, Editors.Helpers, Editors.Flyout,
+// Editors.Flyout.Native and WindowsUI namespaces below) as part 004, the accordion, calls it: the
 // multi-select list editor of the collapsed strip, the search control, the flyout, queued actions
 // and keyboard helpers. Called members only, plain bodies.
 using System;
@@ -109,8 +109,6 @@ namespace DevExpress.Garsator.Editors {
 			var columns = (ColumnProvider as ISearchPanelColumnProvider)?.Columns.ToArray() ?? new string[0];
 			var criteria = string.IsNullOrEmpty(SearchText) ? null : new ContainsOperator(columns, SearchText);
 			ColumnProvider.UpdateFilter(SearchText, FilterCondition, criteria);
-			if(!string.IsNullOrEmpty(SearchText) && !MRU.Contains(SearchText))
-				MRU.Insert(0, SearchText);
 		}
 	}
 }

@@ -1,4 +1,4 @@
-// Stand-in for the outside filtering library (DevExpress.Data.Filtering) as part 004, the
+// Stand-in for the outside filtering library (the Data.Filtering namespace below) as part 004, the
 // accordion, calls it: a criteria operator for the search panel's text match and its compiler to
 // a predicate over an object's properties. Called members only.
 using System;

@@ -1,7 +1,7 @@
-// Stand-in for the outside MVVM library (DevExpress.Mvvm, .Native, .POCO, .UI, .UI.Native,
-// .UI.Interactivity, .UI.ModuleInjection) as part 004, the accordion, calls it: the null-tolerant
-// helpers, commands, the dependency property registrator, behaviours and the module-injection
-// strategy registry. Called members only.
+// Stand-in for the outside MVVM library (the Mvvm, .Native, .POCO, .UI, .UI.Native,
+// .UI.Interactivity and .UI.ModuleInjection namespaces below) as part 004, the accordion, calls
+// it: the null-tolerant helpers, commands, the dependency property registrator, behaviours and the
+// module-injection strategy registry. Called members only.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -120,10 +120,11 @@ namespace DevExpress.Mvvm.UI.Native {
 		}
 		DependencyPropertyRegistrator() { }
 		static string GetName(LambdaExpression expression) {
-			var member = expression.Body as MemberExpression;
+			var body = expression.Body is UnaryExpression ? ((UnaryExpression)expression.Body).Operand : expression.Body;
+			var member = body as MemberExpression;
 			if(member != null)
 				return member.Member.Name;
-			var name = ((MethodCallExpression)expression.Body).Method.Name;
+			var name = ((MethodCallExpression)body).Method.Name;
 			return name.StartsWith("Get") ? name.Substring(3) : name;
 		}
 		static FrameworkPropertyMetadata CreateMetadata<TOwner, TProperty>(TProperty defaultValue, Action<TOwner, DependencyPropertyChangedEventArgs> changed, Func<TOwner, TProperty, TProperty> coerce, FrameworkPropertyMetadataOptions? options) where TOwner : DependencyObject {

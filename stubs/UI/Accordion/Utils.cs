@@ -1,5 +1,5 @@
-// Stand-in for the outside utility libraries (DevExpress.Utils, .Utils.Design.DataAccess,
-// DevExpress.Garsator.Utils, .Utils.Themes, .Utils.About, DevExpress.Garsator.Data) as part 004,
+// Stand-in for the outside utility libraries (the Utils, Utils.Design.DataAccess, Garsator.Utils,
+// Garsator.Utils.Themes, Garsator.Utils.About and Garsator.Data namespaces below) as part 004,
 // the accordion, calls them: argument guards, metadata attributes, theme keys, the object type
 // converter and the licence provider, which grants no licence. Called members only.
 using System;
