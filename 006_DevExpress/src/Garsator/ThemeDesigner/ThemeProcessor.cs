@@ -7,9 +7,7 @@ using System.Linq;
 using System.Text.RegularExpressions;
 using System.Xml;
 using System.Xml.XPath;
-using DevExpress.Build.Core.Utils;
 using DevExpress.Garsator.ThemeDesigner.Utils;
-using DevExpress.Utils.Utils;
 using System.Xml.Linq;
 using System.IO;
 using DevExpress.Build.XamlResourceProcessing.XamlProcessors;
@@ -164,7 +162,7 @@ namespace DevExpress.Garsator.ThemeDesigner {
             colorScheme = colorScheme.Update(colors: colors);
             // Clears the templates folder because the scheme now refers to the renamed,
             // materialized files.
-            return colorScheme.Update(theme: colorScheme.Theme, templatesFolder: "");
+            return colorScheme.Update(theme: colorScheme.Theme, templateFolder: "");
         }
         public static ColorScheme CreateIndexedColorScheme(ColorScheme colorScheme) {
             // The palette is cleared because each color is replaced by its positional index, so
@@ -638,7 +636,7 @@ namespace DevExpress.Garsator.ThemeDesigner {
                 value = value.Substring(1);
                 isPaletteSource = true;
             }
-            ColorLine color = ColorLine.Empty.Update(filePath, xPath, value.Trim(), isPaletteSource: isPaletteSource);
+            ColorLine color = ColorLine.Empty.Update(filePath, xPath, value.Trim(), isPalette: isPaletteSource);
             var node = ((XObject)element) ?? attr;
             return (color, node);
         }

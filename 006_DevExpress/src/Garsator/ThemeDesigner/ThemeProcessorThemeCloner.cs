@@ -299,9 +299,9 @@ namespace DevExpress.Garsator.ThemeDesigner {
         void ApplyColorScheme(string sourceFile, string targetFile, string theme, string newTheme, ColorScheme colorScheme, Func<string, string> convertTargetFile = null) {
             convertTargetFile = convertTargetFile ?? (x => x);
             FastThemeProcessor.Xaml xaml = LoadTargetXaml(sourceFile);
-            ThemeProcessor.Format(xaml, theme, newTheme);
             if(colorScheme != null)
                 ThemeProcessor.Apply(xaml, sourceFile, colorScheme, false, null);
+            ThemeProcessor.Format(xaml, theme, newTheme);
             SaveTargetXaml(xaml, convertTargetFile(targetFile));
         }
         FastThemeProcessor.Xaml LoadTargetXaml(string sourceFileName) {

@@ -6,7 +6,6 @@ using System.Xml.Linq;
 using System.IO;
 using System.Reflection;
 using System.Windows;
-using DevExpress.Garsator.ThemeDesigner.FastThemeProcessor.CustomProperties;
 
 namespace DevExpress.Garsator.ThemeDesigner.FastThemeProcessor{
     /// <summary>

@@ -3,7 +3,6 @@ using System.Linq;
 using System.Text.RegularExpressions;
 using System.Xml.Linq;
 using DevExpress.ThemeDesigner.Themes;
-using DevExpress.Garsator.ThemeDesigner.FastThemeProcessor.CustomProperties;
 
 namespace DevExpress.Garsator.ThemeDesigner.Build.ThemeDesigner {
     public static class ColorLineExtensions {
@@ -44,7 +43,7 @@ namespace DevExpress.Garsator.ThemeDesigner.Build.ThemeDesigner {
         public static string GetGuid(this ColorLine self) {
             return SplitPath(self.Path).baseFile;
         }
-        public static string GetProperty(string path, string theme) {
+        public static string GetProperty(this string path, string theme) {
             string csid = SplitPath(path).pseudoAttribute;
             // With an empty theme the bare pseudo-attribute is returned unchanged, possibly "".
             if(theme == "") {
@@ -79,7 +78,7 @@ namespace DevExpress.Garsator.ThemeDesigner.Build.ThemeDesigner {
         public static string GetXPath(this ColorLine line, string scheme) {
             return ColorLineExtensions.GetXPath(line.Path, scheme);
         }
-        public static string GetElementXPath(string path) {
+        public static string GetElementXPath(this string path) {
             string csPath = GetProperty(path, "");
             if(csPath != "") {
                 // Drops the trailing attribute segment, so ".../Brush/@Color" gives ".../Brush".
