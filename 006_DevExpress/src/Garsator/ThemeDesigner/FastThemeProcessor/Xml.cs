@@ -9,7 +9,8 @@ namespace DevExpress.Garsator.ThemeDesigner.FastThemeProcessor {
     /// theme processing uses.
     /// </summary>
     public abstract class Xml {
-        #region contsruction and load
+        XmlNamespaceManager manager;
+        #region construction and load
         protected Xml(string path) : this(path, null) {
             Doc = Load(path);
         }
@@ -23,9 +24,9 @@ namespace DevExpress.Garsator.ThemeDesigner.FastThemeProcessor {
         public XDocument Doc { get; private set; }
         /// <summary>
         /// Resolves the prefixes of the document, the default namespace as "DEFAULT", as used in
-        /// color line XPaths.
+        /// color line XPaths. Made on first use.
         /// </summary>
-        public XmlNamespaceManager Manager { get { return ThemeProcessorXmlHelper.CreateNamespaceManager(Doc); } }
+        public XmlNamespaceManager Manager { get { return manager ?? (manager = ThemeProcessorXmlHelper.CreateNamespaceManager(Doc)); } }
         /// <summary>
         /// A snapshot of all elements, the root first, so callers may change the tree while they
         /// iterate.
