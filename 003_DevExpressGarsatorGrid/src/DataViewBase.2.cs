@@ -328,7 +328,7 @@ DXDescription("DevExpress.Garsator.Grid.DataViewBase,EnableSelectedRowAppearance
 			return new FunctionOperator(type, new OperandProperty(fieldName), strValue);
 		}
 		protected virtual SearchStringToFilterCriteriaEventArgs CreateSearchStringToFilterCriteriaEventArgs(string searchString, CriteriaOperator filterCriteria, List<FieldAndHighlightingString> highlighting) {
-			return new SearchStringToFilterCriteriaEventArgs(DataControl, searchString, null, null);
+			return new SearchStringToFilterCriteriaEventArgs(DataControl, searchString, filterCriteria, highlighting);
 		}
 		/// <summary>
 		/// Without an event handler, a bound source returns the incoming criteria and highlighting
@@ -336,7 +336,7 @@ DXDescription("DevExpress.Garsator.Grid.DataViewBase,EnableSelectedRowAppearance
 		/// search, so it throws and the handler becomes mandatory.
 		/// </summary>
 		internal SearchStringToFilterCriteriaWrapper ConvertSearchStringToFilterCriteria(string searchString, CriteriaOperator filterCriteria, List<FieldAndHighlightingString> highlighting) {
-			if(bdc == null) {
+			if(SearchStringToFilterCriteria == null) {
 				if(IsVirtualSource)
 					throw new NotSupportedException("The GridControl bound to the Virtual data source does not support the search panel feature out of the box." + System.Environment.NewLine + "Handle the DataViewBase.SearchStringToFilterCriteria event to apply searching manually.");
 				else
@@ -347,7 +347,7 @@ DXDescription("DevExpress.Garsator.Grid.DataViewBase,EnableSelectedRowAppearance
 			var serializableFilterCriteria = IsVirtualSource ? null : filterCriteria;
 			var serializableHighlighting = IsVirtualSource ? null : highlighting;
 			var ea = CreateSearchStringToFilterCriteriaEventArgs(searchString, serializableFilterCriteria, serializableHighlighting);
-			bdc.Invoke(this, ea);
+			SearchStringToFilterCriteria.Invoke(this, ea);
 			return new SearchStringToFilterCriteriaWrapper(ea.Filter, ea.Highlighting, ea.ApplyToColumnsFilter);
 		}
 		/// <summary>
