@@ -5,6 +5,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
+using System.Linq;
 using System.ComponentModel;
 using System.Text;
 using System.Windows;
@@ -205,6 +206,43 @@ namespace DevExpress.Garsator.Grid {
 				sb.Append(rowHandle == int.MinValue ? column.FieldName : DataControl.GetCellDisplayText(rowHandle, column.FieldName));
 			}
 		}
+		public bool AllowEditing { get; set; }
+		public bool ShowSelectionRectangle { get; set; }
+		public double HorizontalOffset { get; internal set; }
+		ColumnBase editingColumn;
+		object editorOriginalValue;
+		/// <summary>Opens an editor on the focused row's current cell when editing is allowed.</summary>
+		public void ShowEditor(bool selectAll) {
+			if(!AllowEditing || IsEditing || DataControl == null || IsInvalidFocusedRowHandle) return;
+			editingColumn = DataControl.CurrentColumn ?? ColumnsCore.FirstOrDefault();
+			if(editingColumn == null) return;
+			editorOriginalValue = DataControl.GetCellValueCore(FocusedRowHandle, editingColumn);
+			SetActiveEditor(new TextEdit { EditValue = editorOriginalValue });
+			OnEditorShown();
+		}
+		/// <summary>Closes the editor, posting a changed value first.</summary>
+		public void CloseEditor() {
+			if(ActiveEditor == null) return;
+			if(!Equals(ActiveEditor.EditValue, editorOriginalValue))
+				OnCellValueChanged(FocusedRowHandle, editingColumn, ActiveEditor.EditValue);
+			SetActiveEditor(null);
+			OnEditorHidden();
+		}
+		protected virtual void OnEditorShown() { }
+		protected virtual void OnEditorHidden() { }
+		protected virtual void OnCellValueChanged(int rowHandle, ColumnBase column, object value) { }
+		/// <summary>The row under a point of the data control: the row item of the element hit there.</summary>
+		protected internal int CalcRowHandle(Point point) {
+			if(DataControl == null) return int.MinValue;
+			for(var element = DataControl.InputHitTest(point) as DependencyObject; element != null; element = System.Windows.Media.VisualTreeHelper.GetParent(element)) {
+				var frameworkElement = element as FrameworkElement;
+				if(frameworkElement == null || frameworkElement.DataContext == null) continue;
+				int rowHandle = GetRowHandleByRow(frameworkElement.DataContext);
+				if(rowHandle != int.MinValue) return rowHandle;
+			}
+			return int.MinValue;
+		}
+		protected virtual int GetRowHandleByRow(object row) { return DataProviderBase.IndexOf(row); }
 		internal object GetDisplayObject(object value, ColumnBase column) { return GetColumnDisplayText(value, column); }
 		internal string GetColumnDisplayText(object value, ColumnBase column) {
 			var converter = column.ActualEditSettings.DisplayTextConverter;

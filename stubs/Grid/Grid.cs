@@ -58,23 +58,87 @@ namespace DevExpress.Garsator.Grid {
 	public class ColumnCollectionBase : ObservableCollection<ColumnBase>, IColumnCollection {
 		public ColumnBase this[string fieldName] { get { return this.FirstOrDefault(c => c.FieldName == fieldName); } }
 	}
+	/// <summary>The data control: its columns, rows, current and selected items, and the view that shows them.</summary>
 	public abstract class DataControlBase : Control {
 		readonly ColumnCollectionBase columns = new ColumnCollectionBase();
+		DataViewBase view;
+		object currentItem;
+		object selectedItem;
+		IList selectedItems;
+		int dataUpdateCount;
 		protected DataControlBase() {
 			DataProviderBase = new DataProviderBase();
 			BandsCore = new List<object>();
 			BandsLayoutCore = new BandsLayoutBase();
 			SelectedItems = new ObservableCollection<object>();
+			Loaded += OnLoaded;
 		}
 		public ClipboardCopyMode ClipboardCopyMode { get; set; }
 		public IColumnCollection ColumnsCore { get { return columns; } }
+		public ColumnCollectionBase Columns { get { return columns; } }
 		public IList BandsCore { get; private set; }
 		public BandsLayoutBase BandsLayoutCore { get; private set; }
 		public ColumnBase CurrentColumn { get; set; }
 		public DataProviderBase DataProviderBase { get; private set; }
 		public bool IsLoading { get; set; }
-		public IList SelectedItems { get; private set; }
+		public bool DesignTimeShowSampleData { get; set; }
+		public MultiSelectMode SelectionMode { get; set; }
 		public int VisibleRowCount { get { return DataProviderBase.Count; } }
+		/// <summary>The view is made on first use when none was set.</summary>
+		public DataViewBase View {
+			get {
+				if(view == null) View = CreateDefaultView();
+				return view;
+			}
+			set {
+				if(view == value) return;
+				DataViewBase oldValue = view;
+				view = value;
+				if(view != null) view.DataControl = this;
+				OnViewChanged(oldValue, view);
+				ApplyNewView();
+			}
+		}
+		public object ItemsSource {
+			get { return DataProviderBase.ItemsSource; }
+			set { DataProviderBase.DataSource = value; if(dataUpdateCount == 0) RefreshData(); }
+		}
+		public object CurrentItem {
+			get { return currentItem; }
+			set {
+				if(Equals(currentItem, value)) return;
+				object oldValue = currentItem;
+				currentItem = value;
+				DataProviderBase.CurrentIndex = DataProviderBase.IndexOf(value);
+				if(CurrentItemChanged != null) CurrentItemChanged(this, new CurrentItemChangedEventArgs(oldValue, value));
+			}
+		}
+		public object SelectedItem {
+			get { return selectedItem; }
+			set { selectedItem = value; OnSelectionChanged(); }
+		}
+		public IList SelectedItems {
+			get { return selectedItems; }
+			set {
+				var notifying = selectedItems as System.Collections.Specialized.INotifyCollectionChanged;
+				if(notifying != null) notifying.CollectionChanged -= OnSelectedItemsCollectionChanged;
+				selectedItems = value;
+				notifying = selectedItems as System.Collections.Specialized.INotifyCollectionChanged;
+				if(notifying != null) notifying.CollectionChanged += OnSelectedItemsCollectionChanged;
+				OnSelectionChanged();
+			}
+		}
+		public event CurrentItemChangedEventHandler CurrentItemChanged;
+		void OnSelectedItemsCollectionChanged(object sender, System.Collections.Specialized.NotifyCollectionChangedEventArgs e) { OnSelectionChanged(); }
+		protected virtual void OnSelectionChanged() { }
+		protected abstract DataViewBase CreateDefaultView();
+		protected virtual void OnViewChanged(DataViewBase oldValue, DataViewBase newValue) { }
+		protected virtual void ApplyNewView() { }
+		protected virtual void OnLoaded(object sender, RoutedEventArgs e) { }
+		public void BeginDataUpdate() { dataUpdateCount++; }
+		public void EndDataUpdate() { if(--dataUpdateCount == 0) RefreshData(); }
+		public virtual void RefreshData() { InvalidateVisual(); }
+		public object GetRow(int rowHandle) { return DataProviderBase.GetRow(rowHandle); }
 		public void InitializeCurrentColumn() { }
 		public object GetCellValueCore(int rowHandle, ColumnBase column) { return DataProviderBase.GetRowValue(rowHandle, column.FieldName); }
 		public string GetCellDisplayText(int rowHandle, string fieldName) { return Convert.ToString(DataProviderBase.GetRowValue(rowHandle, fieldName)); }
@@ -84,6 +148,7 @@ namespace DevExpress.Garsator.Grid {
 		public IList FixedNoneVisibleBands { get; private set; }
 	}
 	public abstract class BaseColumn : DependencyObject {
+		public string Name { get; set; }
 		public string FieldName { get; set; }
 		public bool Visible { get; set; } = true;
 		public FixedStyle Fixed { get; set; }
@@ -131,6 +196,7 @@ namespace DevExpress.Garsator.Grid {
 		public DataViewBase View { get; private set; }
 		public virtual bool UseMouseUpFocusedEditorShowModeStrategy { get { return false; } }
 		public virtual FixedStyle GetActualColumnFixed(BaseColumn column) { return column.Fixed; }
+		public virtual void MakeColumnVisible(BaseColumn column) { }
 	}
 	public class GridViewNavigationBase {
 		public GridViewNavigationBase(DataViewBase view) { View = view; }
@@ -268,13 +334,19 @@ namespace DevExpress.Garsator.Data {
 	using DevExpress.Garsator.Grid;
 	/// <summary>The rows the grid shows, over a plain list of items.</summary>
 	public class DataProviderBase {
-		public IList ItemsSource { get; set; }
+		public IList ItemsSource { get; private set; }
+		/// <summary>Any sequence is read into a list of rows.</summary>
+		public object DataSource {
+			get { return ItemsSource; }
+			set { ItemsSource = value as IList ?? (value is IEnumerable ? ((IEnumerable)value).Cast<object>().ToList() : null); }
+		}
 		public int CurrentIndex { get; set; } = int.MinValue;
+		public int IndexOf(object row) { return ItemsSource != null && row != null ? ItemsSource.IndexOf(row) : int.MinValue; }
+		public object GetRow(int rowHandle) { return ItemsSource != null && rowHandle >= 0 && rowHandle < ItemsSource.Count ? ItemsSource[rowHandle] : null; }
 		public int Count { get { return ItemsSource != null ? ItemsSource.Count : 0; } }
 		public DataColumnInfoCollection Columns { get; } = new DataColumnInfoCollection();
 		public object GetRowValue(int rowHandle, string fieldName) {
-			if(ItemsSource == null || rowHandle < 0 || rowHandle >= ItemsSource.Count) return null;
-			object row = ItemsSource[rowHandle];
+			object row = GetRow(rowHandle);
 			var property = row != null ? row.GetType().GetProperty(fieldName) : null;
 			return property != null ? property.GetValue(row, null) : null;
 		}

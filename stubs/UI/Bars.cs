@@ -1,8 +1,192 @@
-// Stand-in for the outside UI framework's toolbar and menu library (namespace Garsator.Bars): bar items and their links.
+// Stand-in for the outside UI framework's toolbar and menu library (namespace Garsator.Bars): bar items, their
+// links and link controls with the factories that map one to the other, split button strategies, the item
+// layout panel, popup menus and tool bars. Plain bodies: the bar layout engine is not rebuilt.
+using System;
+using System.Collections.Generic;
+using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
+using System.Windows.Input;
+using System.Windows.Media;
 
 namespace DevExpress.Garsator.Bars {
-	public class BarItem : FrameworkContentElement { }
+	public class ItemClickEventArgs : RoutedEventArgs {
+		public ItemClickEventArgs(BarItem item, BarItemLink link) { Item = item; Link = link; }
+		public BarItem Item { get; private set; }
+		public BarItemLink Link { get; private set; }
+	}
+	public delegate void ItemClickEventHandler(object sender, ItemClickEventArgs e);
+	public interface IBarItemLinkControl {
+		BarItemLink Link { get; }
+	}
+	public interface IPopupControl {
+		event EventHandler Opened;
+	}
+	public class BarItem : FrameworkContentElement {
+		public static readonly DependencyProperty UseLightweightTemplatesProperty = DependencyProperty.Register("UseLightweightTemplates", typeof(bool), typeof(BarItem), new FrameworkPropertyMetadata(true));
+		public static readonly DependencyProperty IsVisibleProperty = DependencyProperty.Register("IsVisible", typeof(bool), typeof(BarItem), new FrameworkPropertyMetadata(true));
+		public static readonly DependencyProperty ContentProperty = DependencyProperty.Register("Content", typeof(object), typeof(BarItem));
+		public static readonly DependencyProperty CommandProperty = DependencyProperty.Register("Command", typeof(ICommand), typeof(BarItem));
+		protected bool? useLightweightTemplatesEntry;
+		readonly List<IBarItemLinkControl> linkControls = new List<IBarItemLinkControl>();
+		public bool IsVisible { get { return (bool)GetValue(IsVisibleProperty); } set { SetValue(IsVisibleProperty, value); } }
+		public object Content { get { return GetValue(ContentProperty); } set { SetValue(ContentProperty, value); } }
+		public ICommand Command { get { return (ICommand)GetValue(CommandProperty); } set { SetValue(CommandProperty, value); } }
+		public event ItemClickEventHandler ItemClick;
+		public IEnumerable<IBarItemLinkControl> GetLinkControls() { return linkControls; }
+		internal void AddLinkControl(IBarItemLinkControl linkControl) { linkControls.Add(linkControl); }
+		/// <summary>Raises ItemClick and runs the command.</summary>
+		protected virtual void OnItemClick(BarItemLink link, IBarItemLinkControl linkControl) {
+			if(ItemClick != null) ItemClick(this, new ItemClickEventArgs(this, link));
+			if(Command != null && Command.CanExecute(null)) Command.Execute(null);
+		}
+		public void PerformClick() { OnItemClick(null, null); }
+	}
 	public class BarButtonItem : BarItem { }
+	public class BarSplitButtonItem : BarButtonItem {
+		public static readonly DependencyProperty PopupControlProperty = DependencyProperty.Register("PopupControl", typeof(object), typeof(BarSplitButtonItem));
+		public object PopupControl { get { return GetValue(PopupControlProperty); } set { SetValue(PopupControlProperty, value); } }
+	}
+	public class BarSubItem : BarItem {
+		public static readonly DependencyProperty ItemLinksSourceProperty = DependencyProperty.Register("ItemLinksSource", typeof(System.Collections.IEnumerable), typeof(BarSubItem));
+		public System.Collections.IEnumerable ItemLinksSource { get { return (System.Collections.IEnumerable)GetValue(ItemLinksSourceProperty); } set { SetValue(ItemLinksSourceProperty, value); } }
+	}
+	public class BarItemLink : FrameworkContentElement {
+		public BarItem Item { get; set; }
+	}
+	public class BarButtonItemLink : BarItemLink { }
+	public class BarSplitButtonItemLink : BarButtonItemLink { }
+	public class BarSubItemLink : BarItemLink { }
+	public class FontSettings {
+		public Brush Normal { get; set; }
+		public Brush Hover { get; set; }
+		public Brush Pressed { get; set; }
+		public Brush Disabled { get; set; }
+		public Brush HoverChecked { get; set; }
+		public Brush Checked { get; set; }
+		public FontFamily Family { get; set; }
+		public FontWeight? Weight { get; set; }
+		public double? Size { get; set; }
+	}
+	/// <summary>Lays out an item's content and arrow side by side.</summary>
+	public class BarItemLayoutPanel : Panel {
+		public BarItemLayoutPanel() { ContentFontSettings = new FontSettings(); }
+		public Transform ArrowTransform { get; set; }
+		public Thickness ContentMargin { get; set; }
+		public FontSettings ContentFontSettings { get; set; }
+		public bool ShowArrow { get; set; }
+		protected bool ActualShowArrow { get { return ShowArrow && ElementArrowControl != null; } }
+		protected bool ActualShowTouchSplitter { get { return false; } }
+		protected bool FirstBorderShowing { get { return ElementFirstBorderControl != null; } }
+		protected bool SecondBorderShowing { get { return ElementSecondBorderControl != null; } }
+		protected bool ShowAnyContent { get { return ElementContent != null; } }
+		protected Thickness ActualArrowMargin { get; set; }
+		protected Thickness CommonMargin { get; set; }
+		protected Thickness ActualCommonContentMargin { get; set; }
+		protected Dock ContentAndGlyphToArrowAlignment { get; set; } = Dock.Left;
+		protected FrameworkElement ElementArrowControl { get; set; }
+		protected FrameworkElement ElementTouchSplitterTransformPanel { get; set; }
+		protected FrameworkElement ElementFirstBorderControl { get; set; }
+		protected FrameworkElement ElementSecondBorderControl { get; set; }
+		protected FrameworkElement ElementContent { get { return Children.OfType<FrameworkElement>().FirstOrDefault(); } }
+		protected Size ContentDesiredSize { get; set; }
+		protected Size ContentAndGlyphDesiredSize { get; set; }
+		protected static double GetLeftRight(Thickness thickness) { return thickness.Left + thickness.Right; }
+		protected static double GetTopBottom(Thickness thickness) { return thickness.Top + thickness.Bottom; }
+		protected void CalculateActualMargins() { }
+		protected void BeginArrange() { }
+		protected void EndArrange() { }
+		protected void ArrangeElement(UIElement element, Rect rect) { element.Arrange(rect); }
+		protected override Size MeasureOverride(Size availableSize) { return MeasureButton(availableSize); }
+		protected override Size ArrangeOverride(Size finalSize) { return ArrangeButton(finalSize); }
+		protected virtual Size MeasureButton(Size availableSize) { return MeasureContents(availableSize); }
+		protected virtual Size ArrangeButton(Size finalSize) { ArrangeContents(new Point(), finalSize); return finalSize; }
+		protected virtual Size MeasureContents(Size measureSize) {
+			if(ElementContent == null) return new Size();
+			ElementContent.Measure(measureSize);
+			return ElementContent.DesiredSize;
+		}
+		protected virtual void ArrangeContents(Point startPoint, Size availableSize) {
+			if(ElementContent != null) ElementContent.Arrange(new Rect(startPoint, availableSize));
+		}
+	}
+	/// <summary>The control that shows one link of an item in a bar.</summary>
+	public class BarItemLinkControl : Control, IBarItemLinkControl {
+		public static readonly DependencyProperty IsHighlightedProperty = DependencyProperty.Register("IsHighlighted", typeof(bool), typeof(BarItemLinkControl),
+			new FrameworkPropertyMetadata(false, (d, e) => ((BarItemLinkControl)d).UpdateLayoutPanelFontSettingsByContainerType()));
+		public BarItemLink Link { get; set; }
+		public bool IsHighlighted { get { return (bool)GetValue(IsHighlightedProperty); } set { SetValue(IsHighlightedProperty, value); } }
+		protected BarItemLayoutPanel LayoutPanel { get; private set; }
+		public override void OnApplyTemplate() {
+			base.OnApplyTemplate();
+			LayoutPanel = GetTemplateChild("PART_LayoutPanel") as BarItemLayoutPanel;
+			if(LayoutPanel != null) {
+				UpdateLayoutPanel();
+				UpdateLayoutPanelFontSettingsByContainerType();
+			}
+		}
+		protected virtual void UpdateLayoutPanel() { }
+		protected virtual void UpdateLayoutPanelFontSettingsByContainerType() { }
+	}
+	public class BarButtonItemLinkControl : BarItemLinkControl { }
+	public class BarSplitButtonItemLinkControl : BarButtonItemLinkControl { }
+	public class BarSubItemLinkControl : BarItemLinkControl { }
+	/// <summary>Handles the popup and mouse of a split button link control.</summary>
+	public class BarSplitButtonItemLinkControlStrategy {
+		public BarSplitButtonItemLinkControlStrategy(IBarItemLinkControl instance) { Instance = instance; }
+		public IBarItemLinkControl Instance { get; private set; }
+		protected FrameworkElement FrameworkInstance { get { return Instance as FrameworkElement; } }
+		protected virtual void OnPopupControlOpened(object sender, EventArgs e) { }
+		protected virtual void OnPopupControlClosed(object sender, EventArgs e) { }
+		public virtual bool OnMouseEnter(MouseEventArgs args) { return false; }
+		protected void ShowPopup() {
+			var popup = Instance.Link != null ? (Instance.Link.Item as BarSplitButtonItem).PopupControl as PopupMenu : null;
+			if(popup != null) popup.ShowPopup(FrameworkInstance);
+		}
+	}
+	/// <summary>Maps a type to the factory that makes the object registered for it.</summary>
+	public class TypeFactoryRegistry<TResult> {
+		readonly Dictionary<Type, KeyValuePair<Type, Func<object, TResult>>> factories = new Dictionary<Type, KeyValuePair<Type, Func<object, TResult>>>();
+		public void RegisterObject(Type sourceType, Type resultType, Func<object, TResult> factory) {
+			factories[sourceType] = new KeyValuePair<Type, Func<object, TResult>>(resultType, factory);
+		}
+		public TResult Create(Type sourceType, object parameter) {
+			for(Type type = sourceType; type != null; type = type.BaseType) {
+				KeyValuePair<Type, Func<object, TResult>> entry;
+				if(factories.TryGetValue(type, out entry)) return entry.Value(parameter);
+			}
+			return default(TResult);
+		}
+	}
+	public class BarItemLinkCreator : TypeFactoryRegistry<object> {
+		public static readonly BarItemLinkCreator Default = new BarItemLinkCreator();
+	}
+	public class BarItemLinkControlCreator : TypeFactoryRegistry<object> {
+		public static readonly BarItemLinkControlCreator Default = new BarItemLinkControlCreator();
+	}
+	public class BarItemLinkControlStrategyCreator : TypeFactoryRegistry<object> {
+		public static readonly BarItemLinkControlStrategyCreator Default = new BarItemLinkControlStrategyCreator();
+		public void RegisterObject<TLink, TLinkControl, TStrategy>(Func<IBarItemLinkControl, TStrategy> factory) {
+			RegisterObject(typeof(TLinkControl), typeof(TStrategy), x => factory((IBarItemLinkControl)x));
+		}
+	}
+	public class PopupMenu : System.Windows.Controls.ContextMenu, IPopupControl {
+		public event EventHandler Opened;
+		protected override void OnOpened(RoutedEventArgs e) {
+			base.OnOpened(e);
+			if(Opened != null) Opened(this, EventArgs.Empty);
+		}
+		protected override void OnItemsChanged(System.Collections.Specialized.NotifyCollectionChangedEventArgs e) {
+			base.OnItemsChanged(e);
+			OnHasVisibleItemsChanged(HasVisibleItems());
+		}
+		protected virtual void OnHasVisibleItemsChanged(bool newValue) { IsEnabled = newValue; }
+		protected virtual bool HasVisibleItems() { return Items.Count > 0; }
+		public void ShowPopup(UIElement target) { PlacementTarget = target; IsOpen = true; }
+	}
+	public class PopupControlContainer : ContentControl, IPopupControl {
+		public event EventHandler Opened;
+		public void RaiseOpened() { if(Opened != null) Opened(this, EventArgs.Empty); }
+	}
+	public class ToolBarControl : ItemsControl { }
 }

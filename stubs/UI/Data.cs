@@ -90,3 +90,6 @@ namespace DevExpress.Data.Linq.Helpers {
 namespace DevExpress.Data.Utils {
 	class NamespacePlaceholder { }
 }
+namespace DevExpress.Data.TreeList {
+	public enum NodeChangeType { Content, Expand, Add, Remove }
+}

@@ -1,5 +1,6 @@
 // Stand-in for the outside UI framework's small namespaces that the parts import: layout control,
-// localization and utilities (namespaces Garsator.LayoutControl, Garsator.Localization, Garsator.Utils).
+// localization, utilities and error provider (namespaces Garsator.LayoutControl, Garsator.Localization, Garsator.Utils,
+// XtraEditors.DXErrorProvider).
 namespace DevExpress.Garsator.LayoutControl {
 	class NamespacePlaceholder { }
 }
@@ -7,5 +8,8 @@ namespace DevExpress.Garsator.Localization {
 	class NamespacePlaceholder { }
 }
 namespace DevExpress.Garsator.Utils {
+	class NamespacePlaceholder { }
+}
+namespace DevExpress.XtraEditors.DXErrorProvider {
 	class NamespacePlaceholder { }
 }

@@ -1,14 +1,268 @@
-// Stand-in for the outside MVVM library (namespaces Mvvm, Mvvm.Native, Mvvm.DataAnnotations, Mvvm.UI*):
-// the null-safe helper extensions.
+// Stand-in for the outside MVVM library (namespaces Mvvm, Mvvm.Native, Mvvm.DataAnnotations, Mvvm.UI,
+// Mvvm.UI.Native and Mvvm.UI.Interactivity): bindable objects and commands, the null-safe helper extensions,
+// dependency property registration, behaviors, and the file and folder dialog services with their dialog
+// interfaces.
 using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Linq;
+using System.Linq.Expressions;
+using System.Runtime.CompilerServices;
+using System.Windows;
+using System.Windows.Input;
 
+namespace DevExpress.Mvvm {
+	public interface ICommand<T> : ICommand { }
+	public class DelegateCommand : ICommand {
+		readonly Action execute;
+		readonly Func<bool> canExecute;
+		public DelegateCommand(Action execute) : this(execute, null) { }
+		public DelegateCommand(Action execute, Func<bool> canExecute) { this.execute = execute; this.canExecute = canExecute; }
+		public event EventHandler CanExecuteChanged { add { CommandManager.RequerySuggested += value; } remove { CommandManager.RequerySuggested -= value; } }
+		public bool CanExecute(object parameter) { return canExecute == null || canExecute(); }
+		public void Execute(object parameter) { if(CanExecute(parameter)) execute(); }
+	}
+	public class DelegateCommand<T> : ICommand<T> {
+		readonly Action<T> execute;
+		readonly Func<T, bool> canExecute;
+		public DelegateCommand(Action<T> execute) : this(execute, null) { }
+		public DelegateCommand(Action<T> execute, Func<T, bool> canExecute) { this.execute = execute; this.canExecute = canExecute; }
+		public event EventHandler CanExecuteChanged { add { CommandManager.RequerySuggested += value; } remove { CommandManager.RequerySuggested -= value; } }
+		public bool CanExecute(object parameter) { return canExecute == null || canExecute((T)parameter); }
+		public void Execute(object parameter) { if(CanExecute(parameter)) execute((T)parameter); }
+	}
+	/// <summary>Stores property values by name and raises PropertyChanged when one changes.</summary>
+	public abstract class BindableBase : INotifyPropertyChanged {
+		readonly Dictionary<string, object> values = new Dictionary<string, object>();
+		public event PropertyChangedEventHandler PropertyChanged;
+		static string GetName<T>(Expression<Func<T>> expression) { return ((MemberExpression)expression.Body).Member.Name; }
+		protected T GetProperty<T>(Expression<Func<T>> expression) {
+			object value;
+			return values.TryGetValue(GetName(expression), out value) ? (T)value : default(T);
+		}
+		protected bool SetProperty<T>(Expression<Func<T>> expression, T value) { return SetProperty(expression, value, null); }
+		protected bool SetProperty<T>(Expression<Func<T>> expression, T value, Action changedCallback) {
+			string name = GetName(expression);
+			if(values.ContainsKey(name) && EqualityComparer<T>.Default.Equals(GetProperty(expression), value)) return false;
+			values[name] = value;
+			if(PropertyChanged != null) PropertyChanged(this, new PropertyChangedEventArgs(name));
+			if(changedCallback != null) changedCallback();
+			return true;
+		}
+	}
+	public interface IFolderBrowserDialogService {
+		bool ShowDialog();
+		string ResultPath { get; }
+	}
+	public interface IOpenFileDialogService {
+		bool ShowDialog();
+		string File { get; }
+		IEnumerable<string> Files { get; }
+	}
+	public interface ISaveFileDialogService {
+		bool ShowDialog();
+		string File { get; }
+	}
+}
 namespace DevExpress.Mvvm.Native {
 	public static class MayBe {
+		public static TResult With<TInput, TResult>(this TInput input, Func<TInput, TResult> evaluator) where TInput : class {
+			return input != null ? evaluator(input) : default(TResult);
+		}
 		public static TResult Return<TInput, TResult>(this TInput input, Func<TInput, TResult> evaluator, Func<TResult> fallback) where TInput : class {
 			return input != null ? evaluator(input) : fallback();
 		}
+		public static TInput Do<TInput>(this TInput input, Action<TInput> action) where TInput : class {
+			if(input != null) action(input);
+			return input;
+		}
+		public static bool DoWith<TInput>(this TInput input, Func<TInput, bool> action) where TInput : class {
+			return input != null && action(input);
+		}
+	}
+	public static class LinqExtensions {
+		public static void ForEach<T>(this IEnumerable<T> source, Action<T> action) {
+			if(source == null) return;
+			foreach(T item in source.ToList()) action(item);
+		}
+		public static IEnumerable<T> Yield<T>(this T item) { yield return item; }
+		public static IEnumerable<T> YieldIfNotNull<T>(this T item) where T : class {
+			if(item != null) yield return item;
+		}
+	}
+	public static class EmptyArray<T> {
+		public static readonly T[] Instance = new T[0];
 	}
 }
 namespace DevExpress.Mvvm.DataAnnotations {
 	class NamespacePlaceholder { }
+}
+namespace DevExpress.Mvvm.UI.Native {
+	using System.Windows.Forms;
+	public interface IFileDialog {
+		event System.ComponentModel.CancelEventHandler FileOk;
+		event EventHandler HelpRequest;
+		bool CheckFileExists { get; set; }
+		bool AddExtension { get; set; }
+		bool AutoUpgradeEnabled { get; set; }
+		bool CheckPathExists { get; set; }
+		bool DereferenceLinks { get; set; }
+		string InitialDirectory { get; set; }
+		bool RestoreDirectory { get; set; }
+		bool ShowHelp { get; set; }
+		bool SupportMultiDottedExtensions { get; set; }
+		string Title { get; set; }
+		bool ValidateNames { get; set; }
+		string Filter { get; set; }
+		int FilterIndex { get; set; }
+		string DefaultFileName { get; set; }
+		string DefaultExt { get; set; }
+		string FileName { get; set; }
+		string[] FileNames { get; }
+		DialogResult ShowDialog();
+		DialogResult ShowDialog(Window ownerWindow);
+		void Reset();
+	}
+	public interface IOpenFileDialog : IFileDialog {
+		bool Multiselect { get; set; }
+	}
+	public interface ISaveFileDialog : IFileDialog {
+		bool CreatePrompt { get; set; }
+		bool OverwritePrompt { get; set; }
+	}
+	public class Win32WindowWrapper : IWin32Window {
+		public Win32WindowWrapper(IntPtr handle) { Handle = handle; }
+		public IntPtr Handle { get; private set; }
+	}
+	/// <summary>Registers the dependency properties of T, named after the CLR property in the expression.</summary>
+	public class DependencyPropertyRegistrator<T> where T : DependencyObject {
+		class StyleKeyAccess : FrameworkElement {
+			public static DependencyProperty DefaultStyleKey { get { return DefaultStyleKeyProperty; } }
+		}
+		public static DependencyPropertyRegistrator<T> New() { return new DependencyPropertyRegistrator<T>(); }
+		static string GetName(LambdaExpression expression) {
+			var body = expression.Body as MemberExpression;
+			if(body != null) return body.Member.Name;
+			string method = ((MethodCallExpression)expression.Body).Method.Name;
+			return method.StartsWith("Get") ? method.Substring(3) : method;
+		}
+		static PropertyChangedCallback Callback(Action<T, DependencyPropertyChangedEventArgs> changed) {
+			if(changed == null) return null;
+			return (d, e) => changed((T)d, e);
+		}
+		static Action<T, DependencyPropertyChangedEventArgs> Typed<TProperty>(Action<T, TProperty, TProperty> changed) {
+			return (d, e) => changed(d, (TProperty)e.OldValue, (TProperty)e.NewValue);
+		}
+		public DependencyPropertyRegistrator<T> Register<TProperty>(Expression<Func<T, TProperty>> property, out DependencyProperty propertyField, TProperty defaultValue = default(TProperty)) {
+			return Register(property, out propertyField, defaultValue, (Action<T, DependencyPropertyChangedEventArgs>)null);
+		}
+		public DependencyPropertyRegistrator<T> Register<TProperty>(Expression<Func<T, TProperty>> property, out DependencyProperty propertyField, TProperty defaultValue, Action<T, DependencyPropertyChangedEventArgs> changedCallback) {
+			propertyField = DependencyProperty.Register(GetName(property), typeof(TProperty), typeof(T), new PropertyMetadata(defaultValue, Callback(changedCallback)));
+			return this;
+		}
+		public DependencyPropertyRegistrator<T> Register<TProperty>(Expression<Func<T, TProperty>> property, out DependencyProperty propertyField, TProperty defaultValue, Action<T, TProperty, TProperty> changedCallback) {
+			return Register(property, out propertyField, defaultValue, Typed(changedCallback));
+		}
+		public DependencyPropertyRegistrator<T> RegisterReadOnly<TProperty>(Expression<Func<T, TProperty>> property, out DependencyPropertyKey propertyKey, out DependencyProperty propertyField, TProperty defaultValue, Action<T, DependencyPropertyChangedEventArgs> changedCallback = null) {
+			propertyKey = DependencyProperty.RegisterReadOnly(GetName(property), typeof(TProperty), typeof(T), new PropertyMetadata(defaultValue, Callback(changedCallback)));
+			propertyField = propertyKey.DependencyProperty;
+			return this;
+		}
+		public DependencyPropertyRegistrator<T> RegisterAttached<TOwner, TProperty>(Expression<Func<TOwner, TProperty>> getter, out DependencyProperty propertyField, TProperty defaultValue, FrameworkPropertyMetadataOptions options) {
+			propertyField = DependencyProperty.RegisterAttached(GetName(getter), typeof(TProperty), typeof(T), new FrameworkPropertyMetadata(defaultValue, options));
+			return this;
+		}
+		public DependencyPropertyRegistrator<T> AddOwner<TProperty>(Expression<Func<T, TProperty>> property, out DependencyProperty propertyField, DependencyProperty sourceProperty) {
+			propertyField = sourceProperty.AddOwner(typeof(T));
+			return this;
+		}
+		public DependencyPropertyRegistrator<T> OverrideDefaultStyleKey() {
+			StyleKeyAccess.DefaultStyleKey.OverrideMetadata(typeof(T), new FrameworkPropertyMetadata(typeof(T)));
+			return this;
+		}
+	}
+}
+namespace DevExpress.Mvvm.UI.Interactivity {
+	/// <summary>Attaches to one element and detaches when replaced.</summary>
+	public abstract class Behavior<T> : Freezable where T : DependencyObject {
+		public T AssociatedObject { get; private set; }
+		public void Attach(T associatedObject) { AssociatedObject = associatedObject; OnAttached(); }
+		public void Detach() { OnDetaching(); AssociatedObject = null; }
+		protected virtual void OnAttached() { }
+		protected virtual void OnDetaching() { }
+		protected override Freezable CreateInstanceCore() { return (Freezable)Activator.CreateInstance(GetType()); }
+	}
+}
+namespace DevExpress.Mvvm.UI {
+	using System.Windows.Forms;
+	using DevExpress.Mvvm.UI.Native;
+	public interface IFolderBrowserDialog {
+		event EventHandler HelpRequest;
+		string Description { get; set; }
+		Environment.SpecialFolder RootFolder { get; set; }
+		string SelectedPath { get; set; }
+		bool ShowNewFolderButton { get; set; }
+		DialogResult ShowDialog();
+		void Reset();
+	}
+	/// <summary>A service placed in a view: creates its dialog, copies its settings onto it and shows it.</summary>
+	public abstract class FileDialogServiceBase : FrameworkElement {
+		IFileDialog fileDialog;
+		public string Filter { get; set; }
+		public int FilterIndex { get; set; } = 1;
+		public string Title { get; set; }
+		public string InitialDirectory { get; set; }
+		public string DefaultFileName { get; set; }
+		public string DefaultExt { get; set; }
+		public bool CheckFileExists { get; set; }
+		public bool RestoreDirectory { get; set; }
+		public string File { get { return fileDialog != null ? fileDialog.FileName : null; } }
+		public IEnumerable<string> Files { get { return fileDialog != null ? fileDialog.FileNames : null; } }
+		protected abstract IFileDialog CreateFileDialogAdapter();
+		protected IFileDialog GetFileDialog() { return fileDialog; }
+		protected virtual void InitFileDialog() {
+			fileDialog.Filter = Filter;
+			fileDialog.FilterIndex = FilterIndex;
+			fileDialog.Title = Title;
+			fileDialog.InitialDirectory = InitialDirectory;
+			fileDialog.DefaultFileName = DefaultFileName;
+			fileDialog.DefaultExt = DefaultExt;
+			fileDialog.CheckFileExists = CheckFileExists;
+			fileDialog.RestoreDirectory = RestoreDirectory;
+		}
+		public bool ShowDialog() {
+			if(fileDialog == null) fileDialog = CreateFileDialogAdapter();
+			InitFileDialog();
+			var owner = Window.GetWindow(this);
+			return (owner != null ? fileDialog.ShowDialog(owner) : fileDialog.ShowDialog()) == DialogResult.OK;
+		}
+	}
+	public class OpenFileDialogService : FileDialogServiceBase, IOpenFileDialogService {
+		public bool Multiselect { get; set; }
+		protected override IFileDialog CreateFileDialogAdapter() { throw new NotSupportedException("The system dialog adapter is not part of the stand-in."); }
+		protected override void InitFileDialog() {
+			base.InitFileDialog();
+			((IOpenFileDialog)GetFileDialog()).Multiselect = Multiselect;
+		}
+	}
+	public class SaveFileDialogService : FileDialogServiceBase, ISaveFileDialogService {
+		protected override IFileDialog CreateFileDialogAdapter() { throw new NotSupportedException("The system dialog adapter is not part of the stand-in."); }
+	}
+	public class FolderBrowserDialogService : FrameworkElement, IFolderBrowserDialogService {
+		IFolderBrowserDialog dialog;
+		public string Description { get; set; }
+		public string StartPath { get; set; }
+		public Environment.SpecialFolder RootFolder { get; set; }
+		public bool ShowNewFolderButton { get; set; } = true;
+		public string ResultPath { get { return dialog != null ? dialog.SelectedPath : null; } }
+		protected virtual IFolderBrowserDialog CreateFolderBrowserDialog() { throw new NotSupportedException("The system dialog adapter is not part of the stand-in."); }
+		public bool ShowDialog() {
+			if(dialog == null) dialog = CreateFolderBrowserDialog();
+			dialog.Description = Description;
+			dialog.RootFolder = RootFolder;
+			dialog.ShowNewFolderButton = ShowNewFolderButton;
+			dialog.SelectedPath = StartPath;
+			return dialog.ShowDialog() == DialogResult.OK;
+		}
+	}
 }

@@ -29,3 +29,9 @@ namespace DevExpress.Utils.KeyboardHandler {
 namespace DevExpress.Utils.Serializing.Helpers {
 	class NamespacePlaceholder { }
 }
+namespace DevExpress.Utils.Localization {
+	/// <summary>Gives the string of an id, from the localizer's own table.</summary>
+	public abstract class XtraLocalizer<T> where T : struct {
+		public abstract string GetLocalizedString(T id);
+	}
+}

@@ -20,3 +20,19 @@ namespace DevExpress.Garsator.Dialogs.Controls {
         Forward
     }
 }
+namespace DevExpress.Garsator.Dialogs.Controls {
+    using System;
+    using System.Collections.ObjectModel;
+
+    /// <summary>
+    /// The history before and after an update; the old one is null on the first update.
+    /// </summary>
+    public class BreadCrumbHistoryChangedEventArgs : EventArgs {
+        public BreadCrumbHistoryChangedEventArgs(ReadOnlyCollection<BreadCrumbHistoryItem> oldHistory, ReadOnlyCollection<BreadCrumbHistoryItem> newHistory) {
+            OldHistory = oldHistory;
+            NewHistory = newHistory;
+        }
+        public ReadOnlyCollection<BreadCrumbHistoryItem> OldHistory { get; private set; }
+        public ReadOnlyCollection<BreadCrumbHistoryItem> NewHistory { get; private set; }
+    }
+}

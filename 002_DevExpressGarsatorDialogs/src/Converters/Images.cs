@@ -43,7 +43,7 @@ namespace DevExpress.Garsator.Dialogs.Converters {
     }
     public class DetailsNodeImageSelector : TreeListNodeImageSelector {
         public override ImageSource Select(DevExpress.Garsator.Grid.TreeList.TreeListRowData rowData) {
-            return PlatformHelper.GetImage(rowData.Row as IShellObject, ViewMode.Details);
+            return PlatformHelper.GetImage(rowData.Row as IShellObject, ViewMode.FilesAndDirectoriesDetails);
         }
     }
     /// <summary>

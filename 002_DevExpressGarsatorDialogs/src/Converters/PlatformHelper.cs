@@ -17,7 +17,7 @@ namespace DevExpress.Garsator.Dialogs.Converters {
         /// The icon is requested at the current DPI scale factor so that it stays sharp on scaled
         /// displays.
         /// </summary>
-        public static ImageSource GetImage(IShellObject shellObject, ViewMode mode = ViewMode.MediumIcons) {
+        public static ImageSource GetImage(IShellObject shellObject, ViewMode mode = ViewMode.IconsMedium) {
             return GetImageCore(shellObject, () => shellObject.GetImageEntry(mode, DPIHelper.GetScaleFactor()));
         }
         /// <summary>
@@ -46,7 +46,7 @@ namespace DevExpress.Garsator.Dialogs.Converters {
         /// the folder can be expanded.
         /// </summary>
         public static DialogFoldersViewerNode CreateFolderViewerNode(DialogFoldersViewer foldersViewer, IShellObjectFolder folder) {
-            ImageSource image = GetImage(folder, ViewMode.MediumIcons);
+            ImageSource image = GetImage(folder, ViewMode.IconsMedium);
             DialogFoldersViewerNode node = new DialogFoldersViewerNode(foldersViewer, folder) { Image = image };
             node.UpdateExpandButtonVisibility();
             return node;

@@ -1,0 +1,18 @@
+using System.Runtime.InteropServices;
+using DevExpress.Dialogs.Core.Base.Structures;
+
+namespace DevExpress.Garsator.Dialogs.Native {
+    internal static class NativeMethods {
+        [DllImport("user32.dll")]
+        [return: MarshalAs(UnmanagedType.Bool)]
+        public static extern bool GetCursorPos(out POINT point);
+    }
+}
+namespace DevExpress.Garsator.Dialogs.Native.Controls {
+    // Imported by the dialog windows; the part has no native controls of its own.
+    class NamespacePlaceholder { }
+}
+namespace DevExpress.Garsator.Dialogs.Shell {
+    // Imported by the context menu resources; the shell itself belongs to the dialogs core.
+    class NamespacePlaceholder { }
+}
