@@ -62,6 +62,7 @@ namespace DevExpress.Garsator.Grid {
 	public abstract class DataControlBase : Control {
 		readonly ColumnCollectionBase columns = new ColumnCollectionBase();
 		DataViewBase view;
+		DataViewBase pendingView;
 		object currentItem;
 		object selectedItem;
 		IList selectedItems;
@@ -84,20 +85,23 @@ namespace DevExpress.Garsator.Grid {
 		public bool DesignTimeShowSampleData { get; set; }
 		public MultiSelectMode SelectionMode { get; set; }
 		public int VisibleRowCount { get { return DataProviderBase.Count; } }
-		/// <summary>The view is made on first use when none was set.</summary>
+		/// <summary>The view is made on first use when none was set. While a new view is being applied,
+		/// the old one is returned until the base OnViewChanged switches to it.</summary>
 		public DataViewBase View {
 			get {
-				if(view == null) View = CreateDefaultView();
-				return view;
+				if(view == null && pendingView == null) {
+					pendingView = CreateDefaultView();
+					SetView(pendingView);
+					pendingView = null;
+				}
+				return view ?? pendingView;
 			}
-			set {
-				if(view == value) return;
-				DataViewBase oldValue = view;
-				view = value;
-				if(view != null) view.DataControl = this;
-				OnViewChanged(oldValue, view);
-				ApplyNewView();
-			}
+			set { SetView(value); }
+		}
+		void SetView(DataViewBase value) {
+			if(view == value) return;
+			OnViewChanged(view, value);
+			ApplyNewView();
 		}
 		public object ItemsSource {
 			get { return DataProviderBase.ItemsSource; }
@@ -132,7 +136,10 @@ namespace DevExpress.Garsator.Grid {
 		void OnSelectedItemsCollectionChanged(object sender, System.Collections.Specialized.NotifyCollectionChangedEventArgs e) { OnSelectionChanged(); }
 		protected virtual void OnSelectionChanged() { }
 		protected abstract DataViewBase CreateDefaultView();
-		protected virtual void OnViewChanged(DataViewBase oldValue, DataViewBase newValue) { }
+		protected virtual void OnViewChanged(DataViewBase oldValue, DataViewBase newValue) {
+			view = newValue;
+			if(newValue != null) newValue.DataControl = this;
+		}
 		protected virtual void ApplyNewView() { }
 		protected virtual void OnLoaded(object sender, RoutedEventArgs e) { }
 		public void BeginDataUpdate() { dataUpdateCount++; }

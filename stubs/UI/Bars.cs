@@ -27,29 +27,41 @@ namespace DevExpress.Garsator.Bars {
 		public static readonly DependencyProperty IsVisibleProperty = DependencyProperty.Register("IsVisible", typeof(bool), typeof(BarItem), new FrameworkPropertyMetadata(true));
 		public static readonly DependencyProperty ContentProperty = DependencyProperty.Register("Content", typeof(object), typeof(BarItem));
 		public static readonly DependencyProperty CommandProperty = DependencyProperty.Register("Command", typeof(ICommand), typeof(BarItem));
+		public static readonly DependencyProperty CommandParameterProperty = DependencyProperty.Register("CommandParameter", typeof(object), typeof(BarItem));
+		public static readonly DependencyProperty GlyphProperty = DependencyProperty.Register("Glyph", typeof(ImageSource), typeof(BarItem));
 		protected bool? useLightweightTemplatesEntry;
 		readonly List<IBarItemLinkControl> linkControls = new List<IBarItemLinkControl>();
 		public bool IsVisible { get { return (bool)GetValue(IsVisibleProperty); } set { SetValue(IsVisibleProperty, value); } }
 		public object Content { get { return GetValue(ContentProperty); } set { SetValue(ContentProperty, value); } }
 		public ICommand Command { get { return (ICommand)GetValue(CommandProperty); } set { SetValue(CommandProperty, value); } }
+		public object CommandParameter { get { return GetValue(CommandParameterProperty); } set { SetValue(CommandParameterProperty, value); } }
+		public ImageSource Glyph { get { return (ImageSource)GetValue(GlyphProperty); } set { SetValue(GlyphProperty, value); } }
 		public event ItemClickEventHandler ItemClick;
 		public IEnumerable<IBarItemLinkControl> GetLinkControls() { return linkControls; }
 		internal void AddLinkControl(IBarItemLinkControl linkControl) { linkControls.Add(linkControl); }
 		/// <summary>Raises ItemClick and runs the command.</summary>
 		protected virtual void OnItemClick(BarItemLink link, IBarItemLinkControl linkControl) {
 			if(ItemClick != null) ItemClick(this, new ItemClickEventArgs(this, link));
-			if(Command != null && Command.CanExecute(null)) Command.Execute(null);
+			if(Command != null && Command.CanExecute(CommandParameter)) Command.Execute(CommandParameter);
 		}
 		public void PerformClick() { OnItemClick(null, null); }
 	}
 	public class BarButtonItem : BarItem { }
+	/// <summary>A button with a drop-down; the drop-down joins the item's logical tree, so it inherits the item's data.</summary>
 	public class BarSplitButtonItem : BarButtonItem {
-		public static readonly DependencyProperty PopupControlProperty = DependencyProperty.Register("PopupControl", typeof(object), typeof(BarSplitButtonItem));
+		public static readonly DependencyProperty PopupControlProperty = DependencyProperty.Register("PopupControl", typeof(object), typeof(BarSplitButtonItem),
+			new FrameworkPropertyMetadata(null, (d, e) => ((BarSplitButtonItem)d).OnPopupControlChanged(e.OldValue, e.NewValue)));
+		void OnPopupControlChanged(object oldValue, object newValue) {
+			if(oldValue != null) RemoveLogicalChild(oldValue);
+			if(newValue != null) AddLogicalChild(newValue);
+		}
 		public object PopupControl { get { return GetValue(PopupControlProperty); } set { SetValue(PopupControlProperty, value); } }
 	}
 	public class BarSubItem : BarItem {
 		public static readonly DependencyProperty ItemLinksSourceProperty = DependencyProperty.Register("ItemLinksSource", typeof(System.Collections.IEnumerable), typeof(BarSubItem));
+		public static readonly DependencyProperty ItemTemplateProperty = DependencyProperty.Register("ItemTemplate", typeof(DataTemplate), typeof(BarSubItem));
 		public System.Collections.IEnumerable ItemLinksSource { get { return (System.Collections.IEnumerable)GetValue(ItemLinksSourceProperty); } set { SetValue(ItemLinksSourceProperty, value); } }
+		public DataTemplate ItemTemplate { get { return (DataTemplate)GetValue(ItemTemplateProperty); } set { SetValue(ItemTemplateProperty, value); } }
 	}
 	public class BarItemLink : FrameworkContentElement {
 		public BarItem Item { get; set; }
@@ -188,5 +200,21 @@ namespace DevExpress.Garsator.Bars {
 		public event EventHandler Opened;
 		public void RaiseOpened() { if(Opened != null) Opened(this, EventArgs.Empty); }
 	}
-	public class ToolBarControl : ItemsControl { }
+	/// <summary>A bar of items: each bar item is shown as a button that clicks it; item templates wrap each
+	/// bar item in a content control.</summary>
+	public class ToolBarControl : ItemsControl {
+		protected override bool IsItemItsOwnContainerOverride(object item) { return !(item is BarItem) && base.IsItemItsOwnContainerOverride(item); }
+		protected override DependencyObject GetContainerForItemOverride() { return new Button(); }
+		protected override void PrepareContainerForItemOverride(DependencyObject element, object item) {
+			var barItem = item as BarItem;
+			var button = element as Button;
+			if(barItem == null || button == null) {
+				base.PrepareContainerForItemOverride(element, item);
+				return;
+			}
+			button.Content = barItem.Content;
+			button.SetBinding(UIElement.IsEnabledProperty, new System.Windows.Data.Binding("IsEnabled") { Source = barItem });
+			button.Click += (s, e) => barItem.PerformClick();
+		}
+	}
 }

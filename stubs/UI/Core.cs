@@ -9,7 +9,6 @@ using System.Windows.Controls;
 using System.Windows.Data;
 using System.Windows.Markup;
 using System.Windows.Media;
-using System.Windows.Media.Imaging;
 
 namespace DevExpress.Garsator.Core {
 	public interface ILogicalOwner { }
@@ -60,8 +59,8 @@ namespace DevExpress.Garsator.Core {
 		}
 		public object ConvertBack(object value, Type targetType, object parameter, System.Globalization.CultureInfo culture) { throw new NotSupportedException(); }
 	}
-	/// <summary>Markup that loads an image from a resource uri; the svg renderer is not part of the stand-in,
-	/// so the stream is decoded as a bitmap.</summary>
+	/// <summary>Markup that loads an svg image from a resource uri. The svg renderer is not part of the stand-in:
+	/// the image is blank, of the size that the svg gives.</summary>
 	public class SvgImageSourceExtension : MarkupExtension {
 		public Uri Uri { get; set; }
 		protected virtual Stream CreateSvgStream(IServiceProvider serviceProvider) {
@@ -69,8 +68,12 @@ namespace DevExpress.Garsator.Core {
 			return info != null ? info.Stream : null;
 		}
 		public override object ProvideValue(IServiceProvider serviceProvider) {
-			Stream stream = CreateSvgStream(serviceProvider);
-			return stream != null ? BitmapFrame.Create(stream) : null;
+			using(Stream stream = CreateSvgStream(serviceProvider)) {
+				if(stream == null) return null;
+				var root = System.Xml.Linq.XDocument.Load(stream).Root;
+				double width = (double?)root.Attribute("width") ?? 16, height = (double?)root.Attribute("height") ?? 16;
+				return new DrawingImage(new GeometryDrawing(Brushes.Transparent, null, new RectangleGeometry(new Rect(0, 0, width, height))));
+			}
 		}
 	}
 }

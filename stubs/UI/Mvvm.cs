@@ -183,14 +183,37 @@ namespace DevExpress.Mvvm.UI.Native {
 	}
 }
 namespace DevExpress.Mvvm.UI.Interactivity {
-	/// <summary>Attaches to one element and detaches when replaced.</summary>
-	public abstract class Behavior<T> : Freezable where T : DependencyObject {
-		public T AssociatedObject { get; private set; }
-		public void Attach(T associatedObject) { AssociatedObject = associatedObject; OnAttached(); }
-		public void Detach() { OnDetaching(); AssociatedObject = null; }
+	/// <summary>Attaches to one element and detaches when removed.</summary>
+	public abstract class Behavior : Freezable {
+		public DependencyObject AssociatedObject { get; private set; }
+		internal void Attach(DependencyObject associatedObject) { AssociatedObject = associatedObject; OnAttached(); }
+		internal void Detach() { OnDetaching(); AssociatedObject = null; }
 		protected virtual void OnAttached() { }
 		protected virtual void OnDetaching() { }
 		protected override Freezable CreateInstanceCore() { return (Freezable)Activator.CreateInstance(GetType()); }
+	}
+	public abstract class Behavior<T> : Behavior where T : DependencyObject {
+		public new T AssociatedObject { get { return (T)base.AssociatedObject; } }
+	}
+	/// <summary>The behaviors of an element; each one added is attached to it.</summary>
+	public class BehaviorCollection : FreezableCollection<Behavior> {
+		readonly DependencyObject owner;
+		public BehaviorCollection(DependencyObject owner) {
+			this.owner = owner;
+			((System.Collections.Specialized.INotifyCollectionChanged)this).CollectionChanged += (s, e) => {
+				if(e.OldItems != null) foreach(Behavior behavior in e.OldItems) behavior.Detach();
+				if(e.NewItems != null) foreach(Behavior behavior in e.NewItems) behavior.Attach(this.owner);
+			};
+		}
+		protected override Freezable CreateInstanceCore() { return new BehaviorCollection(owner); }
+	}
+	public static class Interaction {
+		public static readonly DependencyProperty BehaviorsProperty = DependencyProperty.RegisterAttached("BehaviorsInternal", typeof(BehaviorCollection), typeof(Interaction));
+		public static BehaviorCollection GetBehaviors(DependencyObject d) {
+			var behaviors = (BehaviorCollection)d.GetValue(BehaviorsProperty);
+			if(behaviors == null) d.SetValue(BehaviorsProperty, behaviors = new BehaviorCollection(d));
+			return behaviors;
+		}
 	}
 }
 namespace DevExpress.Mvvm.UI {

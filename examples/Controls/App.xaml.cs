@@ -1,0 +1,6 @@
+using System.Windows;
+
+namespace Controls {
+    public partial class App : Application {
+    }
+}
