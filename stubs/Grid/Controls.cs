@@ -92,6 +92,15 @@ namespace DevExpress.Garsator.Grid {
 	public class TreeListControl : DataControlBase {
 		public new TreeListView View { get { return (TreeListView)base.View; } set { base.View = value; } }
 		protected override DataViewBase CreateDefaultView() { return new TreeListView(); }
+		public override object GetRow(int rowHandle) {
+			TreeListNode node = View.GetNodeByRowHandle(rowHandle);
+			return node != null ? node.Content : base.GetRow(rowHandle);
+		}
+		/// <summary>The node that holds the current item becomes the focused node.</summary>
+		protected override void OnCurrentItemChanged(object newValue) {
+			if(View.FocusedNode == null || !Equals(View.FocusedNode.Content, newValue))
+				View.FocusNodeOf(newValue);
+		}
 	}
 	/// <summary>A view over a tree of nodes; the rows are the expanded nodes in order.</summary>
 	public class TreeListView : DataViewBase {
@@ -117,6 +126,20 @@ namespace DevExpress.Garsator.Grid {
 				focusedNode = value;
 				if(DataControl != null) DataControl.CurrentItem = value != null ? value.Content : null;
 			}
+		}
+		protected override int GetFocusedRowHandle() {
+			return focusedNode != null ? GetVisibleNodes().IndexOf(focusedNode) : base.GetFocusedRowHandle();
+		}
+		internal void FocusNodeOf(object content) {
+			focusedNode = FindNode(Nodes, content);
+		}
+		static TreeListNode FindNode(IEnumerable<TreeListNode> nodes, object content) {
+			foreach(TreeListNode node in nodes) {
+				if(Equals(node.Content, content)) return node;
+				TreeListNode child = FindNode(node.Nodes, content);
+				if(child != null) return child;
+			}
+			return null;
 		}
 		public event TreeListNodeEventHandler NodeExpanded;
 		public event TreeListEditorEventHandler ShownEditor;

@@ -183,9 +183,8 @@ namespace DevExpress.Garsator.Grid {
 		protected virtual DataViewBehavior CreateViewBehavior() { return new DataViewBehavior(this); }
 		public DataControlBase DataControl { get; internal set; }
 		public DataViewBase RootView { get { return this; } }
-		public int FocusedRowHandle {
-			get { return DataProviderBase != null ? DataProviderBase.CurrentIndex : int.MinValue; }
-		}
+		public int FocusedRowHandle { get { return GetFocusedRowHandle(); } }
+		protected virtual int GetFocusedRowHandle() { return DataProviderBase != null ? DataProviderBase.CurrentIndex : int.MinValue; }
 		internal bool IsVirtualSource { get; set; }
 		internal bool IsTopNewItemRowFocused { get { return false; } }
 		internal bool AllowDragDropOnRootView { get; set; }

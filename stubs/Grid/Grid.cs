@@ -114,6 +114,7 @@ namespace DevExpress.Garsator.Grid {
 				object oldValue = currentItem;
 				currentItem = value;
 				DataProviderBase.CurrentIndex = DataProviderBase.IndexOf(value);
+				OnCurrentItemChanged(value);
 				if(CurrentItemChanged != null) CurrentItemChanged(this, new CurrentItemChangedEventArgs(oldValue, value));
 			}
 		}
@@ -135,6 +136,7 @@ namespace DevExpress.Garsator.Grid {
 		public event CurrentItemChangedEventHandler CurrentItemChanged;
 		void OnSelectedItemsCollectionChanged(object sender, System.Collections.Specialized.NotifyCollectionChangedEventArgs e) { OnSelectionChanged(); }
 		protected virtual void OnSelectionChanged() { }
+		protected virtual void OnCurrentItemChanged(object newValue) { }
 		protected abstract DataViewBase CreateDefaultView();
 		protected virtual void OnViewChanged(DataViewBase oldValue, DataViewBase newValue) {
 			view = newValue;
@@ -145,10 +147,10 @@ namespace DevExpress.Garsator.Grid {
 		public void BeginDataUpdate() { dataUpdateCount++; }
 		public void EndDataUpdate() { if(--dataUpdateCount == 0) RefreshData(); }
 		public virtual void RefreshData() { InvalidateVisual(); }
-		public object GetRow(int rowHandle) { return DataProviderBase.GetRow(rowHandle); }
+		public virtual object GetRow(int rowHandle) { return DataProviderBase.GetRow(rowHandle); }
 		public void InitializeCurrentColumn() { }
-		public object GetCellValueCore(int rowHandle, ColumnBase column) { return DataProviderBase.GetRowValue(rowHandle, column.FieldName); }
-		public string GetCellDisplayText(int rowHandle, string fieldName) { return Convert.ToString(DataProviderBase.GetRowValue(rowHandle, fieldName)); }
+		public object GetCellValueCore(int rowHandle, ColumnBase column) { return DataProviderBase.GetValue(GetRow(rowHandle), column.FieldName); }
+		public string GetCellDisplayText(int rowHandle, string fieldName) { return Convert.ToString(DataProviderBase.GetValue(GetRow(rowHandle), fieldName)); }
 	}
 	public class BandsLayoutBase {
 		public BandsLayoutBase() { FixedNoneVisibleBands = new List<object>(); }
@@ -352,8 +354,7 @@ namespace DevExpress.Garsator.Data {
 		public object GetRow(int rowHandle) { return ItemsSource != null && rowHandle >= 0 && rowHandle < ItemsSource.Count ? ItemsSource[rowHandle] : null; }
 		public int Count { get { return ItemsSource != null ? ItemsSource.Count : 0; } }
 		public DataColumnInfoCollection Columns { get; } = new DataColumnInfoCollection();
-		public object GetRowValue(int rowHandle, string fieldName) {
-			object row = GetRow(rowHandle);
+		public static object GetValue(object row, string fieldName) {
 			var property = row != null ? row.GetType().GetProperty(fieldName) : null;
 			return property != null ? property.GetValue(row, null) : null;
 		}

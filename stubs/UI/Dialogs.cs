@@ -400,6 +400,12 @@ namespace DevExpress.Dialogs.Core.Items {
 		}
 		public ImageEntry GetImageEntry(ViewMode mode, SizeF scaleFactor) { return GetImageEntry(ViewHelper.GetIconSize(mode), scaleFactor); }
 		public virtual void Dispose() { }
+		/// <summary>Two items of the same path are the same item.</summary>
+		public override bool Equals(object obj) {
+			var item = obj as ShellItem;
+			return item != null && string.Equals(item.FullPath, FullPath, StringComparison.OrdinalIgnoreCase);
+		}
+		public override int GetHashCode() { return StringComparer.OrdinalIgnoreCase.GetHashCode(FullPath); }
 	}
 	/// <summary>A folder of the file system; its subfolders are read in the background.</summary>
 	public class ShellFolder : ShellItem, IShellObjectFolder {

@@ -246,10 +246,10 @@ namespace DevExpress.Mvvm.UI {
 		protected virtual void InitFileDialog() {
 			fileDialog.Filter = Filter;
 			fileDialog.FilterIndex = FilterIndex;
-			fileDialog.Title = Title;
-			fileDialog.InitialDirectory = InitialDirectory;
-			fileDialog.DefaultFileName = DefaultFileName;
-			fileDialog.DefaultExt = DefaultExt;
+			fileDialog.Title = Title ?? string.Empty;
+			fileDialog.InitialDirectory = InitialDirectory ?? string.Empty;
+			fileDialog.DefaultFileName = DefaultFileName ?? string.Empty;
+			fileDialog.DefaultExt = DefaultExt ?? string.Empty;
 			fileDialog.CheckFileExists = CheckFileExists;
 			fileDialog.RestoreDirectory = RestoreDirectory;
 		}
@@ -284,7 +284,7 @@ namespace DevExpress.Mvvm.UI {
 			dialog.Description = Description;
 			dialog.RootFolder = RootFolder;
 			dialog.ShowNewFolderButton = ShowNewFolderButton;
-			dialog.SelectedPath = StartPath;
+			dialog.SelectedPath = StartPath ?? string.Empty;
 			return dialog.ShowDialog() == DialogResult.OK;
 		}
 	}
