@@ -169,12 +169,13 @@ namespace DevExpress.Garsator.Grid {
 		SelectionAnchorCell selectionAnchorCore;
 		SelectionAnchorCell selectionOldCellCore;
 		StartPointSelectionRectangleInfo selectionRectangleAnchorCore;
-		readonly ImmediateActionsManager immediateActionsManager = new ImmediateActionsManager();
+		readonly ImmediateActionsManager immediateActionsManager;
 		bool isColumnFilterOpened;
 		readonly IList<GridTotalSummaryData> fixedSummariesLeft = new List<GridTotalSummaryData>();
 		readonly IList<GridTotalSummaryData> fixedSummariesRight = new List<GridTotalSummaryData>();
 		readonly FixedSummariesHelper fixedSummariesHelper;
 		protected DataViewBase() {
+			immediateActionsManager = new ImmediateActionsManager(this);
 			visualDataTreeBuilder = new VisualDataTreeBuilder(this);
 			fixedSummariesHelper = new FixedSummariesHelper(this);
 			ViewBehavior = CreateViewBehavior();

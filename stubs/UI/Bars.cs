@@ -1,13 +1,18 @@
-// Stand-in for the outside UI framework's toolbar and menu library (namespace Garsator.Bars): bar items, their
-// links and link controls with the factories that map one to the other, split button strategies, the item
-// layout panel, popup menus and tool bars. Plain bodies: the bar layout engine is not rebuilt.
+// Stand-in for the outside UI framework's toolbar and menu library (namespaces Garsator.Bars and Garsator.Bars.Native):
+// bar items, their links and link controls with the factories that map one to the other, split button strategies,
+// the item layout panel, popup menus, tool bars, controller actions with the customization actions field, and the
+// contract of a navigation bar's client. Plain bodies: the bar layout engine and the navigation bar host are not
+// rebuilt.
 using System;
 using System.Collections.Generic;
+using System.Collections.ObjectModel;
 using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
+using System.Windows.Controls.Primitives;
 using System.Windows.Input;
 using System.Windows.Media;
+using DevExpress.Garsator.Core;
 
 namespace DevExpress.Garsator.Bars {
 	public class ItemClickEventArgs : RoutedEventArgs {
@@ -22,7 +27,12 @@ namespace DevExpress.Garsator.Bars {
 	public interface IPopupControl {
 		event EventHandler Opened;
 	}
-	public class BarItem : FrameworkContentElement {
+	public interface IControllerAction {
+		void Execute(DependencyObject context);
+	}
+	public interface IBarManagerControllerAction : IControllerAction { }
+	public interface IBarItem { }
+	public class BarItem : FrameworkContentElement, IBarItem {
 		public static readonly DependencyProperty UseLightweightTemplatesProperty = DependencyProperty.Register("UseLightweightTemplates", typeof(bool), typeof(BarItem), new FrameworkPropertyMetadata(true));
 		public static readonly DependencyProperty IsVisibleProperty = DependencyProperty.Register("IsVisible", typeof(bool), typeof(BarItem), new FrameworkPropertyMetadata(true));
 		public static readonly DependencyProperty ContentProperty = DependencyProperty.Register("Content", typeof(object), typeof(BarItem));
@@ -182,19 +192,36 @@ namespace DevExpress.Garsator.Bars {
 			RegisterObject(typeof(TLinkControl), typeof(TStrategy), x => factory((IBarItemLinkControl)x));
 		}
 	}
-	public class PopupMenu : System.Windows.Controls.ContextMenu, IPopupControl {
-		public event EventHandler Opened;
-		protected override void OnOpened(RoutedEventArgs e) {
-			base.OnOpened(e);
-			if(Opened != null) Opened(this, EventArgs.Empty);
+	/// <summary>A popup that lists its items source, or else its bar items, as menu items; content set on it replaces
+	/// the list. A menu with nothing to show is disabled.</summary>
+	public class PopupMenu : Popup, IPopupControl {
+		public static readonly DependencyProperty ItemsSourceProperty = DependencyProperty.Register("ItemsSource", typeof(System.Collections.IEnumerable), typeof(PopupMenu),
+			new FrameworkPropertyMetadata(null, (d, e) => ((PopupMenu)d).OnItemsSourceChanged()));
+		readonly ItemsHost itemsHost = new ItemsHost();
+		public PopupMenu() {
+			itemsHost.ItemsSource = Items;
+			Child = itemsHost;
+			((System.Collections.Specialized.INotifyCollectionChanged)itemsHost.Items).CollectionChanged += (s, e) => OnHasVisibleItemsChanged(HasVisibleItems());
 		}
-		protected override void OnItemsChanged(System.Collections.Specialized.NotifyCollectionChangedEventArgs e) {
-			base.OnItemsChanged(e);
-			OnHasVisibleItemsChanged(HasVisibleItems());
-		}
+		public ObservableCollection<IBarItem> Items { get; } = new ObservableCollection<IBarItem>();
+		public System.Collections.IEnumerable ItemsSource { get { return (System.Collections.IEnumerable)GetValue(ItemsSourceProperty); } set { SetValue(ItemsSourceProperty, value); } }
+		public DataTemplateSelector ItemTemplateSelector { get { return itemsHost.ItemTemplateSelector; } set { itemsHost.ItemTemplateSelector = value; } }
+		public Style ItemContainerStyle { get { return itemsHost.ItemContainerStyle; } set { itemsHost.ItemContainerStyle = value; } }
+		void OnItemsSourceChanged() { itemsHost.ItemsSource = ItemsSource ?? Items; }
 		protected virtual void OnHasVisibleItemsChanged(bool newValue) { IsEnabled = newValue; }
-		protected virtual bool HasVisibleItems() { return Items.Count > 0; }
+		protected virtual bool HasVisibleItems() { return Child != itemsHost || !itemsHost.Items.IsEmpty; }
 		public void ShowPopup(UIElement target) { PlacementTarget = target; IsOpen = true; }
+		/// <summary>Shows each item in a menu item; a bar item gives its content and is clicked with it.</summary>
+		class ItemsHost : MenuBase {
+			protected override void PrepareContainerForItemOverride(DependencyObject element, object item) {
+				base.PrepareContainerForItemOverride(element, item);
+				var barItem = item as BarItem;
+				var menuItem = element as MenuItem;
+				if(barItem == null || menuItem == null) return;
+				menuItem.Header = barItem.Content;
+				menuItem.Click += (s, e) => barItem.PerformClick();
+			}
+		}
 	}
 	public class PopupControlContainer : ContentControl, IPopupControl {
 		public event EventHandler Opened;
@@ -215,6 +242,34 @@ namespace DevExpress.Garsator.Bars {
 			button.Content = barItem.Content;
 			button.SetBinding(UIElement.IsEnabledProperty, new System.Windows.Data.Binding("IsEnabled") { Source = barItem });
 			button.Click += (s, e) => barItem.PerformClick();
+		}
+	}
+	/// <summary>
+	/// What a navigation bar host reads from and writes to its client.
+	/// </summary>
+	public interface INavigatorClient {
+		IEnumerable<INavigationItem> Items { get; }
+		IList<IBarManagerControllerAction> MenuActions { get; }
+		INavigationItem SelectedItem { get; set; }
+		bool AcceptsCompactNavigation { get; }
+		int PeekFormShowDelay { get; }
+		int PeekFormHideDelay { get; }
+		bool Compact { get; set; }
+		bool IsAttached { get; set; }
+		int MaxVisibleItems { set; }
+	}
+}
+namespace DevExpress.Garsator.Bars.Native {
+	public class CustomizationActionsField {
+		readonly DependencyObject owner;
+		public CustomizationActionsField(DependencyObject owner, bool unused) {
+			this.owner = owner;
+			Value = new ObservableCollection<IControllerAction>();
+		}
+		public ObservableCollection<IControllerAction> Value { get; private set; }
+		public void Execute(DependencyObject context) {
+			foreach(var action in new List<IControllerAction>(Value))
+				action.Execute(context);
 		}
 	}
 }

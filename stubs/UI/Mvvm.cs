@@ -1,14 +1,16 @@
-// Stand-in for the outside MVVM library (namespaces Mvvm, Mvvm.Native, Mvvm.DataAnnotations, Mvvm.UI,
-// Mvvm.UI.Native and Mvvm.UI.Interactivity): bindable objects and commands, the null-safe helper extensions,
-// dependency property registration, behaviors, and the file and folder dialog services with their dialog
-// interfaces.
+// Stand-in for the outside MVVM library (namespaces Mvvm, Mvvm.Native, Mvvm.DataAnnotations, Mvvm.POCO, Mvvm.UI,
+// Mvvm.UI.Native, Mvvm.UI.Interactivity and Mvvm.UI.ModuleInjection): bindable objects, commands and value change
+// events, the null-safe helper extensions, dependency property registration, behaviors, the file and folder dialog
+// services with their dialog interfaces, the boolean negation converter and the module-injection strategy registry.
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
+using System.Globalization;
 using System.Linq;
 using System.Linq.Expressions;
 using System.Runtime.CompilerServices;
 using System.Windows;
+using System.Windows.Data;
 using System.Windows.Input;
 
 namespace DevExpress.Mvvm {
@@ -30,6 +32,12 @@ namespace DevExpress.Mvvm {
 		public event EventHandler CanExecuteChanged { add { CommandManager.RequerySuggested += value; } remove { CommandManager.RequerySuggested -= value; } }
 		public bool CanExecute(object parameter) { return canExecute == null || canExecute((T)parameter); }
 		public void Execute(object parameter) { if(CanExecute(parameter)) execute((T)parameter); }
+	}
+	public delegate void ValueChangedEventHandler<T>(object sender, ValueChangedEventArgs<T> e);
+	public class ValueChangedEventArgs<T> : EventArgs {
+		public ValueChangedEventArgs(T oldValue, T newValue) { OldValue = oldValue; NewValue = newValue; }
+		public T OldValue { get; private set; }
+		public T NewValue { get; private set; }
 	}
 	/// <summary>Stores property values by name and raises PropertyChanged when one changes.</summary>
 	public abstract class BindableBase : INotifyPropertyChanged {
@@ -72,6 +80,9 @@ namespace DevExpress.Mvvm.Native {
 		public static TResult Return<TInput, TResult>(this TInput input, Func<TInput, TResult> evaluator, Func<TResult> fallback) where TInput : class {
 			return input != null ? evaluator(input) : fallback();
 		}
+		public static bool ReturnSuccess<TInput>(this TInput input) where TInput : class {
+			return input != null;
+		}
 		public static TInput Do<TInput>(this TInput input, Action<TInput> action) where TInput : class {
 			if(input != null) action(input);
 			return input;
@@ -89,6 +100,17 @@ namespace DevExpress.Mvvm.Native {
 		public static IEnumerable<T> YieldIfNotNull<T>(this T item) where T : class {
 			if(item != null) yield return item;
 		}
+		/// <summary>Each item followed by all its descendants, depth first.</summary>
+		public static IEnumerable<T> Flatten<T>(this IEnumerable<T> source, Func<T, IEnumerable<T>> getItems) {
+			foreach(T item in source) {
+				yield return item;
+				foreach(T child in getItems(item).Flatten(getItems)) yield return child;
+			}
+		}
+	}
+	public static class DelegateCommandFactory {
+		public static ICommand Create(Action execute) { return new DelegateCommand(execute); }
+		public static ICommand Create<T>(Action<T> execute, Func<T, bool> canExecute) { return new DelegateCommand<T>(execute, canExecute); }
 	}
 	public static class EmptyArray<T> {
 		public static readonly T[] Instance = new T[0];
@@ -96,6 +118,14 @@ namespace DevExpress.Mvvm.Native {
 }
 namespace DevExpress.Mvvm.DataAnnotations {
 	class NamespacePlaceholder { }
+}
+namespace DevExpress.Mvvm.POCO {
+	public static class POCOViewModelExtensions {
+		public static bool IsInDesignMode(this object viewModel) {
+			var d = viewModel as DependencyObject;
+			return d != null && DesignerProperties.GetIsInDesignMode(d);
+		}
+	}
 }
 namespace DevExpress.Mvvm.UI.Native {
 	using System.Windows.Forms;
@@ -134,38 +164,52 @@ namespace DevExpress.Mvvm.UI.Native {
 		public Win32WindowWrapper(IntPtr handle) { Handle = handle; }
 		public IntPtr Handle { get; private set; }
 	}
-	/// <summary>Registers the dependency properties of T, named after the CLR property in the expression.</summary>
+	/// <summary>Registers the dependency properties of T, named after the CLR property in the expression (or after the
+	/// Get method of an attached property).</summary>
 	public class DependencyPropertyRegistrator<T> where T : DependencyObject {
 		class StyleKeyAccess : FrameworkElement {
 			public static DependencyProperty DefaultStyleKey { get { return DefaultStyleKeyProperty; } }
 		}
 		public static DependencyPropertyRegistrator<T> New() { return new DependencyPropertyRegistrator<T>(); }
 		static string GetName(LambdaExpression expression) {
-			var body = expression.Body as MemberExpression;
-			if(body != null) return body.Member.Name;
-			string method = ((MethodCallExpression)expression.Body).Method.Name;
+			var body = expression.Body is UnaryExpression ? ((UnaryExpression)expression.Body).Operand : expression.Body;
+			var member = body as MemberExpression;
+			if(member != null) return member.Member.Name;
+			string method = ((MethodCallExpression)body).Method.Name;
 			return method.StartsWith("Get") ? method.Substring(3) : method;
 		}
-		static PropertyChangedCallback Callback(Action<T, DependencyPropertyChangedEventArgs> changed) {
-			if(changed == null) return null;
-			return (d, e) => changed((T)d, e);
+		static FrameworkPropertyMetadata CreateMetadata<TOwner, TProperty>(TProperty defaultValue, Action<TOwner, DependencyPropertyChangedEventArgs> changed, Func<TOwner, TProperty, TProperty> coerce, FrameworkPropertyMetadataOptions? options) where TOwner : DependencyObject {
+			var metadata = options.HasValue ? new FrameworkPropertyMetadata(defaultValue, options.Value) : new FrameworkPropertyMetadata(defaultValue);
+			if(changed != null) metadata.PropertyChangedCallback = (d, e) => changed((TOwner)d, e);
+			if(coerce != null) metadata.CoerceValueCallback = (d, v) => coerce((TOwner)d, (TProperty)v);
+			return metadata;
 		}
-		static Action<T, DependencyPropertyChangedEventArgs> Typed<TProperty>(Action<T, TProperty, TProperty> changed) {
-			return (d, e) => changed(d, (TProperty)e.OldValue, (TProperty)e.NewValue);
-		}
-		public DependencyPropertyRegistrator<T> Register<TProperty>(Expression<Func<T, TProperty>> property, out DependencyProperty propertyField, TProperty defaultValue = default(TProperty)) {
-			return Register(property, out propertyField, defaultValue, (Action<T, DependencyPropertyChangedEventArgs>)null);
-		}
-		public DependencyPropertyRegistrator<T> Register<TProperty>(Expression<Func<T, TProperty>> property, out DependencyProperty propertyField, TProperty defaultValue, Action<T, DependencyPropertyChangedEventArgs> changedCallback) {
-			propertyField = DependencyProperty.Register(GetName(property), typeof(TProperty), typeof(T), new PropertyMetadata(defaultValue, Callback(changedCallback)));
+		public DependencyPropertyRegistrator<T> Register<TProperty>(Expression<Func<T, TProperty>> property, out DependencyProperty propertyField, TProperty defaultValue = default(TProperty), Action<T, DependencyPropertyChangedEventArgs> onValueChanged = null, Func<T, TProperty, TProperty> coerceValue = null, FrameworkPropertyMetadataOptions? frameworkOptions = null) {
+			propertyField = DependencyProperty.Register(GetName(property), typeof(TProperty), typeof(T), CreateMetadata(defaultValue, onValueChanged, coerceValue, frameworkOptions));
 			return this;
 		}
-		public DependencyPropertyRegistrator<T> Register<TProperty>(Expression<Func<T, TProperty>> property, out DependencyProperty propertyField, TProperty defaultValue, Action<T, TProperty, TProperty> changedCallback) {
-			return Register(property, out propertyField, defaultValue, Typed(changedCallback));
+		public DependencyPropertyRegistrator<T> Register<TProperty>(Expression<Func<T, TProperty>> property, out DependencyProperty propertyField, TProperty defaultValue, Action<T, DependencyPropertyChangedEventArgs> changedCallback, FrameworkPropertyMetadataOptions? options) {
+			return Register(property, out propertyField, defaultValue, changedCallback, null, options);
 		}
-		public DependencyPropertyRegistrator<T> RegisterReadOnly<TProperty>(Expression<Func<T, TProperty>> property, out DependencyPropertyKey propertyKey, out DependencyProperty propertyField, TProperty defaultValue, Action<T, DependencyPropertyChangedEventArgs> changedCallback = null) {
-			propertyKey = DependencyProperty.RegisterReadOnly(GetName(property), typeof(TProperty), typeof(T), new PropertyMetadata(defaultValue, Callback(changedCallback)));
+		public DependencyPropertyRegistrator<T> Register<TProperty>(Expression<Func<T, TProperty>> property, out DependencyProperty propertyField, TProperty defaultValue, Action<T> changedCallback, Func<T, TProperty, TProperty> coerceCallback = null) {
+			return Register(property, out propertyField, defaultValue, (d, e) => changedCallback(d), coerceCallback);
+		}
+		public DependencyPropertyRegistrator<T> Register<TProperty>(Expression<Func<T, TProperty>> property, out DependencyProperty propertyField, TProperty defaultValue, Action<T, TProperty, TProperty> changedCallback) {
+			return Register(property, out propertyField, defaultValue, (d, e) => changedCallback(d, (TProperty)e.OldValue, (TProperty)e.NewValue));
+		}
+		public DependencyPropertyRegistrator<T> RegisterReadOnly<TProperty>(Expression<Func<T, TProperty>> property, out DependencyPropertyKey propertyKey, out DependencyProperty propertyField, TProperty defaultValue = default(TProperty), Action<T, DependencyPropertyChangedEventArgs> changedCallback = null, Func<T, TProperty, TProperty> coerceCallback = null) {
+			propertyKey = DependencyProperty.RegisterReadOnly(GetName(property), typeof(TProperty), typeof(T), CreateMetadata(defaultValue, changedCallback, coerceCallback, null));
 			propertyField = propertyKey.DependencyProperty;
+			return this;
+		}
+		public DependencyPropertyRegistrator<T> RegisterReadOnly<TProperty>(Expression<Func<T, TProperty>> property, out DependencyPropertyKey propertyKey, out DependencyProperty propertyField, TProperty defaultValue, Action<T> changedCallback, Func<T, TProperty, TProperty> coerceCallback = null) {
+			return RegisterReadOnly(property, out propertyKey, out propertyField, defaultValue, (d, e) => changedCallback(d), coerceCallback);
+		}
+		public DependencyPropertyRegistrator<T> RegisterAttached<TProperty>(Expression<Func<T, TProperty>> getter, out DependencyProperty propertyField, TProperty defaultValue) {
+			return RegisterAttached<T, TProperty>(getter, out propertyField, defaultValue);
+		}
+		public DependencyPropertyRegistrator<T> RegisterAttached<TOwner, TProperty>(Expression<Func<TOwner, TProperty>> getter, out DependencyProperty propertyField, TProperty defaultValue, Action<TOwner, DependencyPropertyChangedEventArgs> changedCallback = null) where TOwner : DependencyObject {
+			propertyField = DependencyProperty.RegisterAttached(GetName(getter), typeof(TProperty), typeof(T), CreateMetadata(defaultValue, changedCallback, null, null));
 			return this;
 		}
 		public DependencyPropertyRegistrator<T> RegisterAttached<TOwner, TProperty>(Expression<Func<TOwner, TProperty>> getter, out DependencyProperty propertyField, TProperty defaultValue, FrameworkPropertyMetadataOptions options) {
@@ -174,6 +218,10 @@ namespace DevExpress.Mvvm.UI.Native {
 		}
 		public DependencyPropertyRegistrator<T> AddOwner<TProperty>(Expression<Func<T, TProperty>> property, out DependencyProperty propertyField, DependencyProperty sourceProperty) {
 			propertyField = sourceProperty.AddOwner(typeof(T));
+			return this;
+		}
+		public DependencyPropertyRegistrator<T> OverrideMetadata<TProperty>(DependencyProperty property, Action<T> changedCallback, Func<T, TProperty, TProperty> coerceCallback) {
+			property.OverrideMetadata(typeof(T), CreateMetadata<T, TProperty>((TProperty)property.DefaultMetadata.DefaultValue, (d, e) => changedCallback(d), coerceCallback, null));
 			return this;
 		}
 		public DependencyPropertyRegistrator<T> OverrideDefaultStyleKey() {
@@ -186,8 +234,8 @@ namespace DevExpress.Mvvm.UI.Interactivity {
 	/// <summary>Attaches to one element and detaches when removed.</summary>
 	public abstract class Behavior : Freezable {
 		public DependencyObject AssociatedObject { get; private set; }
-		internal void Attach(DependencyObject associatedObject) { AssociatedObject = associatedObject; OnAttached(); }
-		internal void Detach() { OnDetaching(); AssociatedObject = null; }
+		public void Attach(DependencyObject associatedObject) { AssociatedObject = associatedObject; OnAttached(); }
+		public void Detach() { OnDetaching(); AssociatedObject = null; }
 		protected virtual void OnAttached() { }
 		protected virtual void OnDetaching() { }
 		protected override Freezable CreateInstanceCore() { return (Freezable)Activator.CreateInstance(GetType()); }
@@ -216,9 +264,21 @@ namespace DevExpress.Mvvm.UI.Interactivity {
 		}
 	}
 }
+namespace DevExpress.Mvvm.UI.Interactivity.Internal {
+	public enum InteractionBehaviorInDesignMode { Default, AsWellAsNotInDesignMode }
+	public static class InteractionHelper {
+		public static readonly DependencyProperty BehaviorInDesignModeProperty = DependencyProperty.RegisterAttached("BehaviorInDesignMode", typeof(InteractionBehaviorInDesignMode), typeof(InteractionHelper), new PropertyMetadata(InteractionBehaviorInDesignMode.Default));
+		public static void SetBehaviorInDesignMode(DependencyObject d, InteractionBehaviorInDesignMode value) { d.SetValue(BehaviorInDesignModeProperty, value); }
+	}
+}
 namespace DevExpress.Mvvm.UI {
 	using System.Windows.Forms;
 	using DevExpress.Mvvm.UI.Native;
+	/// <summary>Negates a bool both ways; the accordion's theme ties an expander's collapsed flag to it.</summary>
+	public class BooleanNegationConverter : IValueConverter {
+		public object Convert(object value, Type targetType, object parameter, CultureInfo culture) { return !(value is bool && (bool)value); }
+		public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture) { return !(value is bool && (bool)value); }
+	}
 	public interface IFolderBrowserDialog {
 		event EventHandler HelpRequest;
 		string Description { get; set; }
@@ -287,5 +347,25 @@ namespace DevExpress.Mvvm.UI {
 			dialog.SelectedPath = StartPath ?? string.Empty;
 			return dialog.ShowDialog() == DialogResult.OK;
 		}
+	}
+}
+namespace DevExpress.Mvvm.UI.ModuleInjection {
+	public interface ISelectorWrapper<T> {
+		T Target { get; set; }
+		object ItemsSource { get; set; }
+		DataTemplate ItemTemplate { get; set; }
+		System.Windows.Controls.DataTemplateSelector ItemTemplateSelector { get; set; }
+		object SelectedItem { get; set; }
+		event EventHandler SelectionChanged;
+	}
+	/// <summary>A region strategy for a selector target; the region host creates it and hands it the target.</summary>
+	public class SelectorStrategy<TTarget, TWrapper> where TWrapper : ISelectorWrapper<TTarget>, new() {
+		public TWrapper Wrapper { get; private set; }
+		public void Initialize(TTarget target) { Wrapper = new TWrapper { Target = target }; }
+	}
+	public class StrategyManager {
+		public static readonly StrategyManager Default = new StrategyManager();
+		readonly Dictionary<Type, Type> strategies = new Dictionary<Type, Type>();
+		public void RegisterStrategy<TTarget, TStrategy>() { strategies[typeof(TTarget)] = typeof(TStrategy); }
 	}
 }
