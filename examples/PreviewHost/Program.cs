@@ -11,8 +11,8 @@ using DevExpress.Garsator.ThemeDesigner.HostViews;
 namespace PreviewHost {
     /// <summary>
     /// PreviewHost PIPELINE BIN VERSION THEME_ASSEMBLY THEME_NAME [WPFGFX WPFGFX_ORIGINAL]
-    /// Shows the first preview of the catalogue in the theme, zooms it, changes its palette and,
-    /// once Enter is pressed, closes it.
+    /// Shows the first preview of the catalogue in the theme, zooms it, changes its palette, opens
+    /// the complex preview on C and, once Enter is pressed, closes it.
     /// </summary>
     static class Program {
         static void Main(string[] args) {
@@ -26,14 +26,16 @@ namespace PreviewHost {
             var loaded = container.Load<IPreviewProvider>(AddinTarget.SeparateProcess, p => p.Shutdown()).Result;
             var provider = loaded.Addin;
             if(provider.Initialize(host)) {
-                provider.SetPreviewPickerEnabled(true);
-                provider.SetPreviewXamlNavigation(true);
                 provider.SelectPreview(preview, false);
                 if(host.PreviewShown.WaitOne(TimeSpan.FromMinutes(1))) {
+                    // Each preview gets its own picker and navigation, off at first: they are switched on once it is shown.
+                    provider.SetPreviewPickerEnabled(true);
+                    provider.SetPreviewXamlNavigation(true);
                     provider.Zoom(1);
                     provider.ApplyColors(new uint[] { 0xFF2B579A, 0xFFF3F3F3, 0xFF1E1E1E });
-                    Console.WriteLine("Shift+mouse picks colours, Ctrl+Shift+click goes to XAML. Enter closes.");
-                    Console.ReadLine();
+                    Console.WriteLine("Shift+mouse picks colours, Ctrl+Shift+click goes to XAML, C opens the complex preview. Enter closes.");
+                    while(Console.ReadLine() == "C")
+                        provider.ShowComplexPreview();
                 }
             }
             loaded.Unload();
