@@ -34,7 +34,7 @@ namespace PreviewHost {
                     provider.Zoom(1);
                     provider.ApplyColors(new uint[] { 0xFF2B579A, 0xFFF3F3F3, 0xFF1E1E1E });
                     Console.WriteLine("Shift+mouse picks colours, Ctrl+Shift+click goes to XAML, C opens the complex preview. Enter closes.");
-                    while(Console.ReadLine() == "C")
+                    while("C".Equals(Console.ReadLine(), StringComparison.OrdinalIgnoreCase))
                         provider.ShowComplexPreview();
                 }
             }
