@@ -262,6 +262,18 @@ namespace DevExpress.Mvvm.UI.Interactivity {
 			if(behaviors == null) d.SetValue(BehaviorsProperty, behaviors = new BehaviorCollection(d));
 			return behaviors;
 		}
+		/// <summary>Behaviors that a style can give: each element loads its own copy of the template, an items control
+		/// that lists them, and gets its behaviors.</summary>
+		public static readonly DependencyProperty BehaviorsTemplateProperty = DependencyProperty.RegisterAttached("BehaviorsTemplate", typeof(DataTemplate), typeof(Interaction),
+			new PropertyMetadata(null, (d, e) => {
+				var host = e.NewValue == null ? null : ((DataTemplate)e.NewValue).LoadContent() as System.Windows.Controls.ItemsControl;
+				if(host == null) return;
+				var behaviors = host.Items.OfType<Behavior>().ToList();
+				host.Items.Clear();
+				behaviors.ForEach(x => GetBehaviors(d).Add(x));
+			}));
+		public static DataTemplate GetBehaviorsTemplate(DependencyObject d) { return (DataTemplate)d.GetValue(BehaviorsTemplateProperty); }
+		public static void SetBehaviorsTemplate(DependencyObject d, DataTemplate value) { d.SetValue(BehaviorsTemplateProperty, value); }
 	}
 }
 namespace DevExpress.Mvvm.UI.Interactivity.Internal {
