@@ -75,6 +75,14 @@ namespace DevExpress.Garsator.Editors {
 		protected override bool IsItemItsOwnContainerOverride(object item) {
 			return item is ListBoxEditItem;
 		}
+		/// <summary>An item that is itself an element (another control's container) is shown through the item
+		/// template too, never placed in the list.</summary>
+		protected override void PrepareContainerForItemOverride(DependencyObject element, object item) {
+			base.PrepareContainerForItemOverride(element, item);
+			var container = element as ListBoxEditItem;
+			if(container != null && item is System.Windows.Media.Visual && container.ContentTemplate == null)
+				container.ContentTemplate = ItemTemplate;
+		}
 		protected override void OnSelectionChanged(SelectionChangedEventArgs e) {
 			base.OnSelectionChanged(e);
 			if(syncing)
