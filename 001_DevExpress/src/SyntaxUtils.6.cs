@@ -1,9 +1,10 @@
+using CSharpExtensions = Microsoft.CodeAnalysis.CSharpExtensions;
 using System;
 using Microsoft.CodeAnalysis;
 using Microsoft.CodeAnalysis.CSharp;
 using Microsoft.CodeAnalysis.CSharp.Syntax;
 using Microsoft.FSharp.Core;
-using Microsoft.FSharp.Core.OptimizedClosures;
+using static Microsoft.FSharp.Core.OptimizedClosures;
 using Microsoft.FSharp.Collections;
 
 public static partial class SyntaxUtils {

@@ -4,7 +4,7 @@ using Microsoft.CodeAnalysis;
 using Microsoft.CodeAnalysis.CSharp;
 using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Core;
-using SyntaxUtils;
+using static SyntaxUtils;
 
 namespace TriviaFormatting
 {

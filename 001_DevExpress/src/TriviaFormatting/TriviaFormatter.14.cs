@@ -4,7 +4,7 @@ using Microsoft.CodeAnalysis;
 using Microsoft.CodeAnalysis.CSharp;
 using Microsoft.FSharp.Core;
 using Microsoft.FSharp.Collections;
-using SyntaxUtils;
+using static SyntaxUtils;
 using DevExpress.SolriNex.Formatting.Core;
 using V = System.Collections.Generic.Dictionary<Microsoft.CodeAnalysis.SyntaxTrivia, SyntaxUtils.TriviaKind>;
 using TriviaMatch = Microsoft.FSharp.Core.FSharpOption<System.Tuple<Microsoft.FSharp.Collections.FSharpList<Microsoft.CodeAnalysis.SyntaxTrivia>, Microsoft.FSharp.Collections.FSharpList<Microsoft.CodeAnalysis.SyntaxTrivia>, Microsoft.FSharp.Collections.FSharpList<Microsoft.CodeAnalysis.SyntaxTrivia>>>;
@@ -166,7 +166,7 @@ namespace TriviaFormatting {
         /// discards the run.
         /// </summary>
         internal static Tuple<TriviaKind, FSharpList<Tuple<T, TriviaKind>>> TransitionTriviaState5<T>(TriviaKind currentState, TriviaKind newState, FSharpList<T> trivia, FSharpList<Tuple<T, TriviaKind>> result) {
-            if (currentState.IsTriviaNone)
+            if (currentState.IsTriviaStartEnd)
             {
                 if (newState.IsTriviaMiddle)
                 {

@@ -4,7 +4,7 @@ using Microsoft.CodeAnalysis;
 using Microsoft.FSharp.Core;
 using Microsoft.FSharp.Collections;
 using Operators = Microsoft.FSharp.Core.Operators;
-using DevExpress.SolriNex.Formatting.Core.FormattingTrivia;
+using static DevExpress.SolriNex.Formatting.Core.FormattingTrivia;
 using DevExpress.SolriNex.Formatting;
 namespace TriviaFormatting {
   internal static partial class TriviaFormatter  {

@@ -81,7 +81,7 @@ namespace TriviaFormatting
                             return new Tuple<SyntaxUtils.TriviaKind, FSharpList<Tuple<T, SyntaxUtils.TriviaKind>>>(SyntaxUtils.TriviaKind.TriviaEnd, Microsoft.FSharp.Collections.ListModule.Fold<T, FSharpList<Tuple<T, SyntaxUtils.TriviaKind>>>(new TriviaEndPrepender<T>(), result, trivia));
                     }
                     break;
-                case SyntaxUtils.TriviaKind.Tags.TriviaStart:
+                case SyntaxUtils.TriviaKind.Tags.TriviaStartEnd:
                     switch (newState.Tag)
                     {
                         case SyntaxUtils.TriviaKind.Tags.TriviaMiddle:

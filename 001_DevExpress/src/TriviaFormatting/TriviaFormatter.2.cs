@@ -4,7 +4,7 @@ using System.Linq;
 using Microsoft.CodeAnalysis;
 using Microsoft.CodeAnalysis.CSharp;
 using DevExpress.SolriNex.Formatting.Core;
-using SyntaxUtils;
+using static SyntaxUtils;
 using Microsoft.FSharp.Core;
 using Microsoft.FSharp.Collections;
 
@@ -417,7 +417,7 @@ namespace TriviaFormatting
         {
             switch (currentState.Tag)
             {
-                case TriviaKind.Tags.TriviaStart:
+                case TriviaKind.Tags.TriviaStartEnd:
                     {
                         switch (newState.Tag)
                         {

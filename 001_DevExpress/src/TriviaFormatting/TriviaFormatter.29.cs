@@ -1,3 +1,4 @@
+using CSharpExtensions = Microsoft.CodeAnalysis.CSharp.CSharpExtensions;
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;

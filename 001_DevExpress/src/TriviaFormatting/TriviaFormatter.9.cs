@@ -1,3 +1,4 @@
+using CSharpExtensions = Microsoft.CodeAnalysis.CSharp.CSharpExtensions;
 namespace TriviaFormatting
 {
   using Microsoft.CodeAnalysis.CSharp;

@@ -6,7 +6,7 @@ using Microsoft.CodeAnalysis;
 using Microsoft.CodeAnalysis.CSharp;
 using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Core;
-using SyntaxUtils;
+using static SyntaxUtils;
 
 namespace TriviaFormatting {
 	internal static partial class TriviaFormatter {
@@ -179,7 +179,7 @@ namespace TriviaFormatting {
 		/// takes newState as it is.
 		/// </summary>
 		internal static Tuple<TriviaKind, FSharpList<Tuple<T, TriviaKind>>> ChangeTriviaState<T>(TriviaKind currentState, TriviaKind newState, FSharpList<T> trivia, FSharpList<Tuple<T, TriviaKind>> result) {
-			if (currentState.Tag == TriviaKind.Tags.TriviaStart) {
+			if (currentState.Tag == TriviaKind.Tags.TriviaStartEnd) {
 				if (newState.Tag == TriviaKind.Tags.TriviaMiddle) {
 					return new Tuple<TriviaKind, FSharpList<Tuple<T, TriviaKind>>>(TriviaKind.TriviaMiddle, ListModule.Fold<T, FSharpList<Tuple<T, TriviaKind>>>(new MiddleFolder<T>(), result, trivia));
 				}

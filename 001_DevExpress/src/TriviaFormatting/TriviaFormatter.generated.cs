@@ -3,7 +3,7 @@ using Microsoft.FSharp.Collections;
 using Microsoft.CodeAnalysis;
 using System;
 using DevExpress.SolriNex.Formatting.Core;
-using DevExpress.SolriNex.Formatting.Core.FormattingTrivia;
+using static DevExpress.SolriNex.Formatting.Core.FormattingTrivia;
 
 namespace TriviaFormatting
 {
@@ -93,33 +93,33 @@ namespace TriviaFormatting
         /// trivia into result. Every other pair returns newState with result unchanged, and the
         /// trivia is not added.
         /// </summary>
-        internal static Tuple<DevExpress.SolriNex.Formatting.Core.FormattingTrivia.SyntaxUtils.TriviaKind, FSharpList<Tuple<T, DevExpress.SolriNex.Formatting.Core.FormattingTrivia.SyntaxUtils.TriviaKind>>> TransitionTriviaState<T>(DevExpress.SolriNex.Formatting.Core.FormattingTrivia.SyntaxUtils.TriviaKind currentState, DevExpress.SolriNex.Formatting.Core.FormattingTrivia.SyntaxUtils.TriviaKind newState, FSharpList<T> trivia, FSharpList<Tuple<T, DevExpress.SolriNex.Formatting.Core.FormattingTrivia.SyntaxUtils.TriviaKind>> result)
+        internal static Tuple<global::SyntaxUtils.TriviaKind, FSharpList<Tuple<T, global::SyntaxUtils.TriviaKind>>> TransitionTriviaState<T>(global::SyntaxUtils.TriviaKind currentState, global::SyntaxUtils.TriviaKind newState, FSharpList<T> trivia, FSharpList<Tuple<T, global::SyntaxUtils.TriviaKind>> result)
         {
             switch (currentState.Tag)
             {
-                case DevExpress.SolriNex.Formatting.Core.FormattingTrivia.SyntaxUtils.TriviaKind.Tags.TriviaMiddle:
+                case global::SyntaxUtils.TriviaKind.Tags.TriviaMiddle:
                     switch (newState.Tag)
                     {
                         // Middle to Middle and Middle to End use the Alt folders. Start to Middle
                         // and Start to End use the plain folders, so the same trivia can be tagged
                         // differently depending on the state it came from.
-                        case DevExpress.SolriNex.Formatting.Core.FormattingTrivia.SyntaxUtils.TriviaKind.Tags.TriviaMiddle:
-                            return new Tuple<DevExpress.SolriNex.Formatting.Core.FormattingTrivia.SyntaxUtils.TriviaKind, FSharpList<Tuple<T, DevExpress.SolriNex.Formatting.Core.FormattingTrivia.SyntaxUtils.TriviaKind>>>(DevExpress.SolriNex.Formatting.Core.FormattingTrivia.SyntaxUtils.TriviaKind.TriviaMiddle, ListModule.Fold<T, FSharpList<Tuple<T, DevExpress.SolriNex.Formatting.Core.FormattingTrivia.SyntaxUtils.TriviaKind>>>(new MiddleTriviaFolderAlt<T>(), result, trivia));
-                        case DevExpress.SolriNex.Formatting.Core.FormattingTrivia.SyntaxUtils.TriviaKind.Tags.TriviaEnd:
-                            return new Tuple<DevExpress.SolriNex.Formatting.Core.FormattingTrivia.SyntaxUtils.TriviaKind, FSharpList<Tuple<T, DevExpress.SolriNex.Formatting.Core.FormattingTrivia.SyntaxUtils.TriviaKind>>>(DevExpress.SolriNex.Formatting.Core.FormattingTrivia.SyntaxUtils.TriviaKind.TriviaEnd, ListModule.Fold<T, FSharpList<Tuple<T, DevExpress.SolriNex.Formatting.Core.FormattingTrivia.SyntaxUtils.TriviaKind>>>(new EndTriviaFolderAlt<T>(), result, trivia));
+                        case global::SyntaxUtils.TriviaKind.Tags.TriviaMiddle:
+                            return new Tuple<global::SyntaxUtils.TriviaKind, FSharpList<Tuple<T, global::SyntaxUtils.TriviaKind>>>(global::SyntaxUtils.TriviaKind.TriviaMiddle, ListModule.Fold<T, FSharpList<Tuple<T, global::SyntaxUtils.TriviaKind>>>(new MiddleTriviaFolderAlt<T>(), result, trivia));
+                        case global::SyntaxUtils.TriviaKind.Tags.TriviaEnd:
+                            return new Tuple<global::SyntaxUtils.TriviaKind, FSharpList<Tuple<T, global::SyntaxUtils.TriviaKind>>>(global::SyntaxUtils.TriviaKind.TriviaEnd, ListModule.Fold<T, FSharpList<Tuple<T, global::SyntaxUtils.TriviaKind>>>(new EndTriviaFolderAlt<T>(), result, trivia));
                     }
                     break;
-                case DevExpress.SolriNex.Formatting.Core.FormattingTrivia.SyntaxUtils.TriviaKind.Tags.TriviaStart:
+                case global::SyntaxUtils.TriviaKind.Tags.TriviaStartEnd:
                     switch (newState.Tag)
                     {
-                        case DevExpress.SolriNex.Formatting.Core.FormattingTrivia.SyntaxUtils.TriviaKind.Tags.TriviaMiddle:
-                            return new Tuple<DevExpress.SolriNex.Formatting.Core.FormattingTrivia.SyntaxUtils.TriviaKind, FSharpList<Tuple<T, DevExpress.SolriNex.Formatting.Core.FormattingTrivia.SyntaxUtils.TriviaKind>>>(DevExpress.SolriNex.Formatting.Core.FormattingTrivia.SyntaxUtils.TriviaKind.TriviaMiddle, ListModule.Fold<T, FSharpList<Tuple<T, DevExpress.SolriNex.Formatting.Core.FormattingTrivia.SyntaxUtils.TriviaKind>>>(new MiddleTriviaFolder<T>(), result, trivia));
-                        case DevExpress.SolriNex.Formatting.Core.FormattingTrivia.SyntaxUtils.TriviaKind.Tags.TriviaEnd:
-                            return new Tuple<DevExpress.SolriNex.Formatting.Core.FormattingTrivia.SyntaxUtils.TriviaKind, FSharpList<Tuple<T, DevExpress.SolriNex.Formatting.Core.FormattingTrivia.SyntaxUtils.TriviaKind>>>(DevExpress.SolriNex.Formatting.Core.FormattingTrivia.SyntaxUtils.TriviaKind.TriviaEnd, ListModule.Fold<T, FSharpList<Tuple<T, DevExpress.SolriNex.Formatting.Core.FormattingTrivia.SyntaxUtils.TriviaKind>>>(new EndTriviaFolder<T>(), result, trivia));
+                        case global::SyntaxUtils.TriviaKind.Tags.TriviaMiddle:
+                            return new Tuple<global::SyntaxUtils.TriviaKind, FSharpList<Tuple<T, global::SyntaxUtils.TriviaKind>>>(global::SyntaxUtils.TriviaKind.TriviaMiddle, ListModule.Fold<T, FSharpList<Tuple<T, global::SyntaxUtils.TriviaKind>>>(new MiddleTriviaFolder<T>(), result, trivia));
+                        case global::SyntaxUtils.TriviaKind.Tags.TriviaEnd:
+                            return new Tuple<global::SyntaxUtils.TriviaKind, FSharpList<Tuple<T, global::SyntaxUtils.TriviaKind>>>(global::SyntaxUtils.TriviaKind.TriviaEnd, ListModule.Fold<T, FSharpList<Tuple<T, global::SyntaxUtils.TriviaKind>>>(new EndTriviaFolder<T>(), result, trivia));
                     }
                     break;
             }
-            return new Tuple<DevExpress.SolriNex.Formatting.Core.FormattingTrivia.SyntaxUtils.TriviaKind, FSharpList<Tuple<T, DevExpress.SolriNex.Formatting.Core.FormattingTrivia.SyntaxUtils.TriviaKind>>>(newState, result);
+            return new Tuple<global::SyntaxUtils.TriviaKind, FSharpList<Tuple<T, global::SyntaxUtils.TriviaKind>>>(newState, result);
         }
 
         /// <summary>
@@ -127,7 +127,7 @@ namespace TriviaFormatting
         /// comment or directive is folded as a Middle run. Whatever follows the last one is folded
         /// as the End run.
         /// </summary>
-        internal static FSharpList<Tuple<SyntaxTrivia, DevExpress.SolriNex.Formatting.Core.FormattingTrivia.SyntaxUtils.TriviaKind>> ClassifyTriviaRun(FSharpList<SyntaxTrivia> exists, DevExpress.SolriNex.Formatting.Core.FormattingTrivia.SyntaxUtils.TriviaKind currentState, FSharpList<SyntaxTrivia> stateList, FSharpList<Tuple<SyntaxTrivia, DevExpress.SolriNex.Formatting.Core.FormattingTrivia.SyntaxUtils.TriviaKind>> result)
+        internal static FSharpList<Tuple<SyntaxTrivia, global::SyntaxUtils.TriviaKind>> ClassifyTriviaRun(FSharpList<SyntaxTrivia> exists, global::SyntaxUtils.TriviaKind currentState, FSharpList<SyntaxTrivia> stateList, FSharpList<Tuple<SyntaxTrivia, global::SyntaxUtils.TriviaKind>> result)
         {
             // The loop replaces recursion, so long trivia lists do not grow the stack.
             while (true)
@@ -165,7 +165,7 @@ namespace TriviaFormatting
                         var tail = exists.TailOrNull;
                         // The comment or directive is prepended to the pending run, so it is the
                         // first item folded in that run.
-                        var transition = TransitionTriviaState<SyntaxTrivia>(currentState, DevExpress.SolriNex.Formatting.Core.FormattingTrivia.SyntaxUtils.TriviaKind.TriviaMiddle, FSharpList<SyntaxTrivia>.Cons(head, stateList), result);
+                        var transition = TransitionTriviaState<SyntaxTrivia>(currentState, global::SyntaxUtils.TriviaKind.TriviaMiddle, FSharpList<SyntaxTrivia>.Cons(head, stateList), result);
                         result = transition.Item2;
                         // After a run has been transferred, the pending list restarts empty and
                         // the state carries forward. Only the first run after the initial state
@@ -179,7 +179,7 @@ namespace TriviaFormatting
                 // An empty input still transitions to End once, with an empty pending list.
                 if (exists.TailOrNull == null)
                 {
-                    return TransitionTriviaState<SyntaxTrivia>(currentState, DevExpress.SolriNex.Formatting.Core.FormattingTrivia.SyntaxUtils.TriviaKind.TriviaEnd, stateList, result).Item2;
+                    return TransitionTriviaState<SyntaxTrivia>(currentState, global::SyntaxUtils.TriviaKind.TriviaEnd, stateList, result).Item2;
                 }
                 var rest = exists.TailOrNull;
                 var current = exists.HeadOrDefault;

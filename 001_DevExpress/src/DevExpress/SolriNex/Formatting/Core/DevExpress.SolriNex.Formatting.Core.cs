@@ -104,7 +104,7 @@ namespace DevExpress.SolriNex.Formatting.Core{
     [Serializable()]
     [StructLayout(LayoutKind.Auto, CharSet = CharSet.Auto)]
     [DebuggerDisplay("{__DebugDisplay(),nq}")]
-    [CompilationMapping(SourceConstructFlags.UnionType)]
+    [CompilationMapping(SourceConstructFlags.SumType)]
     public sealed class AlignKind : IEquatable<AlignKind>, IStructuralEquatable, IComparable<AlignKind>, IComparable, IStructuralComparable
     {
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]

@@ -283,7 +283,7 @@ namespace DevExpress.SolriNex.Formatting.Core {
                             }
                             break;
                         }
-                    case SyntaxUtils.TriviaKind.Tags.NotTrivia: {
+                    case SyntaxUtils.TriviaKind.Tags.TriviaStartEnd: {
                             switch (newState.Tag) {
                                 case SyntaxUtils.TriviaKind.Tags.TriviaMiddle: {
                                         return Tuple.Create(SyntaxUtils.TriviaKind.TriviaMiddle, ListModule.Fold(new TriviaStartAccumulator2<TItem>(), result, trivia));

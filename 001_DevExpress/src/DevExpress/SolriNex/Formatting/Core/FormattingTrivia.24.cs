@@ -173,7 +173,7 @@ namespace DevExpress.SolriNex.Formatting.Core {
                         }
 
                         break;
-                    case TriviaKind.Tags.TriviaNone:
+                    case TriviaKind.Tags.TriviaStartEnd:
                         switch (newState.Tag) {
                             case TriviaKind.Tags.TriviaMiddle:
                                 return new Tuple<TriviaKind, FSharpList<Tuple<T, TriviaKind>>>(TriviaKind.TriviaMiddle, ListModule.Fold(new TriviaStartFolder2<T>(), result, trivia));

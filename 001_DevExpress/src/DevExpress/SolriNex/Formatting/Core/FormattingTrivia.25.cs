@@ -2,7 +2,7 @@ using System;
 using System.Linq;
 using Microsoft.CodeAnalysis.CSharp;
 using Microsoft.CodeAnalysis.CSharp.Syntax;
-using SyntaxUtils;
+using static SyntaxUtils;
 using Microsoft.FSharp.Core;
 using Microsoft.FSharp.Collections;
 using Microsoft.CodeAnalysis;
@@ -247,7 +247,7 @@ namespace DevExpress.SolriNex.Formatting.Core
             /// </summary>
             public override Tuple<TriviaKind, FSharpList<Tuple<T, TriviaKind>>> Invoke(TriviaKind currentState, TriviaKind newState, FSharpList<T> trivia, FSharpList<Tuple<T, TriviaKind>> result)
             {
-                if (currentState.IsTriviaStart)
+                if (currentState.IsTriviaStartEnd)
                 {
                     if (newState.IsTriviaMiddle)
                     {

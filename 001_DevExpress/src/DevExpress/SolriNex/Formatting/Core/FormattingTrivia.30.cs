@@ -3,7 +3,7 @@ using Microsoft.CodeAnalysis.CSharp;
 using Microsoft.FSharp.Core;
 using System;
 using System.Linq;
-using static DevExpress.SolriNex.Formatting.Core.SyntaxUtils;
+using static SyntaxUtils;
 using Microsoft.FSharp.Collections;
 using static Microsoft.FSharp.Collections.ListModule;
 using static Microsoft.FSharp.Core.Operators;

@@ -38,7 +38,7 @@ namespace DevExpress.SolriNex.Formatting.Core
                             // with the next item on the next pass. For [eol; eol; eol], the first
                             // two breaks each get a check.
                             bool flag = FormattingTrivia.checkCanKeepEOL(state, this.keepOpts, this.kinds, firstTrivia);
-                            FSharpList<SyntaxTrivia> keptState = ListModule.Cons<SyntaxTrivia>(firstTrivia, state);
+                            FSharpList<SyntaxTrivia> keptState = FSharpList<SyntaxTrivia>.Cons(firstTrivia, state);
                             FSharpList<SyntaxTrivia> newState = (flag ? keptState : state);
                             FSharpList<SyntaxTrivia> newUsers = users;
                             // users.TailOrNull != null means users is not empty. When an existing
@@ -48,7 +48,7 @@ namespace DevExpress.SolriNex.Formatting.Core
                             {
                                 newUsers = users.TailOrNull;
                             }
-                            firstOption = FSharpOption<Tuple<FSharpList<SyntaxTrivia>, FSharpList<SyntaxTrivia>, FSharpList<SyntaxTrivia>>>.Some(new Tuple<FSharpList<SyntaxTrivia>, FSharpList<SyntaxTrivia>, FSharpList<SyntaxTrivia>>(ListModule.Cons<SyntaxTrivia>(secondTrivia, tailOrNull.TailOrNull), newUsers, newState));
+                            firstOption = FSharpOption<Tuple<FSharpList<SyntaxTrivia>, FSharpList<SyntaxTrivia>, FSharpList<SyntaxTrivia>>>.Some(new Tuple<FSharpList<SyntaxTrivia>, FSharpList<SyntaxTrivia>, FSharpList<SyntaxTrivia>>(FSharpList<SyntaxTrivia>.Cons(secondTrivia, tailOrNull.TailOrNull), newUsers, newState));
                         }
                     }
 
@@ -84,17 +84,17 @@ namespace DevExpress.SolriNex.Formatting.Core
                                 // therefore follows the user's last line break.
                                 if (users.TailOrNull.TailOrNull == null && userTrivia.Kind() == SyntaxKind.EndOfLineTrivia)
                                 {
-                                    firstOption = FormattingTrivia.getState<FSharpList<SyntaxTrivia>, SyntaxTrivia, SyntaxTrivia>(ListModule.Cons<SyntaxTrivia>(whitespace, ListModule.Cons<SyntaxTrivia>(userTrivia, state)));
+                                    firstOption = FormattingTrivia.getState<FSharpList<SyntaxTrivia>, SyntaxTrivia, SyntaxTrivia>(FSharpList<SyntaxTrivia>.Cons(whitespace, FSharpList<SyntaxTrivia>.Cons(userTrivia, state)));
                                 }
                                 else if (userTrivia.Kind() == SyntaxKind.EndOfLineTrivia)
                                 {
-                                    firstOption = FSharpOption<Tuple<FSharpList<SyntaxTrivia>, FSharpList<SyntaxTrivia>, FSharpList<SyntaxTrivia>>>.Some(new Tuple<FSharpList<SyntaxTrivia>, FSharpList<SyntaxTrivia>, FSharpList<SyntaxTrivia>>(ListModule.Cons<SyntaxTrivia>(whitespace, FSharpList<SyntaxTrivia>.Empty), users.TailOrNull, ListModule.Cons<SyntaxTrivia>(userTrivia, state)));
+                                    firstOption = FSharpOption<Tuple<FSharpList<SyntaxTrivia>, FSharpList<SyntaxTrivia>, FSharpList<SyntaxTrivia>>>.Some(new Tuple<FSharpList<SyntaxTrivia>, FSharpList<SyntaxTrivia>, FSharpList<SyntaxTrivia>>(FSharpList<SyntaxTrivia>(whitespace, FSharpList<SyntaxTrivia>.Empty), users.TailOrNull, ListModule.Cons<SyntaxTrivia>.Cons(userTrivia, state)));
                                 }
                             }
                             else
                             {
                                 // With no user trivia left, the existing whitespace is kept.
-                                firstOption = FormattingTrivia.getState<FSharpList<SyntaxTrivia>, SyntaxTrivia, SyntaxTrivia>(ListModule.Cons<SyntaxTrivia>(whitespace, state));
+                                firstOption = FormattingTrivia.getState<FSharpList<SyntaxTrivia>, SyntaxTrivia, SyntaxTrivia>(FSharpList<SyntaxTrivia>.Cons(whitespace, state));
                             }
                         }
                     }
@@ -108,11 +108,11 @@ namespace DevExpress.SolriNex.Formatting.Core
                         {
                             if (users.TailOrNull.TailOrNull == null)
                             {
-                                firstOption = FormattingTrivia.getState<FSharpList<SyntaxTrivia>, SyntaxTrivia, SyntaxTrivia>(ListModule.Cons<SyntaxTrivia>(endOfLine, state));
+                                firstOption = FormattingTrivia.getState<FSharpList<SyntaxTrivia>, SyntaxTrivia, SyntaxTrivia>(FSharpList<SyntaxTrivia>.Cons(endOfLine, state));
                             }
                             else
                             {
-                                firstOption = FSharpOption<Tuple<FSharpList<SyntaxTrivia>, FSharpList<SyntaxTrivia>, FSharpList<SyntaxTrivia>>>.Some(new Tuple<FSharpList<SyntaxTrivia>, FSharpList<SyntaxTrivia>, FSharpList<SyntaxTrivia>>(FSharpList<SyntaxTrivia>.Empty, users.TailOrNull, ListModule.Cons<SyntaxTrivia>(endOfLine, state)));
+                                firstOption = FSharpOption<Tuple<FSharpList<SyntaxTrivia>, FSharpList<SyntaxTrivia>, FSharpList<SyntaxTrivia>>>.Some(new Tuple<FSharpList<SyntaxTrivia>, FSharpList<SyntaxTrivia>, FSharpList<SyntaxTrivia>>(FSharpList<SyntaxTrivia>.Empty, users.TailOrNull, FSharpList<SyntaxTrivia>.Cons(endOfLine, state)));
                             }
                         }
                     }
@@ -139,7 +139,7 @@ namespace DevExpress.SolriNex.Formatting.Core
                         return ListModule.Append<SyntaxTrivia>(ListModule.Reverse<SyntaxTrivia>(users), state);
                     }
                     // When no pattern applies, one user item takes the place of one existing item.
-                    state = ListModule.Cons<SyntaxTrivia>(users.HeadOrDefault, state);
+                    state = FSharpList<SyntaxTrivia>.Cons(users.HeadOrDefault, state);
                     users = users.TailOrNull;
                     exists = exists.TailOrNull;
                 }
@@ -161,7 +161,7 @@ namespace DevExpress.SolriNex.Formatting.Core
 
             public override FSharpList<Tuple<T, SyntaxUtils.TriviaKind>> Invoke(FSharpList<Tuple<T, SyntaxUtils.TriviaKind>> state, T t)
             {
-                return ListModule.Cons<Tuple<T, SyntaxUtils.TriviaKind>>(new Tuple<T, SyntaxUtils.TriviaKind>(t, SyntaxUtils.TriviaKind.TriviaStart), state);
+                return FSharpList<Tuple<T, SyntaxUtils.TriviaKind>>.Cons(new Tuple<T, SyntaxUtils.TriviaKind>(t, SyntaxUtils.TriviaKind.TriviaStart), state);
             }
         }
         /// <summary>
@@ -177,7 +177,7 @@ namespace DevExpress.SolriNex.Formatting.Core
 
             public override FSharpList<Tuple<T, SyntaxUtils.TriviaKind>> Invoke(FSharpList<Tuple<T, SyntaxUtils.TriviaKind>> state, T t)
             {
-                return ListModule.Cons<Tuple<T, SyntaxUtils.TriviaKind>>(new Tuple<T, SyntaxUtils.TriviaKind>(t, SyntaxUtils.TriviaKind.TriviaStartEnd), state);
+                return FSharpList<Tuple<T, SyntaxUtils.TriviaKind>>.Cons(new Tuple<T, SyntaxUtils.TriviaKind>(t, SyntaxUtils.TriviaKind.TriviaStartEnd), state);
             }
         }
         /// <summary>
@@ -193,7 +193,7 @@ namespace DevExpress.SolriNex.Formatting.Core
 
             public override FSharpList<Tuple<T, SyntaxUtils.TriviaKind>> Invoke(FSharpList<Tuple<T, SyntaxUtils.TriviaKind>> state, T t)
             {
-                return ListModule.Cons<Tuple<T, SyntaxUtils.TriviaKind>>(new Tuple<T, SyntaxUtils.TriviaKind>(t, SyntaxUtils.TriviaKind.TriviaMiddle), state);
+                return FSharpList<Tuple<T, SyntaxUtils.TriviaKind>>.Cons(new Tuple<T, SyntaxUtils.TriviaKind>(t, SyntaxUtils.TriviaKind.TriviaMiddle), state);
             }
         }
         /// <summary>
@@ -209,7 +209,7 @@ namespace DevExpress.SolriNex.Formatting.Core
 
             public override FSharpList<Tuple<T, SyntaxUtils.TriviaKind>> Invoke(FSharpList<Tuple<T, SyntaxUtils.TriviaKind>> state, T t)
             {
-                return ListModule.Cons<Tuple<T, SyntaxUtils.TriviaKind>>(new Tuple<T, SyntaxUtils.TriviaKind>(t, SyntaxUtils.TriviaKind.TriviaEnd), state);
+                return FSharpList<Tuple<T, SyntaxUtils.TriviaKind>>.Cons(new Tuple<T, SyntaxUtils.TriviaKind>(t, SyntaxUtils.TriviaKind.TriviaEnd), state);
             }
         }
         /// <summary>

@@ -4,7 +4,7 @@ using System.Diagnostics;
 using DevExpress.SolriNex.Foundation;
 using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Core;
-using SyntaxUtils;
+using static SyntaxUtils;
 using Microsoft.CodeAnalysis;
 using Microsoft.CodeAnalysis.CSharp;
 

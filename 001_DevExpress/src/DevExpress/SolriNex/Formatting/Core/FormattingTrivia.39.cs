@@ -1,3 +1,4 @@
+using CSharpExtensions = Microsoft.CodeAnalysis.CSharp.CSharpExtensions;
 using DevExpress.SolriNex.Core;
 using DevExpress.SolriNex.Formatting.Utils;
 using Microsoft.CodeAnalysis;

@@ -1,3 +1,4 @@
+using CSharpExtensions = Microsoft.CodeAnalysis.CSharp.CSharpExtensions;
 namespace DevExpress.SolriNex.Formatting.Core {
     using Microsoft.CodeAnalysis.CSharp;
     using System;

@@ -1,3 +1,4 @@
+using CSharpExtensions = Microsoft.CodeAnalysis.CSharp.CSharpExtensions;
 using System;
 using Microsoft.CodeAnalysis;
 using Microsoft.CodeAnalysis.CSharp;
@@ -406,7 +407,7 @@ namespace DevExpress.SolriNex.Formatting.Core
             /// </summary>
             public override Tuple<SyntaxUtils.TriviaKind, FSharpList<Tuple<T, SyntaxUtils.TriviaKind>>> Invoke(SyntaxUtils.TriviaKind currentState, SyntaxUtils.TriviaKind newState, FSharpList<T> trivia, FSharpList<Tuple<T, SyntaxUtils.TriviaKind>> result)
             {
-                if (currentState.IsNotTrivia)
+                if (currentState.IsTriviaStartEnd)
                 {
                     if (newState.IsTriviaMiddle)
                     {

@@ -1,5 +1,6 @@
+using CSharpExtensions = Microsoft.CodeAnalysis.CSharp.CSharpExtensions;
 using System;
-using SyntaxUtils;
+using static SyntaxUtils;
 using System.Collections.Generic;
 using System.Diagnostics;
 using Microsoft.CodeAnalysis;

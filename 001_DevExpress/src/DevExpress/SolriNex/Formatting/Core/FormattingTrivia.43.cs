@@ -4,7 +4,7 @@ using Microsoft.CodeAnalysis.CSharp;
 using Microsoft.FSharp.Control;
 using Microsoft.FSharp.Core;
 using Microsoft.FSharp.Collections;
-using SyntaxUtils;
+using static SyntaxUtils;
 
 namespace DevExpress.SolriNex.Formatting.Core
 {

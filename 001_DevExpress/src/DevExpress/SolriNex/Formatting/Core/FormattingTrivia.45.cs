@@ -1,3 +1,4 @@
+using CSharpExtensions = Microsoft.CodeAnalysis.CSharpExtensions;
 using System;
 using System.Diagnostics;
 using System.Linq;
@@ -7,7 +8,7 @@ using Microsoft.CodeAnalysis.CSharp;
 using Microsoft.FSharp.Control;
 using Microsoft.FSharp.Core;
 using Microsoft.FSharp.Collections;
-using SyntaxUtils;
+using static SyntaxUtils;
 using LO = Microsoft.FSharp.Collections.ListModule;
 using CSK = Microsoft.CodeAnalysis.CSharp.SyntaxKind;
 

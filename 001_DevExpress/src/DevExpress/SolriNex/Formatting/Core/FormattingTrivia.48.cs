@@ -169,7 +169,7 @@ namespace DevExpress.SolriNex.Formatting.Core {
                                 return Tuple.Create(SyntaxUtils.TriviaKind.TriviaEnd, ListModule.Fold<T, FSharpList<Tuple<T, SyntaxUtils.TriviaKind>>>(new TriviaEndAccumulator<T>(), result, trivia));
                         }
                         break;
-                    case SyntaxUtils.TriviaKind.Tags.NotTrivia:
+                    case SyntaxUtils.TriviaKind.Tags.TriviaStartEnd:
                         switch (newState.Tag) {
                             case SyntaxUtils.TriviaKind.Tags.TriviaMiddle:
                                 return Tuple.Create(SyntaxUtils.TriviaKind.TriviaMiddle, ListModule.Fold<T, FSharpList<Tuple<T, SyntaxUtils.TriviaKind>>>(new TriviaStartAccumulator<T>(), result, trivia));

@@ -175,7 +175,7 @@ namespace DevExpress.SolriNex.Formatting.Core
             /// </summary>
             public override Tuple<SyntaxUtils.TriviaKind, FSharpList<Tuple<T, SyntaxUtils.TriviaKind>>> Invoke(SyntaxUtils.TriviaKind currentState, SyntaxUtils.TriviaKind newState, FSharpList<T> trivia, FSharpList<Tuple<T, SyntaxUtils.TriviaKind>> result)
             {
-                if (currentState.IsTriviaStart)
+                if (currentState.IsTriviaStartEnd)
                 {
                     if (newState.IsTriviaMiddle)
                     {

@@ -160,7 +160,7 @@ public static partial class FormattingTrivia {
     /// kind, chosen by the transition. The tagged items are prepended to result, newest first.
     /// </summary>
     public override Tuple<SyntaxUtils.TriviaKind, FSharpList<Tuple<T, SyntaxUtils.TriviaKind>>> Invoke(SyntaxUtils.TriviaKind currentState, SyntaxUtils.TriviaKind newState, FSharpList<T> trivia, FSharpList<Tuple<T, SyntaxUtils.TriviaKind>> result) {
-      if (currentState.Tag == SyntaxUtils.TriviaKind.Tags.TriviaNone) {
+      if (currentState.Tag == SyntaxUtils.TriviaKind.Tags.TriviaStartEnd) {
         // None to Middle: the pending items open a run, so each gets TriviaStart.
         if (newState.Tag == SyntaxUtils.TriviaKind.Tags.TriviaMiddle)
           return new Tuple<SyntaxUtils.TriviaKind, FSharpList<Tuple<T, SyntaxUtils.TriviaKind>>>(SyntaxUtils.TriviaKind.TriviaMiddle, ListModule.Fold<T, FSharpList<Tuple<T, SyntaxUtils.TriviaKind>>>(new TriviaStartFolder<T>(), result, trivia));

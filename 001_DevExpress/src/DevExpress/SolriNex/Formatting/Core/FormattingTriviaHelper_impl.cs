@@ -6,7 +6,7 @@ namespace DevExpress.SolriNex.Formatting.Core
     using Microsoft.CodeAnalysis;
     using Microsoft.FSharp.Core;
     using System.Collections.Generic;
-    using SyntaxUtils;
+    using static SyntaxUtils;
     using Microsoft.CodeAnalysis.CSharp;
 
     public static partial class FormattingTrivia

@@ -22,12 +22,6 @@ namespace DevExpress.SolriNex.Formatting.Core {
         #region SemicolonOfYieldReturnStatement property (unique instance member)
 
         /// <summary>
-        /// The field is static readonly and is hidden from the debugger's variable windows. Callers
-        /// reach it through the getter below, which returns this same field on every call.
-        /// </summary>
-        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal static readonly TokenKind _unique_SemicolonOfYieldReturnStatement;
-        /// <summary>
         /// The case number in the getter's CompilationMapping attribute, 237, is the same value
         /// that IsSemicolonOfYieldReturnStatement compares Tag with. Changing one without the other
         /// makes the shared instance fail its own check. The same pairing holds for every kind in
@@ -51,8 +45,6 @@ namespace DevExpress.SolriNex.Formatting.Core {
 
         #region SemicolonOfYieldBreakStatement property (unique instance member)
 
-        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal static readonly TokenKind _unique_SemicolonOfYieldBreakStatement;
         /// <summary>
         /// Yield return and yield break end with different kinds, 237 and 238, so
         /// IsSemicolonOfYieldReturnStatement is false for the semicolon of a yield break.
@@ -71,8 +63,6 @@ namespace DevExpress.SolriNex.Formatting.Core {
 
         #region SemicolonOfLocalDeclarationStatement property (unique instance member)
 
-        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal static readonly TokenKind _unique_SemicolonOfLocalDeclarationStatement;
         /// <summary>
         /// The semicolon ending a local declaration statement, 239, is kept apart from the one
         /// ending an expression statement, 240. A statement-level test for semicolons has to name
@@ -92,8 +82,6 @@ namespace DevExpress.SolriNex.Formatting.Core {
 
         #region SemicolonOfExpressionStatement property (unique instance member)
 
-        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal static readonly TokenKind _unique_SemicolonOfExpressionStatement;
         /// <summary>
         /// Tag 240 covers only expression statements. Throw, yield return, yield break and local
         /// declaration statements each have their own semicolon kind, 236 to 239.
@@ -112,8 +100,6 @@ namespace DevExpress.SolriNex.Formatting.Core {
 
         #region SemicolonOfFieldDeclaration property (unique instance member)
 
-        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal static readonly TokenKind _unique_SemicolonOfFieldDeclaration;
         [DebuggerBrowsable(DebuggerBrowsableState.Never), DebuggerNonUserCode]
         public static  TokenKind SemicolonOfFieldDeclaration { [CompilationMapping(SourceConstructFlags.UnionCase, 241)] get { return _unique_SemicolonOfFieldDeclaration; } }
 
@@ -128,8 +114,6 @@ namespace DevExpress.SolriNex.Formatting.Core {
 
         #region SemicolonOfLastFieldDeclaration property (unique instance member)
 
-        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal static readonly TokenKind _unique_SemicolonOfLastFieldDeclaration;
         /// <summary>
         /// The Last kind has its own tag, 242, so IsSemicolonOfFieldDeclaration returns false for
         /// it. A caller that wants every semicolon ending a field declaration has to accept tags
@@ -149,8 +133,6 @@ namespace DevExpress.SolriNex.Formatting.Core {
 
         #region SemicolonOfPrevFieldDeclaration property (unique instance member)
 
-        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal static readonly TokenKind _unique_SemicolonOfPrevFieldDeclaration;
         /// <summary>
         /// Field, property, event field and method declarations each get three semicolon kinds,
         /// plain, Last and Prev, on consecutive tags in that order: 241 to 243, 244 to 246, 247 to
@@ -171,8 +153,6 @@ namespace DevExpress.SolriNex.Formatting.Core {
 
         #region SemicolonOfPropertyDeclaration property (unique instance member)
 
-        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal static readonly TokenKind _unique_SemicolonOfPropertyDeclaration;
         [DebuggerBrowsable(DebuggerBrowsableState.Never), DebuggerNonUserCode]
         public static  TokenKind SemicolonOfPropertyDeclaration { [CompilationMapping(SourceConstructFlags.UnionCase, 244)] get { return _unique_SemicolonOfPropertyDeclaration; } }
 
@@ -187,8 +167,6 @@ namespace DevExpress.SolriNex.Formatting.Core {
 
         #region SemicolonOfLastPropertyDeclaration property (unique instance member)
 
-        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal static readonly TokenKind _unique_SemicolonOfLastPropertyDeclaration;
         /// <summary>
         /// Tag 245 is the Last kind for property declarations. Like the field and event field
         /// groups, it sits between the plain kind below it and the Prev kind above it.
@@ -207,8 +185,6 @@ namespace DevExpress.SolriNex.Formatting.Core {
 
         #region SemicolonOfPrevPropertyDeclaration property (unique instance member)
 
-        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal static readonly TokenKind _unique_SemicolonOfPrevPropertyDeclaration;
         [DebuggerBrowsable(DebuggerBrowsableState.Never), DebuggerNonUserCode]
         public static  TokenKind SemicolonOfPrevPropertyDeclaration { [CompilationMapping(SourceConstructFlags.UnionCase, 246)] get { return _unique_SemicolonOfPrevPropertyDeclaration; } }
 
@@ -223,8 +199,6 @@ namespace DevExpress.SolriNex.Formatting.Core {
 
         #region SemicolonOfEventFieldDeclaration property (unique instance member)
 
-        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal static readonly TokenKind _unique_SemicolonOfEventFieldDeclaration;
         [DebuggerBrowsable(DebuggerBrowsableState.Never), DebuggerNonUserCode]
         public static  TokenKind SemicolonOfEventFieldDeclaration { [CompilationMapping(SourceConstructFlags.UnionCase, 247)] get { return _unique_SemicolonOfEventFieldDeclaration; } }
 
@@ -239,8 +213,6 @@ namespace DevExpress.SolriNex.Formatting.Core {
 
         #region SemicolonOfLastEventFieldDeclaration property (unique instance member)
 
-        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal static readonly TokenKind _unique_SemicolonOfLastEventFieldDeclaration;
         /// <summary>
         /// Event field semicolons are kept apart from plain field semicolons, 247 to 249 against
         /// 241 to 243. IsSemicolonOfFieldDeclaration is therefore false for an event field.
@@ -259,8 +231,6 @@ namespace DevExpress.SolriNex.Formatting.Core {
 
         #region SemicolonOfPrevEventFieldDeclaration property (unique instance member)
 
-        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal static readonly TokenKind _unique_SemicolonOfPrevEventFieldDeclaration;
         [DebuggerBrowsable(DebuggerBrowsableState.Never), DebuggerNonUserCode]
         public static  TokenKind SemicolonOfPrevEventFieldDeclaration { [CompilationMapping(SourceConstructFlags.UnionCase, 249)] get { return _unique_SemicolonOfPrevEventFieldDeclaration; } }
 
@@ -275,8 +245,6 @@ namespace DevExpress.SolriNex.Formatting.Core {
 
         #region SemicolonOfMethodDeclaration property (unique instance member)
 
-        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal static readonly TokenKind _unique_SemicolonOfMethodDeclaration;
         /// <summary>
         /// The method group, 250 to 252, is the last group of semicolon kinds in this part. The
         /// colon and bracket kinds continue from 253.
@@ -295,8 +263,6 @@ namespace DevExpress.SolriNex.Formatting.Core {
 
         #region SemicolonOfLastMethodDeclaration property (unique instance member)
 
-        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal static readonly TokenKind _unique_SemicolonOfLastMethodDeclaration;
         [DebuggerBrowsable(DebuggerBrowsableState.Never), DebuggerNonUserCode]
         public static  TokenKind SemicolonOfLastMethodDeclaration { [CompilationMapping(SourceConstructFlags.UnionCase, 251)] get { return _unique_SemicolonOfLastMethodDeclaration; } }
 
@@ -311,8 +277,6 @@ namespace DevExpress.SolriNex.Formatting.Core {
 
         #region SemicolonOfPrevMethodDeclaration property (unique instance member)
 
-        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal static readonly TokenKind _unique_SemicolonOfPrevMethodDeclaration;
         [DebuggerBrowsable(DebuggerBrowsableState.Never), DebuggerNonUserCode]
         public static  TokenKind SemicolonOfPrevMethodDeclaration { [CompilationMapping(SourceConstructFlags.UnionCase, 252)] get { return _unique_SemicolonOfPrevMethodDeclaration; } }
 
@@ -327,8 +291,6 @@ namespace DevExpress.SolriNex.Formatting.Core {
 
         #region ColonOfNamedArgument property (unique instance member)
 
-        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal static readonly TokenKind _unique_ColonOfNamedArgument;
         /// <summary>
         /// This colon, tag 253, is distinct from the constraint colon at 257 and the attribute
         /// target colon at 265. A check for one of them never matches the others.
@@ -347,8 +309,6 @@ namespace DevExpress.SolriNex.Formatting.Core {
 
         #region OpenAngleOfTypeParameterList property (unique instance member)
 
-        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal static readonly TokenKind _unique_OpenAngleOfTypeParameterList;
         /// <summary>
         /// The angle brackets and comma of a type parameter list, 254 to 256, are separate from
         /// those of a type argument list, 260 to 262. IsOpenAngleOfTypeParameterList is false for
@@ -368,8 +328,6 @@ namespace DevExpress.SolriNex.Formatting.Core {
 
         #region CloseAngleOfTypeParameterList property (unique instance member)
 
-        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal static readonly TokenKind _unique_CloseAngleOfTypeParameterList;
         [DebuggerBrowsable(DebuggerBrowsableState.Never), DebuggerNonUserCode]
         public static  TokenKind CloseAngleOfTypeParameterList { [CompilationMapping(SourceConstructFlags.UnionCase, 255)] get { return _unique_CloseAngleOfTypeParameterList; } }
 
@@ -384,8 +342,6 @@ namespace DevExpress.SolriNex.Formatting.Core {
 
         #region CommaOfTypeParameterList property (unique instance member)
 
-        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal static readonly TokenKind _unique_CommaOfTypeParameterList;
         [DebuggerBrowsable(DebuggerBrowsableState.Never), DebuggerNonUserCode]
         public static  TokenKind CommaOfTypeParameterList { [CompilationMapping(SourceConstructFlags.UnionCase, 256)] get { return _unique_CommaOfTypeParameterList; } }
 
@@ -400,8 +356,6 @@ namespace DevExpress.SolriNex.Formatting.Core {
 
         #region ColonOfTypeParameterConstraint property (unique instance member)
 
-        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal static readonly TokenKind _unique_ColonOfTypeParameterConstraint;
         /// <summary>
         /// The constraint colon, 257, is a different kind from the named argument colon, 253, and
         /// from the attribute target colon, 265.
@@ -420,8 +374,6 @@ namespace DevExpress.SolriNex.Formatting.Core {
 
         #region FirstWhereOfTypeParameterConstraint property (unique instance member)
 
-        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal static readonly TokenKind _unique_FirstWhereOfTypeParameterConstraint;
         /// <summary>
         /// The first where of a constraint clause has its own tag, 258, apart from later wheres at
         /// 259. IsWhereOfTypeParameterConstraint is false for the first one, so a test for any
@@ -441,8 +393,6 @@ namespace DevExpress.SolriNex.Formatting.Core {
 
         #region WhereOfTypeParameterConstraint property (unique instance member)
 
-        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal static readonly TokenKind _unique_WhereOfTypeParameterConstraint;
         /// <summary>
         /// Tag 259 covers only the where keywords after the first one in a constraint clause. The
         /// first where is tag 258.
@@ -461,8 +411,6 @@ namespace DevExpress.SolriNex.Formatting.Core {
 
         #region OpenAngleOfTypeArgumentList property (unique instance member)
 
-        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal static readonly TokenKind _unique_OpenAngleOfTypeArgumentList;
         /// <summary>
         /// Tags 260 to 262 are the type argument list's own open angle, close angle and comma. The
         /// matching type parameter list kinds sit at 254 to 256.
@@ -481,8 +429,6 @@ namespace DevExpress.SolriNex.Formatting.Core {
 
         #region CloseAngleOfTypeArgumentList property (unique instance member)
 
-        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal static readonly TokenKind _unique_CloseAngleOfTypeArgumentList;
         [DebuggerBrowsable(DebuggerBrowsableState.Never), DebuggerNonUserCode]
         public static  TokenKind CloseAngleOfTypeArgumentList { [CompilationMapping(SourceConstructFlags.UnionCase, 261)] get { return _unique_CloseAngleOfTypeArgumentList; } }
 
@@ -497,8 +443,6 @@ namespace DevExpress.SolriNex.Formatting.Core {
 
         #region CommaOfTypeArgumentList property (unique instance member)
 
-        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal static readonly TokenKind _unique_CommaOfTypeArgumentList;
         [DebuggerBrowsable(DebuggerBrowsableState.Never), DebuggerNonUserCode]
         public static  TokenKind CommaOfTypeArgumentList { [CompilationMapping(SourceConstructFlags.UnionCase, 262)] get { return _unique_CommaOfTypeArgumentList; } }
 
@@ -513,8 +457,6 @@ namespace DevExpress.SolriNex.Formatting.Core {
 
         #region OpenBracketOfAttributeList property (unique instance member)
 
-        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal static readonly TokenKind _unique_OpenBracketOfAttributeList;
         /// <summary>
         /// The open and close brackets of an attribute list are tags 263 and 264. Each is checked
         /// on its own, so neither check matches the other bracket.
@@ -533,8 +475,6 @@ namespace DevExpress.SolriNex.Formatting.Core {
 
         #region CloseBracketOfAttributeList property (unique instance member)
 
-        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal static readonly TokenKind _unique_CloseBracketOfAttributeList;
         [DebuggerBrowsable(DebuggerBrowsableState.Never), DebuggerNonUserCode]
         public static  TokenKind CloseBracketOfAttributeList { [CompilationMapping(SourceConstructFlags.UnionCase, 264)] get { return _unique_CloseBracketOfAttributeList; } }
 
@@ -549,8 +489,6 @@ namespace DevExpress.SolriNex.Formatting.Core {
 
         #region ColonOfAttributeTargetSpecifier property (unique instance member)
 
-        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal static readonly TokenKind _unique_ColonOfAttributeTargetSpecifier;
         /// <summary>
         /// At 265 this is the highest tag in this part of the class. Another kind added after it
         /// would take the next number, and its Is check would have to compare with that same

@@ -1,5 +1,6 @@
+using CSharpExtensions = Microsoft.CodeAnalysis.CSharp.CSharpExtensions;
 using Microsoft.FSharp.Core;
-using Microsoft.FSharp.Core.OptimizedClosures;
+using static Microsoft.FSharp.Core.OptimizedClosures;
 using Microsoft.FSharp.Collections;
 using System;
 using System.Diagnostics;

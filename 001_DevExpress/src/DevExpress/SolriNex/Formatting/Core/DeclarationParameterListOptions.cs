@@ -1,0 +1,119 @@
+using System;
+using System.Collections;
+using System.Diagnostics;
+using Microsoft.FSharp.Core;
+using TriviaFormatting;
+
+namespace DevExpress.SolriNex.Formatting.Core
+{
+    /// <summary>
+    /// Wrap and align settings of a parameter list: for the first parameter and for the rest, with the priority of this wrap among the others of a line. Ordering, hashing and equality past the head fields are the ones in WrappingOptionsComparers.
+    /// </summary>
+    [Serializable]
+    [CompilationMapping(SourceConstructFlags.RecordType)]
+    public sealed class DeclarationParameterListOptions : IEquatable<DeclarationParameterListOptions>, IStructuralEquatable, IComparable<DeclarationParameterListOptions>, IComparable, IStructuralComparable
+    {
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        internal readonly int priority;
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        internal readonly WrapOption firstWrap;
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        internal readonly Tuple<AlignKind, int> firstAlignment;
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        internal readonly WrapOption restWrap;
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        internal readonly Tuple<AlignKind, int> restAlignment;
+
+        public DeclarationParameterListOptions(int priority, WrapOption firstWrap, Tuple<AlignKind, int> firstAlignment, WrapOption restWrap, Tuple<AlignKind, int> restAlignment)
+        {
+            this.priority = priority;
+            this.firstWrap = firstWrap;
+            this.firstAlignment = firstAlignment;
+            this.restWrap = restWrap;
+            this.restAlignment = restAlignment;
+        }
+
+        [CompilationMapping(SourceConstructFlags.Field, 0)]
+        public int Priority => priority;
+
+        [CompilationMapping(SourceConstructFlags.Field, 1)]
+        public WrapOption FirstWrap => firstWrap;
+
+        [CompilationMapping(SourceConstructFlags.Field, 2)]
+        public Tuple<AlignKind, int> FirstAlignment => firstAlignment;
+
+        [CompilationMapping(SourceConstructFlags.Field, 3)]
+        public WrapOption RestWrap => restWrap;
+
+        [CompilationMapping(SourceConstructFlags.Field, 4)]
+        public Tuple<AlignKind, int> RestAlignment => restAlignment;
+
+        public override string ToString()
+        {
+            return ExtraTopLevelOperators.PrintFormatToString(new PrintfFormat<FSharpFunc<DeclarationParameterListOptions, string>, Unit, string, string, DeclarationParameterListOptions>("%+A")).Invoke(this);
+        }
+
+        public int CompareTo(DeclarationParameterListOptions obj)
+        {
+            if (obj == null)
+                return 1;
+            int cpriority = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic(LanguagePrimitives.GenericComparer, priority, obj.priority);
+            if (cpriority != 0)
+                return cpriority;
+            int cfirstWrap = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic(LanguagePrimitives.GenericComparer, firstWrap, obj.firstWrap);
+            if (cfirstWrap != 0)
+                return cfirstWrap;
+            return WrappingOptionsComparers.CompareDeclarationParameterOptions(this, obj, null);
+        }
+
+        public int CompareTo(object obj)
+        {
+            return CompareTo((DeclarationParameterListOptions)obj);
+        }
+
+        public int CompareTo(object obj, IComparer comp)
+        {
+            DeclarationParameterListOptions other = (DeclarationParameterListOptions)obj;
+            if (other == null)
+                return 1;
+            int cpriority = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic(comp, priority, other.priority);
+            if (cpriority != 0)
+                return cpriority;
+            int cfirstWrap = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic(comp, firstWrap, other.firstWrap);
+            if (cfirstWrap != 0)
+                return cfirstWrap;
+            return WrappingOptionsComparers.CompareDeclarationParameterOptionsWithComparer(comp, this, other, null);
+        }
+
+        public int GetHashCode(IEqualityComparer comp)
+        {
+            return WrappingOptionsComparers.HashDeclarationParameterOptions(comp, this, null);
+        }
+
+        public sealed override int GetHashCode()
+        {
+            return GetHashCode(LanguagePrimitives.GenericEqualityComparer);
+        }
+
+        public bool Equals(object obj, IEqualityComparer comp)
+        {
+            if (!(obj is DeclarationParameterListOptions other))
+                return false;
+            if (!LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic(comp, priority, other.priority))
+                return false;
+            if (!LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic(comp, firstWrap, other.firstWrap))
+                return false;
+            return WrappingOptionsComparers.EqualsDeclarationParameterOptions(this, other, comp, null);
+        }
+
+        public bool Equals(DeclarationParameterListOptions obj)
+        {
+            return Equals(obj, LanguagePrimitives.GenericEqualityComparer);
+        }
+
+        public sealed override bool Equals(object obj)
+        {
+            return obj is DeclarationParameterListOptions other && Equals(other);
+        }
+    }
+}
