@@ -9,7 +9,6 @@ using System.Linq;
 
 public static partial class SyntaxUtils
 {
-    [Serializable]
     internal sealed partial class TriviaKindTracker : OptimizedClosures.FSharpFunc<FSharpList<SyntaxTrivia>, TriviaKind, FSharpList<SyntaxTrivia>, FSharpList<Tuple<SyntaxTrivia, TriviaKind>>, FSharpList<Tuple<SyntaxTrivia, TriviaKind>>>
     {
         /// <summary>

@@ -11,7 +11,7 @@ namespace TriviaFormatting
 {
 	internal static partial class TriviaFormatter
 	{
-		internal sealed class InitializerFilter
+		internal sealed partial class InitializerFilter
 		{
 			internal bool Invoke(SyntaxNode n)
 			{

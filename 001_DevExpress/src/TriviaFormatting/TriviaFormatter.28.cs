@@ -13,8 +13,7 @@ namespace TriviaFormatting
         /// Returns a one-element list when the trivia passes the matcher and an empty list
         /// otherwise, so it can be passed to a collect over a trivia list to act as a filter.
         /// </summary>
-        [Serializable]
-        internal sealed class KeepMatchingTrivia : FSharpFunc<SyntaxTrivia, FSharpList<SyntaxTrivia>>
+        internal sealed partial class KeepMatchingTrivia : FSharpFunc<SyntaxTrivia, FSharpList<SyntaxTrivia>>
         {
             public override FSharpList<SyntaxTrivia> Invoke(SyntaxTrivia trivia)
             {

@@ -159,7 +159,7 @@ namespace DevExpress.SolriNex.Formatting.Core {
       }
     }
     [Serializable]
-    internal sealed partial class TriviaWalkerFactory<a, b> : FSharpTypeFunc {
+    internal sealed partial class TriviaWalkerFactory<T1, T2> : FSharpTypeFunc {
       public KeepTriviaOptions general;
       public FSharpFunc<int, FSharpList<SyntaxTrivia>> getEOLs;
       public FSharpTypeFunc isTrivia;
@@ -175,9 +175,9 @@ namespace DevExpress.SolriNex.Formatting.Core {
       /// Reference to the collector that created this factory, hidden from the debugger.
       /// </summary>
       [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-      public FormattingTrivia.TriviaCollector<a> ParentBound;
+      public FormattingTrivia.TriviaCollector<T1> ParentBound;
       [DebuggerNonUserCode]
-      internal TriviaWalkerFactory(KeepTriviaOptions general, FSharpFunc<int, FSharpList<SyntaxTrivia>> getEOLs, FSharpTypeFunc isTrivia, FSharpFunc<FSharpOption<SyntaxTrivia>, FSharpList<SyntaxTrivia>> getSeparator, FSharpTypeFunc defaultValue, FSharpFunc<FSharpOption<SyntaxTrivia>, FSharpOption<int>> getBeforeCount, FSharpFunc<FSharpOption<SyntaxTrivia>, FSharpOption<int>> getAfterCount, FSharpFunc<FSharpOption<SyntaxTrivia>, FSharpFunc<FSharpOption<SyntaxTrivia>, FSharpOption<int>>> getBeetweenCount, FSharpTypeFunc getNewRemovedEols, FormattingTrivia.TriviaRules ruleSet, FormattingTrivia.TriviaCollector<a> parentBound) {
+      internal TriviaWalkerFactory(KeepTriviaOptions general, FSharpFunc<int, FSharpList<SyntaxTrivia>> getEOLs, FSharpTypeFunc isTrivia, FSharpFunc<FSharpOption<SyntaxTrivia>, FSharpList<SyntaxTrivia>> getSeparator, FSharpTypeFunc defaultValue, FSharpFunc<FSharpOption<SyntaxTrivia>, FSharpOption<int>> getBeforeCount, FSharpFunc<FSharpOption<SyntaxTrivia>, FSharpOption<int>> getAfterCount, FSharpFunc<FSharpOption<SyntaxTrivia>, FSharpFunc<FSharpOption<SyntaxTrivia>, FSharpOption<int>>> getBeetweenCount, FSharpTypeFunc getNewRemovedEols, FormattingTrivia.TriviaRules ruleSet, FormattingTrivia.TriviaCollector<T1> parentBound) {
         this.general = general;
         this.getEOLs = getEOLs;
         this.isTrivia = isTrivia;

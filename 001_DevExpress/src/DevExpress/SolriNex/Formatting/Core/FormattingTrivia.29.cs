@@ -7,12 +7,12 @@ namespace DevExpress.SolriNex.Formatting.Core {
 
 public static partial class FormattingTrivia
 {
-    internal sealed partial class DirectiveWalkClosure<a, b, c> : OptimizedClosures.FSharpFunc<FSharpList<SyntaxTrivia>, DirectiveWalkerState, FSharpList<SyntaxTrivia>, FSharpList<SyntaxTrivia>, Tuple<FSharpList<SyntaxTrivia>, FSharpOption<SyntaxTrivia>, FSharpList<SyntaxTrivia>>, Tuple<DirectiveWalkerState, FSharpList<SyntaxTrivia>, FSharpList<SyntaxTrivia>, Tuple<FSharpList<a>, FSharpOption<b>, FSharpList<c>>>>
+    internal sealed partial class DirectiveWalkClosure<T1, T2, T3> : OptimizedClosures.FSharpFunc<FSharpList<SyntaxTrivia>, DirectiveWalkerState, FSharpList<SyntaxTrivia>, FSharpList<SyntaxTrivia>, Tuple<FSharpList<SyntaxTrivia>, FSharpOption<SyntaxTrivia>, FSharpList<SyntaxTrivia>>, Tuple<DirectiveWalkerState, FSharpList<SyntaxTrivia>, FSharpList<SyntaxTrivia>, Tuple<FSharpList<T1>, FSharpOption<T2>, FSharpList<T3>>>>
     {
-        public override Tuple<DirectiveWalkerState, FSharpList<SyntaxTrivia>, FSharpList<SyntaxTrivia>, Tuple<FSharpList<a>, FSharpOption<b>, FSharpList<c>>> Invoke(FSharpList<SyntaxTrivia> trivia, DirectiveWalkerState tupledArg0, FSharpList<SyntaxTrivia> tupledArg1, FSharpList<SyntaxTrivia> tupledArg2, Tuple<FSharpList<SyntaxTrivia>, FSharpOption<SyntaxTrivia>, FSharpList<SyntaxTrivia>> tupledArg3) {
-            TriviaWalkerFactory<a, b> factory = this.gdr;
-            TriviaCollector<a> collector = factory.gdo;
-            TriviaRules rules = collector.gdm;
+        public override Tuple<DirectiveWalkerState, FSharpList<SyntaxTrivia>, FSharpList<SyntaxTrivia>, Tuple<FSharpList<T1>, FSharpOption<T2>, FSharpList<T3>>> Invoke(FSharpList<SyntaxTrivia> trivia, DirectiveWalkerState tupledArg0, FSharpList<SyntaxTrivia> tupledArg1, FSharpList<SyntaxTrivia> tupledArg2, Tuple<FSharpList<SyntaxTrivia>, FSharpOption<SyntaxTrivia>, FSharpList<SyntaxTrivia>> tupledArg3) {
+            TriviaWalkerFactory<T1, T2> factory = this.Specializer;
+            TriviaCollector<T1> collector = factory.ParentBound;
+            TriviaRules rules = collector.RuleSet;
 
             // Walks the trivia list once, carrying state between passes. Trivia that are not
             // matched are pushed onto the front of a list, so those lists are in reverse order and
@@ -171,7 +171,7 @@ public static partial class FormattingTrivia
             FSharpTypeFunc _arg5 = rules.defaultValue;
             // The walk result is built from the shared default value, specialized to this
             // closure's types, given the assembled trivia and the removals.
-            return FSharpFunc<FSharpList<SyntaxTrivia>, FSharpList<SyntaxTrivia>>.InvokeFast<Tuple<DirectiveWalkerState, FSharpList<SyntaxTrivia>, FSharpList<SyntaxTrivia>, Tuple<FSharpList<a>, FSharpOption<b>, FSharpList<c>>>>((FSharpFunc<FSharpList<SyntaxTrivia>, FSharpFunc<FSharpList<SyntaxTrivia>, Tuple<DirectiveWalkerState, FSharpList<SyntaxTrivia>, FSharpList<SyntaxTrivia>, Tuple<FSharpList<a>, FSharpOption<b>, FSharpList<c>>>>>)((FSharpTypeFunc)((FSharpTypeFunc)((FSharpTypeFunc)((FSharpTypeFunc)_arg5.Specialize<FSharpList<SyntaxTrivia>>()).Specialize<FSharpList<SyntaxTrivia>>()).Specialize<a>()).Specialize<b>()).Specialize<c>(), left_tmp, removedEols);
+            return FSharpFunc<FSharpList<SyntaxTrivia>, FSharpList<SyntaxTrivia>>.InvokeFast<Tuple<DirectiveWalkerState, FSharpList<SyntaxTrivia>, FSharpList<SyntaxTrivia>, Tuple<FSharpList<T1>, FSharpOption<T2>, FSharpList<T3>>>>((FSharpFunc<FSharpList<SyntaxTrivia>, FSharpFunc<FSharpList<SyntaxTrivia>, Tuple<DirectiveWalkerState, FSharpList<SyntaxTrivia>, FSharpList<SyntaxTrivia>, Tuple<FSharpList<T1>, FSharpOption<T2>, FSharpList<T3>>>>>)((FSharpTypeFunc)((FSharpTypeFunc)((FSharpTypeFunc)((FSharpTypeFunc)_arg5.Specialize<FSharpList<SyntaxTrivia>>()).Specialize<FSharpList<SyntaxTrivia>>()).Specialize<T1>()).Specialize<T2>()).Specialize<T3>(), left_tmp, removedEols);
         }
     }
 }

@@ -415,12 +415,12 @@ namespace DevExpress.SolriNex.Formatting.Core
     }
 
     [Serializable]
-    internal sealed partial class TriviaKindChangeFolder : OptimizedClosures.FSharpFunc<FSharpList<Microsoft.CodeAnalysis.SyntaxTrivia>, TriviaKind, FSharpList<Microsoft.CodeAnalysis.SyntaxTrivia>, FSharpList<Tuple<Microsoft.CodeAnalysis.SyntaxTrivia, TriviaKind>>, FSharpList<Tuple<Microsoft.CodeAnalysis.SyntaxTrivia, TriviaKind>>>
+    internal sealed partial class EolCountMapper : OptimizedClosures.FSharpFunc<FSharpList<Microsoft.CodeAnalysis.SyntaxTrivia>, TriviaKind, FSharpList<Microsoft.CodeAnalysis.SyntaxTrivia>, FSharpList<Tuple<Microsoft.CodeAnalysis.SyntaxTrivia, TriviaKind>>, FSharpList<Tuple<Microsoft.CodeAnalysis.SyntaxTrivia, TriviaKind>>>
     {
       [DebuggerBrowsable(DebuggerBrowsableState.Never)]
       public FSharpTypeFunc changeTriviaKindState;
       [DebuggerNonUserCode]
-      internal TriviaKindChangeFolder(FSharpTypeFunc changeTriviaKindState)
+      internal EolCountMapper(FSharpTypeFunc changeTriviaKindState)
       {
         this.changeTriviaKindState = changeTriviaKindState;
       }

@@ -16,7 +16,7 @@ namespace DevExpress.SolriNex.Formatting.Core
 {
     public static partial class FormattingTrivia
     {
-        internal sealed partial class AfterKeepOptionsFilter : OptimizedClosures.FSharpFunc<FSharpList<SyntaxTrivia>, FSharpList<SyntaxTrivia>, FSharpList<SyntaxTrivia>, FSharpList<SyntaxTrivia>>
+        internal sealed partial class EolTriviaMerger : OptimizedClosures.FSharpFunc<FSharpList<SyntaxTrivia>, FSharpList<SyntaxTrivia>, FSharpList<SyntaxTrivia>, FSharpList<SyntaxTrivia>>
         {
             /// <summary>
             /// Merges the trivia already in the file (exists) with the trivia the rules want

@@ -6,14 +6,14 @@ namespace DevExpress.SolriNex.Formatting.Core {
     using Microsoft.FSharp.Collections;
 
     public static partial class FormattingTrivia {
-        internal sealed partial class DirectiveEolWalker<a, b, c> : OptimizedClosures.FSharpFunc<FSharpList<SyntaxTrivia>, DirectiveWalkerState, FSharpList<SyntaxTrivia>, FSharpList<SyntaxTrivia>, Tuple<FSharpList<SyntaxTrivia>, FSharpOption<SyntaxTrivia>, FSharpList<SyntaxTrivia>>, Tuple<DirectiveWalkerState, FSharpList<SyntaxTrivia>, FSharpList<SyntaxTrivia>, Tuple<FSharpList<a>, FSharpOption<b>, FSharpList<c>>>> {
+        internal sealed partial class TriviaRuleClosure<TStart, TMiddle, TEnd> : OptimizedClosures.FSharpFunc<FSharpList<SyntaxTrivia>, DirectiveWalkerState, FSharpList<SyntaxTrivia>, FSharpList<SyntaxTrivia>, Tuple<FSharpList<SyntaxTrivia>, FSharpOption<SyntaxTrivia>, FSharpList<SyntaxTrivia>>, Tuple<DirectiveWalkerState, FSharpList<SyntaxTrivia>, FSharpList<SyntaxTrivia>, Tuple<FSharpList<TStart>, FSharpOption<TMiddle>, FSharpList<TEnd>>>> {
             /// <summary>
             /// Walks the trivia list once, carrying the text kept so far, the removed line breaks,
             /// the state, and a (pre, last directive, post) triple; the final triple is turned into
             /// the result by scope.defaultValue.
             /// </summary>
-            public override Tuple<DirectiveWalkerState, FSharpList<SyntaxTrivia>, FSharpList<SyntaxTrivia>, Tuple<FSharpList<a>, FSharpOption<b>, FSharpList<c>>> Invoke(FSharpList<SyntaxTrivia> trivia, DirectiveWalkerState tupledArg0, FSharpList<SyntaxTrivia> tupledArg1, FSharpList<SyntaxTrivia> tupledArg2, Tuple<FSharpList<SyntaxTrivia>, FSharpOption<SyntaxTrivia>, FSharpList<SyntaxTrivia>> tupledArg3) {
-                var scope = outerScope.middleScope.scope;
+            public override Tuple<DirectiveWalkerState, FSharpList<SyntaxTrivia>, FSharpList<SyntaxTrivia>, Tuple<FSharpList<TStart>, FSharpOption<TMiddle>, FSharpList<TEnd>>> Invoke(FSharpList<SyntaxTrivia> trivia, DirectiveWalkerState tupledArg0, FSharpList<SyntaxTrivia> tupledArg1, FSharpList<SyntaxTrivia> tupledArg2, Tuple<FSharpList<SyntaxTrivia>, FSharpOption<SyntaxTrivia>, FSharpList<SyntaxTrivia>> tupledArg3) {
+                var scope = this;
                 // Loop stops when TailOrNull is null, which is the empty list, so every element is
                 // visited once.
                 while (trivia.TailOrNull != null) {
@@ -154,8 +154,8 @@ namespace DevExpress.SolriNex.Formatting.Core {
                 // The same removal bookkeeping applied to the trailing gap, so every dropped line
                 // break ends up in one list.
                 var removed = FSharpFunc<FSharpList<SyntaxTrivia>, FSharpList<SyntaxTrivia>>.InvokeFast<FSharpList<SyntaxTrivia>, FSharpList<SyntaxTrivia>>(getRemovedEols, source_17, fix_4, tupledArg2);
-                var defaultValue = (FSharpFunc<FSharpList<SyntaxTrivia>, FSharpFunc<FSharpList<SyntaxTrivia>, Tuple<DirectiveWalkerState, FSharpList<SyntaxTrivia>, FSharpList<SyntaxTrivia>, Tuple<FSharpList<a>, FSharpOption<b>, FSharpList<c>>>>>)((FSharpTypeFunc)((FSharpTypeFunc)((FSharpTypeFunc)((FSharpTypeFunc)scope.defaultValue.Specialize<FSharpList<SyntaxTrivia>>()).Specialize<FSharpList<SyntaxTrivia>>()).Specialize<a>()).Specialize<b>()).Specialize<c>();
-                return FSharpFunc<FSharpList<SyntaxTrivia>, FSharpList<SyntaxTrivia>>.InvokeFast<Tuple<DirectiveWalkerState, FSharpList<SyntaxTrivia>, FSharpList<SyntaxTrivia>, Tuple<FSharpList<a>, FSharpOption<b>, FSharpList<c>>>>(defaultValue, result, removed);
+                var defaultValue = (FSharpFunc<FSharpList<SyntaxTrivia>, FSharpFunc<FSharpList<SyntaxTrivia>, Tuple<DirectiveWalkerState, FSharpList<SyntaxTrivia>, FSharpList<SyntaxTrivia>, Tuple<FSharpList<TStart>, FSharpOption<TMiddle>, FSharpList<TEnd>>>>>)((FSharpTypeFunc)((FSharpTypeFunc)((FSharpTypeFunc)((FSharpTypeFunc)scope.defaultValue.Specialize<FSharpList<SyntaxTrivia>>()).Specialize<FSharpList<SyntaxTrivia>>()).Specialize<TStart>()).Specialize<TMiddle>()).Specialize<TEnd>();
+                return FSharpFunc<FSharpList<SyntaxTrivia>, FSharpList<SyntaxTrivia>>.InvokeFast<Tuple<DirectiveWalkerState, FSharpList<SyntaxTrivia>, FSharpList<SyntaxTrivia>, Tuple<FSharpList<TStart>, FSharpOption<TMiddle>, FSharpList<TEnd>>>>(defaultValue, result, removed);
             }
         }
     }

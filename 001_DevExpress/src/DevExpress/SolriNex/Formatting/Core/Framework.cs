@@ -223,7 +223,7 @@ namespace DevExpress.SolriNex.Formatting.Core {
 		}
 	}
 	[Serializable()]
-	public class TriviaInfo : ITriviaInfo {
+	public partial class TriviaInfo : ITriviaInfo {
 		internal SyntaxToken token2;
 		internal SyntaxToken token1;
 		internal ISyntaxTokenStream stream;
@@ -287,7 +287,7 @@ namespace DevExpress.SolriNex.Formatting.Core {
 		}
 	}
 	[Serializable()]
-	public class ChangedTriviaInfo : ITriviaInfo {
+	public partial class ChangedTriviaInfo : ITriviaInfo {
 		internal SyntaxToken token2;
 		internal SyntaxToken token1;
 		internal ISyntaxTokenStream stream;

@@ -11,7 +11,7 @@ using O = Microsoft.CodeAnalysis.Options;
 
 namespace DevExpress.SolriNex.Formatting.Core {
 	[Serializable]
-	public class SyntaxNodeTextInfo : ISyntaxTreeInfo {
+	public partial class SyntaxNodeTextInfo : ISyntaxTreeInfo {
 		/// <summary>
 		/// RawKind 0 marks a default token, and then only the other token's trivia on that side is
 		/// read. Otherwise the text runs from token1's end to token2's start.
