@@ -20,25 +20,25 @@ namespace TriviaFormatting {
         /// EqualBracesOptions reports them unequal.
         /// </summary>
         internal static int CompareBracesOptionsWith(IComparer comp, BracesOptions @this, BracesOptions objTemp, Unit unitVar) {
-            int result = CompareAlignment(comp, @this.fsb, objTemp.fsb);
+            int result = CompareAlignment(comp, @this.openBraceAlign, objTemp.openBraceAlign);
             if (result != 0) {
                 return result;
             }
-            result = @this.fsc.CompareTo(objTemp.fsc, comp);
+            result = @this.closeBraceWrap.CompareTo(objTemp.closeBraceWrap, comp);
             if (result != 0) {
                 return result;
             }
-            return CompareAlignment(comp, @this.fsd, objTemp.fsd);
+            return CompareAlignment(comp, @this.closeBraceAlign, objTemp.closeBraceAlign);
         }
 
         /// <summary>
         /// Short-circuits, so later fields are only checked when earlier ones match.
         /// </summary>
         internal static bool EqualBracesOptions(BracesOptions @this, BracesOptions that, IEqualityComparer comp, Unit unitVar) {
-            return @this.fsa.Equals(that.fsa, comp)
-                && AlignmentEquals(comp, @this.fsb, that.fsb)
-                && @this.fsc.Equals(that.fsc, comp)
-                && AlignmentEquals(comp, @this.fsd, that.fsd);
+            return @this.openBraceWrap.Equals(that.openBraceWrap, comp)
+                && AlignmentEquals(comp, @this.openBraceAlign, that.openBraceAlign)
+                && @this.closeBraceWrap.Equals(that.closeBraceWrap, comp)
+                && AlignmentEquals(comp, @this.closeBraceAlign, that.closeBraceAlign);
         }
 
         internal static int CompareAllBracesOptions(AllBracesOptions @this, AllBracesOptions obj, Unit unitVar) {
@@ -50,23 +50,23 @@ namespace TriviaFormatting {
         /// fsf take no part in ordering.
         /// </summary>
         internal static int CompareAllBracesOptionsWith(IComparer comp, AllBracesOptions @this, AllBracesOptions objTemp, Unit unitVar) {
-            int result = CompareOption(comp, @this.fsg, objTemp.fsg);
+            int result = CompareOption(comp, @this.methodOption, objTemp.methodOption);
             if (result != 0) {
                 return result;
             }
-            result = CompareOption(comp, @this.fsh, objTemp.fsh);
+            result = CompareOption(comp, @this.propertyOption, objTemp.propertyOption);
             if (result != 0) {
                 return result;
             }
-            result = CompareOption(comp, @this.fsi, objTemp.fsi);
+            result = CompareOption(comp, @this.accessorOption, objTemp.accessorOption);
             if (result != 0) {
                 return result;
             }
-            result = CompareOption(comp, @this.fsj, objTemp.fsj);
+            result = CompareOption(comp, @this.anonymousMethodOption, objTemp.anonymousMethodOption);
             if (result != 0) {
                 return result;
             }
-            return CompareOption(comp, @this.fsk, objTemp.fsk);
+            return CompareOption(comp, @this.statementOption, objTemp.statementOption);
         }
 
         /// <summary>
@@ -76,13 +76,13 @@ namespace TriviaFormatting {
         /// </summary>
         internal static int HashAllBracesOptions(IEqualityComparer comp, AllBracesOptions @this, Unit unitVar) {
             int hash = 0;
-            hash = CombineHash(hash, HashOption(comp, @this.fsk));
-            hash = CombineHash(hash, HashOption(comp, @this.fsj));
-            hash = CombineHash(hash, HashOption(comp, @this.fsi));
-            hash = CombineHash(hash, HashOption(comp, @this.fsh));
-            hash = CombineHash(hash, HashOption(comp, @this.fsg));
-            hash = CombineHash(hash, HashOption(comp, @this.fsf));
-            hash = CombineHash(hash, HashOption(comp, @this.fse));
+            hash = CombineHash(hash, HashOption(comp, @this.statementOption));
+            hash = CombineHash(hash, HashOption(comp, @this.anonymousMethodOption));
+            hash = CombineHash(hash, HashOption(comp, @this.accessorOption));
+            hash = CombineHash(hash, HashOption(comp, @this.propertyOption));
+            hash = CombineHash(hash, HashOption(comp, @this.methodOption));
+            hash = CombineHash(hash, HashOption(comp, @this.typeOption));
+            hash = CombineHash(hash, HashOption(comp, @this.namespaceOption));
             return hash;
         }
 

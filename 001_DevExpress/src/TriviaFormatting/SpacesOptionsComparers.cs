@@ -22,8 +22,8 @@ namespace TriviaFormatting {
         // The F# generic comparer gives structural ordering for the SpacesKind values. The same
         // comparer is fetched again before each later field.
         System.Collections.IComparer comparer = Microsoft.FSharp.Core.LanguagePrimitives.GenericComparer;
-        DevExpress.SolriNex.Formatting.Core.SpacesKind left = @this.fmq;
-        DevExpress.SolriNex.Formatting.Core.SpacesKind right = obj.fmq;
+        DevExpress.SolriNex.Formatting.Core.SpacesKind left = @this.beforeSeparator;
+        DevExpress.SolriNex.Formatting.Core.SpacesKind right = obj.beforeSeparator;
         int first = left.CompareTo((object)right, comparer);
         if (first < 0) {
             return first;
@@ -36,8 +36,8 @@ namespace TriviaFormatting {
                 // This point is reached only when fmq compares equal, which keeps the order
                 // lexicographic.
                 comparer = Microsoft.FSharp.Core.LanguagePrimitives.GenericComparer;
-                left = @this.fmr;
-                right = obj.fmr;
+                left = @this.afterSeparator;
+                right = obj.afterSeparator;
                 int second = left.CompareTo((object)right, comparer);
                 if (second < 0) {
                     return second;
@@ -48,8 +48,8 @@ namespace TriviaFormatting {
                     }
                     else {
                         comparer = Microsoft.FSharp.Core.LanguagePrimitives.GenericComparer;
-                        left = @this.fms;
-                        right = obj.fms;
+                        left = @this.beforeColon;
+                        right = obj.beforeColon;
                         int third = left.CompareTo((object)right, comparer);
                         if (third < 0) {
                             return third;
@@ -62,8 +62,8 @@ namespace TriviaFormatting {
                                 // The last field's result is returned as is, so 0 here means every
                                 // compared field was equal.
                                 comparer = Microsoft.FSharp.Core.LanguagePrimitives.GenericComparer;
-                                left = @this.fmt;
-                                right = obj.fmt;
+                                left = @this.afterColon;
+                                right = obj.afterColon;
                                 return left.CompareTo((object)right, comparer);
                             }
                         }
@@ -84,8 +84,8 @@ namespace TriviaFormatting {
         else {
             // comp is used for every field, so a custom comparer changes the order of the nested
             // SpacesKind values too.
-            DevExpress.SolriNex.Formatting.Core.SpacesKind left = @this.fmq;
-            DevExpress.SolriNex.Formatting.Core.SpacesKind right = objTemp.fmq;
+            DevExpress.SolriNex.Formatting.Core.SpacesKind left = @this.beforeSeparator;
+            DevExpress.SolriNex.Formatting.Core.SpacesKind right = objTemp.beforeSeparator;
             int first = left.CompareTo((object)right, comp);
             if (first < 0) {
                 return first;
@@ -95,8 +95,8 @@ namespace TriviaFormatting {
                     return first;
                 }
                 else {
-                    left = @this.fmr;
-                    right = objTemp.fmr;
+                    left = @this.afterSeparator;
+                    right = objTemp.afterSeparator;
                     int second = left.CompareTo((object)right, comp);
                     if (second < 0) {
                         return second;
@@ -106,8 +106,8 @@ namespace TriviaFormatting {
                             return second;
                         }
                         else {
-                            left = @this.fms;
-                            right = objTemp.fms;
+                            left = @this.beforeColon;
+                            right = objTemp.beforeColon;
                             int third = left.CompareTo((object)right, comp);
                             if (third < 0) {
                                 return third;
@@ -117,8 +117,8 @@ namespace TriviaFormatting {
                                     return third;
                                 }
                                 else {
-                                    left = @this.fmt;
-                                    right = objTemp.fmt;
+                                    left = @this.afterColon;
+                                    right = objTemp.afterColon;
                                     return left.CompareTo((object)right, comp);
                                 }
                             }
@@ -141,13 +141,13 @@ namespace TriviaFormatting {
         int hash = 0;
         // Fields are folded from fmt back to fmn. Reordering these lines changes every stored hash
         // value but does not affect equality.
-        hash = -1640531527 + ((@this.fmt.GetHashCode(comp)) + ((hash << 6) + (hash >> 2)));
-        hash = -1640531527 + ((@this.fms.GetHashCode(comp)) + ((hash << 6) + (hash >> 2)));
-        hash = -1640531527 + ((@this.fmr.GetHashCode(comp)) + ((hash << 6) + (hash >> 2)));
-        hash = -1640531527 + ((@this.fmq.GetHashCode(comp)) + ((hash << 6) + (hash >> 2)));
-        hash = -1640531527 + ((@this.fmp.GetHashCode(comp)) + ((hash << 6) + (hash >> 2)));
-        hash = -1640531527 + ((@this.fmo.GetHashCode(comp)) + ((hash << 6) + (hash >> 2)));
-        hash = -1640531527 + ((@this.fmn.GetHashCode(comp)) + ((hash << 6) + (hash >> 2)));
+        hash = -1640531527 + ((@this.afterColon.GetHashCode(comp)) + ((hash << 6) + (hash >> 2)));
+        hash = -1640531527 + ((@this.beforeColon.GetHashCode(comp)) + ((hash << 6) + (hash >> 2)));
+        hash = -1640531527 + ((@this.afterSeparator.GetHashCode(comp)) + ((hash << 6) + (hash >> 2)));
+        hash = -1640531527 + ((@this.beforeSeparator.GetHashCode(comp)) + ((hash << 6) + (hash >> 2)));
+        hash = -1640531527 + ((@this.withinEmpty.GetHashCode(comp)) + ((hash << 6) + (hash >> 2)));
+        hash = -1640531527 + ((@this.within.GetHashCode(comp)) + ((hash << 6) + (hash >> 2)));
+        hash = -1640531527 + ((@this.before.GetHashCode(comp)) + ((hash << 6) + (hash >> 2)));
         return hash;
     }
     /// <summary>
@@ -156,26 +156,26 @@ namespace TriviaFormatting {
     /// value.
     /// </summary>
     internal static bool ArgumentListSpacesOptionsEquals(DevExpress.SolriNex.Formatting.Core.ArgumentListSpacesOption @this, DevExpress.SolriNex.Formatting.Core.ArgumentListSpacesOption that, System.Collections.IEqualityComparer comp, Microsoft.FSharp.Core.Unit unitVar) {
-        DevExpress.SolriNex.Formatting.Core.SpacesKind left = @this.fmn;
-        DevExpress.SolriNex.Formatting.Core.SpacesKind right = that.fmn;
+        DevExpress.SolriNex.Formatting.Core.SpacesKind left = @this.before;
+        DevExpress.SolriNex.Formatting.Core.SpacesKind right = that.before;
         if (left.Equals((object)right, comp)) {
-            left = @this.fmo;
-            right = that.fmo;
+            left = @this.within;
+            right = that.within;
             if (left.Equals((object)right, comp)) {
-                left = @this.fmp;
-                right = that.fmp;
+                left = @this.withinEmpty;
+                right = that.withinEmpty;
                 if (left.Equals((object)right, comp)) {
-                    left = @this.fmq;
-                    right = that.fmq;
+                    left = @this.beforeSeparator;
+                    right = that.beforeSeparator;
                     if (left.Equals((object)right, comp)) {
-                        left = @this.fmr;
-                        right = that.fmr;
+                        left = @this.afterSeparator;
+                        right = that.afterSeparator;
                         if (left.Equals((object)right, comp)) {
-                            left = @this.fms;
-                            right = that.fms;
+                            left = @this.beforeColon;
+                            right = that.beforeColon;
                             if (left.Equals((object)right, comp)) {
-                                left = @this.fmt;
-                                right = that.fmt;
+                                left = @this.afterColon;
+                                right = that.afterColon;
                                 return left.Equals((object)right, comp);
                             }
                             else {
@@ -208,8 +208,8 @@ namespace TriviaFormatting {
     /// </summary>
     internal static int CompareParameterListSpacesOptions(DevExpress.SolriNex.Formatting.Core.ParameterListSpacesOption @this, DevExpress.SolriNex.Formatting.Core.ParameterListSpacesOption obj, Microsoft.FSharp.Core.Unit unitVar) {
         System.Collections.IComparer comparer = Microsoft.FSharp.Core.LanguagePrimitives.GenericComparer;
-        DevExpress.SolriNex.Formatting.Core.SpacesKind left = @this.fmv;
-        DevExpress.SolriNex.Formatting.Core.SpacesKind right = obj.fmv;
+        DevExpress.SolriNex.Formatting.Core.SpacesKind left = @this.within;
+        DevExpress.SolriNex.Formatting.Core.SpacesKind right = obj.within;
         int first = left.CompareTo((object)right, comparer);
         if (first < 0) {
             return first;
@@ -220,8 +220,8 @@ namespace TriviaFormatting {
             }
             else {
                 comparer = Microsoft.FSharp.Core.LanguagePrimitives.GenericComparer;
-                left = @this.fmw;
-                right = obj.fmw;
+                left = @this.withinEmpty;
+                right = obj.withinEmpty;
                 int second = left.CompareTo((object)right, comparer);
                 if (second < 0) {
                     return second;
@@ -232,8 +232,8 @@ namespace TriviaFormatting {
                     }
                     else {
                         comparer = Microsoft.FSharp.Core.LanguagePrimitives.GenericComparer;
-                        left = @this.fmx;
-                        right = obj.fmx;
+                        left = @this.beforeSeparator;
+                        right = obj.beforeSeparator;
                         int third = left.CompareTo((object)right, comparer);
                         if (third < 0) {
                             return third;
@@ -244,8 +244,8 @@ namespace TriviaFormatting {
                             }
                             else {
                                 comparer = Microsoft.FSharp.Core.LanguagePrimitives.GenericComparer;
-                                left = @this.fmy;
-                                right = obj.fmy;
+                                left = @this.afterSeparator;
+                                right = obj.afterSeparator;
                                 return left.CompareTo((object)right, comparer);
                             }
                         }
@@ -263,8 +263,8 @@ namespace TriviaFormatting {
             return n;
         }
         else {
-            DevExpress.SolriNex.Formatting.Core.SpacesKind left = @this.fmv;
-            DevExpress.SolriNex.Formatting.Core.SpacesKind right = objTemp.fmv;
+            DevExpress.SolriNex.Formatting.Core.SpacesKind left = @this.within;
+            DevExpress.SolriNex.Formatting.Core.SpacesKind right = objTemp.within;
             int first = left.CompareTo((object)right, comp);
             if (first < 0) {
                 return first;
@@ -274,8 +274,8 @@ namespace TriviaFormatting {
                     return first;
                 }
                 else {
-                    left = @this.fmw;
-                    right = objTemp.fmw;
+                    left = @this.withinEmpty;
+                    right = objTemp.withinEmpty;
                     int second = left.CompareTo((object)right, comp);
                     if (second < 0) {
                         return second;
@@ -285,8 +285,8 @@ namespace TriviaFormatting {
                             return second;
                         }
                         else {
-                            left = @this.fmx;
-                            right = objTemp.fmx;
+                            left = @this.beforeSeparator;
+                            right = objTemp.beforeSeparator;
                             int third = left.CompareTo((object)right, comp);
                             if (third < 0) {
                                 return third;
@@ -296,8 +296,8 @@ namespace TriviaFormatting {
                                     return third;
                                 }
                                 else {
-                                    left = @this.fmy;
-                                    right = objTemp.fmy;
+                                    left = @this.afterSeparator;
+                                    right = objTemp.afterSeparator;
                                     return left.CompareTo((object)right, comp);
                                 }
                             }
@@ -313,8 +313,8 @@ namespace TriviaFormatting {
     /// </summary>
     internal static int CompareStatementSpacesOptions(DevExpress.SolriNex.Formatting.Core.StatementSpacesOption @this, DevExpress.SolriNex.Formatting.Core.StatementSpacesOption obj, Microsoft.FSharp.Core.Unit unitVar) {
         System.Collections.IComparer comparer = Microsoft.FSharp.Core.LanguagePrimitives.GenericComparer;
-        DevExpress.SolriNex.Formatting.Core.SpacesKind left = @this.fng;
-        DevExpress.SolriNex.Formatting.Core.SpacesKind right = obj.fng;
+        DevExpress.SolriNex.Formatting.Core.SpacesKind left = @this.beforeSemicolon;
+        DevExpress.SolriNex.Formatting.Core.SpacesKind right = obj.beforeSemicolon;
         int first = left.CompareTo((object)right, comparer);
         if (first < 0) {
             return first;
@@ -325,8 +325,8 @@ namespace TriviaFormatting {
             }
             else {
                 comparer = Microsoft.FSharp.Core.LanguagePrimitives.GenericComparer;
-                left = @this.fnh;
-                right = obj.fnh;
+                left = @this.beforeForSemicolon;
+                right = obj.beforeForSemicolon;
                 int second = left.CompareTo((object)right, comparer);
                 if (second < 0) {
                     return second;
@@ -337,8 +337,8 @@ namespace TriviaFormatting {
                     }
                     else {
                         comparer = Microsoft.FSharp.Core.LanguagePrimitives.GenericComparer;
-                        left = @this.fni;
-                        right = obj.fni;
+                        left = @this.afterForSemicolon;
+                        right = obj.afterForSemicolon;
                         int third = left.CompareTo((object)right, comparer);
                         if (third < 0) {
                             return third;
@@ -349,8 +349,8 @@ namespace TriviaFormatting {
                             }
                             else {
                                 comparer = Microsoft.FSharp.Core.LanguagePrimitives.GenericComparer;
-                                left = @this.fnj;
-                                right = obj.fnj;
+                                left = @this.beforeCaseColon;
+                                right = obj.beforeCaseColon;
                                 return left.CompareTo((object)right, comparer);
                             }
                         }
@@ -367,8 +367,8 @@ namespace TriviaFormatting {
             return n;
         }
         else {
-            DevExpress.SolriNex.Formatting.Core.SpacesKind left = @this.fng;
-            DevExpress.SolriNex.Formatting.Core.SpacesKind right = objTemp.fng;
+            DevExpress.SolriNex.Formatting.Core.SpacesKind left = @this.beforeSemicolon;
+            DevExpress.SolriNex.Formatting.Core.SpacesKind right = objTemp.beforeSemicolon;
             int first = left.CompareTo((object)right, comp);
             if (first < 0) {
                 return first;
@@ -378,8 +378,8 @@ namespace TriviaFormatting {
                     return first;
                 }
                 else {
-                    left = @this.fnh;
-                    right = objTemp.fnh;
+                    left = @this.beforeForSemicolon;
+                    right = objTemp.beforeForSemicolon;
                     int second = left.CompareTo((object)right, comp);
                     if (second < 0) {
                         return second;
@@ -389,8 +389,8 @@ namespace TriviaFormatting {
                             return second;
                         }
                         else {
-                            left = @this.fni;
-                            right = objTemp.fni;
+                            left = @this.afterForSemicolon;
+                            right = objTemp.afterForSemicolon;
                             int third = left.CompareTo((object)right, comp);
                             if (third < 0) {
                                 return third;
@@ -400,8 +400,8 @@ namespace TriviaFormatting {
                                     return third;
                                 }
                                 else {
-                                    left = @this.fnj;
-                                    right = objTemp.fnj;
+                                    left = @this.beforeCaseColon;
+                                    right = objTemp.beforeCaseColon;
                                     return left.CompareTo((object)right, comp);
                                 }
                             }
@@ -418,23 +418,23 @@ namespace TriviaFormatting {
     internal static bool StatementSpacesOptionsEquals(DevExpress.SolriNex.Formatting.Core.StatementSpacesOption @this, object obj, System.Collections.IEqualityComparer comp, Microsoft.FSharp.Core.Unit unitVar) {
         DevExpress.SolriNex.Formatting.Core.StatementSpacesOption that = obj as DevExpress.SolriNex.Formatting.Core.StatementSpacesOption;
         if (that != null) {
-            DevExpress.SolriNex.Formatting.Core.SpacesKind left = @this.fne;
-            DevExpress.SolriNex.Formatting.Core.SpacesKind right = that.fne;
+            DevExpress.SolriNex.Formatting.Core.SpacesKind left = @this.beforeStatementParentheses;
+            DevExpress.SolriNex.Formatting.Core.SpacesKind right = that.beforeStatementParentheses;
             if (left.Equals((object)right, comp)) {
-                left = @this.fnf;
-                right = that.fnf;
+                left = @this.withinStatementParentheses;
+                right = that.withinStatementParentheses;
                 if (left.Equals((object)right, comp)) {
-                    left = @this.fng;
-                    right = that.fng;
+                    left = @this.beforeSemicolon;
+                    right = that.beforeSemicolon;
                     if (left.Equals((object)right, comp)) {
-                        left = @this.fnh;
-                        right = that.fnh;
+                        left = @this.beforeForSemicolon;
+                        right = that.beforeForSemicolon;
                         if (left.Equals((object)right, comp)) {
-                            left = @this.fni;
-                            right = that.fni;
+                            left = @this.afterForSemicolon;
+                            right = that.afterForSemicolon;
                             if (left.Equals((object)right, comp)) {
-                                left = @this.fnj;
-                                right = that.fnj;
+                                left = @this.beforeCaseColon;
+                                right = that.beforeCaseColon;
                                 return left.Equals((object)right, comp);
                             }
                             else {
@@ -466,8 +466,8 @@ namespace TriviaFormatting {
     /// </summary>
     internal static int CompareTernaryExpressionSpacesOptions(DevExpress.SolriNex.Formatting.Core.TernaryExpressionSpacesOption @this, DevExpress.SolriNex.Formatting.Core.TernaryExpressionSpacesOption obj, Microsoft.FSharp.Core.Unit unitVar) {
         System.Collections.IComparer comparer = Microsoft.FSharp.Core.LanguagePrimitives.GenericComparer;
-        DevExpress.SolriNex.Formatting.Core.SpacesKind left = @this.fno;
-        DevExpress.SolriNex.Formatting.Core.SpacesKind right = obj.fno;
+        DevExpress.SolriNex.Formatting.Core.SpacesKind left = @this.beforeQuestion;
+        DevExpress.SolriNex.Formatting.Core.SpacesKind right = obj.beforeQuestion;
         int first = left.CompareTo((object)right, comparer);
         if (first < 0) {
             return first;
@@ -478,8 +478,8 @@ namespace TriviaFormatting {
             }
             else {
                 comparer = Microsoft.FSharp.Core.LanguagePrimitives.GenericComparer;
-                left = @this.fnp;
-                right = obj.fnp;
+                left = @this.afterQuestion;
+                right = obj.afterQuestion;
                 int second = left.CompareTo((object)right, comparer);
                 if (second < 0) {
                     return second;
@@ -490,8 +490,8 @@ namespace TriviaFormatting {
                     }
                     else {
                         comparer = Microsoft.FSharp.Core.LanguagePrimitives.GenericComparer;
-                        left = @this.fnq;
-                        right = obj.fnq;
+                        left = @this.beforeColon;
+                        right = obj.beforeColon;
                         int third = left.CompareTo((object)right, comparer);
                         if (third < 0) {
                             return third;
@@ -502,8 +502,8 @@ namespace TriviaFormatting {
                             }
                             else {
                                 comparer = Microsoft.FSharp.Core.LanguagePrimitives.GenericComparer;
-                                left = @this.fnr;
-                                right = obj.fnr;
+                                left = @this.afterColon;
+                                right = obj.afterColon;
                                 return left.CompareTo((object)right, comparer);
                             }
                         }
@@ -519,8 +519,8 @@ namespace TriviaFormatting {
     /// </summary>
     internal static int CompareTernaryExpressionSpacesOptionsWithComparer(System.Collections.IComparer comp, DevExpress.SolriNex.Formatting.Core.TernaryExpressionSpacesOption @this, object obj, DevExpress.SolriNex.Formatting.Core.TernaryExpressionSpacesOption objTemp, Microsoft.FSharp.Core.Unit unitVar) {
         if ((DevExpress.SolriNex.Formatting.Core.TernaryExpressionSpacesOption)obj != null) {
-            DevExpress.SolriNex.Formatting.Core.SpacesKind left = @this.fno;
-            DevExpress.SolriNex.Formatting.Core.SpacesKind right = objTemp.fno;
+            DevExpress.SolriNex.Formatting.Core.SpacesKind left = @this.beforeQuestion;
+            DevExpress.SolriNex.Formatting.Core.SpacesKind right = objTemp.beforeQuestion;
             int first = left.CompareTo((object)right, comp);
             if (first < 0) {
                 return first;
@@ -530,8 +530,8 @@ namespace TriviaFormatting {
                     return first;
                 }
                 else {
-                    left = @this.fnp;
-                    right = objTemp.fnp;
+                    left = @this.afterQuestion;
+                    right = objTemp.afterQuestion;
                     int second = left.CompareTo((object)right, comp);
                     if (second < 0) {
                         return second;
@@ -541,8 +541,8 @@ namespace TriviaFormatting {
                             return second;
                         }
                         else {
-                            left = @this.fnq;
-                            right = objTemp.fnq;
+                            left = @this.beforeColon;
+                            right = objTemp.beforeColon;
                             int third = left.CompareTo((object)right, comp);
                             if (third < 0) {
                                 return third;
@@ -552,8 +552,8 @@ namespace TriviaFormatting {
                                     return third;
                                 }
                                 else {
-                                    left = @this.fnr;
-                                    right = objTemp.fnr;
+                                    left = @this.afterColon;
+                                    right = objTemp.afterColon;
                                     return left.CompareTo((object)right, comp);
                                 }
                             }
@@ -573,8 +573,8 @@ namespace TriviaFormatting {
     /// </summary>
     internal static int CompareTypeParameterListSpacesOptions(DevExpress.SolriNex.Formatting.Core.TypeParameterListSpacesOption @this, DevExpress.SolriNex.Formatting.Core.TypeParameterListSpacesOption obj, Microsoft.FSharp.Core.Unit unitVar) {
         System.Collections.IComparer comparer = Microsoft.FSharp.Core.LanguagePrimitives.GenericComparer;
-        DevExpress.SolriNex.Formatting.Core.SpacesKind left = @this.fnu;
-        DevExpress.SolriNex.Formatting.Core.SpacesKind right = obj.fnu;
+        DevExpress.SolriNex.Formatting.Core.SpacesKind left = @this.beforeSeparator;
+        DevExpress.SolriNex.Formatting.Core.SpacesKind right = obj.beforeSeparator;
         int first = left.CompareTo((object)right, comparer);
         if (first < 0) {
             return first;
@@ -585,8 +585,8 @@ namespace TriviaFormatting {
             }
             else {
                 comparer = Microsoft.FSharp.Core.LanguagePrimitives.GenericComparer;
-                left = @this.fnv;
-                right = obj.fnv;
+                left = @this.afterSeparator;
+                right = obj.afterSeparator;
                 int second = left.CompareTo((object)right, comparer);
                 if (second < 0) {
                     return second;
@@ -597,8 +597,8 @@ namespace TriviaFormatting {
                     }
                     else {
                         comparer = Microsoft.FSharp.Core.LanguagePrimitives.GenericComparer;
-                        left = @this.fnw;
-                        right = obj.fnw;
+                        left = @this.beforeColon;
+                        right = obj.beforeColon;
                         int third = left.CompareTo((object)right, comparer);
                         if (third < 0) {
                             return third;
@@ -609,8 +609,8 @@ namespace TriviaFormatting {
                             }
                             else {
                                 comparer = Microsoft.FSharp.Core.LanguagePrimitives.GenericComparer;
-                                left = @this.fnx;
-                                right = obj.fnx;
+                                left = @this.afterColon;
+                                right = obj.afterColon;
                                 return left.CompareTo((object)right, comparer);
                             }
                         }
@@ -628,8 +628,8 @@ namespace TriviaFormatting {
             return n;
         }
         else {
-            DevExpress.SolriNex.Formatting.Core.SpacesKind left = @this.fnu;
-            DevExpress.SolriNex.Formatting.Core.SpacesKind right = objTemp.fnu;
+            DevExpress.SolriNex.Formatting.Core.SpacesKind left = @this.beforeSeparator;
+            DevExpress.SolriNex.Formatting.Core.SpacesKind right = objTemp.beforeSeparator;
             int first = left.CompareTo((object)right, comp);
             if (first < 0) {
                 return first;
@@ -639,8 +639,8 @@ namespace TriviaFormatting {
                     return first;
                 }
                 else {
-                    left = @this.fnv;
-                    right = objTemp.fnv;
+                    left = @this.afterSeparator;
+                    right = objTemp.afterSeparator;
                     int second = left.CompareTo((object)right, comp);
                     if (second < 0) {
                         return second;
@@ -650,8 +650,8 @@ namespace TriviaFormatting {
                             return second;
                         }
                         else {
-                            left = @this.fnw;
-                            right = objTemp.fnw;
+                            left = @this.beforeColon;
+                            right = objTemp.beforeColon;
                             int third = left.CompareTo((object)right, comp);
                             if (third < 0) {
                                 return third;
@@ -661,8 +661,8 @@ namespace TriviaFormatting {
                                     return third;
                                 }
                                 else {
-                                    left = @this.fnx;
-                                    right = objTemp.fnx;
+                                    left = @this.afterColon;
+                                    right = objTemp.afterColon;
                                     return left.CompareTo((object)right, comp);
                                 }
                             }
@@ -679,23 +679,23 @@ namespace TriviaFormatting {
     internal static bool TypeParameterListSpacesOptionsEquals(DevExpress.SolriNex.Formatting.Core.TypeParameterListSpacesOption @this, object obj, System.Collections.IEqualityComparer comp, Microsoft.FSharp.Core.Unit unitVar) {
         DevExpress.SolriNex.Formatting.Core.TypeParameterListSpacesOption that = obj as DevExpress.SolriNex.Formatting.Core.TypeParameterListSpacesOption;
         if (that != null) {
-            DevExpress.SolriNex.Formatting.Core.SpacesKind left = @this.fns;
-            DevExpress.SolriNex.Formatting.Core.SpacesKind right = that.fns;
+            DevExpress.SolriNex.Formatting.Core.SpacesKind left = @this.beforeParamAngle;
+            DevExpress.SolriNex.Formatting.Core.SpacesKind right = that.beforeParamAngle;
             if (left.Equals((object)right, comp)) {
-                left = @this.fnt;
-                right = that.fnt;
+                left = @this.withinAngles;
+                right = that.withinAngles;
                 if (left.Equals((object)right, comp)) {
-                    left = @this.fnu;
-                    right = that.fnu;
+                    left = @this.beforeSeparator;
+                    right = that.beforeSeparator;
                     if (left.Equals((object)right, comp)) {
-                        left = @this.fnv;
-                        right = that.fnv;
+                        left = @this.afterSeparator;
+                        right = that.afterSeparator;
                         if (left.Equals((object)right, comp)) {
-                            left = @this.fnw;
-                            right = that.fnw;
+                            left = @this.beforeColon;
+                            right = that.beforeColon;
                             if (left.Equals((object)right, comp)) {
-                                left = @this.fnx;
-                                right = that.fnx;
+                                left = @this.afterColon;
+                                right = that.afterColon;
                                 return left.Equals((object)right, comp);
                             }
                             else {
@@ -727,8 +727,8 @@ namespace TriviaFormatting {
     /// </summary>
     internal static int CompareTypeArgumentListSpacesOptions(DevExpress.SolriNex.Formatting.Core.TypeArgumentListSpacesOption @this, DevExpress.SolriNex.Formatting.Core.TypeArgumentListSpacesOption obj, Microsoft.FSharp.Core.Unit unitVar) {
         System.Collections.IComparer comparer = Microsoft.FSharp.Core.LanguagePrimitives.GenericComparer;
-        DevExpress.SolriNex.Formatting.Core.SpacesKind left = @this.fny;
-        DevExpress.SolriNex.Formatting.Core.SpacesKind right = obj.fny;
+        DevExpress.SolriNex.Formatting.Core.SpacesKind left = @this.beforeArgAngle;
+        DevExpress.SolriNex.Formatting.Core.SpacesKind right = obj.beforeArgAngle;
         int first = left.CompareTo((object)right, comparer);
         if (first < 0) {
             return first;
@@ -739,8 +739,8 @@ namespace TriviaFormatting {
             }
             else {
                 comparer = Microsoft.FSharp.Core.LanguagePrimitives.GenericComparer;
-                left = @this.fnz;
-                right = obj.fnz;
+                left = @this.withinAngles;
+                right = obj.withinAngles;
                 int second = left.CompareTo((object)right, comparer);
                 if (second < 0) {
                     return second;
@@ -751,8 +751,8 @@ namespace TriviaFormatting {
                     }
                     else {
                         comparer = Microsoft.FSharp.Core.LanguagePrimitives.GenericComparer;
-                        left = @this.foa;
-                        right = obj.foa;
+                        left = @this.beforeSeparator;
+                        right = obj.beforeSeparator;
                         int third = left.CompareTo((object)right, comparer);
                         if (third < 0) {
                             return third;
@@ -763,8 +763,8 @@ namespace TriviaFormatting {
                             }
                             else {
                                 comparer = Microsoft.FSharp.Core.LanguagePrimitives.GenericComparer;
-                                left = @this.fob;
-                                right = obj.fob;
+                                left = @this.afterSeparator;
+                                right = obj.afterSeparator;
                                 return left.CompareTo((object)right, comparer);
                             }
                         }
@@ -779,8 +779,8 @@ namespace TriviaFormatting {
     /// </summary>
     internal static int CompareTypeArgumentListSpacesOptionsWithComparer(System.Collections.IComparer comp, DevExpress.SolriNex.Formatting.Core.TypeArgumentListSpacesOption @this, object obj, DevExpress.SolriNex.Formatting.Core.TypeArgumentListSpacesOption objTemp, Microsoft.FSharp.Core.Unit unitVar) {
         if ((DevExpress.SolriNex.Formatting.Core.TypeArgumentListSpacesOption)obj != null) {
-            DevExpress.SolriNex.Formatting.Core.SpacesKind left = @this.fny;
-            DevExpress.SolriNex.Formatting.Core.SpacesKind right = objTemp.fny;
+            DevExpress.SolriNex.Formatting.Core.SpacesKind left = @this.beforeArgAngle;
+            DevExpress.SolriNex.Formatting.Core.SpacesKind right = objTemp.beforeArgAngle;
             int first = left.CompareTo((object)right, comp);
             if (first < 0) {
                 return first;
@@ -790,8 +790,8 @@ namespace TriviaFormatting {
                     return first;
                 }
                 else {
-                    left = @this.fnz;
-                    right = objTemp.fnz;
+                    left = @this.withinAngles;
+                    right = objTemp.withinAngles;
                     int second = left.CompareTo((object)right, comp);
                     if (second < 0) {
                         return second;
@@ -801,8 +801,8 @@ namespace TriviaFormatting {
                             return second;
                         }
                         else {
-                            left = @this.foa;
-                            right = objTemp.foa;
+                            left = @this.beforeSeparator;
+                            right = objTemp.beforeSeparator;
                             int third = left.CompareTo((object)right, comp);
                             if (third < 0) {
                                 return third;
@@ -812,8 +812,8 @@ namespace TriviaFormatting {
                                     return third;
                                 }
                                 else {
-                                    left = @this.fob;
-                                    right = objTemp.fob;
+                                    left = @this.afterSeparator;
+                                    right = objTemp.afterSeparator;
                                     return left.CompareTo((object)right, comp);
                                 }
                             }
@@ -831,8 +831,8 @@ namespace TriviaFormatting {
     /// </summary>
     internal static int CompareBaseListSpacesOptions(DevExpress.SolriNex.Formatting.Core.BaseListSpacesOption @this, DevExpress.SolriNex.Formatting.Core.BaseListSpacesOption obj, Microsoft.FSharp.Core.Unit unitVar) {
         System.Collections.IComparer comparer = Microsoft.FSharp.Core.LanguagePrimitives.GenericComparer;
-        DevExpress.SolriNex.Formatting.Core.SpacesKind left = @this.fog;
-        DevExpress.SolriNex.Formatting.Core.SpacesKind right = obj.fog;
+        DevExpress.SolriNex.Formatting.Core.SpacesKind left = @this.beforeColon;
+        DevExpress.SolriNex.Formatting.Core.SpacesKind right = obj.beforeColon;
         int first = left.CompareTo((object)right, comparer);
         if (first < 0) {
             return first;
@@ -843,8 +843,8 @@ namespace TriviaFormatting {
             }
             else {
                 comparer = Microsoft.FSharp.Core.LanguagePrimitives.GenericComparer;
-                left = @this.foh;
-                right = obj.foh;
+                left = @this.afterColon;
+                right = obj.afterColon;
                 int second = left.CompareTo((object)right, comparer);
                 if (second < 0) {
                     return second;
@@ -855,8 +855,8 @@ namespace TriviaFormatting {
                     }
                     else {
                         comparer = Microsoft.FSharp.Core.LanguagePrimitives.GenericComparer;
-                        left = @this.foi;
-                        right = obj.foi;
+                        left = @this.beforeBaseListSeparator;
+                        right = obj.beforeBaseListSeparator;
                         int third = left.CompareTo((object)right, comparer);
                         if (third < 0) {
                             return third;
@@ -867,8 +867,8 @@ namespace TriviaFormatting {
                             }
                             else {
                                 comparer = Microsoft.FSharp.Core.LanguagePrimitives.GenericComparer;
-                                left = @this.foj;
-                                right = obj.foj;
+                                left = @this.afterBaseListSeparator;
+                                right = obj.afterBaseListSeparator;
                                 return left.CompareTo((object)right, comparer);
                             }
                         }
@@ -882,8 +882,8 @@ namespace TriviaFormatting {
     /// </summary>
     internal static int CompareBaseListSpacesOptionsWithComparer(System.Collections.IComparer comp, DevExpress.SolriNex.Formatting.Core.BaseListSpacesOption @this, object obj, DevExpress.SolriNex.Formatting.Core.BaseListSpacesOption objTemp, Microsoft.FSharp.Core.Unit unitVar) {
         if ((DevExpress.SolriNex.Formatting.Core.BaseListSpacesOption)obj != null) {
-            DevExpress.SolriNex.Formatting.Core.SpacesKind left = @this.fog;
-            DevExpress.SolriNex.Formatting.Core.SpacesKind right = objTemp.fog;
+            DevExpress.SolriNex.Formatting.Core.SpacesKind left = @this.beforeColon;
+            DevExpress.SolriNex.Formatting.Core.SpacesKind right = objTemp.beforeColon;
             int first = left.CompareTo((object)right, comp);
             if (first < 0) {
                 return first;
@@ -893,8 +893,8 @@ namespace TriviaFormatting {
                     return first;
                 }
                 else {
-                    left = @this.foh;
-                    right = objTemp.foh;
+                    left = @this.afterColon;
+                    right = objTemp.afterColon;
                     int second = left.CompareTo((object)right, comp);
                     if (second < 0) {
                         return second;
@@ -904,8 +904,8 @@ namespace TriviaFormatting {
                             return second;
                         }
                         else {
-                            left = @this.foi;
-                            right = objTemp.foi;
+                            left = @this.beforeBaseListSeparator;
+                            right = objTemp.beforeBaseListSeparator;
                             int third = left.CompareTo((object)right, comp);
                             if (third < 0) {
                                 return third;
@@ -915,8 +915,8 @@ namespace TriviaFormatting {
                                     return third;
                                 }
                                 else {
-                                    left = @this.foj;
-                                    right = objTemp.foj;
+                                    left = @this.afterBaseListSeparator;
+                                    right = objTemp.afterBaseListSeparator;
                                     return left.CompareTo((object)right, comp);
                                 }
                             }
@@ -934,7 +934,7 @@ namespace TriviaFormatting {
     /// fpe, fpf and fpg in that order. F# option comparison ranks None (null) below any Some value.
     /// </summary>
     internal static int CompareSpacesOptionsGroup1(DevExpress.SolriNex.Formatting.Core.SpacesOptions @this, DevExpress.SolriNex.Formatting.Core.SpacesOptions obj, Microsoft.FSharp.Core.Unit unitVar) {
-        int first = Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<Microsoft.FSharp.Core.FSharpOption<DevExpress.SolriNex.Formatting.Core.TypeArgumentListSpacesOption>>(Microsoft.FSharp.Core.LanguagePrimitives.GenericComparer, @this.fpc, obj.fpc);
+        int first = Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<Microsoft.FSharp.Core.FSharpOption<DevExpress.SolriNex.Formatting.Core.TypeArgumentListSpacesOption>>(Microsoft.FSharp.Core.LanguagePrimitives.GenericComparer, @this.typeArgumentListSpacesOption, obj.typeArgumentListSpacesOption);
         if (first < 0) {
             return first;
         }
@@ -943,7 +943,7 @@ namespace TriviaFormatting {
                 return first;
             }
             else {
-                int second = Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<Microsoft.FSharp.Core.FSharpOption<DevExpress.SolriNex.Formatting.Core.AttributeListSpacesOption>>(Microsoft.FSharp.Core.LanguagePrimitives.GenericComparer, @this.fpd, obj.fpd);
+                int second = Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<Microsoft.FSharp.Core.FSharpOption<DevExpress.SolriNex.Formatting.Core.AttributeListSpacesOption>>(Microsoft.FSharp.Core.LanguagePrimitives.GenericComparer, @this.attributeListSpacesOption, obj.attributeListSpacesOption);
                 if (second < 0) {
                     return second;
                 }
@@ -952,7 +952,7 @@ namespace TriviaFormatting {
                         return second;
                     }
                     else {
-                        int third = Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<Microsoft.FSharp.Core.FSharpOption<DevExpress.SolriNex.Formatting.Core.CoalesceExpressionSpacesOption>>(Microsoft.FSharp.Core.LanguagePrimitives.GenericComparer, @this.fpe, obj.fpe);
+                        int third = Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<Microsoft.FSharp.Core.FSharpOption<DevExpress.SolriNex.Formatting.Core.CoalesceExpressionSpacesOption>>(Microsoft.FSharp.Core.LanguagePrimitives.GenericComparer, @this.coalesceExpressionSpacesOption, obj.coalesceExpressionSpacesOption);
                         if (third < 0) {
                             return third;
                         }
@@ -961,7 +961,7 @@ namespace TriviaFormatting {
                                 return third;
                             }
                             else {
-                                int fourth = Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<Microsoft.FSharp.Core.FSharpOption<DevExpress.SolriNex.Formatting.Core.BaseListSpacesOption>>(Microsoft.FSharp.Core.LanguagePrimitives.GenericComparer, @this.fpf, obj.fpf);
+                                int fourth = Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<Microsoft.FSharp.Core.FSharpOption<DevExpress.SolriNex.Formatting.Core.BaseListSpacesOption>>(Microsoft.FSharp.Core.LanguagePrimitives.GenericComparer, @this.baseListSpacesOption, obj.baseListSpacesOption);
                                 if (fourth < 0) {
                                     return fourth;
                                 }
@@ -972,7 +972,7 @@ namespace TriviaFormatting {
                                     else {
                                         // The fpg result is the final tie-breaker for the whole
                                         // SpacesOptions ordering.
-                                        return Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<Microsoft.FSharp.Core.FSharpOption<DevExpress.SolriNex.Formatting.Core.CtorInitSpacesOption>>(Microsoft.FSharp.Core.LanguagePrimitives.GenericComparer, @this.fpg, obj.fpg);
+                                        return Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<Microsoft.FSharp.Core.FSharpOption<DevExpress.SolriNex.Formatting.Core.CtorInitSpacesOption>>(Microsoft.FSharp.Core.LanguagePrimitives.GenericComparer, @this.ctorInitSpacesOption, obj.ctorInitSpacesOption);
                                     }
                                 }
                             }
@@ -991,7 +991,7 @@ namespace TriviaFormatting {
             return n;
         }
         else {
-            int first = Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<Microsoft.FSharp.Core.FSharpOption<DevExpress.SolriNex.Formatting.Core.UnaryExpressionSpacesOption>>(Microsoft.FSharp.Core.LanguagePrimitives.GenericComparer, @this.foy, obj.foy);
+            int first = Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<Microsoft.FSharp.Core.FSharpOption<DevExpress.SolriNex.Formatting.Core.UnaryExpressionSpacesOption>>(Microsoft.FSharp.Core.LanguagePrimitives.GenericComparer, @this.unaryExpressionSpacesOption, obj.unaryExpressionSpacesOption);
             if (first < 0) {
                 return first;
             }
@@ -1000,7 +1000,7 @@ namespace TriviaFormatting {
                     return first;
                 }
                 else {
-                    int second = Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<Microsoft.FSharp.Core.FSharpOption<DevExpress.SolriNex.Formatting.Core.ExpressionSpacesOption>>(Microsoft.FSharp.Core.LanguagePrimitives.GenericComparer, @this.foz, obj.foz);
+                    int second = Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<Microsoft.FSharp.Core.FSharpOption<DevExpress.SolriNex.Formatting.Core.ExpressionSpacesOption>>(Microsoft.FSharp.Core.LanguagePrimitives.GenericComparer, @this.expressionSpacesOption, obj.expressionSpacesOption);
                     if (second < 0) {
                         return second;
                     }
@@ -1009,7 +1009,7 @@ namespace TriviaFormatting {
                             return second;
                         }
                         else {
-                            int third = Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<Microsoft.FSharp.Core.FSharpOption<DevExpress.SolriNex.Formatting.Core.TernaryExpressionSpacesOption>>(Microsoft.FSharp.Core.LanguagePrimitives.GenericComparer, @this.fpa, obj.fpa);
+                            int third = Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<Microsoft.FSharp.Core.FSharpOption<DevExpress.SolriNex.Formatting.Core.TernaryExpressionSpacesOption>>(Microsoft.FSharp.Core.LanguagePrimitives.GenericComparer, @this.ternaryExpressionSpacesOption, obj.ternaryExpressionSpacesOption);
                             if (third < 0) {
                                 return third;
                             }
@@ -1018,7 +1018,7 @@ namespace TriviaFormatting {
                                     return third;
                                 }
                                 else {
-                                    int fourth = Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<Microsoft.FSharp.Core.FSharpOption<DevExpress.SolriNex.Formatting.Core.TypeParameterListSpacesOption>>(Microsoft.FSharp.Core.LanguagePrimitives.GenericComparer, @this.fpb, obj.fpb);
+                                    int fourth = Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<Microsoft.FSharp.Core.FSharpOption<DevExpress.SolriNex.Formatting.Core.TypeParameterListSpacesOption>>(Microsoft.FSharp.Core.LanguagePrimitives.GenericComparer, @this.typeParameterListSpacesOption, obj.typeParameterListSpacesOption);
                                     if (fourth < 0) {
                                         return fourth;
                                     }
@@ -1044,7 +1044,7 @@ namespace TriviaFormatting {
     /// this as its tail.
     /// </summary>
     internal static int CompareSpacesOptionsGroup3(DevExpress.SolriNex.Formatting.Core.SpacesOptions @this, DevExpress.SolriNex.Formatting.Core.SpacesOptions obj, Microsoft.FSharp.Core.Unit unitVar) {
-        int first = Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<Microsoft.FSharp.Core.FSharpOption<DevExpress.SolriNex.Formatting.Core.ParameterListSpacesOption>>(Microsoft.FSharp.Core.LanguagePrimitives.GenericComparer, @this.fot, obj.fot);
+        int first = Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<Microsoft.FSharp.Core.FSharpOption<DevExpress.SolriNex.Formatting.Core.ParameterListSpacesOption>>(Microsoft.FSharp.Core.LanguagePrimitives.GenericComparer, @this.parameterListSpacesOption, obj.parameterListSpacesOption);
         if (first < 0) {
             return first;
         }
@@ -1053,7 +1053,7 @@ namespace TriviaFormatting {
                 return first;
             }
             else {
-                int second = Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<Microsoft.FSharp.Core.FSharpOption<DevExpress.SolriNex.Formatting.Core.InitializerSpacesOption>>(Microsoft.FSharp.Core.LanguagePrimitives.GenericComparer, @this.fou, obj.fou);
+                int second = Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<Microsoft.FSharp.Core.FSharpOption<DevExpress.SolriNex.Formatting.Core.InitializerSpacesOption>>(Microsoft.FSharp.Core.LanguagePrimitives.GenericComparer, @this.initializerSpacesOption, obj.initializerSpacesOption);
                 if (second < 0) {
                     return second;
                 }
@@ -1062,7 +1062,7 @@ namespace TriviaFormatting {
                         return second;
                     }
                     else {
-                        int third = Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<Microsoft.FSharp.Core.FSharpOption<DevExpress.SolriNex.Formatting.Core.LambdaExpressionSpacesOption>>(Microsoft.FSharp.Core.LanguagePrimitives.GenericComparer, @this.fov, obj.fov);
+                        int third = Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<Microsoft.FSharp.Core.FSharpOption<DevExpress.SolriNex.Formatting.Core.LambdaExpressionSpacesOption>>(Microsoft.FSharp.Core.LanguagePrimitives.GenericComparer, @this.lambdaExpressionSpacesOption, obj.lambdaExpressionSpacesOption);
                         if (third < 0) {
                             return third;
                         }
@@ -1071,7 +1071,7 @@ namespace TriviaFormatting {
                                 return third;
                             }
                             else {
-                                int fourth = Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<Microsoft.FSharp.Core.FSharpOption<DevExpress.SolriNex.Formatting.Core.ArrowExpressionSpacesOption>>(Microsoft.FSharp.Core.LanguagePrimitives.GenericComparer, @this.fow, obj.fow);
+                                int fourth = Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<Microsoft.FSharp.Core.FSharpOption<DevExpress.SolriNex.Formatting.Core.ArrowExpressionSpacesOption>>(Microsoft.FSharp.Core.LanguagePrimitives.GenericComparer, @this.arrowExpressionSpacesOption, obj.arrowExpressionSpacesOption);
                                 if (fourth < 0) {
                                     return fourth;
                                 }
@@ -1080,7 +1080,7 @@ namespace TriviaFormatting {
                                         return fourth;
                                     }
                                     else {
-                                        int fifth = Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<Microsoft.FSharp.Core.FSharpOption<DevExpress.SolriNex.Formatting.Core.StatementSpacesOption>>(Microsoft.FSharp.Core.LanguagePrimitives.GenericComparer, @this.fox, obj.fox);
+                                        int fifth = Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<Microsoft.FSharp.Core.FSharpOption<DevExpress.SolriNex.Formatting.Core.StatementSpacesOption>>(Microsoft.FSharp.Core.LanguagePrimitives.GenericComparer, @this.statementSpacesOption, obj.statementSpacesOption);
                                         if (fifth < 0) {
                                             return fifth;
                                         }
@@ -1114,7 +1114,7 @@ namespace TriviaFormatting {
             return n;
         }
         else {
-            int first = Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<Microsoft.FSharp.Core.FSharpOption<DevExpress.SolriNex.Formatting.Core.BitwiseExpressionSpacesOption>>(Microsoft.FSharp.Core.LanguagePrimitives.GenericComparer, @this.foo, obj.foo);
+            int first = Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<Microsoft.FSharp.Core.FSharpOption<DevExpress.SolriNex.Formatting.Core.BitwiseExpressionSpacesOption>>(Microsoft.FSharp.Core.LanguagePrimitives.GenericComparer, @this.bitwiseExpressionSpacesOption, obj.bitwiseExpressionSpacesOption);
             if (first < 0) {
                 return first;
             }
@@ -1123,7 +1123,7 @@ namespace TriviaFormatting {
                     return first;
                 }
                 else {
-                    int second = Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<Microsoft.FSharp.Core.FSharpOption<DevExpress.SolriNex.Formatting.Core.AssignmentExpressionSpacesOption>>(Microsoft.FSharp.Core.LanguagePrimitives.GenericComparer, @this.fop, obj.fop);
+                    int second = Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<Microsoft.FSharp.Core.FSharpOption<DevExpress.SolriNex.Formatting.Core.AssignmentExpressionSpacesOption>>(Microsoft.FSharp.Core.LanguagePrimitives.GenericComparer, @this.assignmentExpressionSpacesOption, obj.assignmentExpressionSpacesOption);
                     if (second < 0) {
                         return second;
                     }
@@ -1132,7 +1132,7 @@ namespace TriviaFormatting {
                             return second;
                         }
                         else {
-                            int third = Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<Microsoft.FSharp.Core.FSharpOption<DevExpress.SolriNex.Formatting.Core.LogicalExpressionSpacesOption>>(Microsoft.FSharp.Core.LanguagePrimitives.GenericComparer, @this.foq, obj.foq);
+                            int third = Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<Microsoft.FSharp.Core.FSharpOption<DevExpress.SolriNex.Formatting.Core.LogicalExpressionSpacesOption>>(Microsoft.FSharp.Core.LanguagePrimitives.GenericComparer, @this.logicalExpressionSpacesOption, obj.logicalExpressionSpacesOption);
                             if (third < 0) {
                                 return third;
                             }
@@ -1141,7 +1141,7 @@ namespace TriviaFormatting {
                                     return third;
                                 }
                                 else {
-                                    int fourth = Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<Microsoft.FSharp.Core.FSharpOption<DevExpress.SolriNex.Formatting.Core.ArgumentListSpacesOption>>(Microsoft.FSharp.Core.LanguagePrimitives.GenericComparer, @this.fos, obj.fos);
+                                    int fourth = Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<Microsoft.FSharp.Core.FSharpOption<DevExpress.SolriNex.Formatting.Core.ArgumentListSpacesOption>>(Microsoft.FSharp.Core.LanguagePrimitives.GenericComparer, @this.argumentListSpacesOption, obj.argumentListSpacesOption);
                                     if (fourth < 0) {
                                         return fourth;
                                     }
@@ -1166,7 +1166,7 @@ namespace TriviaFormatting {
     /// CompareSpacesOptionsGroup1.
     /// </summary>
     internal static int CompareSpacesOptionsGroup1WithComparer(System.Collections.IComparer comp, DevExpress.SolriNex.Formatting.Core.SpacesOptions @this, DevExpress.SolriNex.Formatting.Core.SpacesOptions objTemp, Microsoft.FSharp.Core.Unit unitVar) {
-        int first = Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<Microsoft.FSharp.Core.FSharpOption<DevExpress.SolriNex.Formatting.Core.TypeArgumentListSpacesOption>>(comp, @this.fpc, objTemp.fpc);
+        int first = Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<Microsoft.FSharp.Core.FSharpOption<DevExpress.SolriNex.Formatting.Core.TypeArgumentListSpacesOption>>(comp, @this.typeArgumentListSpacesOption, objTemp.typeArgumentListSpacesOption);
         if (first < 0) {
             return first;
         }
@@ -1175,7 +1175,7 @@ namespace TriviaFormatting {
                 return first;
             }
             else {
-                int second = Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<Microsoft.FSharp.Core.FSharpOption<DevExpress.SolriNex.Formatting.Core.AttributeListSpacesOption>>(comp, @this.fpd, objTemp.fpd);
+                int second = Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<Microsoft.FSharp.Core.FSharpOption<DevExpress.SolriNex.Formatting.Core.AttributeListSpacesOption>>(comp, @this.attributeListSpacesOption, objTemp.attributeListSpacesOption);
                 if (second < 0) {
                     return second;
                 }
@@ -1184,7 +1184,7 @@ namespace TriviaFormatting {
                         return second;
                     }
                     else {
-                        int third = Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<Microsoft.FSharp.Core.FSharpOption<DevExpress.SolriNex.Formatting.Core.CoalesceExpressionSpacesOption>>(comp, @this.fpe, objTemp.fpe);
+                        int third = Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<Microsoft.FSharp.Core.FSharpOption<DevExpress.SolriNex.Formatting.Core.CoalesceExpressionSpacesOption>>(comp, @this.coalesceExpressionSpacesOption, objTemp.coalesceExpressionSpacesOption);
                         if (third < 0) {
                             return third;
                         }
@@ -1193,7 +1193,7 @@ namespace TriviaFormatting {
                                 return third;
                             }
                             else {
-                                int fourth = Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<Microsoft.FSharp.Core.FSharpOption<DevExpress.SolriNex.Formatting.Core.BaseListSpacesOption>>(comp, @this.fpf, objTemp.fpf);
+                                int fourth = Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<Microsoft.FSharp.Core.FSharpOption<DevExpress.SolriNex.Formatting.Core.BaseListSpacesOption>>(comp, @this.baseListSpacesOption, objTemp.baseListSpacesOption);
                                 if (fourth < 0) {
                                     return fourth;
                                 }
@@ -1202,7 +1202,7 @@ namespace TriviaFormatting {
                                         return fourth;
                                     }
                                     else {
-                                        return Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<Microsoft.FSharp.Core.FSharpOption<DevExpress.SolriNex.Formatting.Core.CtorInitSpacesOption>>(comp, @this.fpg, objTemp.fpg);
+                                        return Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<Microsoft.FSharp.Core.FSharpOption<DevExpress.SolriNex.Formatting.Core.CtorInitSpacesOption>>(comp, @this.ctorInitSpacesOption, objTemp.ctorInitSpacesOption);
                                     }
                                 }
                             }
@@ -1221,7 +1221,7 @@ namespace TriviaFormatting {
             return n;
         }
         else {
-            int first = Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<Microsoft.FSharp.Core.FSharpOption<DevExpress.SolriNex.Formatting.Core.UnaryExpressionSpacesOption>>(comp, @this.foy, objTemp.foy);
+            int first = Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<Microsoft.FSharp.Core.FSharpOption<DevExpress.SolriNex.Formatting.Core.UnaryExpressionSpacesOption>>(comp, @this.unaryExpressionSpacesOption, objTemp.unaryExpressionSpacesOption);
             if (first < 0) {
                 return first;
             }
@@ -1230,7 +1230,7 @@ namespace TriviaFormatting {
                     return first;
                 }
                 else {
-                    int second = Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<Microsoft.FSharp.Core.FSharpOption<DevExpress.SolriNex.Formatting.Core.ExpressionSpacesOption>>(comp, @this.foz, objTemp.foz);
+                    int second = Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<Microsoft.FSharp.Core.FSharpOption<DevExpress.SolriNex.Formatting.Core.ExpressionSpacesOption>>(comp, @this.expressionSpacesOption, objTemp.expressionSpacesOption);
                     if (second < 0) {
                         return second;
                     }
@@ -1239,7 +1239,7 @@ namespace TriviaFormatting {
                             return second;
                         }
                         else {
-                            int third = Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<Microsoft.FSharp.Core.FSharpOption<DevExpress.SolriNex.Formatting.Core.TernaryExpressionSpacesOption>>(comp, @this.fpa, objTemp.fpa);
+                            int third = Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<Microsoft.FSharp.Core.FSharpOption<DevExpress.SolriNex.Formatting.Core.TernaryExpressionSpacesOption>>(comp, @this.ternaryExpressionSpacesOption, objTemp.ternaryExpressionSpacesOption);
                             if (third < 0) {
                                 return third;
                             }
@@ -1248,7 +1248,7 @@ namespace TriviaFormatting {
                                     return third;
                                 }
                                 else {
-                                    int fourth = Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<Microsoft.FSharp.Core.FSharpOption<DevExpress.SolriNex.Formatting.Core.TypeParameterListSpacesOption>>(comp, @this.fpb, objTemp.fpb);
+                                    int fourth = Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<Microsoft.FSharp.Core.FSharpOption<DevExpress.SolriNex.Formatting.Core.TypeParameterListSpacesOption>>(comp, @this.typeParameterListSpacesOption, objTemp.typeParameterListSpacesOption);
                                     if (fourth < 0) {
                                         return fourth;
                                     }
@@ -1273,7 +1273,7 @@ namespace TriviaFormatting {
     /// 0.
     /// </summary>
     internal static int CompareSpacesOptionsGroup3WithComparer(System.Collections.IComparer comp, DevExpress.SolriNex.Formatting.Core.SpacesOptions @this, DevExpress.SolriNex.Formatting.Core.SpacesOptions objTemp, Microsoft.FSharp.Core.Unit unitVar) {
-        int first = Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<Microsoft.FSharp.Core.FSharpOption<DevExpress.SolriNex.Formatting.Core.ParameterListSpacesOption>>(comp, @this.fot, objTemp.fot);
+        int first = Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<Microsoft.FSharp.Core.FSharpOption<DevExpress.SolriNex.Formatting.Core.ParameterListSpacesOption>>(comp, @this.parameterListSpacesOption, objTemp.parameterListSpacesOption);
         if (first < 0) {
             return first;
         }
@@ -1282,7 +1282,7 @@ namespace TriviaFormatting {
                 return first;
             }
             else {
-                int second = Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<Microsoft.FSharp.Core.FSharpOption<DevExpress.SolriNex.Formatting.Core.InitializerSpacesOption>>(comp, @this.fou, objTemp.fou);
+                int second = Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<Microsoft.FSharp.Core.FSharpOption<DevExpress.SolriNex.Formatting.Core.InitializerSpacesOption>>(comp, @this.initializerSpacesOption, objTemp.initializerSpacesOption);
                 if (second < 0) {
                     return second;
                 }
@@ -1291,7 +1291,7 @@ namespace TriviaFormatting {
                         return second;
                     }
                     else {
-                        int third = Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<Microsoft.FSharp.Core.FSharpOption<DevExpress.SolriNex.Formatting.Core.LambdaExpressionSpacesOption>>(comp, @this.fov, objTemp.fov);
+                        int third = Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<Microsoft.FSharp.Core.FSharpOption<DevExpress.SolriNex.Formatting.Core.LambdaExpressionSpacesOption>>(comp, @this.lambdaExpressionSpacesOption, objTemp.lambdaExpressionSpacesOption);
                         if (third < 0) {
                             return third;
                         }
@@ -1300,7 +1300,7 @@ namespace TriviaFormatting {
                                 return third;
                             }
                             else {
-                                int fourth = Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<Microsoft.FSharp.Core.FSharpOption<DevExpress.SolriNex.Formatting.Core.ArrowExpressionSpacesOption>>(comp, @this.fow, objTemp.fow);
+                                int fourth = Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<Microsoft.FSharp.Core.FSharpOption<DevExpress.SolriNex.Formatting.Core.ArrowExpressionSpacesOption>>(comp, @this.arrowExpressionSpacesOption, objTemp.arrowExpressionSpacesOption);
                                 if (fourth < 0) {
                                     return fourth;
                                 }
@@ -1309,7 +1309,7 @@ namespace TriviaFormatting {
                                         return fourth;
                                     }
                                     else {
-                                        int fifth = Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<Microsoft.FSharp.Core.FSharpOption<DevExpress.SolriNex.Formatting.Core.StatementSpacesOption>>(comp, @this.fox, objTemp.fox);
+                                        int fifth = Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<Microsoft.FSharp.Core.FSharpOption<DevExpress.SolriNex.Formatting.Core.StatementSpacesOption>>(comp, @this.statementSpacesOption, objTemp.statementSpacesOption);
                                         if (fifth < 0) {
                                             return fifth;
                                         }
@@ -1341,7 +1341,7 @@ namespace TriviaFormatting {
             return n;
         }
         else {
-            int first = Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<Microsoft.FSharp.Core.FSharpOption<DevExpress.SolriNex.Formatting.Core.BitwiseExpressionSpacesOption>>(comp, @this.foo, objTemp.foo);
+            int first = Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<Microsoft.FSharp.Core.FSharpOption<DevExpress.SolriNex.Formatting.Core.BitwiseExpressionSpacesOption>>(comp, @this.bitwiseExpressionSpacesOption, objTemp.bitwiseExpressionSpacesOption);
             if (first < 0) {
                 return first;
             }
@@ -1350,7 +1350,7 @@ namespace TriviaFormatting {
                     return first;
                 }
                 else {
-                    int second = Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<Microsoft.FSharp.Core.FSharpOption<DevExpress.SolriNex.Formatting.Core.AssignmentExpressionSpacesOption>>(comp, @this.fop, objTemp.fop);
+                    int second = Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<Microsoft.FSharp.Core.FSharpOption<DevExpress.SolriNex.Formatting.Core.AssignmentExpressionSpacesOption>>(comp, @this.assignmentExpressionSpacesOption, objTemp.assignmentExpressionSpacesOption);
                     if (second < 0) {
                         return second;
                     }
@@ -1359,7 +1359,7 @@ namespace TriviaFormatting {
                             return second;
                         }
                         else {
-                            int third = Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<Microsoft.FSharp.Core.FSharpOption<DevExpress.SolriNex.Formatting.Core.LogicalExpressionSpacesOption>>(comp, @this.foq, objTemp.foq);
+                            int third = Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<Microsoft.FSharp.Core.FSharpOption<DevExpress.SolriNex.Formatting.Core.LogicalExpressionSpacesOption>>(comp, @this.logicalExpressionSpacesOption, objTemp.logicalExpressionSpacesOption);
                             if (third < 0) {
                                 return third;
                             }
@@ -1368,7 +1368,7 @@ namespace TriviaFormatting {
                                     return third;
                                 }
                                 else {
-                                    int fourth = Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<Microsoft.FSharp.Core.FSharpOption<DevExpress.SolriNex.Formatting.Core.ArgumentListSpacesOption>>(comp, @this.fos, objTemp.fos);
+                                    int fourth = Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<Microsoft.FSharp.Core.FSharpOption<DevExpress.SolriNex.Formatting.Core.ArgumentListSpacesOption>>(comp, @this.argumentListSpacesOption, objTemp.argumentListSpacesOption);
                                     if (fourth < 0) {
                                         return fourth;
                                     }
@@ -1397,26 +1397,26 @@ namespace TriviaFormatting {
         int hash = 0;
         // Every field that the equality methods check is included, so equal SpacesOptions values
         // always hash alike.
-        hash = -1640531527 + ((Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic<Microsoft.FSharp.Core.FSharpOption<DevExpress.SolriNex.Formatting.Core.CtorInitSpacesOption>>(comp, @this.fpg)) + ((hash << 6) + (hash >> 2)));
-        hash = -1640531527 + ((Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic<Microsoft.FSharp.Core.FSharpOption<DevExpress.SolriNex.Formatting.Core.BaseListSpacesOption>>(comp, @this.fpf)) + ((hash << 6) + (hash >> 2)));
-        hash = -1640531527 + ((Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic<Microsoft.FSharp.Core.FSharpOption<DevExpress.SolriNex.Formatting.Core.CoalesceExpressionSpacesOption>>(comp, @this.fpe)) + ((hash << 6) + (hash >> 2)));
-        hash = -1640531527 + ((Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic<Microsoft.FSharp.Core.FSharpOption<DevExpress.SolriNex.Formatting.Core.AttributeListSpacesOption>>(comp, @this.fpd)) + ((hash << 6) + (hash >> 2)));
-        hash = -1640531527 + ((Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic<Microsoft.FSharp.Core.FSharpOption<DevExpress.SolriNex.Formatting.Core.TypeArgumentListSpacesOption>>(comp, @this.fpc)) + ((hash << 6) + (hash >> 2)));
-        hash = -1640531527 + ((Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic<Microsoft.FSharp.Core.FSharpOption<DevExpress.SolriNex.Formatting.Core.TypeParameterListSpacesOption>>(comp, @this.fpb)) + ((hash << 6) + (hash >> 2)));
-        hash = -1640531527 + ((Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic<Microsoft.FSharp.Core.FSharpOption<DevExpress.SolriNex.Formatting.Core.TernaryExpressionSpacesOption>>(comp, @this.fpa)) + ((hash << 6) + (hash >> 2)));
-        hash = -1640531527 + ((Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic<Microsoft.FSharp.Core.FSharpOption<DevExpress.SolriNex.Formatting.Core.ExpressionSpacesOption>>(comp, @this.foz)) + ((hash << 6) + (hash >> 2)));
-        hash = -1640531527 + ((Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic<Microsoft.FSharp.Core.FSharpOption<DevExpress.SolriNex.Formatting.Core.UnaryExpressionSpacesOption>>(comp, @this.foy)) + ((hash << 6) + (hash >> 2)));
-        hash = -1640531527 + ((Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic<Microsoft.FSharp.Core.FSharpOption<DevExpress.SolriNex.Formatting.Core.StatementSpacesOption>>(comp, @this.fox)) + ((hash << 6) + (hash >> 2)));
-        hash = -1640531527 + ((Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic<Microsoft.FSharp.Core.FSharpOption<DevExpress.SolriNex.Formatting.Core.ArrowExpressionSpacesOption>>(comp, @this.fow)) + ((hash << 6) + (hash >> 2)));
-        hash = -1640531527 + ((Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic<Microsoft.FSharp.Core.FSharpOption<DevExpress.SolriNex.Formatting.Core.LambdaExpressionSpacesOption>>(comp, @this.fov)) + ((hash << 6) + (hash >> 2)));
-        hash = -1640531527 + ((Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic<Microsoft.FSharp.Core.FSharpOption<DevExpress.SolriNex.Formatting.Core.InitializerSpacesOption>>(comp, @this.fou)) + ((hash << 6) + (hash >> 2)));
-        hash = -1640531527 + ((Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic<Microsoft.FSharp.Core.FSharpOption<DevExpress.SolriNex.Formatting.Core.ParameterListSpacesOption>>(comp, @this.fot)) + ((hash << 6) + (hash >> 2)));
-        hash = -1640531527 + ((Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic<Microsoft.FSharp.Core.FSharpOption<DevExpress.SolriNex.Formatting.Core.ArgumentListSpacesOption>>(comp, @this.fos)) + ((hash << 6) + (hash >> 2)));
-        hash = -1640531527 + ((Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic<Microsoft.FSharp.Core.FSharpOption<DevExpress.SolriNex.Formatting.Core.LogicalExpressionSpacesOption>>(comp, @this.foq)) + ((hash << 6) + (hash >> 2)));
-        hash = -1640531527 + ((Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic<Microsoft.FSharp.Core.FSharpOption<DevExpress.SolriNex.Formatting.Core.AssignmentExpressionSpacesOption>>(comp, @this.fop)) + ((hash << 6) + (hash >> 2)));
-        hash = -1640531527 + ((Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic<Microsoft.FSharp.Core.FSharpOption<DevExpress.SolriNex.Formatting.Core.BitwiseExpressionSpacesOption>>(comp, @this.foo)) + ((hash << 6) + (hash >> 2)));
-        hash = -1640531527 + ((Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic<Microsoft.FSharp.Core.FSharpOption<DevExpress.SolriNex.Formatting.Core.RelationalExpressionSpacesOption>>(comp, @this.fon)) + ((hash << 6) + (hash >> 2)));
-        hash = -1640531527 + ((Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic<Microsoft.FSharp.Core.FSharpOption<DevExpress.SolriNex.Formatting.Core.BinaryExpressionSpacesOption>>(comp, @this.fom)) + ((hash << 6) + (hash >> 2)));
+        hash = -1640531527 + ((Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic<Microsoft.FSharp.Core.FSharpOption<DevExpress.SolriNex.Formatting.Core.CtorInitSpacesOption>>(comp, @this.ctorInitSpacesOption)) + ((hash << 6) + (hash >> 2)));
+        hash = -1640531527 + ((Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic<Microsoft.FSharp.Core.FSharpOption<DevExpress.SolriNex.Formatting.Core.BaseListSpacesOption>>(comp, @this.baseListSpacesOption)) + ((hash << 6) + (hash >> 2)));
+        hash = -1640531527 + ((Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic<Microsoft.FSharp.Core.FSharpOption<DevExpress.SolriNex.Formatting.Core.CoalesceExpressionSpacesOption>>(comp, @this.coalesceExpressionSpacesOption)) + ((hash << 6) + (hash >> 2)));
+        hash = -1640531527 + ((Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic<Microsoft.FSharp.Core.FSharpOption<DevExpress.SolriNex.Formatting.Core.AttributeListSpacesOption>>(comp, @this.attributeListSpacesOption)) + ((hash << 6) + (hash >> 2)));
+        hash = -1640531527 + ((Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic<Microsoft.FSharp.Core.FSharpOption<DevExpress.SolriNex.Formatting.Core.TypeArgumentListSpacesOption>>(comp, @this.typeArgumentListSpacesOption)) + ((hash << 6) + (hash >> 2)));
+        hash = -1640531527 + ((Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic<Microsoft.FSharp.Core.FSharpOption<DevExpress.SolriNex.Formatting.Core.TypeParameterListSpacesOption>>(comp, @this.typeParameterListSpacesOption)) + ((hash << 6) + (hash >> 2)));
+        hash = -1640531527 + ((Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic<Microsoft.FSharp.Core.FSharpOption<DevExpress.SolriNex.Formatting.Core.TernaryExpressionSpacesOption>>(comp, @this.ternaryExpressionSpacesOption)) + ((hash << 6) + (hash >> 2)));
+        hash = -1640531527 + ((Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic<Microsoft.FSharp.Core.FSharpOption<DevExpress.SolriNex.Formatting.Core.ExpressionSpacesOption>>(comp, @this.expressionSpacesOption)) + ((hash << 6) + (hash >> 2)));
+        hash = -1640531527 + ((Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic<Microsoft.FSharp.Core.FSharpOption<DevExpress.SolriNex.Formatting.Core.UnaryExpressionSpacesOption>>(comp, @this.unaryExpressionSpacesOption)) + ((hash << 6) + (hash >> 2)));
+        hash = -1640531527 + ((Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic<Microsoft.FSharp.Core.FSharpOption<DevExpress.SolriNex.Formatting.Core.StatementSpacesOption>>(comp, @this.statementSpacesOption)) + ((hash << 6) + (hash >> 2)));
+        hash = -1640531527 + ((Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic<Microsoft.FSharp.Core.FSharpOption<DevExpress.SolriNex.Formatting.Core.ArrowExpressionSpacesOption>>(comp, @this.arrowExpressionSpacesOption)) + ((hash << 6) + (hash >> 2)));
+        hash = -1640531527 + ((Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic<Microsoft.FSharp.Core.FSharpOption<DevExpress.SolriNex.Formatting.Core.LambdaExpressionSpacesOption>>(comp, @this.lambdaExpressionSpacesOption)) + ((hash << 6) + (hash >> 2)));
+        hash = -1640531527 + ((Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic<Microsoft.FSharp.Core.FSharpOption<DevExpress.SolriNex.Formatting.Core.InitializerSpacesOption>>(comp, @this.initializerSpacesOption)) + ((hash << 6) + (hash >> 2)));
+        hash = -1640531527 + ((Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic<Microsoft.FSharp.Core.FSharpOption<DevExpress.SolriNex.Formatting.Core.ParameterListSpacesOption>>(comp, @this.parameterListSpacesOption)) + ((hash << 6) + (hash >> 2)));
+        hash = -1640531527 + ((Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic<Microsoft.FSharp.Core.FSharpOption<DevExpress.SolriNex.Formatting.Core.ArgumentListSpacesOption>>(comp, @this.argumentListSpacesOption)) + ((hash << 6) + (hash >> 2)));
+        hash = -1640531527 + ((Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic<Microsoft.FSharp.Core.FSharpOption<DevExpress.SolriNex.Formatting.Core.LogicalExpressionSpacesOption>>(comp, @this.logicalExpressionSpacesOption)) + ((hash << 6) + (hash >> 2)));
+        hash = -1640531527 + ((Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic<Microsoft.FSharp.Core.FSharpOption<DevExpress.SolriNex.Formatting.Core.AssignmentExpressionSpacesOption>>(comp, @this.assignmentExpressionSpacesOption)) + ((hash << 6) + (hash >> 2)));
+        hash = -1640531527 + ((Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic<Microsoft.FSharp.Core.FSharpOption<DevExpress.SolriNex.Formatting.Core.BitwiseExpressionSpacesOption>>(comp, @this.bitwiseExpressionSpacesOption)) + ((hash << 6) + (hash >> 2)));
+        hash = -1640531527 + ((Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic<Microsoft.FSharp.Core.FSharpOption<DevExpress.SolriNex.Formatting.Core.RelationalExpressionSpacesOption>>(comp, @this.relationalExpressionSpacesOption)) + ((hash << 6) + (hash >> 2)));
+        hash = -1640531527 + ((Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic<Microsoft.FSharp.Core.FSharpOption<DevExpress.SolriNex.Formatting.Core.BinaryExpressionSpacesOption>>(comp, @this.binaryExpressionSpacesOption)) + ((hash << 6) + (hash >> 2)));
         return hash;
     }
     /// <summary>
@@ -1424,14 +1424,14 @@ namespace TriviaFormatting {
     /// have matched.
     /// </summary>
     internal static bool SpacesOptionsGroup2Equals(DevExpress.SolriNex.Formatting.Core.SpacesOptions @this, DevExpress.SolriNex.Formatting.Core.SpacesOptions that, System.Collections.IEqualityComparer comp, Microsoft.FSharp.Core.Unit unitVar) {
-        if (Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<Microsoft.FSharp.Core.FSharpOption<DevExpress.SolriNex.Formatting.Core.ExpressionSpacesOption>>(comp, @this.foz, that.foz)) {
-            if (Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<Microsoft.FSharp.Core.FSharpOption<DevExpress.SolriNex.Formatting.Core.TernaryExpressionSpacesOption>>(comp, @this.fpa, that.fpa)) {
-                if (Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<Microsoft.FSharp.Core.FSharpOption<DevExpress.SolriNex.Formatting.Core.TypeParameterListSpacesOption>>(comp, @this.fpb, that.fpb)) {
-                    if (Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<Microsoft.FSharp.Core.FSharpOption<DevExpress.SolriNex.Formatting.Core.TypeArgumentListSpacesOption>>(comp, @this.fpc, that.fpc)) {
-                        if (Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<Microsoft.FSharp.Core.FSharpOption<DevExpress.SolriNex.Formatting.Core.AttributeListSpacesOption>>(comp, @this.fpd, that.fpd)) {
-                            if (Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<Microsoft.FSharp.Core.FSharpOption<DevExpress.SolriNex.Formatting.Core.CoalesceExpressionSpacesOption>>(comp, @this.fpe, that.fpe)) {
-                                if (Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<Microsoft.FSharp.Core.FSharpOption<DevExpress.SolriNex.Formatting.Core.BaseListSpacesOption>>(comp, @this.fpf, that.fpf)) {
-                                    return Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<Microsoft.FSharp.Core.FSharpOption<DevExpress.SolriNex.Formatting.Core.CtorInitSpacesOption>>(comp, @this.fpg, that.fpg);
+        if (Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<Microsoft.FSharp.Core.FSharpOption<DevExpress.SolriNex.Formatting.Core.ExpressionSpacesOption>>(comp, @this.expressionSpacesOption, that.expressionSpacesOption)) {
+            if (Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<Microsoft.FSharp.Core.FSharpOption<DevExpress.SolriNex.Formatting.Core.TernaryExpressionSpacesOption>>(comp, @this.ternaryExpressionSpacesOption, that.ternaryExpressionSpacesOption)) {
+                if (Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<Microsoft.FSharp.Core.FSharpOption<DevExpress.SolriNex.Formatting.Core.TypeParameterListSpacesOption>>(comp, @this.typeParameterListSpacesOption, that.typeParameterListSpacesOption)) {
+                    if (Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<Microsoft.FSharp.Core.FSharpOption<DevExpress.SolriNex.Formatting.Core.TypeArgumentListSpacesOption>>(comp, @this.typeArgumentListSpacesOption, that.typeArgumentListSpacesOption)) {
+                        if (Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<Microsoft.FSharp.Core.FSharpOption<DevExpress.SolriNex.Formatting.Core.AttributeListSpacesOption>>(comp, @this.attributeListSpacesOption, that.attributeListSpacesOption)) {
+                            if (Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<Microsoft.FSharp.Core.FSharpOption<DevExpress.SolriNex.Formatting.Core.CoalesceExpressionSpacesOption>>(comp, @this.coalesceExpressionSpacesOption, that.coalesceExpressionSpacesOption)) {
+                                if (Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<Microsoft.FSharp.Core.FSharpOption<DevExpress.SolriNex.Formatting.Core.BaseListSpacesOption>>(comp, @this.baseListSpacesOption, that.baseListSpacesOption)) {
+                                    return Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<Microsoft.FSharp.Core.FSharpOption<DevExpress.SolriNex.Formatting.Core.CtorInitSpacesOption>>(comp, @this.ctorInitSpacesOption, that.ctorInitSpacesOption);
                                 }
                                 else {
                                     return false;
@@ -1466,14 +1466,14 @@ namespace TriviaFormatting {
     /// Group2Equals. fon, fom and foo are not checked on this path.
     /// </summary>
     internal static bool SpacesOptionsGroup3Equals(DevExpress.SolriNex.Formatting.Core.SpacesOptions @this, DevExpress.SolriNex.Formatting.Core.SpacesOptions that, System.Collections.IEqualityComparer comp, Microsoft.FSharp.Core.Unit unitVar) {
-        if (Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<Microsoft.FSharp.Core.FSharpOption<DevExpress.SolriNex.Formatting.Core.LogicalExpressionSpacesOption>>(comp, @this.foq, that.foq)) {
-            if (Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<Microsoft.FSharp.Core.FSharpOption<DevExpress.SolriNex.Formatting.Core.ArgumentListSpacesOption>>(comp, @this.fos, that.fos)) {
-                if (Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<Microsoft.FSharp.Core.FSharpOption<DevExpress.SolriNex.Formatting.Core.ParameterListSpacesOption>>(comp, @this.fot, that.fot)) {
-                    if (Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<Microsoft.FSharp.Core.FSharpOption<DevExpress.SolriNex.Formatting.Core.InitializerSpacesOption>>(comp, @this.fou, that.fou)) {
-                        if (Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<Microsoft.FSharp.Core.FSharpOption<DevExpress.SolriNex.Formatting.Core.LambdaExpressionSpacesOption>>(comp, @this.fov, that.fov)) {
-                            if (Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<Microsoft.FSharp.Core.FSharpOption<DevExpress.SolriNex.Formatting.Core.ArrowExpressionSpacesOption>>(comp, @this.fow, that.fow)) {
-                                if (Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<Microsoft.FSharp.Core.FSharpOption<DevExpress.SolriNex.Formatting.Core.StatementSpacesOption>>(comp, @this.fox, that.fox)) {
-                                    if (Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<Microsoft.FSharp.Core.FSharpOption<DevExpress.SolriNex.Formatting.Core.UnaryExpressionSpacesOption>>(comp, @this.foy, that.foy)) {
+        if (Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<Microsoft.FSharp.Core.FSharpOption<DevExpress.SolriNex.Formatting.Core.LogicalExpressionSpacesOption>>(comp, @this.logicalExpressionSpacesOption, that.logicalExpressionSpacesOption)) {
+            if (Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<Microsoft.FSharp.Core.FSharpOption<DevExpress.SolriNex.Formatting.Core.ArgumentListSpacesOption>>(comp, @this.argumentListSpacesOption, that.argumentListSpacesOption)) {
+                if (Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<Microsoft.FSharp.Core.FSharpOption<DevExpress.SolriNex.Formatting.Core.ParameterListSpacesOption>>(comp, @this.parameterListSpacesOption, that.parameterListSpacesOption)) {
+                    if (Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<Microsoft.FSharp.Core.FSharpOption<DevExpress.SolriNex.Formatting.Core.InitializerSpacesOption>>(comp, @this.initializerSpacesOption, that.initializerSpacesOption)) {
+                        if (Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<Microsoft.FSharp.Core.FSharpOption<DevExpress.SolriNex.Formatting.Core.LambdaExpressionSpacesOption>>(comp, @this.lambdaExpressionSpacesOption, that.lambdaExpressionSpacesOption)) {
+                            if (Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<Microsoft.FSharp.Core.FSharpOption<DevExpress.SolriNex.Formatting.Core.ArrowExpressionSpacesOption>>(comp, @this.arrowExpressionSpacesOption, that.arrowExpressionSpacesOption)) {
+                                if (Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<Microsoft.FSharp.Core.FSharpOption<DevExpress.SolriNex.Formatting.Core.StatementSpacesOption>>(comp, @this.statementSpacesOption, that.statementSpacesOption)) {
+                                    if (Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<Microsoft.FSharp.Core.FSharpOption<DevExpress.SolriNex.Formatting.Core.UnaryExpressionSpacesOption>>(comp, @this.unaryExpressionSpacesOption, that.unaryExpressionSpacesOption)) {
                                         return SpacesOptionsComparers.SpacesOptionsGroup2Equals(@this, that, comp, null);
                                     }
                                     else {
@@ -1513,16 +1513,16 @@ namespace TriviaFormatting {
     /// count as equal to themselves. This differs from the comparer-based path, which follows comp.
     /// </summary>
     internal static bool SpacesOptionsGroup1Equals(DevExpress.SolriNex.Formatting.Core.SpacesOptions @this, DevExpress.SolriNex.Formatting.Core.SpacesOptions obj, Microsoft.FSharp.Core.Unit unitVar) {
-        if (Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<Microsoft.FSharp.Core.FSharpOption<DevExpress.SolriNex.Formatting.Core.StatementSpacesOption>>(@this.fox, obj.fox)) {
-            if (Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<Microsoft.FSharp.Core.FSharpOption<DevExpress.SolriNex.Formatting.Core.UnaryExpressionSpacesOption>>(@this.foy, obj.foy)) {
-                if (Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<Microsoft.FSharp.Core.FSharpOption<DevExpress.SolriNex.Formatting.Core.ExpressionSpacesOption>>(@this.foz, obj.foz)) {
-                    if (Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<Microsoft.FSharp.Core.FSharpOption<DevExpress.SolriNex.Formatting.Core.TernaryExpressionSpacesOption>>(@this.fpa, obj.fpa)) {
-                        if (Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<Microsoft.FSharp.Core.FSharpOption<DevExpress.SolriNex.Formatting.Core.TypeParameterListSpacesOption>>(@this.fpb, obj.fpb)) {
-                            if (Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<Microsoft.FSharp.Core.FSharpOption<DevExpress.SolriNex.Formatting.Core.TypeArgumentListSpacesOption>>(@this.fpc, obj.fpc)) {
-                                if (Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<Microsoft.FSharp.Core.FSharpOption<DevExpress.SolriNex.Formatting.Core.AttributeListSpacesOption>>(@this.fpd, obj.fpd)) {
-                                    if (Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<Microsoft.FSharp.Core.FSharpOption<DevExpress.SolriNex.Formatting.Core.CoalesceExpressionSpacesOption>>(@this.fpe, obj.fpe)) {
-                                        if (Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<Microsoft.FSharp.Core.FSharpOption<DevExpress.SolriNex.Formatting.Core.BaseListSpacesOption>>(@this.fpf, obj.fpf)) {
-                                            return Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<Microsoft.FSharp.Core.FSharpOption<DevExpress.SolriNex.Formatting.Core.CtorInitSpacesOption>>(@this.fpg, obj.fpg);
+        if (Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<Microsoft.FSharp.Core.FSharpOption<DevExpress.SolriNex.Formatting.Core.StatementSpacesOption>>(@this.statementSpacesOption, obj.statementSpacesOption)) {
+            if (Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<Microsoft.FSharp.Core.FSharpOption<DevExpress.SolriNex.Formatting.Core.UnaryExpressionSpacesOption>>(@this.unaryExpressionSpacesOption, obj.unaryExpressionSpacesOption)) {
+                if (Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<Microsoft.FSharp.Core.FSharpOption<DevExpress.SolriNex.Formatting.Core.ExpressionSpacesOption>>(@this.expressionSpacesOption, obj.expressionSpacesOption)) {
+                    if (Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<Microsoft.FSharp.Core.FSharpOption<DevExpress.SolriNex.Formatting.Core.TernaryExpressionSpacesOption>>(@this.ternaryExpressionSpacesOption, obj.ternaryExpressionSpacesOption)) {
+                        if (Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<Microsoft.FSharp.Core.FSharpOption<DevExpress.SolriNex.Formatting.Core.TypeParameterListSpacesOption>>(@this.typeParameterListSpacesOption, obj.typeParameterListSpacesOption)) {
+                            if (Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<Microsoft.FSharp.Core.FSharpOption<DevExpress.SolriNex.Formatting.Core.TypeArgumentListSpacesOption>>(@this.typeArgumentListSpacesOption, obj.typeArgumentListSpacesOption)) {
+                                if (Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<Microsoft.FSharp.Core.FSharpOption<DevExpress.SolriNex.Formatting.Core.AttributeListSpacesOption>>(@this.attributeListSpacesOption, obj.attributeListSpacesOption)) {
+                                    if (Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<Microsoft.FSharp.Core.FSharpOption<DevExpress.SolriNex.Formatting.Core.CoalesceExpressionSpacesOption>>(@this.coalesceExpressionSpacesOption, obj.coalesceExpressionSpacesOption)) {
+                                        if (Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<Microsoft.FSharp.Core.FSharpOption<DevExpress.SolriNex.Formatting.Core.BaseListSpacesOption>>(@this.baseListSpacesOption, obj.baseListSpacesOption)) {
+                                            return Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<Microsoft.FSharp.Core.FSharpOption<DevExpress.SolriNex.Formatting.Core.CtorInitSpacesOption>>(@this.ctorInitSpacesOption, obj.ctorInitSpacesOption);
                                         }
                                         else {
                                             return false;
@@ -1565,15 +1565,15 @@ namespace TriviaFormatting {
     /// through fpg. obj is not null-checked.
     /// </summary>
     internal static bool SpacesOptionsGroup4Equals(DevExpress.SolriNex.Formatting.Core.SpacesOptions @this, DevExpress.SolriNex.Formatting.Core.SpacesOptions obj, Microsoft.FSharp.Core.Unit unitVar) {
-        if (Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<Microsoft.FSharp.Core.FSharpOption<DevExpress.SolriNex.Formatting.Core.RelationalExpressionSpacesOption>>(@this.fon, obj.fon)) {
-            if (Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<Microsoft.FSharp.Core.FSharpOption<DevExpress.SolriNex.Formatting.Core.BitwiseExpressionSpacesOption>>(@this.foo, obj.foo)) {
-                if (Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<Microsoft.FSharp.Core.FSharpOption<DevExpress.SolriNex.Formatting.Core.AssignmentExpressionSpacesOption>>(@this.fop, obj.fop)) {
-                    if (Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<Microsoft.FSharp.Core.FSharpOption<DevExpress.SolriNex.Formatting.Core.LogicalExpressionSpacesOption>>(@this.foq, obj.foq)) {
-                        if (Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<Microsoft.FSharp.Core.FSharpOption<DevExpress.SolriNex.Formatting.Core.ArgumentListSpacesOption>>(@this.fos, obj.fos)) {
-                            if (Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<Microsoft.FSharp.Core.FSharpOption<DevExpress.SolriNex.Formatting.Core.ParameterListSpacesOption>>(@this.fot, obj.fot)) {
-                                if (Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<Microsoft.FSharp.Core.FSharpOption<DevExpress.SolriNex.Formatting.Core.InitializerSpacesOption>>(@this.fou, obj.fou)) {
-                                    if (Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<Microsoft.FSharp.Core.FSharpOption<DevExpress.SolriNex.Formatting.Core.LambdaExpressionSpacesOption>>(@this.fov, obj.fov)) {
-                                        if (Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<Microsoft.FSharp.Core.FSharpOption<DevExpress.SolriNex.Formatting.Core.ArrowExpressionSpacesOption>>(@this.fow, obj.fow)) {
+        if (Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<Microsoft.FSharp.Core.FSharpOption<DevExpress.SolriNex.Formatting.Core.RelationalExpressionSpacesOption>>(@this.relationalExpressionSpacesOption, obj.relationalExpressionSpacesOption)) {
+            if (Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<Microsoft.FSharp.Core.FSharpOption<DevExpress.SolriNex.Formatting.Core.BitwiseExpressionSpacesOption>>(@this.bitwiseExpressionSpacesOption, obj.bitwiseExpressionSpacesOption)) {
+                if (Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<Microsoft.FSharp.Core.FSharpOption<DevExpress.SolriNex.Formatting.Core.AssignmentExpressionSpacesOption>>(@this.assignmentExpressionSpacesOption, obj.assignmentExpressionSpacesOption)) {
+                    if (Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<Microsoft.FSharp.Core.FSharpOption<DevExpress.SolriNex.Formatting.Core.LogicalExpressionSpacesOption>>(@this.logicalExpressionSpacesOption, obj.logicalExpressionSpacesOption)) {
+                        if (Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<Microsoft.FSharp.Core.FSharpOption<DevExpress.SolriNex.Formatting.Core.ArgumentListSpacesOption>>(@this.argumentListSpacesOption, obj.argumentListSpacesOption)) {
+                            if (Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<Microsoft.FSharp.Core.FSharpOption<DevExpress.SolriNex.Formatting.Core.ParameterListSpacesOption>>(@this.parameterListSpacesOption, obj.parameterListSpacesOption)) {
+                                if (Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<Microsoft.FSharp.Core.FSharpOption<DevExpress.SolriNex.Formatting.Core.InitializerSpacesOption>>(@this.initializerSpacesOption, obj.initializerSpacesOption)) {
+                                    if (Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<Microsoft.FSharp.Core.FSharpOption<DevExpress.SolriNex.Formatting.Core.LambdaExpressionSpacesOption>>(@this.lambdaExpressionSpacesOption, obj.lambdaExpressionSpacesOption)) {
+                                        if (Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<Microsoft.FSharp.Core.FSharpOption<DevExpress.SolriNex.Formatting.Core.ArrowExpressionSpacesOption>>(@this.arrowExpressionSpacesOption, obj.arrowExpressionSpacesOption)) {
                                             return SpacesOptionsComparers.SpacesOptionsGroup1Equals(@this, obj, null);
                                         }
                                         else {
@@ -1622,7 +1622,7 @@ namespace TriviaFormatting {
         DevExpress.SolriNex.Formatting.Core.SpacesOptionsRepository.nameToPreviewRepository = Microsoft.FSharp.Core.ExtraTopLevelOperators.CreateDictionary<string, string>(Microsoft.FSharp.Collections.FSharpList<System.Tuple<string, string>>.Cons(new System.Tuple<string, string>("{43888577-23ae-4e8c-9103-b0e8b006dffd}", "var value = condition ? FromSomeMethod() : FromAnotherMethod();"), Microsoft.FSharp.Collections.FSharpList<System.Tuple<string, string>>.Cons(new System.Tuple<string, string>("{a4f7d021-5762-49a9-956e-040794d03b98}", "var value = 1 + 2 + 3 + 4 + 5;"), Microsoft.FSharp.Collections.FSharpList<System.Tuple<string, string>>.Cons(new System.Tuple<string, string>("{a957508f-bb2d-484c-b792-7eba9a44f0d4}", "var value = a > b || c < d || e >= f || g <= h || i == j || k != l;"), Microsoft.FSharp.Collections.FSharpList<System.Tuple<string, string>>.Cons(new System.Tuple<string, string>("{12b5408f-751d-4709-908f-d269e40b26ab}", "var value = a | b & c ^ d;"), Microsoft.FSharp.Collections.FSharpList<System.Tuple<string, string>>.Cons(new System.Tuple<string, string>("{6bd37f4f-1c00-4c06-a83a-2746936e6c8b}", "var value = a = b;"), Microsoft.FSharp.Collections.FSharpList<System.Tuple<string, string>>.Cons(new System.Tuple<string, string>("{1be4039d-43ba-4867-b1c6-1453ef76638b}", "var value = a && b || c;"), Microsoft.FSharp.Collections.FSharpList<System.Tuple<string, string>>.Cons(new System.Tuple<string, string>("{07d202aa-0580-489b-9883-c3a9d2f750f6}", "var type = typeof(string);\r\nvar name = nameof(Member);\r\nvar size = sizeof(int);\r\nvar t = default(T);"), Microsoft.FSharp.Collections.FSharpList<System.Tuple<string, string>>.Cons(new System.Tuple<string, string>("{20314921-1cb7-4b58-a259-e7200cfd1014}", "var value = TestMethod(a, b : GetB());"), Microsoft.FSharp.Collections.FSharpList<System.Tuple<string, string>>.Cons(new System.Tuple<string, string>("{b031d570-6511-4aa1-8dbb-075d09d9ed72}", "void Method(string first, string second) { }\r\nvoid ParameterlessMethod();"), Microsoft.FSharp.Collections.FSharpList<System.Tuple<string, string>>.Cons(new System.Tuple<string, string>("{ca5e97ed-0399-47cd-8bc2-8c2677f273ed}", "var letters = new string[] { \"A\", \"B\", \"C\", \"D\", \"E\", \"F\" };\r\nvar digits = new List<int> { 0, 1, 2, 3, 4, 5, 6, 7, 8, 9 };\r\nvar country = new Country() { Name = \"Iceland\", Area = 102775, Population = 332529 };"), Microsoft.FSharp.Collections.FSharpList<System.Tuple<string, string>>.Cons(new System.Tuple<string, string>("{bd007738-8ed3-480b-8618-0c8841c68fb1}", "var value = () => { MethodCall(); };"), Microsoft.FSharp.Collections.FSharpList<System.Tuple<string, string>>.Cons(new System.Tuple<string, string>("{e677064b-b741-49b6-b6ad-b2634258bbed}", "public string GetGreeting() => \"Hello, World!\";"), Microsoft.FSharp.Collections.FSharpList<System.Tuple<string, string>>.Cons(new System.Tuple<string, string>("{8e1642cf-2fd0-4bd8-b0f9-a289bf7f889a}", "var value = ++ a + b--;"), Microsoft.FSharp.Collections.FSharpList<System.Tuple<string, string>>.Cons(new System.Tuple<string, string>("{b6cc94db-d940-47bc-9e4c-46e7d397e829}", "void Method(int count, Kind kind)\r\n{\r\n  for(int i = 0; i < count; i++)\r\n  {\r\n    switch(kind)\r\n    {\r\n      case Kind.Some:\r\n        Console.Write(0);\r\n      case Kind.Other:\r\n        Console.Write(1);\r\n  }\r\n}\r\n}\r\n"), Microsoft.FSharp.Collections.FSharpList<System.Tuple<string, string>>.Cons(new System.Tuple<string, string>("{1ee97312-d3a8-49b0-b557-e396e73a7898}", "class TestClass<T1, T2> where T1 : class where T2 : new() { }"), Microsoft.FSharp.Collections.FSharpList<System.Tuple<string, string>>.Cons(new System.Tuple<string, string>("{3d7f395a-bb87-43c2-b483-45b0e5662607}", "Dictionary<string, Action> dictionary = new Dictionary<string, Action>();"), Microsoft.FSharp.Collections.FSharpList<System.Tuple<string, string>>.Cons(new System.Tuple<string, string>("{a8d62687-d898-460d-9322-1088c09f5d9b}", "[assembly: AssemblyTitle(\"DevExpress.SolriNex.Engine\")]"), Microsoft.FSharp.Collections.FSharpList<System.Tuple<string, string>>.Cons(new System.Tuple<string, string>("{35f5e5b0-a043-4989-8680-da5aa592ece0}", "var value = a ?? b;"), Microsoft.FSharp.Collections.FSharpList<System.Tuple<string, string>>.Cons(new System.Tuple<string, string>("{c63dcf47-261a-4a10-9a4d-5ca4957f5061}", "public class TestClass : BaseClass, IService1, IService2\r\n{\r\n}\r\n"), Microsoft.FSharp.Collections.FSharpList<System.Tuple<string, string>>.Cons(new System.Tuple<string, string>("{6c1b5b15-b7c8-4b91-ad28-a52e7389dc9b}", "public class TestClass : BaseClass\r\n{\r\n  public TestClass(int value) : base(value)\r\n  {\r\n  }\r\n}\r\n"), Microsoft.FSharp.Collections.FSharpList<System.Tuple<string, string>>.Empty)))))))))))))))))))));
         // The volatile write comes after the table assignment, so a thread that reads fmh with a
         // volatile read also sees nameToPreviewRepository already set.
-        System.Threading.Volatile.Write(ref DevExpress.SolriNex.Formatting.Core.SpacesOptionsRepository.fmh, 41);
+        System.Threading.Volatile.Write(ref DevExpress.SolriNex.Formatting.Core.SpacesOptionsRepository.InitializationVersion, 41);
     }
   }
 }

@@ -22,7 +22,7 @@ namespace TriviaFormatting
       if (null != token1Options)
       {
         opt = token1Options;
-        ld = FSharpFunc<SyntaxNode, int>.InvokeFast<bool>(isLongOrMultiline, opt.Value.fmd, margin);
+        ld = FSharpFunc<SyntaxNode, int>.InvokeFast<bool>(isLongOrMultiline, opt.Value.satisfiedNode, margin);
       }
       else
       {
@@ -38,7 +38,7 @@ namespace TriviaFormatting
       else if (null != token2Options)
       {
         opt = token2Options;
-        ly = FSharpFunc<SyntaxNode, int>.InvokeFast<bool>(isLongOrMultiline, opt.Value.fmd, margin);
+        ly = FSharpFunc<SyntaxNode, int>.InvokeFast<bool>(isLongOrMultiline, opt.Value.satisfiedNode, margin);
       }
       else
       {

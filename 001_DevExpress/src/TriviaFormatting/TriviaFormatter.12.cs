@@ -53,7 +53,7 @@ namespace TriviaFormatting
 				// The same isLongOrMultiline check with the blank-line limit decides how each
 				// token's user trivia is split. Item1 is used as leading trivia and Item2 as
 				// trailing trivia.
-				Tuple<FSharpList<UserTrivia>, FSharpList<UserTrivia>> split1 = FSharpFunc<bool, TokenKind>.InvokeFast<Tuple<FSharpList<UserTrivia>, FSharpList<UserTrivia>>>(options1.fmc, FSharpFunc<SyntaxNode, int>.InvokeFast<bool>(isLongOrMultiline, options1.fmd, maxBlankLines), options1.fmg);
+				Tuple<FSharpList<UserTrivia>, FSharpList<UserTrivia>> split1 = FSharpFunc<bool, TokenKind>.InvokeFast<Tuple<FSharpList<UserTrivia>, FSharpList<UserTrivia>>>(options1.provider, FSharpFunc<SyntaxNode, int>.InvokeFast<bool>(isLongOrMultiline, options1.satisfiedNode, maxBlankLines), options1.kind);
 				token1States = new ResultState(UserTriviaState.Some(Tuple.Create(split1.Item1, token1)), UserTriviaState.Some(Tuple.Create(split1.Item2, token1)));
 			}
 			else
@@ -66,7 +66,7 @@ namespace TriviaFormatting
 			if (token2Options != null)
 			{
 				TokenOptions options2 = token2Options.Value;
-				Tuple<FSharpList<UserTrivia>, FSharpList<UserTrivia>> split2 = FSharpFunc<bool, TokenKind>.InvokeFast<Tuple<FSharpList<UserTrivia>, FSharpList<UserTrivia>>>(options2.fmc, FSharpFunc<SyntaxNode, int>.InvokeFast<bool>(isLongOrMultiline, options2.fmd, maxBlankLines), options2.fmg);
+				Tuple<FSharpList<UserTrivia>, FSharpList<UserTrivia>> split2 = FSharpFunc<bool, TokenKind>.InvokeFast<Tuple<FSharpList<UserTrivia>, FSharpList<UserTrivia>>>(options2.provider, FSharpFunc<SyntaxNode, int>.InvokeFast<bool>(isLongOrMultiline, options2.satisfiedNode, maxBlankLines), options2.kind);
 				token2States = new ResultState(UserTriviaState.Some(Tuple.Create(split2.Item1, token2)), UserTriviaState.Some(Tuple.Create(split2.Item2, token2)));
 			}
 			else
@@ -109,8 +109,8 @@ namespace TriviaFormatting
 			FSharpList<SyntaxTrivia> keepList = tuple2.Item2;
 			FSharpList<SyntaxTrivia> rejectList = tuple2.Item3;
 			ResultPair tuple3 = new ResultPair(changed, keepList, rejectList);
-			FSharpOption<int> blankLinesBefore = triviaOptions.gci;
-			FSharpOption<int> blankLinesAfter = triviaOptions.gcj;
+			FSharpOption<int> blankLinesBefore = triviaOptions.KeepMaxLinesDeclarations2;
+			FSharpOption<int> blankLinesAfter = triviaOptions.KeepMaxLinesCode2;
 			ResultPair tuple4;
 			// Blank-line limits are applied only when the keep options set a count before or
 			// after. With neither set, the documentation-comment result passes through untouched.

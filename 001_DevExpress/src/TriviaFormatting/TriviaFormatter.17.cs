@@ -18,8 +18,8 @@ namespace TriviaFormatting
             // is handled elsewhere.
             DevExpress.SolriNex.Formatting.Core.FullBlankLinesOptions option = matchValue_1.Value;
             Tuple<FSharpList<SyntaxTrivia>, FSharpList<SyntaxTrivia>> matchValue_2;
-            int before = (option.fso);
-            int after = (option.fsn);
+            int before = (option.withinCount);
+            int after = (option.aroundCount);
             FSharpFunc<FSharpOption<SyntaxTrivia>, FSharpList<SyntaxTrivia>> skipOrTake;
             {
                 var emit1846 = new KeepMatchingTrivia();

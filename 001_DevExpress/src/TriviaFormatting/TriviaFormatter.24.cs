@@ -24,7 +24,7 @@ namespace TriviaFormatting
 	        if (token1Options != null)
 	        {
                 FSharpOption = token1Options;
-                flag = FSharpOption.Value.fme;
+                flag = FSharpOption.Value.hasWrapIfLong;
 	        }
 	        else
 	        {
@@ -40,7 +40,7 @@ namespace TriviaFormatting
 		        if (token2Options != null)
 		        {
                     FSharpOption = token2Options;
-                    flag2 = FSharpOption.Value.fme;
+                    flag2 = FSharpOption.Value.hasWrapIfLong;
 		        }
 		        else
 		        {
@@ -70,7 +70,7 @@ namespace TriviaFormatting
             if (token1Options != null)
             {
                 Microsoft.FSharp.Core.FSharpOption<DevExpress.SolriNex.Formatting.Core.TokenOptions> FSharpOption = token1Options;
-                Microsoft.CodeAnalysis.SyntaxNode upNode = FSharpOption.Value.fmd;
+                Microsoft.CodeAnalysis.SyntaxNode upNode = FSharpOption.Value.satisfiedNode;
                 // The node is added without a null check, so whatever fmd holds, including null,
                 // goes into the set.
                 @this.updateChildrenSet.Add(upNode);
@@ -79,7 +79,7 @@ namespace TriviaFormatting
             if (token2Options != null)
             {
                 Microsoft.FSharp.Core.FSharpOption<DevExpress.SolriNex.Formatting.Core.TokenOptions> FSharpOption = token2Options;
-                Microsoft.CodeAnalysis.SyntaxNode upNode = FSharpOption.Value.fmd;
+                Microsoft.CodeAnalysis.SyntaxNode upNode = FSharpOption.Value.satisfiedNode;
                 @this.updateChildrenSet.Add(upNode);
             }
         }

@@ -361,7 +361,7 @@ namespace TriviaFormatting {
 				FSharpOption<TokenOptions> options = @this.context.GetTokenOptions.Invoke(token);
 				if (options != null)
 				{
-					return options.Value.fmf;
+					return options.Value.cascadeIndent;
 				}
 				return 0;
 			}

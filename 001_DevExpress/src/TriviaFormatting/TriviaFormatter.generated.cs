@@ -20,8 +20,8 @@ namespace TriviaFormatting
             Tuple<FSharpList<SyntaxTrivia>, FSharpList<SyntaxTrivia>> keptLists;
             // The two blank-line limits from the user's settings. Every limit below is derived
             // from these two.
-            int firstLimit = blankLines.fso;
-            int secondLimit = blankLines.fsn;
+            int firstLimit = blankLines.withinCount;
+            int secondLimit = blankLines.aroundCount;
             FSharpFunc<FSharpOption<SyntaxTrivia>, FSharpList<SyntaxTrivia>> triviaMapper;
             FSharpFunc<SyntaxTrivia, FSharpList<SyntaxTrivia>> singleMapper = new EmptyListFunction();
             FSharpFunc<FSharpOption<FSharpList<SyntaxTrivia>>, FSharpList<SyntaxTrivia>> defaultMapper;
@@ -81,7 +81,7 @@ namespace TriviaFormatting
             var initialState = CreateInitialWalkerState<FSharpList<SyntaxTrivia>, FSharpList<SyntaxTrivia>, SyntaxTrivia, SyntaxTrivia, SyntaxTrivia>(FSharpList<SyntaxTrivia>.Empty, FSharpList<SyntaxTrivia>.Empty);
             // The walker's result has three or more items. Only Item2 and Item3, the two kept
             // lists, are returned.
-            var all = fux<object, object, object>(keepOpts, firstLimit, secondLimit, triviaMapper, anyLimit, argLimit, commentLimit, directiveLimit, secondFirstCounter, firstSecondCounter, x, initialState.Item1, initialState.Item2, initialState.Item3, initialState.Item4);
+            var all = WalkDirectiveTrivia<object, object, object>(keepOpts, firstLimit, secondLimit, triviaMapper, anyLimit, argLimit, commentLimit, directiveLimit, secondFirstCounter, firstSecondCounter, x, initialState.Item1, initialState.Item2, initialState.Item3, initialState.Item4);
             keptLists = new Tuple<FSharpList<SyntaxTrivia>, FSharpList<SyntaxTrivia>>(all.Item2, all.Item3);
             // The leading flag is always true.
             return new Tuple<bool, FSharpList<SyntaxTrivia>, FSharpList<SyntaxTrivia>>(true, keptLists.Item1, keptLists.Item2);

@@ -17,7 +17,7 @@ namespace DevExpress.SolriNex.Formatting.Core
     [StructLayout(LayoutKind.Auto, CharSet = CharSet.Auto)]
     [DebuggerDisplay("{__DebugDisplay(),nq}")]
     [CompilationMapping(SourceConstructFlags.SumType)]
-    public abstract class BlankLinesOption : IEquatable<BlankLinesOption>, IStructuralEquatable, IComparable<BlankLinesOption>, IComparable, IStructuralComparable
+    public abstract partial class BlankLinesOption : IEquatable<BlankLinesOption>, IStructuralEquatable, IComparable<BlankLinesOption>, IComparable, IStructuralComparable
     {
         /// <summary>
         /// The case number, from 0 to 7. It drives every Is… property, the case order in CompareTo,

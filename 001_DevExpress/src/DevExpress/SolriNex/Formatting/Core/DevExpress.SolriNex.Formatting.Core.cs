@@ -105,7 +105,7 @@ namespace DevExpress.SolriNex.Formatting.Core{
     [StructLayout(LayoutKind.Auto, CharSet = CharSet.Auto)]
     [DebuggerDisplay("{__DebugDisplay(),nq}")]
     [CompilationMapping(SourceConstructFlags.SumType)]
-    public sealed class AlignKind : IEquatable<AlignKind>, IStructuralEquatable, IComparable<AlignKind>, IComparable, IStructuralComparable
+    public sealed partial class AlignKind : IEquatable<AlignKind>, IStructuralEquatable, IComparable<AlignKind>, IComparable, IStructuralComparable
     {
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         internal readonly int _tag;

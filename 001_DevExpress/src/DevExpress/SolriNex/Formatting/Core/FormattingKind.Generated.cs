@@ -18,7 +18,7 @@ namespace DevExpress.SolriNex.Formatting.Core
     [StructLayout(LayoutKind.Auto, CharSet = CharSet.Auto)]
     [CompilationMapping(SourceConstructFlags.SumType)]
     [DebuggerDisplay("{__DebugDisplay(),nq}")]
-    public abstract class WrappingOption : IEquatable<WrappingOption>, IStructuralEquatable, IComparable<WrappingOption>, IComparable, IStructuralComparable
+    public abstract partial class WrappingOption : IEquatable<WrappingOption>, IStructuralEquatable, IComparable<WrappingOption>, IComparable, IStructuralComparable
     {
         /// <summary>
         /// Case number from 0 to 18, fixed by the nested class constructor that calls base(N).

@@ -1,5 +1,5 @@
-using CSharpExtensions = Microsoft.CodeAnalysis.CSharp.CSharpExtensions;
 namespace DevExpress.SolriNex.Formatting.Core {
+  using CSharpExtensions = Microsoft.CodeAnalysis.CSharp.CSharpExtensions;
   using System;
   using System.Diagnostics;
   using System.Runtime.CompilerServices;

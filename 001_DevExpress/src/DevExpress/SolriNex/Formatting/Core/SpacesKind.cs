@@ -15,7 +15,7 @@ namespace DevExpress.SolriNex.Formatting.Core
     [StructLayout(LayoutKind.Auto, CharSet = CharSet.Auto)]
     [DebuggerDisplay("{__DebugDisplay(),nq}")]
     [CompilationMapping(SourceConstructFlags.SumType)]
-    public sealed class SpacesKind : IEquatable<SpacesKind>, IStructuralEquatable, IComparable<SpacesKind>, IComparable, IStructuralComparable
+    public sealed partial class SpacesKind : IEquatable<SpacesKind>, IStructuralEquatable, IComparable<SpacesKind>, IComparable, IStructuralComparable
     {
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         internal readonly int _tag;
