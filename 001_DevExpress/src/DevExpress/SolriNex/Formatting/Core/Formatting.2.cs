@@ -5,7 +5,7 @@ using Microsoft.FSharp.Collections;
 
 namespace DevExpress.SolriNex.Formatting.Core
 {
-    public static class Formatting
+    public static partial class Formatting
     {
         /// <summary>
         /// Replaces only the gap between the two tokens, from token1's end to token2's start, with

@@ -30,7 +30,7 @@ namespace DevExpress.SolriNex.Formatting.Core
   /// </summary>
   [Serializable]
 
-  public class FormattingOptions {
+  public partial class FormattingOptions {
 
     internal IEnumerable<WrappingOptionWithInfoF> wrappingOptions;
     internal IEnumerable<SpacesOptionWithInfoF> spacesOptions;

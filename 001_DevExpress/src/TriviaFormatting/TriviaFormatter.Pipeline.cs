@@ -1,0 +1,167 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using DevExpress.SolriNex.Formatting.Core;
+using DevExpress.CodeAnalysis.Workspaces.Formatting;
+using Microsoft.CodeAnalysis;
+using Microsoft.CodeAnalysis.CSharp;
+using Microsoft.FSharp.Collections;
+using Microsoft.FSharp.Core;
+
+namespace TriviaFormatting
+{
+  internal static partial class TriviaFormatter
+  {
+    /// <summary>
+    /// Lays out the gap between two neighbouring tokens from their options and records it in the
+    /// token stream. Without a length test (null) no construct counts as long, so wrap-if-long
+    /// options keep their tokens on the line.
+    /// </summary>
+    internal static void FormatBetweenTokens(FormattingContext context, SyntaxToken token1, SyntaxToken token2, FSharpOption<TokenOptions> token1Options, FSharpOption<TokenOptions> token2Options, FSharpFunc<SyntaxNode, FSharpFunc<int, bool>> isLongOrMultiline)
+    {
+      FSharpFunc<SyntaxNode, FSharpFunc<int, bool>> isLong = isLongOrMultiline ?? new NeverSkipNodePredicate();
+      Tuple<bool, bool, FSharpList<SyntaxTrivia>> result = ResolveBetweenTokensTrivia(token2Options, token2, token1Options, token1, isLong, context, null);
+      if (result.Item1)
+        ReplaceTokenTrivia(context, token1, token2, result.Item3);
+    }
+
+    internal static bool isLayout(SyntaxTrivia trivia)
+    {
+      return trivia.IsKind(SyntaxKind.WhitespaceTrivia) || trivia.IsKind(SyntaxKind.EndOfLineTrivia);
+    }
+
+    /// <summary>
+    /// Trivia that ends its own line: directives and documentation comments hold their line
+    /// break.
+    /// </summary>
+    internal static bool endsLine(SyntaxTrivia trivia)
+    {
+      return trivia.IsDirective || trivia.IsKind(SyntaxKind.SingleLineDocumentationCommentTrivia) || trivia.IsKind(SyntaxKind.DisabledTextTrivia);
+    }
+
+    /// <summary>
+    /// Pushes the existing line breaks of a run onto state, newest first, as far as the blank
+    /// line limits allow, and at least the given number. Returns the new state.
+    /// </summary>
+    internal static FSharpList<SyntaxTrivia> keepLineBreaks(FormattingTrivia.KeepTriviaOptions keepOpts, Dictionary<SyntaxTrivia, SyntaxUtils.TriviaKind> kinds, IEnumerable<SyntaxTrivia> run, int atLeast, FSharpList<SyntaxTrivia> state)
+    {
+      int kept = 0;
+      foreach (SyntaxTrivia eol in run.Where(t => t.IsKind(SyntaxKind.EndOfLineTrivia)))
+      {
+        if (kept < atLeast || FormattingTrivia.checkCanKeepEOL(state, keepOpts, kinds, eol))
+        {
+          state = FSharpList<SyntaxTrivia>.Cons(eol, state);
+          kept++;
+        }
+      }
+      for (; kept < atLeast; kept++)
+        state = FSharpList<SyntaxTrivia>.Cons(SyntaxUtils.endOfLine, state);
+      return state;
+    }
+
+    internal static FSharpList<SyntaxTrivia> pushAll(IEnumerable<SyntaxTrivia> trivia, FSharpList<SyntaxTrivia> state)
+    {
+      foreach (SyntaxTrivia t in trivia)
+        state = FSharpList<SyntaxTrivia>.Cons(t, state);
+      return state;
+    }
+
+    /// <summary>
+    /// Merges the existing trivia of a gap with the user's layout; state is built newest first.
+    /// Comments, directives and other non-layout trivia always stay, in their order. A comment
+    /// that stood on a line of its own keeps its line (with the blank lines the limits allow) and
+    /// takes the indent of the user's layout; one that stood on the line keeps a space before it.
+    /// After the last of them the user's layout decides: its line breaks (or as many existing
+    /// ones as the limits keep, if more) and its indent, or, without a line break, its spaces,
+    /// unless a line must end after a single-line comment or the existing breaks are to be kept.
+    /// Only the user's spaces and line breaks count; its comments come from the existing trivia.
+    /// </summary>
+    internal static FSharpList<SyntaxTrivia> RetainTrivia(FormattingContext context, FormattingTrivia.KeepTriviaOptions keepOpts, FSharpList<Tuple<UserTrivia, SyntaxToken>> users0, Dictionary<SyntaxTrivia, SyntaxUtils.TriviaKind> kinds, FSharpList<SyntaxTrivia> exists, FSharpList<SyntaxTrivia> users, FSharpList<SyntaxTrivia> state)
+    {
+      List<SyntaxTrivia> layout = users.Where(isLayout).ToList();
+      int lastEol = layout.FindLastIndex(t => t.IsKind(SyntaxKind.EndOfLineTrivia));
+      int userEols = layout.Count(t => t.IsKind(SyntaxKind.EndOfLineTrivia));
+      List<SyntaxTrivia> userIndent = lastEol >= 0 ? layout.Skip(lastEol + 1).ToList() : null;
+      // With the user's line breaks filtered out by the blank line limits, the indent still comes
+      // from the user's layout as it was given.
+      if (userIndent == null)
+      {
+        FSharpOption<Tuple<UserTrivia, SyntaxToken>> indent = ListModule.TryFind(new IsIndentTrivia(), users0);
+        if (indent != null)
+          userIndent = new List<SyntaxTrivia> { CreateIndentTrivia(context, indent.Value.Item1, indent.Value.Item2, null) };
+      }
+
+      List<SyntaxTrivia> run = new List<SyntaxTrivia>();
+      bool needsLineBreak = false;
+      bool atLineStart = false;
+      foreach (SyntaxTrivia trivia in exists)
+      {
+        if (isLayout(trivia))
+        {
+          run.Add(trivia);
+          continue;
+        }
+        List<SyntaxTrivia> runIndent = run.Skip(run.FindLastIndex(t => t.IsKind(SyntaxKind.EndOfLineTrivia)) + 1).ToList();
+        if (needsLineBreak || run.Any(t => t.IsKind(SyntaxKind.EndOfLineTrivia)))
+        {
+          state = keepLineBreaks(keepOpts, kinds, run, atLineStart ? 0 : 1, state);
+          if (!trivia.IsDirective)
+            state = pushAll(userIndent ?? runIndent, state);
+        }
+        else if (!atLineStart && run.Count > 0)
+          state = keepOpts.KeepExistSpaces2 ? pushAll(run, state) : FSharpList<SyntaxTrivia>.Cons(SyntaxFactory.Space, state);
+        else if (atLineStart)
+          state = pushAll(userIndent ?? runIndent, state);
+        state = FSharpList<SyntaxTrivia>.Cons(trivia, state);
+        needsLineBreak = trivia.IsKind(SyntaxKind.SingleLineCommentTrivia);
+        atLineStart = endsLine(trivia);
+        run.Clear();
+      }
+
+      bool runBreaks = run.Any(t => t.IsKind(SyntaxKind.EndOfLineTrivia));
+      List<SyntaxTrivia> existingIndent = run.Skip(run.FindLastIndex(t => t.IsKind(SyntaxKind.EndOfLineTrivia)) + 1).ToList();
+      if (userEols > 0)
+      {
+        // A directive or documentation comment already ended the line: one break fewer.
+        int atLeast = Math.Max(needsLineBreak ? 1 : 0, userEols - (atLineStart ? 1 : 0));
+        state = keepLineBreaks(keepOpts, kinds, run, atLeast, state);
+        return pushAll(userIndent, state);
+      }
+      if (needsLineBreak || atLineStart)
+      {
+        state = keepLineBreaks(keepOpts, kinds, run, needsLineBreak ? 1 : 0, state);
+        return pushAll(userIndent ?? existingIndent, state);
+      }
+      if (runBreaks && keepOpts.KeepExistLineBreaks2)
+      {
+        state = keepLineBreaks(keepOpts, kinds, run, 1, state);
+        return pushAll(existingIndent, state);
+      }
+      if (keepOpts.KeepExistSpaces2 && !runBreaks && run.Count > 0)
+        return pushAll(run, state);
+      return pushAll(layout, state);
+    }
+
+    [Serializable]
+    internal sealed class IsIndentTrivia : FSharpFunc<Tuple<UserTrivia, SyntaxToken>, bool>
+    {
+      public override bool Invoke(Tuple<UserTrivia, SyntaxToken> user)
+      {
+        return user.Item1.Tag == UserTrivia.Tags.CodeBlock;
+      }
+    }
+  }
+
+  internal static partial class FormattingHelpers
+  {
+    /// <summary>
+    /// Formats a document that has a syntax tree; any other document gives None.
+    /// </summary>
+    internal static FSharpOption<Document> FormatDocumentText(Document doc, FormattingOptions options, FSharpFunc<SyntaxNode, bool> service_0, FSharpFunc<SyntaxNode, SyntaxToken> service_1, ILanguageTabSettings tabSettings)
+    {
+      if (!doc.SupportsSyntaxTree)
+        return null;
+      return GetFormattedDocument(options, tabSettings, service_0, service_1, doc);
+    }
+  }
+}
