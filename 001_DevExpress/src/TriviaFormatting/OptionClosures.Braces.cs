@@ -66,33 +66,27 @@ namespace TriviaFormatting
 
     /// <summary>
     /// After a close brace: nothing where the construct goes on (else, catch, finally, the while
-    /// of a do, or a parenthesis, comma, semicolon or dot after a lambda or initializer), a line
-    /// break before another close brace, and otherwise the blank lines and a new line aligned
-    /// with the construct the brace closes.
+    /// of a do, or a parenthesis, comma, semicolon or dot after a lambda or initializer), and
+    /// otherwise the blank lines and the end of the line. The next line is measured from the
+    /// statement a statement block belongs to (the first if of an else-if chain), or from the
+    /// declaration or statement the brace closes.
     /// </summary>
-    internal static UserTriviaList afterCloseBrace(SyntaxToken token, int blank)
+    internal static UserTriviaList afterCloseBrace(FormattingOptions options, SyntaxToken token, int blank)
     {
       SyntaxToken next = token.GetNextToken();
       switch (next.Kind())
       {
-        case SyntaxKind.ElseKeyword:
-        case SyntaxKind.CatchKeyword:
-        case SyntaxKind.FinallyKeyword:
         case SyntaxKind.CloseParenToken:
         case SyntaxKind.CloseBracketToken:
         case SyntaxKind.CommaToken:
         case SyntaxKind.SemicolonToken:
         case SyntaxKind.DotToken:
           return UserTriviaList.Empty;
-        case SyntaxKind.WhileKeyword:
-          if (next.Parent is DoStatementSyntax)
-            return UserTriviaList.Empty;
-          break;
-        case SyntaxKind.CloseBraceToken:
-        case SyntaxKind.EndOfFileToken:
-          return trivia(DomainHelpers.EOL);
       }
-      return blankLines(blank, lineEnd(token, 0));
+      SyntaxNode owner = token.Parent is BlockSyntax ? token.Parent.Parent : null;
+      BasedOnKind anchor = owner != null && statementBraceIndex(owner) >= 0 ? DomainHelpers.Stmt : DomainHelpers.Decl;
+      UserTriviaList end = lineEnd(options, token, anchor, 0);
+      return end.IsEmpty || next.IsKind(SyntaxKind.CloseBraceToken) || next.IsKind(SyntaxKind.EndOfFileToken) ? end : blankLines(blank, end);
     }
 
     /// <summary>
@@ -121,7 +115,7 @@ namespace TriviaFormatting
     {
       return ListModule.Concat(new[] {
         kindRows(open, options.getTriviaOptions<UserTriviaList, UserTriviaList, a, b>(existLead(options, token), blankLines(within, newLine(DomainHelpers.Decl, 1)))),
-        kindRows(ends, options.getTriviaOptions<UserTriviaList, UserTriviaList, a, b>(token.IsKind(SyntaxKind.SemicolonToken) ? UserTriviaList.Empty : existLead(options, token), afterCloseBrace(token, around))),
+        kindRows(ends, options.getTriviaOptions<UserTriviaList, UserTriviaList, a, b>(token.IsKind(SyntaxKind.SemicolonToken) ? UserTriviaList.Empty : existLead(options, token), afterCloseBrace(options, token, around))),
         kindRows(first, options.getTriviaOptions<UserTriviaList, UserTriviaList, a, b>(firstLead(token, around), existTrail(options, token))),
         kindRows(next, options.getTriviaOptions<UserTriviaList, UserTriviaList, a, b>(blankLines(nextLines, trivia(DomainHelpers.EOL)), existTrail(options, token))) });
     }
@@ -133,12 +127,12 @@ namespace TriviaFormatting
     internal static KindOptionsList bracesRows(FormattingOptions options, SyntaxToken token, BracesOptions braces, int around, int within, int nextLines, bool withLines, FSharpList<TokenKind> open, FSharpList<TokenKind> close, FSharpList<TokenKind> ends, FSharpList<TokenKind> first, FSharpList<TokenKind> next)
     {
       TriviaOptions openValue = openBraceTrivia(options, braces, options.beforeOpenBrace, options.afterOpenBrace, within);
-      TriviaOptions closeValue = closeBraceTrivia(options, token, braces, within, options.beforeCloseBrace, afterCloseBrace(token, withLines ? around : 0));
+      TriviaOptions closeValue = closeBraceTrivia(options, token, braces, within, options.beforeCloseBrace, afterCloseBrace(options, token, withLines ? around : 0));
       if (!withLines)
         return ListModule.Append(kindRows(open, openValue), kindRows(close, closeValue));
       return ListModule.Concat(new[] {
         kindRows(open, openValue),
-        kindRows(ends, token.IsKind(SyntaxKind.SemicolonToken) ? fixedTrivia(options, UserTriviaList.Empty, afterCloseBrace(token, around)) : closeValue),
+        kindRows(ends, token.IsKind(SyntaxKind.SemicolonToken) ? fixedTrivia(options, UserTriviaList.Empty, afterCloseBrace(options, token, around)) : closeValue),
         kindRows(first, fixedTrivia(options, firstLead(token, around), existTrail(options, token))),
         kindRows(next, fixedTrivia(options, blankLines(nextLines, trivia(DomainHelpers.EOL)), existTrail(options, token))) });
     }
@@ -242,7 +236,7 @@ namespace TriviaFormatting
 
       public override KindOptionsList Invoke(BracesOptions braces, FullBlankLinesOptions lines)
       {
-        TriviaOptions close = closeBraceTrivia(@this, token, braces, lines.Within, @this.beforeCloseBrace, afterCloseBrace(token, lines.Around));
+        TriviaOptions close = closeBraceTrivia(@this, token, braces, lines.Within, @this.beforeCloseBrace, afterCloseBrace(@this, token, lines.Around));
         return @this.allTypeOptions2(
           openBraceTrivia(@this, braces, @this.beforeOpenBrace, @this.afterOpenBrace, lines.Within),
           close,
@@ -435,8 +429,8 @@ namespace TriviaFormatting
       public override FSharpList<Tuple<TokenKind, Tuple<FSharpFunc<a, FSharpFunc<b, TriviaPair>>, bool, int>>> Invoke(AroundBlankLinesOptions lines)
       {
         return ListModule.Concat(new[] {
-          fixedRows<a, b>(@this, UserTriviaList.Empty, afterCloseBrace(token, lines.AroundLines), 242, 248),
-          fixedRows<a, b>(@this, UserTriviaList.Empty, afterCloseBrace(token, 0), 243, 249),
+          fixedRows<a, b>(@this, UserTriviaList.Empty, afterCloseBrace(@this, token, lines.AroundLines), 242, 248),
+          fixedRows<a, b>(@this, UserTriviaList.Empty, afterCloseBrace(@this, token, 0), 243, 249),
           fixedRows<a, b>(@this, firstLead(token, lines.AroundLines), existTrail(@this, token), 41, 35),
           fixedRows<a, b>(@this, trivia(DomainHelpers.EOL), existTrail(@this, token), 42, 36) });
       }
@@ -517,7 +511,7 @@ namespace TriviaFormatting
       public override FSharpList<Tuple<a, TriviaOptions>> Invoke(BracesOptions braces)
       {
         TriviaOptions open = openBraceTrivia(@this, braces, @this.beforeOpenBrace, @this.afterOpenBrace, 0);
-        TriviaOptions close = closeBraceTrivia(@this, token, braces, 0, @this.beforeCloseBrace, afterCloseBrace(token, 0));
+        TriviaOptions close = closeBraceTrivia(@this, token, braces, 0, @this.beforeCloseBrace, afterCloseBrace(@this, token, 0));
         return ListModule.Append(ListModule.Map(new KindValuePairing<a, TriviaOptions>(open), openBraces), ListModule.Map(new KindValuePairing<a, TriviaOptions>(close), closeBraces));
       }
     }
@@ -555,7 +549,7 @@ namespace TriviaFormatting
       {
         return ListModule.Append(
           entries(openBraceTrivia(@this, braces, beforeOpen, afterOpen, 0), 55, 56, 57),
-          entries(closeBraceTrivia(@this, token, braces, 0, beforeClose, afterCloseBrace(token, 0)), 92, 93, 94));
+          entries(closeBraceTrivia(@this, token, braces, 0, beforeClose, afterCloseBrace(@this, token, 0)), 92, 93, 94));
       }
     }
 
@@ -788,7 +782,7 @@ namespace TriviaFormatting
         return ListModule.Concat(new[] {
           fixedRows<A, B>(@this, spaces(s.beforeStatementParentheses), within, 172, 174, 177, 179, 181, 183, 185, 187, 189),
           fixedRows<A, B>(@this, within, afterStatementParen(token), 173, 176, 178, 180, 182, 184, 186, 188, 192),
-          fixedRows<A, B>(@this, spaces(s.beforeSemicolon), lineEnd(token, 0), 233, 234, 235, 236, 237, 238, 239, 240),
+          fixedRows<A, B>(@this, spaces(s.beforeSemicolon), lineEnd(@this, token, 0), 233, 234, 235, 236, 237, 238, 239, 240),
           fixedRows<A, B>(@this, spaces(s.beforeForSemicolon), spaces(s.afterForSemicolon), 175),
           fixedRows<A, B>(@this, spaces(s.beforeCaseColon), afterCaseColon(token), 190, 191) });
       }
@@ -837,7 +831,7 @@ namespace TriviaFormatting
       {
         return ListModule.Append(
           entries(openBraceTrivia(@this, braces, leading, inner, 0), 193, 194, 195, 196, 197, 198, 199, 200, 201, 202, 203, 204),
-          entries(closeBraceTrivia(@this, token, braces, 0, trailing, afterCloseBrace(token, 0)), 205, 206, 207, 208, 209, 210, 211, 212, 213, 214, 215, 216));
+          entries(closeBraceTrivia(@this, token, braces, 0, trailing, afterCloseBrace(@this, token, 0)), 205, 206, 207, 208, 209, 210, 211, 212, 213, 214, 215, 216));
       }
     }
 

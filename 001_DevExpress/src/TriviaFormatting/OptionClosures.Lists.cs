@@ -64,6 +64,32 @@ namespace TriviaFormatting
     }
 
     /// <summary>
+    /// The spaces before the open parenthesis or bracket of a list apply where it follows the name
+    /// it belongs to (a method, type, this, base, an operator, or a call or index it applies to);
+    /// elsewhere, as before the parameters of a lambda, the gap keeps the one space it had or none.
+    /// </summary>
+    internal static SpacesKind listOpenBefore(SyntaxToken token, SpacesKind before)
+    {
+      if (!token.IsKind(SyntaxKind.OpenParenToken) && !token.IsKind(SyntaxKind.OpenBracketToken))
+        return before;
+      SyntaxToken previous = token.GetPreviousToken();
+      switch (previous.Kind())
+      {
+        case SyntaxKind.IdentifierToken:
+        case SyntaxKind.GreaterThanToken:
+        case SyntaxKind.ThisKeyword:
+        case SyntaxKind.BaseKeyword:
+        case SyntaxKind.CloseParenToken:
+        case SyntaxKind.CloseBracketToken:
+          return before;
+      }
+      if (previous.Parent is PredefinedTypeSyntax || previous.Parent is OperatorDeclarationSyntax || previous.Parent is ConversionOperatorDeclarationSyntax)
+        return before;
+      bool spaced = previous.TrailingTrivia.Concat(token.LeadingTrivia).Any(t => t.IsKind(SyntaxKind.WhitespaceTrivia) || t.IsKind(SyntaxKind.EndOfLineTrivia));
+      return spaced ? SpacesKind.Space : SpacesKind.NoSpace;
+    }
+
+    /// <summary>
     /// Parameter lists: the open parenthesis wraps by FirstWrap, the commas by RestWrap; the close
     /// parenthesis stays with the last parameter.
     /// </summary>
@@ -89,7 +115,7 @@ namespace TriviaFormatting
 
       public override KindOptionsList Invoke(DeclarationParameterListOptions w)
       {
-        return parameterRows(@this, w, SpacesKind.NoSpace, SpacesKind.NoSpace, SpacesKind.NoSpace, SpacesKind.Space);
+        return parameterRows(@this, w, listOpenBefore(token, SpacesKind.NoSpace), SpacesKind.NoSpace, SpacesKind.NoSpace, SpacesKind.Space);
       }
     }
 
@@ -107,7 +133,7 @@ namespace TriviaFormatting
 
       public override KindOptionsList Invoke(DeclarationParameterListOptions w, ParameterListSpacesOption s)
       {
-        return parameterRows(@this, w, s.beforeParen, isEmptyList(token) ? s.withinEmpty : s.within, s.beforeSeparator, s.afterSeparator);
+        return parameterRows(@this, w, listOpenBefore(token, s.beforeParen), isEmptyList(token) ? s.withinEmpty : s.within, s.beforeSeparator, s.afterSeparator);
       }
     }
 
@@ -127,7 +153,7 @@ namespace TriviaFormatting
       {
         UserTriviaList within = spaces(isEmptyList(token) ? s.withinEmpty : s.within);
         return ListModule.Concat(new[] {
-          listRows(@this.getTriviaOptions<UserTriviaList, UserTriviaList, A, B>(spaces(s.beforeParen), within), 0, 95, 152),
+          listRows(@this.getTriviaOptions<UserTriviaList, UserTriviaList, A, B>(spaces(listOpenBefore(token, s.beforeParen)), within), 0, 95, 152),
           listRows(@this.getSpacesExistOptions2<A, B>(token, s.beforeSeparator, s.afterSeparator), 0, 97),
           listRows(@this.getTriviaOptions<UserTriviaList, UserTriviaList, A, B>(within, UserTriviaList.Empty), 0, 96, 153) });
       }
@@ -196,7 +222,7 @@ namespace TriviaFormatting
 
       public override KindOptionsList Invoke(InvocationArgumentListOptions w, ArgumentListSpacesOption s)
       {
-        return argumentRows(@this, w, s.before, isEmptyList(token) ? s.withinEmpty : s.within, s.beforeSeparator, s.afterSeparator, @this.newTrivia(exist, SpacesKind.NoSpace), s.beforeColon, s.afterColon);
+        return argumentRows(@this, w, listOpenBefore(token, s.before), isEmptyList(token) ? s.withinEmpty : s.within, s.beforeSeparator, s.afterSeparator, @this.newTrivia(exist, SpacesKind.NoSpace), s.beforeColon, s.afterColon);
       }
     }
 
@@ -218,7 +244,7 @@ namespace TriviaFormatting
       {
         UserTriviaList within = spaces(isEmptyList(token) ? s.withinEmpty : s.within);
         return ListModule.Concat(new[] {
-          listRows(@this.getTriviaOptions<UserTriviaList, UserTriviaList, a, b>(spaces(s.before), within), 0, 154, 156),
+          listRows(@this.getTriviaOptions<UserTriviaList, UserTriviaList, a, b>(spaces(listOpenBefore(token, s.before)), within), 0, 154, 156),
           listRows(@this.getSpacesExistOptions2<a, b>(token, s.beforeSeparator, s.afterSeparator), 0, 158),
           listRows(@this.getTriviaOptions<UserTriviaList, UserTriviaList, a, b>(within, @this.newTrivia(exist, SpacesKind.NoSpace)), 0, 155, 157),
           fixedRows<a, b>(@this, spaces(s.beforeColon), spaces(s.afterColon), 253) });

@@ -85,17 +85,81 @@ namespace TriviaFormatting
 
     /// <summary>
     /// Ends the line after a statement, member or brace. The next line is indented like the
-    /// enclosing declaration or statement plus level steps; before a close brace only the line
-    /// break is given, so the brace's own indent decides, and before the next section of a switch
-    /// the indent goes one step back to the labels.
+    /// enclosing declaration or statement plus level steps: a step back for each statement the
+    /// token ends as the body of another one (if (a) return;), and before the next section of a
+    /// switch. Before a close brace that lays out its own line only the line break is given (two
+    /// indents would add up); before any other close brace the line is a step back. Nothing is
+    /// given before else, catch, finally or the while of a do, whose own option decides.
     /// </summary>
-    internal static UserTriviaList lineEnd(SyntaxToken token, int level)
+    internal static UserTriviaList lineEnd(FormattingOptions options, SyntaxToken token, BasedOnKind anchor, int level)
     {
       SyntaxToken next = token.GetNextToken();
-      if (next.IsKind(SyntaxKind.CloseBraceToken) || next.IsKind(SyntaxKind.EndOfFileToken))
+      if (next.IsKind(SyntaxKind.ElseKeyword) || next.IsKind(SyntaxKind.CatchKeyword) || next.IsKind(SyntaxKind.FinallyKeyword) || (next.IsKind(SyntaxKind.WhileKeyword) && next.Parent is DoStatementSyntax))
+        return UserTriviaList.Empty;
+      if (next.IsKind(SyntaxKind.EndOfFileToken) || (next.IsKind(SyntaxKind.CloseBraceToken) && closeBraceLaidOut(options, next)))
         return trivia(DomainHelpers.EOL);
-      bool nextSection = (next.IsKind(SyntaxKind.CaseKeyword) || next.IsKind(SyntaxKind.DefaultKeyword)) && next.Parent is SwitchLabelSyntax && !(token.Parent is SwitchLabelSyntax);
-      return newLine(DomainHelpers.Decl, nextSection ? level - 1 : level);
+      level -= embeddedDepth(token);
+      if (next.IsKind(SyntaxKind.CloseBraceToken))
+        level -= 1;
+      else if ((next.IsKind(SyntaxKind.CaseKeyword) || next.IsKind(SyntaxKind.DefaultKeyword)) && next.Parent is SwitchLabelSyntax && !(token.Parent is SwitchLabelSyntax))
+        level -= 1;
+      return newLine(anchor, level);
+    }
+
+    internal static UserTriviaList lineEnd(FormattingOptions options, SyntaxToken token, int level)
+    {
+      return lineEnd(options, token, DomainHelpers.Decl, level);
+    }
+
+    /// <summary>
+    /// How many statements the token ends as the embedded body of another statement: 1 for the
+    /// semicolon of "if (a) return;". An if after else stays on the else's line and adds none.
+    /// </summary>
+    internal static int embeddedDepth(SyntaxToken token)
+    {
+      if (!token.IsKind(SyntaxKind.SemicolonToken))
+        return 0;
+      SyntaxNode statement = token.Parent as StatementSyntax;
+      int depth = 0;
+      while (statement != null && statement.Parent != null && statement.Parent.GetLastToken() == token)
+      {
+        SyntaxNode parent = statement.Parent;
+        if (parent is ElseClauseSyntax)
+        {
+          if (!(statement is IfStatementSyntax))
+            depth++;
+          statement = parent.Parent;
+        }
+        else if (parent is IfStatementSyntax || parent is CommonForEachStatementSyntax || parent is ForStatementSyntax || parent is WhileStatementSyntax || parent is UsingStatementSyntax || parent is LockStatementSyntax || parent is FixedStatementSyntax)
+        {
+          depth++;
+          statement = parent;
+        }
+        else
+          break;
+      }
+      return depth;
+    }
+
+    /// <summary>
+    /// Whether the close brace gets its own line from a braces group, so that the token before it
+    /// must give no indent of its own.
+    /// </summary>
+    internal static bool closeBraceLaidOut(FormattingOptions options, SyntaxToken brace)
+    {
+      foreach (Tuple<TokenKind, SyntaxNode> kind in tokenKinds(brace, null))
+      {
+        int tag = kind.Item1.Tag;
+        if (tag >= 58 && tag <= 60) return options.namespaceBraces != null;
+        if (tag >= 61 && tag <= 72) return options.typeBraces != null;
+        if (tag >= 73 && tag <= 81) return options.methodBraces != null;
+        if (tag >= 82 && tag <= 90) return options.propertyBraces != null;
+        if (tag == 91) return options.accessorBraces != null;
+        if (tag >= 92 && tag <= 94) return options.anonymousMethodBraces != null;
+        if (tag >= 205 && tag <= 216) return options.statementBraces != null;
+        if (tag == 160 || tag == 163 || tag == 166) return options.initializerSpaces != null || options.arrayInitializer != null || options.collectionInitializer != null || options.objectInitializer != null;
+      }
+      return false;
     }
 
     /// <summary>
