@@ -19,16 +19,16 @@ namespace TriviaFormatting
         /// </summary>
         internal static int CompareKeepBlankLines(KeepBlankLinesOptions @this, KeepBlankLinesOptions obj, Unit unitVar)
         {
-            int result = @this.LinesCount.CompareTo(obj.LinesCount);
+            int result = @this.DeclarationLineLimit.CompareTo(obj.DeclarationLineLimit);
             if (result != 0)
                 return result;
-            result = @this.MaxLinesCount.CompareTo(obj.MaxLinesCount);
+            result = @this.CodeLineLimit.CompareTo(obj.CodeLineLimit);
             if (result != 0)
                 return result;
-            result = @this.KeepLines.CompareTo(obj.KeepLines);
+            result = @this.TrimBraceInDeclarations.CompareTo(obj.TrimBraceInDeclarations);
             if (result != 0)
                 return result;
-            return @this.IsEnabled.CompareTo(obj.IsEnabled);
+            return @this.TrimBraceInCode.CompareTo(obj.TrimBraceInCode);
         }
 
         /// <summary>
@@ -37,16 +37,16 @@ namespace TriviaFormatting
         /// </summary>
         internal static int CompareKeepBlankLinesWithTemp(KeepBlankLinesOptions @this, KeepBlankLinesOptions objTemp, Unit unitVar)
         {
-            int result = @this.LinesCount.CompareTo(objTemp.LinesCount);
+            int result = @this.DeclarationLineLimit.CompareTo(objTemp.DeclarationLineLimit);
             if (result != 0)
                 return result;
-            result = @this.MaxLinesCount.CompareTo(objTemp.MaxLinesCount);
+            result = @this.CodeLineLimit.CompareTo(objTemp.CodeLineLimit);
             if (result != 0)
                 return result;
-            result = @this.KeepLines.CompareTo(objTemp.KeepLines);
+            result = @this.TrimBraceInDeclarations.CompareTo(objTemp.TrimBraceInDeclarations);
             if (result != 0)
                 return result;
-            return @this.IsEnabled.CompareTo(objTemp.IsEnabled);
+            return @this.TrimBraceInCode.CompareTo(objTemp.TrimBraceInCode);
         }
 
         /// <summary>
@@ -67,19 +67,19 @@ namespace TriviaFormatting
         {
             // Each field is an F# option. Under F# generic comparison None sorts before any Some,
             // and two Somes compare by their contents.
-            int c = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<FSharpOption<AroundBlankLinesOptions>>(comp, @this.FirstEmptyLinesGroupIndex, objTemp.FirstEmptyLinesGroupIndex);
+            int c = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<FSharpOption<AroundBlankLinesOptions>>(comp, @this.methodBlankLines, objTemp.methodBlankLines);
             if (c != 0)
                 return c;
-            c = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<FSharpOption<AroundBlankLinesOptions>>(comp, @this.SecondEmptyLinesGroupIndex, objTemp.SecondEmptyLinesGroupIndex);
+            c = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<FSharpOption<AroundBlankLinesOptions>>(comp, @this.singleLineMethodBlankLines, objTemp.singleLineMethodBlankLines);
             if (c != 0)
                 return c;
-            c = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<FSharpOption<AroundBlankLinesOptions>>(comp, @this.ThirdEmptyLinesGroupIndex, objTemp.ThirdEmptyLinesGroupIndex);
+            c = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<FSharpOption<AroundBlankLinesOptions>>(comp, @this.propertyBlankLines, objTemp.propertyBlankLines);
             if (c != 0)
                 return c;
-            c = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<FSharpOption<AroundBlankLinesOptions>>(comp, @this.FourthEmptyLinesGroupIndex, objTemp.FourthEmptyLinesGroupIndex);
+            c = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<FSharpOption<AroundBlankLinesOptions>>(comp, @this.fieldBlankLines, objTemp.fieldBlankLines);
             if (c != 0)
                 return c;
-            return LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<FSharpOption<KeepBlankLinesOptions>>(comp, @this.MaximumConsecutiveEmptyLineWithCodeBetween, objTemp.MaximumConsecutiveEmptyLineWithCodeBetween);
+            return LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<FSharpOption<KeepBlankLinesOptions>>(comp, @this.keepLinesOptions, objTemp.keepLinesOptions);
         }
 
         /// <summary>
@@ -95,14 +95,14 @@ namespace TriviaFormatting
             // Fields are hashed from MaximumConsecutiveEmptyLineWithCodeBetween back to
             // FullRegion, the reverse of the equality check below. Arithmetic wraps on overflow in
             // the default unchecked context.
-            hash = -1640531527 + (LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic<FSharpOption<KeepBlankLinesOptions>>(comp, @this.MaximumConsecutiveEmptyLineWithCodeBetween) + ((hash << 6) + (hash >> 2)));
-            hash = -1640531527 + (LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic<FSharpOption<AroundBlankLinesOptions>>(comp, @this.FourthEmptyLinesGroupIndex) + ((hash << 6) + (hash >> 2)));
-            hash = -1640531527 + (LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic<FSharpOption<AroundBlankLinesOptions>>(comp, @this.ThirdEmptyLinesGroupIndex) + ((hash << 6) + (hash >> 2)));
-            hash = -1640531527 + (LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic<FSharpOption<AroundBlankLinesOptions>>(comp, @this.SecondEmptyLinesGroupIndex) + ((hash << 6) + (hash >> 2)));
-            hash = -1640531527 + (LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic<FSharpOption<AroundBlankLinesOptions>>(comp, @this.FirstEmptyLinesGroupIndex) + ((hash << 6) + (hash >> 2)));
-            hash = -1640531527 + (LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic<FSharpOption<FullBlankLinesOptions>>(comp, @this.FullNamespace) + ((hash << 6) + (hash >> 2)));
-            hash = -1640531527 + (LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic<FSharpOption<FullBlankLinesOptions>>(comp, @this.AroundRegion) + ((hash << 6) + (hash >> 2)));
-            hash = -1640531527 + (LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic<FSharpOption<FullBlankLinesOptions>>(comp, @this.FullRegion) + ((hash << 6) + (hash >> 2)));
+            hash = -1640531527 + (LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic<FSharpOption<KeepBlankLinesOptions>>(comp, @this.keepLinesOptions) + ((hash << 6) + (hash >> 2)));
+            hash = -1640531527 + (LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic<FSharpOption<AroundBlankLinesOptions>>(comp, @this.fieldBlankLines) + ((hash << 6) + (hash >> 2)));
+            hash = -1640531527 + (LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic<FSharpOption<AroundBlankLinesOptions>>(comp, @this.propertyBlankLines) + ((hash << 6) + (hash >> 2)));
+            hash = -1640531527 + (LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic<FSharpOption<AroundBlankLinesOptions>>(comp, @this.singleLineMethodBlankLines) + ((hash << 6) + (hash >> 2)));
+            hash = -1640531527 + (LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic<FSharpOption<AroundBlankLinesOptions>>(comp, @this.methodBlankLines) + ((hash << 6) + (hash >> 2)));
+            hash = -1640531527 + (LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic<FSharpOption<FullBlankLinesOptions>>(comp, @this.typeBlankLines) + ((hash << 6) + (hash >> 2)));
+            hash = -1640531527 + (LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic<FSharpOption<FullBlankLinesOptions>>(comp, @this.namespaceBlankLines) + ((hash << 6) + (hash >> 2)));
+            hash = -1640531527 + (LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic<FSharpOption<FullBlankLinesOptions>>(comp, @this.regionBlankLines) + ((hash << 6) + (hash >> 2)));
             return hash;
         }
 
@@ -114,14 +114,14 @@ namespace TriviaFormatting
         internal static bool EqualBlankLines(BlankLinesOptions @this, BlankLinesOptions that, IEqualityComparer comp, Unit unitVar)
         {
             // The && chain stops at the first unequal field, so later fields are not examined.
-            return LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<FSharpOption<FullBlankLinesOptions>>(comp, @this.FullRegion, that.FullRegion)
-                && LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<FSharpOption<FullBlankLinesOptions>>(comp, @this.AroundRegion, that.AroundRegion)
-                && LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<FSharpOption<FullBlankLinesOptions>>(comp, @this.FullNamespace, that.FullNamespace)
-                && LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<FSharpOption<AroundBlankLinesOptions>>(comp, @this.FirstEmptyLinesGroupIndex, that.FirstEmptyLinesGroupIndex)
-                && LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<FSharpOption<AroundBlankLinesOptions>>(comp, @this.SecondEmptyLinesGroupIndex, that.SecondEmptyLinesGroupIndex)
-                && LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<FSharpOption<AroundBlankLinesOptions>>(comp, @this.ThirdEmptyLinesGroupIndex, that.ThirdEmptyLinesGroupIndex)
-                && LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<FSharpOption<AroundBlankLinesOptions>>(comp, @this.FourthEmptyLinesGroupIndex, that.FourthEmptyLinesGroupIndex)
-                && LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<FSharpOption<KeepBlankLinesOptions>>(comp, @this.MaximumConsecutiveEmptyLineWithCodeBetween, that.MaximumConsecutiveEmptyLineWithCodeBetween);
+            return LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<FSharpOption<FullBlankLinesOptions>>(comp, @this.regionBlankLines, that.regionBlankLines)
+                && LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<FSharpOption<FullBlankLinesOptions>>(comp, @this.namespaceBlankLines, that.namespaceBlankLines)
+                && LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<FSharpOption<FullBlankLinesOptions>>(comp, @this.typeBlankLines, that.typeBlankLines)
+                && LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<FSharpOption<AroundBlankLinesOptions>>(comp, @this.methodBlankLines, that.methodBlankLines)
+                && LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<FSharpOption<AroundBlankLinesOptions>>(comp, @this.singleLineMethodBlankLines, that.singleLineMethodBlankLines)
+                && LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<FSharpOption<AroundBlankLinesOptions>>(comp, @this.propertyBlankLines, that.propertyBlankLines)
+                && LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<FSharpOption<AroundBlankLinesOptions>>(comp, @this.fieldBlankLines, that.fieldBlankLines)
+                && LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<FSharpOption<KeepBlankLinesOptions>>(comp, @this.keepLinesOptions, that.keepLinesOptions);
         }
 
         /// <summary>

@@ -11,8 +11,8 @@ namespace TriviaFormatting {
         
         internal static int CompareNewLineOptions(DevExpress.SolriNex.Formatting.Core.PlaceOnNewLineOptions @this, DevExpress.SolriNex.Formatting.Core.PlaceOnNewLineOptions obj, Microsoft.FSharp.Core.Unit unitVar) {
             int num;
-            bool num2 = @this.EqualElseOnNewline;
-            bool num3 = obj.EqualElseOnNewline;
+            bool num2 = @this.elseOnNewLineFlag;
+            bool num3 = obj.elseOnNewLineFlag;
             int num11;
             // Converting each bool to 0/1 makes false rank below true, so the result is -1 when
             // only obj has the flag set.
@@ -35,8 +35,8 @@ namespace TriviaFormatting {
                     return num;
                 }
                 else {
-                    num2 = @this.EqualElseIfOnNewline;
-                    num3 = obj.EqualElseIfOnNewline;
+                    num2 = @this.whileOnNewLineFlag;
+                    num3 = obj.whileOnNewLineFlag;
                     int num12;
                     if ((num2 ? 1 : 0) < (num3 ? 1 : 0)) {
                         num12 = -1;
@@ -55,8 +55,8 @@ namespace TriviaFormatting {
                             return num4;
                         }
                         else {
-                            num2 = @this.WhileOnNewline;
-                            num3 = obj.WhileOnNewline;
+                            num2 = @this.catchOnNewLineFlag;
+                            num3 = obj.catchOnNewLineFlag;
                             int num13;
                             if ((num2 ? 1 : 0) < (num3 ? 1 : 0)) {
                                 num13 = -1;
@@ -78,8 +78,8 @@ namespace TriviaFormatting {
                                     // This is the last tie-breaker, so its result is returned
                                     // directly and the method yields 0 only when every flag
                                     // matches.
-                                    num2 = @this.EqualExceptionOnNewline;
-                                    num3 = obj.EqualExceptionOnNewline;
+                                    num2 = @this.finallyOnNewLineFlag;
+                                    num3 = obj.finallyOnNewLineFlag;
                                     if ((num2 ? 1 : 0) < (num3 ? 1 : 0)) {
                                         return -1;
                                     }
@@ -109,8 +109,8 @@ namespace TriviaFormatting {
         /// </summary>
         internal static int CompareNewLineOptionsFlags(DevExpress.SolriNex.Formatting.Core.PlaceOnNewLineOptions @this, DevExpress.SolriNex.Formatting.Core.PlaceOnNewLineOptions objTemp, Microsoft.FSharp.Core.Unit unitVar) {
             int num;
-            bool num2 = @this.EqualElseOnNewline;
-            bool num3 = objTemp.EqualElseOnNewline;
+            bool num2 = @this.elseOnNewLineFlag;
+            bool num3 = objTemp.elseOnNewLineFlag;
             int num10;
             if ((num2 ? 1 : 0) < (num3 ? 1 : 0)) {
                 num10 = -1;
@@ -129,8 +129,8 @@ namespace TriviaFormatting {
                     return num;
                 }
                 else {
-                    num2 = @this.EqualElseIfOnNewline;
-                    num3 = objTemp.EqualElseIfOnNewline;
+                    num2 = @this.whileOnNewLineFlag;
+                    num3 = objTemp.whileOnNewLineFlag;
                     int num11;
                     if ((num2 ? 1 : 0) < (num3 ? 1 : 0)) {
                         num11 = -1;
@@ -149,8 +149,8 @@ namespace TriviaFormatting {
                             return num4;
                         }
                         else {
-                            num2 = @this.WhileOnNewline;
-                            num3 = objTemp.WhileOnNewline;
+                            num2 = @this.catchOnNewLineFlag;
+                            num3 = objTemp.catchOnNewLineFlag;
                             int num12;
                             if ((num2 ? 1 : 0) < (num3 ? 1 : 0)) {
                                 num12 = -1;
@@ -169,8 +169,8 @@ namespace TriviaFormatting {
                                     return num5;
                                 }
                                 else {
-                                    num2 = @this.EqualExceptionOnNewline;
-                                    num3 = objTemp.EqualExceptionOnNewline;
+                                    num2 = @this.finallyOnNewLineFlag;
+                                    num3 = objTemp.finallyOnNewLineFlag;
                                     if ((num2 ? 1 : 0) < (num3 ? 1 : 0)) {
                                         return -1;
                                     }

@@ -128,30 +128,30 @@ namespace TriviaFormatting {
         /// </summary>
         internal static int CompareAssignmentOptions(AssignmentExpressionOptions @this, AssignmentExpressionOptions obj, Unit unitVar) {
             IComparer comparer = LanguagePrimitives.GenericComparer;
-            int result = @this.Wrap.CompareTo(obj.Wrap, comparer);
+            int result = @this.WrapAssignment.CompareTo(obj.WrapAssignment, comparer);
             if (result != 0) {
                 return result;
             }
-            result = CompareAlignment(@this.Alignment, obj.Alignment, comparer);
+            result = CompareAlignment(@this.Align, obj.Align, comparer);
             if (result != 0) {
                 return result;
             }
-            return CompareFlags(@this.WrapAfterOperator, obj.WrapAfterOperator);
+            return CompareFlags(@this.WrapFirst, obj.WrapFirst);
         }
 
         /// <summary>
         /// Comparer-taking twin of the assignment comparison. The field order must match it.
         /// </summary>
         internal static int CompareAssignmentOptionsWithComparer(IComparer comp, AssignmentExpressionOptions @this, AssignmentExpressionOptions objTemp, Unit unitVar) {
-            int result = @this.Wrap.CompareTo(objTemp.Wrap, comp);
+            int result = @this.WrapAssignment.CompareTo(objTemp.WrapAssignment, comp);
             if (result != 0) {
                 return result;
             }
-            result = CompareAlignment(@this.Alignment, objTemp.Alignment, comp);
+            result = CompareAlignment(@this.Align, objTemp.Align, comp);
             if (result != 0) {
                 return result;
             }
-            return CompareFlags(@this.WrapAfterOperator, objTemp.WrapAfterOperator);
+            return CompareFlags(@this.WrapFirst, objTemp.WrapFirst);
         }
 
         /// <summary>
@@ -401,30 +401,30 @@ namespace TriviaFormatting {
         /// </summary>
         internal static int CompareBaseListWrappingOptions(BaseListWrappingOptions @this, BaseListWrappingOptions obj, Unit unitVar) {
             IComparer comparer = LanguagePrimitives.GenericComparer;
-            int result = CompareAlignment(@this.FirstAlignment, obj.FirstAlignment, comparer);
+            int result = CompareAlignment(@this.ColonAlign, obj.ColonAlign, comparer);
             if (result != 0) {
                 return result;
             }
-            result = @this.RestWrap.CompareTo(obj.RestWrap, comparer);
+            result = @this.BaseListSeparatorWrap.CompareTo(obj.BaseListSeparatorWrap, comparer);
             if (result != 0) {
                 return result;
             }
-            return CompareAlignment(@this.RestAlignment, obj.RestAlignment, comparer);
+            return CompareAlignment(@this.BaseListSeparatorAlign, obj.BaseListSeparatorAlign, comparer);
         }
 
         /// <summary>
         /// Comparer-taking twin of the base list comparison, with the same order.
         /// </summary>
         internal static int CompareBaseListWrappingOptionsWithComparer(IComparer comp, BaseListWrappingOptions @this, BaseListWrappingOptions objTemp, Unit unitVar) {
-            int result = CompareAlignment(@this.FirstAlignment, objTemp.FirstAlignment, comp);
+            int result = CompareAlignment(@this.ColonAlign, objTemp.ColonAlign, comp);
             if (result != 0) {
                 return result;
             }
-            result = @this.RestWrap.CompareTo(objTemp.RestWrap, comp);
+            result = @this.BaseListSeparatorWrap.CompareTo(objTemp.BaseListSeparatorWrap, comp);
             if (result != 0) {
                 return result;
             }
-            return CompareAlignment(@this.RestAlignment, objTemp.RestAlignment, comp);
+            return CompareAlignment(@this.BaseListSeparatorAlign, objTemp.BaseListSeparatorAlign, comp);
         }
 
         /// <summary>
@@ -432,10 +432,10 @@ namespace TriviaFormatting {
         /// alignment.
         /// </summary>
         internal static bool EqualsBaseListWrappingOptions(BaseListWrappingOptions @this, BaseListWrappingOptions that, IEqualityComparer comp, Unit unitVar) {
-            return @this.FirstWrap.Equals(that.FirstWrap, comp)
-                && AlignmentEquals(@this.FirstAlignment, that.FirstAlignment, comp)
-                && @this.RestWrap.Equals(that.RestWrap, comp)
-                && AlignmentEquals(@this.RestAlignment, that.RestAlignment, comp);
+            return @this.ColonWrap.Equals(that.ColonWrap, comp)
+                && AlignmentEquals(@this.ColonAlign, that.ColonAlign, comp)
+                && @this.BaseListSeparatorWrap.Equals(that.BaseListSeparatorWrap, comp)
+                && AlignmentEquals(@this.BaseListSeparatorAlign, that.BaseListSeparatorAlign, comp);
         }
 
         /// <summary>

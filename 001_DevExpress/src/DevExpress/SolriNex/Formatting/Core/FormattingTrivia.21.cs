@@ -222,8 +222,8 @@ namespace DevExpress.SolriNex.Formatting.Core {
         /// </summary>
         [Serializable]
         internal sealed class EolTriviaMatcher : FSharpFunc<Unit, FSharpOption<Tuple<FSharpList<SyntaxTrivia>, FSharpList<SyntaxTrivia>, FSharpList<SyntaxTrivia>>>> {
-            public FormattingTrivia.KeepTriviaOptions keepOpts;
-            public bool isHasEOL;
+            public FormattingTrivia.KeepTriviaOptions general;
+            public bool afterDirective;
             public Dictionary<SyntaxTrivia, SyntaxUtils.TriviaKind> kinds;
             public FSharpList<SyntaxTrivia> users;
             public FSharpList<SyntaxTrivia> state;
@@ -270,18 +270,18 @@ namespace DevExpress.SolriNex.Formatting.Core {
         }
 
         [Serializable]
-        internal sealed partial class StartEndKeepOptionsFilter : OptimizedClosures.FSharpFunc<FSharpList<SyntaxTrivia>, FSharpList<SyntaxTrivia>, FSharpList<SyntaxTrivia>, FSharpList<SyntaxTrivia>> {
+        internal sealed partial class DirectiveTriviaMerger : OptimizedClosures.FSharpFunc<FSharpList<SyntaxTrivia>, FSharpList<SyntaxTrivia>, FSharpList<SyntaxTrivia>, FSharpList<SyntaxTrivia>> {
             /// <summary>
             /// These fields hold the same options, directive flag and kind lookup that
             /// EolTriviaMatcher receives.
             /// </summary>
-            public FormattingTrivia.KeepTriviaOptions keepOpts;
-            public bool isHasEOL;
+            public FormattingTrivia.KeepTriviaOptions general;
+            public bool afterDirective;
             public Dictionary<SyntaxTrivia, SyntaxUtils.TriviaKind> kinds;
             [DebuggerNonUserCode]
-            internal StartEndKeepOptionsFilter(FormattingTrivia.KeepTriviaOptions keepOpts, bool isHasEOL, Dictionary<SyntaxTrivia, SyntaxUtils.TriviaKind> kinds) {
-                this.keepOpts = keepOpts;
-                this.isHasEOL = isHasEOL;
+            internal DirectiveTriviaMerger(FormattingTrivia.KeepTriviaOptions general, bool afterDirective, Dictionary<SyntaxTrivia, SyntaxUtils.TriviaKind> kinds) {
+                this.general = general;
+                this.afterDirective = afterDirective;
                 this.kinds = kinds;
             }
         }

@@ -29,7 +29,7 @@ public static partial class FormattingTrivia
                 SyntaxTrivia h = trivia.HeadOrDefault;
                 // Predicates for directive, end-of-line and whitespace trivia. The head is tested
                 // against this list to decide whether it ends the current run of pending trivia.
-                FSharpList<FSharpFunc<SyntaxTrivia, bool>> tupledArg = FSharpList<FSharpFunc<SyntaxTrivia, bool>>.Cons(new IsDirectiveTrivia(), FSharpList<FSharpFunc<SyntaxTrivia, bool>>.Cons(new IsEndOfLineTrivia(), FSharpList<FSharpFunc<SyntaxTrivia, bool>>.Cons(new IsWhitespaceTrivia2(), FSharpList<FSharpFunc<SyntaxTrivia, bool>>.Empty)));
+                FSharpList<FSharpFunc<SyntaxTrivia, bool>> tupledArg = FSharpList<FSharpFunc<SyntaxTrivia, bool>>.Cons(new IsWhitespaceTrivia3(), FSharpList<FSharpFunc<SyntaxTrivia, bool>>.Cons(new IsEndOfLineTrivia2(), FSharpList<FSharpFunc<SyntaxTrivia, bool>>.Cons(new IsCommentTrivia(), FSharpList<FSharpFunc<SyntaxTrivia, bool>>.Empty)));
                 if (((FSharpFunc<SyntaxTrivia, FSharpFunc<FSharpList<FSharpFunc<SyntaxTrivia, bool>>, bool>>)rules.isTrivia.Specialize<SyntaxTrivia>()).Invoke(h).Invoke(tupledArg))
                 {
                     // In the tag-1 state an earlier match exists, so the gap is measured between
@@ -37,7 +37,7 @@ public static partial class FormattingTrivia
                     // applies.
                     if (tupledArg0.Tag == 1)
                     {
-                        FSharpFunc<SyntaxTrivia, bool> is_trivia = new MatchTriviaPredicate(rules.isTrivia);
+                        FSharpFunc<SyntaxTrivia, bool> is_trivia = new TriviaPredicateMapper(rules.isTrivia);
                         // False when there is no previous trivia, because the option maps to None
                         // and the default is used.
                         bool enter_trivia = Operators.DefaultArg<bool>(OptionModule.Map<SyntaxTrivia, bool>(is_trivia, last), false);
@@ -54,7 +54,7 @@ public static partial class FormattingTrivia
                         else
                         {
                             FSharpList<SyntaxTrivia> eols = rules.getEOLs.Invoke(before.Value);
-                            FSharpTypeFunc selector = new EolCountSelector();
+                            FSharpTypeFunc selector = new StartEndKindSelector();
                             FSharpFunc<FSharpList<SyntaxTrivia>, FSharpFunc<SyntaxUtils.TriviaKind, FSharpFunc<FSharpList<SyntaxTrivia>, FSharpFunc<FSharpList<Tuple<SyntaxTrivia, SyntaxUtils.TriviaKind>>, FSharpList<Tuple<SyntaxTrivia, SyntaxUtils.TriviaKind>>>>>> classify = new EolCountMapper(selector);
                             // The classifier emits pairs newest first, so they are reversed back
                             // to source order before the kinds are recorded.

@@ -106,8 +106,8 @@ namespace DevExpress.SolriNex.Formatting.Core
                                 // Neither a region nor an end-region follows. Within applies only
                                 // when the isTrivia check accepts sep2 against these two
                                 // predicates, and otherwise the result is None.
-                                var regionPreds = FSharpList<FSharpFunc<SyntaxTrivia, bool>>.Cons(new IsWhitespaceOrCommentTriviaAlt(),
-                                    FSharpList<FSharpFunc<SyntaxTrivia, bool>>.Cons(new IsDirectiveTrivia2(),
+                                var regionPreds = FSharpList<FSharpFunc<SyntaxTrivia, bool>>.Cons(new IsSeparatorTrivia2(),
+                                    FSharpList<FSharpFunc<SyntaxTrivia, bool>>.Cons(new IsWhitespaceTrivia4(),
                                         FSharpList<FSharpFunc<SyntaxTrivia, bool>>.Empty));
                                 // Specialize returns object, so this cast must match the curried
                                 // shape trivia, then predicate list, then bool. Any other shape

@@ -7,7 +7,7 @@ using System;
 
 namespace DevExpress.SolriNex.Formatting.Core {
     public static partial class FormattingTrivia {
-        internal sealed partial class StartEndKeepOptionsFilter : OptimizedClosures.FSharpFunc<FSharpList<SyntaxTrivia>, FSharpList<SyntaxTrivia>, FSharpList<SyntaxTrivia>, FSharpList<SyntaxTrivia>> {
+        internal sealed partial class DirectiveTriviaMerger : OptimizedClosures.FSharpFunc<FSharpList<SyntaxTrivia>, FSharpList<SyntaxTrivia>, FSharpList<SyntaxTrivia>, FSharpList<SyntaxTrivia>> {
             /// <summary>
             /// Merges the existing trivia run with the user-formatted run. State is built newest
             /// first, so the caller sees it reversed. Each pass shrinks exists or users, or hands
@@ -20,7 +20,7 @@ namespace DevExpress.SolriNex.Formatting.Core {
                     // checkCanKeepEOL allows it given what state already holds.
                     if (exists.TailOrNull != null && exists.TailOrNull.TailOrNull != null && CSharpExtensions.Kind(exists.HeadOrDefault) == SyntaxKind.EndOfLineTrivia && CSharpExtensions.Kind(exists.TailOrNull.HeadOrDefault) == SyntaxKind.EndOfLineTrivia) {
                         SyntaxTrivia eol = exists.HeadOrDefault;
-                        bool canKeep = FormattingTrivia.checkCanKeepEOL(state, keepOpts, kinds, eol);
+                        bool canKeep = FormattingTrivia.checkCanKeepEOL(state, general, kinds, eol);
                         FSharpList<SyntaxTrivia> state_ = canKeep ? FSharpList<SyntaxTrivia>.Cons(eol, state) : state;
                         // A kept existing line break stands in for one user line break, so that
                         // one is dropped to avoid doubling the blank line. When canKeep is false,
@@ -30,7 +30,7 @@ namespace DevExpress.SolriNex.Formatting.Core {
                     }
                     // Matches exists of exactly two items, a line break then whitespace.
                     if (next == null && exists.TailOrNull != null && exists.TailOrNull.TailOrNull != null && exists.TailOrNull.TailOrNull.TailOrNull == null && CSharpExtensions.Kind(exists.HeadOrDefault) == SyntaxKind.EndOfLineTrivia && CSharpExtensions.Kind(exists.TailOrNull.HeadOrDefault) == SyntaxKind.WhitespaceTrivia) {
-                        next = new EolTriviaResolver(keepOpts, isHasEOL, kinds, users, state, exists.TailOrNull.HeadOrDefault, exists.HeadOrDefault).Invoke(null);
+                        next = new EolTriviaMatcher(general, afterDirective, kinds, users, state, exists.TailOrNull.HeadOrDefault, exists.HeadOrDefault).Invoke(null);
                     }
                     // Matches exists of exactly one item, which is whitespace.
                     if (next == null && exists.TailOrNull != null && exists.TailOrNull.TailOrNull == null && CSharpExtensions.Kind(exists.HeadOrDefault) == SyntaxKind.WhitespaceTrivia) {
@@ -39,10 +39,10 @@ namespace DevExpress.SolriNex.Formatting.Core {
                             next = FormattingTrivia.getState<FSharpList<SyntaxTrivia>, SyntaxTrivia, SyntaxTrivia>(FSharpList<SyntaxTrivia>.Cons(ws, state));
                         }
                         else if (users.TailOrNull.TailOrNull == null && CSharpExtensions.Kind(users.HeadOrDefault) == SyntaxKind.EndOfLineTrivia) {
-                            // With isHasEOL set, the last user line break is left out and only the
+                            // With afterDirective set, the last user line break is left out and only the
                             // whitespace is added. Otherwise the line break is pushed first, so
                             // after reversal it comes before the whitespace.
-                            next = FormattingTrivia.getState<FSharpList<SyntaxTrivia>, SyntaxTrivia, SyntaxTrivia>(isHasEOL ? FSharpList<SyntaxTrivia>.Cons(ws, state) : FSharpList<SyntaxTrivia>.Cons(ws, FSharpList<SyntaxTrivia>.Cons(users.HeadOrDefault, state)));
+                            next = FormattingTrivia.getState<FSharpList<SyntaxTrivia>, SyntaxTrivia, SyntaxTrivia>(afterDirective ? FSharpList<SyntaxTrivia>.Cons(ws, state) : FSharpList<SyntaxTrivia>.Cons(ws, FSharpList<SyntaxTrivia>.Cons(users.HeadOrDefault, state)));
                         }
                         else if (CSharpExtensions.Kind(users.HeadOrDefault) == SyntaxKind.EndOfLineTrivia) {
                             // More user trivia remain: only the user line break moves to state.
@@ -52,10 +52,10 @@ namespace DevExpress.SolriNex.Formatting.Core {
                         }
                     }
                     // Exists is exhausted but user line breaks remain; the last one follows the
-                    // same isHasEOL rule.
+                    // same afterDirective rule.
                     if (next == null && exists.TailOrNull == null && users.TailOrNull != null && CSharpExtensions.Kind(users.HeadOrDefault) == SyntaxKind.EndOfLineTrivia) {
                         if (users.TailOrNull.TailOrNull == null) {
-                            next = FormattingTrivia.getState<FSharpList<SyntaxTrivia>, SyntaxTrivia, SyntaxTrivia>(isHasEOL ? state : FSharpList<SyntaxTrivia>.Cons(users.HeadOrDefault, state));
+                            next = FormattingTrivia.getState<FSharpList<SyntaxTrivia>, SyntaxTrivia, SyntaxTrivia>(afterDirective ? state : FSharpList<SyntaxTrivia>.Cons(users.HeadOrDefault, state));
                         }
                         else {
                             next = FSharpOption<Tuple<FSharpList<SyntaxTrivia>, FSharpList<SyntaxTrivia>, FSharpList<SyntaxTrivia>>>.Some(new Tuple<FSharpList<SyntaxTrivia>, FSharpList<SyntaxTrivia>, FSharpList<SyntaxTrivia>>(FSharpList<SyntaxTrivia>.Empty, users.TailOrNull, FSharpList<SyntaxTrivia>.Cons(users.HeadOrDefault, state)));

@@ -63,7 +63,7 @@ namespace DevExpress.SolriNex.Formatting.Core
                             else
                             {
                                 var eols = ruleSet.getEOLs.Invoke(betweenCount.Value);
-                                var kindMapper = new StartEndKindMapper(new StartEndKindSelector());
+                                var kindMapper = new EolCountMapper(new StartEndKindSelector());
                                 // Each trivia is tagged with its position kind by a left-to-right
                                 // scan; the scan conses its results, hence the reverse back to
                                 // source order.
@@ -71,8 +71,8 @@ namespace DevExpress.SolriNex.Formatting.Core
                                 var kindsByTrivia = new Dictionary<SyntaxTrivia, SyntaxUtils.TriviaKind>();
                                 // Map is called only so the recorder fills kindsByTrivia; the
                                 // mapped list itself is discarded.
-                                ListModule.Map<KindedTrivia, SyntaxTrivia>(new TriviaKindRecorder(kindsByTrivia), kinds);
-                                var keepFilter = new StartEndKeepOptionsFilter(ruleSet.keepOpts, trimBeginingWS, kindsByTrivia);
+                                ListModule.Map<KindedTrivia, SyntaxTrivia>(new SyntaxUtils.TriviaKindRecorder(kindsByTrivia), kinds);
+                                var keepFilter = new DirectiveTriviaMerger(ruleSet.keepOpts, trimBeginingWS, kindsByTrivia);
                                 // The filter keeps or drops trivia against the wanted end-of-line
                                 // list and again builds in reverse, hence the outer Reverse.
                                 insertList = ListModule.Reverse(FSharpFunc<TriviaList, TriviaList>.InvokeFast<TriviaList, TriviaList>(keepFilter, betweenTrivia, eols, TriviaList.Empty));

@@ -38,7 +38,7 @@ namespace DevExpress.SolriNex.Formatting.Core
                                 // and everything after the directive. Item1 of its result is the
                                 // list left to scan and Item3 the new state. When it gives no
                                 // result, the blank-line rule below still gets a chance.
-                                FSharpOption<Tuple<FSharpList<SyntaxTrivia>, FSharpList<SyntaxTrivia>, FSharpList<SyntaxTrivia>>> merged = new FormattingTrivia.EolMergeStep(state, FSharpList<SyntaxTrivia>.Empty, whitespace, thirdCell.TailOrNull, eol, next).Invoke(null);
+                                FSharpOption<Tuple<FSharpList<SyntaxTrivia>, FSharpList<SyntaxTrivia>, FSharpList<SyntaxTrivia>>> merged = new FormattingTrivia.TriviaMergeClosure(state, FSharpList<SyntaxTrivia>.Empty, whitespace, thirdCell.TailOrNull, eol, next).Invoke(null);
                                 if (merged != null)
                                 {
                                     remaining = merged.Value.Item1;
@@ -93,7 +93,7 @@ namespace DevExpress.SolriNex.Formatting.Core
                                 // EolKeepStep decides what happens to the indentation after a kept
                                 // break. When it gives no result, control falls through to the
                                 // single-item handling, which checks the same break again.
-                                FSharpOption<Tuple<FSharpList<SyntaxTrivia>, FSharpList<SyntaxTrivia>, FSharpList<SyntaxTrivia>>> kept = new FormattingTrivia.EolKeepStep(state, FSharpList<SyntaxTrivia>.Empty, second, tail.TailOrNull, first).Invoke(null);
+                                FSharpOption<Tuple<FSharpList<SyntaxTrivia>, FSharpList<SyntaxTrivia>, FSharpList<SyntaxTrivia>>> kept = new FormattingTrivia.TriviaTrailingClosure(state, FSharpList<SyntaxTrivia>.Empty, second, tail.TailOrNull, first).Invoke(null);
                                 if (kept != null)
                                 {
                                     remaining = kept.Value.Item1;

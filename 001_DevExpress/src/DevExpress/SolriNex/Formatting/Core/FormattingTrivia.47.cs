@@ -23,7 +23,7 @@ namespace DevExpress.SolriNex.Formatting.Core {
                     var pre = tupledArg3.Item1;
                     var post = tupledArg3.Item3;
                     var item = trivia.HeadOrDefault;
-                    var alternatives = FSharpList<FSharpFunc<SyntaxTrivia, bool>>.Cons(new FirstDirectivePredicate(), FSharpList<FSharpFunc<SyntaxTrivia, bool>>.Cons(new SecondDirectivePredicate(), FSharpList<FSharpFunc<SyntaxTrivia, bool>>.Cons(new ThirdDirectivePredicate(), FSharpList<FSharpFunc<SyntaxTrivia, bool>>.Empty)));
+                    var alternatives = FSharpList<FSharpFunc<SyntaxTrivia, bool>>.Cons(new IsWhitespaceTrivia3(), FSharpList<FSharpFunc<SyntaxTrivia, bool>>.Cons(new IsEndOfLineTrivia2(), FSharpList<FSharpFunc<SyntaxTrivia, bool>>.Cons(new IsCommentTrivia(), FSharpList<FSharpFunc<SyntaxTrivia, bool>>.Empty)));
                     var isTrivia = (FSharpFunc<SyntaxTrivia, FSharpFunc<FSharpList<FSharpFunc<SyntaxTrivia, bool>>, bool>>)scope.isTrivia.Specialize<SyntaxTrivia>();
                     if (isTrivia.Invoke(item).Invoke(alternatives)) {
                         var rest = trivia.TailOrNull;
@@ -33,7 +33,7 @@ namespace DevExpress.SolriNex.Formatting.Core {
                         if (tupledArg0.Tag == 1) {
                             // Becomes false when there is no previous directive, since the mapped
                             // option is then None.
-                            var isDirectiveTrivia = Operators.DefaultArg<bool>(OptionModule.Map<SyntaxTrivia, bool>(new LastTriviaPredicate(scope.isTrivia), lastTrivia), false);
+                            var isDirectiveTrivia = Operators.DefaultArg<bool>(OptionModule.Map<SyntaxTrivia, bool>(new TriviaPredicateMapper(scope.isTrivia), lastTrivia), false);
                             var directive = FSharpOption<SyntaxTrivia>.Some(item);
                             var source = ListModule.Reverse<SyntaxTrivia>(post);
                             // A None count means no blank-line rule applies, so the gap is kept
@@ -45,15 +45,15 @@ namespace DevExpress.SolriNex.Formatting.Core {
                             }
                             else {
                                 var eols = scope.getEOLs.Invoke(count.Value);
-                                var partition = new DirectiveBetweenPartitioner(new DirectiveBetweenSpanPredicates());
+                                var partition = new EolCountMapper(new StartEndKindSelector());
                                 // The partitioner returns its pairs newest first, so they are
                                 // reversed back into source order before their kinds are recorded.
                                 var ws = ListModule.Reverse<Tuple<SyntaxTrivia, SyntaxUtils.TriviaKind>>(FSharpFunc<FSharpList<SyntaxTrivia>, SyntaxUtils.TriviaKind>.InvokeFast<FSharpList<SyntaxTrivia>, FSharpList<Tuple<SyntaxTrivia, SyntaxUtils.TriviaKind>>, FSharpList<Tuple<SyntaxTrivia, SyntaxUtils.TriviaKind>>>(partition, source, SyntaxUtils.TriviaKind.TriviaStartEnd, FSharpList<SyntaxTrivia>.Empty, FSharpList<Tuple<SyntaxTrivia, SyntaxUtils.TriviaKind>>.Empty));
                                 var kind = new Dictionary<SyntaxTrivia, SyntaxUtils.TriviaKind>();
                                 // Map is used only for the side effect of filling kind; its
                                 // returned list is discarded.
-                                ListModule.Map<Tuple<SyntaxTrivia, SyntaxUtils.TriviaKind>, SyntaxTrivia>(new DirectiveBetweenKindRecorder(kind), ws);
-                                var all = new DirectiveBetweenEolFolder(scope.keepOpts, isDirectiveTrivia, kind);
+                                ListModule.Map<Tuple<SyntaxTrivia, SyntaxUtils.TriviaKind>, SyntaxTrivia>(new TriviaKindResolver(kind), ws);
+                                var all = new GeneralTriviaFilter(scope.keepOpts, isDirectiveTrivia, kind);
                                 // The folder also builds its output by prepending, hence the final
                                 // Reverse.
                                 drcEols = ListModule.Reverse<SyntaxTrivia>(FSharpFunc<FSharpList<SyntaxTrivia>, FSharpList<SyntaxTrivia>>.InvokeFast<FSharpList<SyntaxTrivia>, FSharpList<SyntaxTrivia>>(all, source, eols, FSharpList<SyntaxTrivia>.Empty));
@@ -90,11 +90,11 @@ namespace DevExpress.SolriNex.Formatting.Core {
                             }
                             else {
                                 var eols = scope.getEOLs.Invoke(count.Value);
-                                var partition = new DirectiveBeforePartitioner(new DirectiveBeforeSpanPredicates());
+                                var partition = new BeforeEolMapper(new BeforeEolSelector());
                                 var ws = ListModule.Reverse<Tuple<SyntaxTrivia, SyntaxUtils.TriviaKind>>(FSharpFunc<FSharpList<SyntaxTrivia>, SyntaxUtils.TriviaKind>.InvokeFast<FSharpList<SyntaxTrivia>, FSharpList<Tuple<SyntaxTrivia, SyntaxUtils.TriviaKind>>, FSharpList<Tuple<SyntaxTrivia, SyntaxUtils.TriviaKind>>>(partition, source, SyntaxUtils.TriviaKind.TriviaStartEnd, FSharpList<SyntaxTrivia>.Empty, FSharpList<Tuple<SyntaxTrivia, SyntaxUtils.TriviaKind>>.Empty));
                                 var kind = new Dictionary<SyntaxTrivia, SyntaxUtils.TriviaKind>();
-                                ListModule.Map<Tuple<SyntaxTrivia, SyntaxUtils.TriviaKind>, SyntaxTrivia>(new DirectiveBeforeKindRecorder(kind), ws);
-                                var all = new DirectiveBeforeEolFolder(scope.keepOpts, kind);
+                                ListModule.Map<Tuple<SyntaxTrivia, SyntaxUtils.TriviaKind>, SyntaxTrivia>(new BeforeTriviaKindResolver(kind), ws);
+                                var all = new BeforeGeneralFilter(scope.keepOpts, kind);
                                 drcEols = ListModule.Reverse<SyntaxTrivia>(FSharpFunc<FSharpList<SyntaxTrivia>, FSharpList<SyntaxTrivia>>.InvokeFast<FSharpList<SyntaxTrivia>, FSharpList<SyntaxTrivia>>(all, source, eols, FSharpList<SyntaxTrivia>.Empty));
                             }
                             var getNewRemovedEols = (FSharpFunc<FSharpList<SyntaxTrivia>, FSharpFunc<FSharpList<SyntaxTrivia>, FSharpFunc<FSharpList<SyntaxTrivia>, FSharpList<SyntaxTrivia>>>>)scope.getNewRemovedEols.Specialize<SyntaxTrivia>();
@@ -137,11 +137,11 @@ namespace DevExpress.SolriNex.Formatting.Core {
                 FSharpList<SyntaxTrivia> fix_4;
                 if (afterCount != null) {
                     var eols = scope.getEOLs.Invoke(afterCount.Value);
-                    var partition = new DirectiveAfterPartitioner(new DirectiveAfterSpanPredicates());
+                    var partition = new AfterEolMapper(new AfterEolSelector());
                     var ws = ListModule.Reverse<Tuple<SyntaxTrivia, SyntaxUtils.TriviaKind>>(FSharpFunc<FSharpList<SyntaxTrivia>, SyntaxUtils.TriviaKind>.InvokeFast<FSharpList<SyntaxTrivia>, FSharpList<Tuple<SyntaxTrivia, SyntaxUtils.TriviaKind>>, FSharpList<Tuple<SyntaxTrivia, SyntaxUtils.TriviaKind>>>(partition, source_17, SyntaxUtils.TriviaKind.TriviaStartEnd, FSharpList<SyntaxTrivia>.Empty, FSharpList<Tuple<SyntaxTrivia, SyntaxUtils.TriviaKind>>.Empty));
                     var kind = new Dictionary<SyntaxTrivia, SyntaxUtils.TriviaKind>();
-                    ListModule.Map<Tuple<SyntaxTrivia, SyntaxUtils.TriviaKind>, SyntaxTrivia>(new DirectiveAfterKindRecorder(kind), ws);
-                    var all = new DirectiveAfterEolFolder(scope.keepOpts, kind);
+                    ListModule.Map<Tuple<SyntaxTrivia, SyntaxUtils.TriviaKind>, SyntaxTrivia>(new AfterTriviaKindResolver(kind), ws);
+                    var all = new AfterGeneralFilter(scope.keepOpts, kind);
                     fix_4 = ListModule.Reverse<SyntaxTrivia>(FSharpFunc<FSharpList<SyntaxTrivia>, FSharpList<SyntaxTrivia>>.InvokeFast<FSharpList<SyntaxTrivia>, FSharpList<SyntaxTrivia>>(all, source_17, eols, FSharpList<SyntaxTrivia>.Empty));
                 }
                 else {

@@ -130,7 +130,7 @@ namespace DevExpress.SolriNex.Formatting.Core {
             var trivPairKind = new Dictionary<SyntaxTrivia, SyntaxUtils.TriviaKind>();
             // Map runs only for its side effect of filling `trivPairKind`; the mapped list is
             // discarded.
-            ListModule.Map<Tuple<SyntaxTrivia, SyntaxUtils.TriviaKind>, SyntaxTrivia>(new TriviaKindRecorder2(trivPairKind), kindedTrivia);
+            ListModule.Map<Tuple<SyntaxTrivia, SyntaxUtils.TriviaKind>, SyntaxTrivia>(new TriviaKindResolver(trivPairKind), kindedTrivia);
             FSharpFunc<FSharpList<SyntaxTrivia>, FSharpFunc<FSharpList<SyntaxTrivia>, FSharpList<SyntaxTrivia>>> blankLineFilter = new BlankLineFilter(opts, trivPairKind);
             // The filter also accumulates in reverse; reversing again keeps the output in source
             // order.
@@ -148,7 +148,7 @@ namespace DevExpress.SolriNex.Formatting.Core {
             FSharpFunc<FSharpList<SyntaxTrivia>, FSharpFunc<SyntaxUtils.TriviaKind, FSharpFunc<FSharpList<SyntaxTrivia>, FSharpFunc<FSharpList<Tuple<SyntaxTrivia, SyntaxUtils.TriviaKind>>, FSharpList<Tuple<SyntaxTrivia, SyntaxUtils.TriviaKind>>>>>> kindFolder = new TriviaKindFolder(kindTypeFunc);
             FSharpList<Tuple<SyntaxTrivia, SyntaxUtils.TriviaKind>> kindedTrivia = ListModule.Reverse(FSharpFunc<FSharpList<SyntaxTrivia>, SyntaxUtils.TriviaKind>.InvokeFast(kindFolder, existTrivia, SyntaxUtils.TriviaKind.TriviaStartEnd, FSharpList<SyntaxTrivia>.Empty, FSharpList<Tuple<SyntaxTrivia, SyntaxUtils.TriviaKind>>.Empty));
             var trivPairKind = new Dictionary<SyntaxTrivia, SyntaxUtils.TriviaKind>();
-            ListModule.Map<Tuple<SyntaxTrivia, SyntaxUtils.TriviaKind>, SyntaxTrivia>(new KindDictionaryRecorder(trivPairKind), kindedTrivia);
+            ListModule.Map<Tuple<SyntaxTrivia, SyntaxUtils.TriviaKind>, SyntaxTrivia>(new TriviaKindResolver(trivPairKind), kindedTrivia);
             FSharpFunc<FSharpList<SyntaxTrivia>, FSharpFunc<FSharpList<SyntaxTrivia>, FSharpList<SyntaxTrivia>>> triviaFolder = new TriviaFolder(keepOpts, trivPairKind);
             FSharpList<SyntaxTrivia> keptTrivia = ListModule.Reverse(FSharpFunc<FSharpList<SyntaxTrivia>, FSharpList<SyntaxTrivia>>.InvokeFast(triviaFolder, existTrivia, FSharpList<SyntaxTrivia>.Empty));
             // Dropped trivia are the entries of `existTrivia` that are not in the kept list.

@@ -71,7 +71,7 @@ namespace DevExpress.SolriNex.Formatting.Core
                         {
                             // If EolKeepStep2 yields null, the later cases and the pairwise
                             // fallback still get their turn.
-                            FSharpFunc<Unit, FSharpOption<Tuple<FSharpList<SyntaxTrivia>, FSharpList<SyntaxTrivia>, FSharpList<SyntaxTrivia>>>> keepStep = new FormattingTrivia.EolKeepStep2(keepOpts, kinds, users, state, second, first);
+                            FSharpFunc<Unit, FSharpOption<Tuple<FSharpList<SyntaxTrivia>, FSharpList<SyntaxTrivia>, FSharpList<SyntaxTrivia>>>> keepStep = new FormattingTrivia.EndOfLineKeeper(keepOpts, kinds, users, state, second, first);
                             step = keepStep.Invoke((Unit)null);
                         }
                     }
