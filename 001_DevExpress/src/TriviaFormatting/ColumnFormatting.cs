@@ -194,6 +194,11 @@ default : return acc + 1;
         [Serializable]internal sealed partial class ColumnCalculator<TTrivia>:Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<Core.ISyntaxTokenStream,Core.ITokenInfo,Microsoft.FSharp.Core.FSharpFunc<Tuple<Core.ITokenInfo,Core.ITokenInfo>,TTrivia>,int,int> where TTrivia:Core.ITriviaInfo {
           public Core.SyntaxTokenStream @this;
           public object getColumnInner;
+          internal ColumnCalculator(Core.SyntaxTokenStream @this, object getColumnInner)
+          {
+              this.@this = @this;
+              this.getColumnInner = getColumnInner;
+          }
           public override int Invoke(Core.ISyntaxTokenStream stream,Core.ITokenInfo info,Microsoft.FSharp.Core.FSharpFunc<Tuple<Core.ITokenInfo,Core.ITokenInfo>,TTrivia> getTriviaInfo,int column) {
               var prev = info.GetPrevious();
               var triviaInfo = getTriviaInfo.Invoke(Tuple.Create(prev,info));
@@ -244,6 +249,11 @@ default : return acc + 1;
         [System.Runtime.CompilerServices.SpecialName]internal sealed class ColumnCalcFactory:ColumnCalcFactoryBase {
           public Core.SyntaxTokenStream @this;
           public object getColumnInner;
+          internal ColumnCalcFactory(Core.SyntaxTokenStream @this, object getColumnInner)
+          {
+              this.@this = @this;
+              this.getColumnInner = getColumnInner;
+          }
           internal override Microsoft.FSharp.Core.FSharpFunc<Core.ISyntaxTokenStream,Microsoft.FSharp.Core.FSharpFunc<Core.ITokenInfo,Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.FSharpFunc<Tuple<Core.ITokenInfo,Core.ITokenInfo>,TTrivia>,Microsoft.FSharp.Core.FSharpFunc<int,int>>>> DirectInvoke < TTrivia >() {
               // Each call creates a new calculator that shares the same stream and the same
               // getColumnInner, which closes the recursion back on this factory.
@@ -311,6 +321,10 @@ default : return acc + 1;
         }
         [Serializable]internal sealed partial class SourceTriviaInfoFunc:Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<Core.ISyntaxTokenStream,Core.ITokenInfo,Core.ITokenInfo,Core.ITriviaInfo> {
           public Core.SyntaxTokenStream @this;
+          internal SourceTriviaInfoFunc(Core.SyntaxTokenStream @this)
+          {
+              this.@this = @this;
+          }
           /// <summary>
           /// token1 is the earlier token and token2 the later one, matching the tuple order used by
           /// the column walk.
@@ -321,6 +335,10 @@ default : return acc + 1;
         }
         [Serializable]internal sealed partial class CurrentTriviaInfoFunc:Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<Core.ISyntaxTokenStream,Core.ITokenInfo,Core.ITokenInfo,Core.ITriviaInfo> {
           public Core.SyntaxTokenStream @this;
+          internal CurrentTriviaInfoFunc(Core.SyntaxTokenStream @this)
+          {
+              this.@this = @this;
+          }
           public override Core.ITriviaInfo Invoke(Core.ISyntaxTokenStream stream,Core.ITokenInfo token1,Core.ITokenInfo token2) {
               return @this.getCurrentTriviaInfoByTokens(stream,token1,token2);
           }
@@ -328,6 +346,11 @@ default : return acc + 1;
         [Serializable]internal sealed class TriviaInfoByKindFunc:Microsoft.FSharp.Core.FSharpFunc<Tuple<Core.ITokenInfo,Core.ITokenInfo>,Core.ITriviaInfo> {
           public Core.SyntaxTokenStream @this;
           public string kind;
+          internal TriviaInfoByKindFunc(Core.SyntaxTokenStream @this, string kind)
+          {
+              this.@this = @this;
+              this.kind = kind;
+          }
           public override Core.ITriviaInfo Invoke(Tuple<Core.ITokenInfo,Core.ITokenInfo> tupledArg) {
               var token1 = tupledArg.Item1;
               var token2 = tupledArg.Item2;
@@ -343,6 +366,11 @@ default : return acc + 1;
         [Serializable]internal sealed partial class TokenContentInfoFunc:Microsoft.FSharp.Core.FSharpFunc<Core.ITokenInfo,Core.TokenContentInfo> {
           [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]public Core.SyntaxTokenStream @this;
           [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]public Core.ISyntaxTokenStream stream;
+          internal TokenContentInfoFunc(Core.SyntaxTokenStream @this, Core.ISyntaxTokenStream stream)
+          {
+              this.@this = @this;
+              this.stream = stream;
+          }
           public override Core.TokenContentInfo Invoke(Core.ITokenInfo token) {
               return @this.getTokenContentInfo(stream,token);
           }
@@ -359,6 +387,10 @@ default : return acc + 1;
         }
         [Serializable]internal sealed class TokenContentBinder:Microsoft.FSharp.Core.FSharpFunc<Core.SyntaxTokenStream,Microsoft.FSharp.Core.FSharpFunc<Core.ITokenInfo,Core.TokenContentInfo>> {
           public Core.SyntaxTokenStream @this;
+          internal TokenContentBinder(Core.SyntaxTokenStream @this)
+          {
+              this.@this = @this;
+          }
           public override Microsoft.FSharp.Core.FSharpFunc<Core.ITokenInfo,Core.TokenContentInfo> Invoke(Core.SyntaxTokenStream stream) {
               var contentFunc = ColumnFormatting.GetTokenContentFunc(@this,stream);
               return new ColumnFormatting.TokenContentWrapper(contentFunc);
@@ -366,6 +398,10 @@ default : return acc + 1;
         }
         [Serializable]internal sealed partial class ColumnWithTriviaFunc<TTrivia>:Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<Core.ISyntaxTokenStream,Core.ITokenInfo,Microsoft.FSharp.Core.FSharpFunc<Tuple<Core.ITokenInfo,Core.ITokenInfo>,TTrivia>,int,int> where TTrivia:Core.ITriviaInfo {
           [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]public Core.SyntaxTokenStream @this;
+          internal ColumnWithTriviaFunc(Core.SyntaxTokenStream @this)
+          {
+              this.@this = @this;
+          }
           public override int Invoke(Core.ISyntaxTokenStream stream,Core.ITokenInfo info,Microsoft.FSharp.Core.FSharpFunc<Tuple<Core.ITokenInfo,Core.ITokenInfo>,TTrivia> getTriviaInfo,int column) {
               return ColumnFormatting.ComputeColumnAfterTrivia<TTrivia>(@this,stream,info,getTriviaInfo,column);
           }
@@ -381,6 +417,10 @@ default : return acc + 1;
         [System.Runtime.InteropServices.StructLayout(System.Runtime.InteropServices.LayoutKind.Auto, CharSet = System.Runtime.InteropServices.CharSet.Auto)]
         [System.Runtime.CompilerServices.SpecialName]internal sealed class TriviaColumnFactory:TriviaColumnFactoryBase {
           [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]public Core.SyntaxTokenStream @this;
+          internal TriviaColumnFactory(Core.SyntaxTokenStream @this)
+          {
+              this.@this = @this;
+          }
           internal override Microsoft.FSharp.Core.FSharpFunc<Core.ISyntaxTokenStream,Microsoft.FSharp.Core.FSharpFunc<Core.ITokenInfo,Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.FSharpFunc<Tuple<Core.ITokenInfo,Core.ITokenInfo>,TTrivia>,Microsoft.FSharp.Core.FSharpFunc<int,int>>>> DirectInvoke < TTrivia >() {
               return new ColumnFormatting.ColumnWithTriviaFunc<TTrivia>(@this);
           }
@@ -441,6 +481,10 @@ default : return acc + 1;
         /// </summary>
         [Serializable]internal sealed class TriviaSourceDispatch:Microsoft.FSharp.Core.FSharpFunc<Tuple<Core.ITokenInfo,Core.ITokenInfo>,Core.ITriviaInfo> {
           public Core.SyntaxTokenStream @this;
+          internal TriviaSourceDispatch(Core.SyntaxTokenStream @this)
+          {
+              this.@this = @this;
+          }
           public override Core.ITriviaInfo Invoke(Tuple<Core.ITokenInfo,Core.ITokenInfo> tupledArg) {
               var token1 = tupledArg.Item1;
               var token2 = tupledArg.Item2;
@@ -457,6 +501,10 @@ default : return acc + 1;
         }
         [Serializable]internal sealed partial class ColumnWithTriviaCopyFunc<TTrivia>:Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<Core.ISyntaxTokenStream,Core.ITokenInfo,Microsoft.FSharp.Core.FSharpFunc<Tuple<Core.ITokenInfo,Core.ITokenInfo>,TTrivia>,int,int> where TTrivia:Core.ITriviaInfo {
           [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]public Core.SyntaxTokenStream @this;
+          internal ColumnWithTriviaCopyFunc(Core.SyntaxTokenStream @this)
+          {
+              this.@this = @this;
+          }
           public override int Invoke(Core.ISyntaxTokenStream stream,Core.ITokenInfo info,Microsoft.FSharp.Core.FSharpFunc<Tuple<Core.ITokenInfo,Core.ITokenInfo>,TTrivia> getTriviaInfo,int column) {
               return ColumnFormatting.ComputeColumnAfterTriviaAlt<TTrivia>(@this,stream,info,getTriviaInfo,column);
           }
@@ -472,6 +520,10 @@ default : return acc + 1;
         [System.Runtime.InteropServices.StructLayout(System.Runtime.InteropServices.LayoutKind.Auto, CharSet = System.Runtime.InteropServices.CharSet.Auto)]
         [System.Runtime.CompilerServices.SpecialName]internal sealed class TabColumnFactory:TabColumnFactoryBase {
           [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]public Core.SyntaxTokenStream @this;
+          internal TabColumnFactory(Core.SyntaxTokenStream @this)
+          {
+              this.@this = @this;
+          }
           internal override Microsoft.FSharp.Core.FSharpFunc<Core.ISyntaxTokenStream,Microsoft.FSharp.Core.FSharpFunc<Core.ITokenInfo,Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.FSharpFunc<Tuple<Core.ITokenInfo,Core.ITokenInfo>,TTrivia>,Microsoft.FSharp.Core.FSharpFunc<int,int>>>> DirectInvoke < TTrivia >() {
               return new ColumnFormatting.ColumnWithTriviaCopyFunc<TTrivia>(@this);
           }
@@ -528,6 +580,10 @@ default : return acc + 1;
         /// </summary>
         [Serializable]internal sealed class TriviaCurrentOrSourceFunc:Microsoft.FSharp.Core.FSharpFunc<Tuple<Core.ITokenInfo,Core.ITokenInfo>,Core.ITriviaInfo> {
           public Core.SyntaxTokenStream @this;
+          internal TriviaCurrentOrSourceFunc(Core.SyntaxTokenStream @this)
+          {
+              this.@this = @this;
+          }
           public override Core.ITriviaInfo Invoke(Tuple<Core.ITokenInfo,Core.ITokenInfo> tupledArg) {
               var token1 = tupledArg.Item1;
               var token2 = tupledArg.Item2;
@@ -549,6 +605,10 @@ default : return acc + 1;
         /// </summary>
         [Serializable]internal sealed class TokenTextConcatenator:Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<string,int,string> {
           public Core.SyntaxTokenStream @this;
+          internal TokenTextConcatenator(Core.SyntaxTokenStream @this)
+          {
+              this.@this = @this;
+          }
           public override string Invoke(string acc,int idx) {
               var token1 = @this.getToken(idx);
               var token2 = @this.getToken(idx + 1);

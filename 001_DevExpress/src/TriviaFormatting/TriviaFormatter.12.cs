@@ -44,7 +44,7 @@ namespace TriviaFormatting
 				bracesContext = SyntaxUtils.BracesContext.NoBraces;
 
 			FormattingTrivia.KeepTriviaOptions triviaOptions = FormattingTrivia.getKeepTriviaOptions(context, flag, bracesContext);
-			int maxBlankLines = generalOptions.maxBlankLines;
+			int maxBlankLines = generalOptions.RightMarginValue;
 
 			ResultState token1States;
 			if (token1Options != null)

@@ -50,6 +50,10 @@ namespace TriviaFormatting {
 		{
 			[DebuggerBrowsable(DebuggerBrowsableState.Never)]
 			public TokenStream @this;
+			internal MultiLineTokenFolder(TokenStream @this)
+			{
+			    this.@this = @this;
+			}
 
 			public override Tuple<Microsoft.CodeAnalysis.SyntaxToken, bool> Invoke(Tuple<Microsoft.CodeAnalysis.SyntaxToken, bool> tupledArg, TokenStreamItem item)
 			{
@@ -167,6 +171,10 @@ namespace TriviaFormatting {
 		internal sealed class FullStringAccumulator : OptimizedClosures.FSharpFunc<string, TokenStreamItem, string>
 		{
 			public TokenStream @this;
+			internal FullStringAccumulator(TokenStream @this)
+			{
+			    this.@this = @this;
+			}
 
 			public override string Invoke(string acc, TokenStreamItem elem)
 			{
@@ -203,6 +211,12 @@ namespace TriviaFormatting {
 			public TokenStream parentStream;
 
 			public Dictionary<Microsoft.CodeAnalysis.SyntaxNode, TokenStream> streams;
+			internal LongOrMultiLineCheck(TokenStream @this, TokenStream parentStream, Dictionary<Microsoft.CodeAnalysis.SyntaxNode, TokenStream> streams)
+			{
+			    this.@this = @this;
+			    this.parentStream = parentStream;
+			    this.streams = streams;
+			}
 
 			public override bool Invoke(Microsoft.CodeAnalysis.SyntaxNode node, int value)
 			{
@@ -220,6 +234,13 @@ namespace TriviaFormatting {
 			public TokenStream parentStream;
 
 			public Dictionary<Microsoft.CodeAnalysis.SyntaxNode, TokenStream> streams;
+			internal TriviaLongPredicateUpdater(TokenStream @this, FormattingContext context, TokenStream parentStream, Dictionary<Microsoft.CodeAnalysis.SyntaxNode, TokenStream> streams)
+			{
+			    this.@this = @this;
+			    this.context = context;
+			    this.parentStream = parentStream;
+			    this.streams = streams;
+			}
 
 			public override TokenStreamItem Invoke(TokenStreamItem item)
 			{
@@ -261,6 +282,12 @@ namespace TriviaFormatting {
 			public TokenStream parentStream;
 
 			public Dictionary<Microsoft.CodeAnalysis.SyntaxNode, TokenStream> streams;
+			internal LongOrMultiLinePredicate(TokenStream @this, TokenStream parentStream, Dictionary<Microsoft.CodeAnalysis.SyntaxNode, TokenStream> streams)
+			{
+			    this.@this = @this;
+			    this.parentStream = parentStream;
+			    this.streams = streams;
+			}
 
 			public override bool Invoke(Microsoft.CodeAnalysis.SyntaxNode node, int value)
 			{
@@ -278,6 +305,13 @@ namespace TriviaFormatting {
 			public TokenStream parentStream;
 
 			public Dictionary<Microsoft.CodeAnalysis.SyntaxNode, TokenStream> streams;
+			internal ItemChildrenUpdater(TokenStream @this, FormattingContext context, TokenStream parentStream, Dictionary<Microsoft.CodeAnalysis.SyntaxNode, TokenStream> streams)
+			{
+			    this.@this = @this;
+			    this.context = context;
+			    this.parentStream = parentStream;
+			    this.streams = streams;
+			}
 
 			public override TokenStreamItem Invoke(TokenStreamItem item)
 			{
@@ -354,6 +388,10 @@ namespace TriviaFormatting {
 		{
 			[DebuggerBrowsable(DebuggerBrowsableState.Never)]
 			public IndentLevelVisitor @this;
+			internal IndentLevelGetter(IndentLevelVisitor @this)
+			{
+			    this.@this = @this;
+			}
 
 			internal int Invoke(Microsoft.CodeAnalysis.SyntaxToken token)
 			{
@@ -376,6 +414,12 @@ namespace TriviaFormatting {
 			public Microsoft.CodeAnalysis.SyntaxNode node;
 
 			public int delta;
+			internal IndentAdjuster(IndentLevelVisitor @this, Microsoft.CodeAnalysis.SyntaxNode node, int delta)
+			{
+			    this.@this = @this;
+			    this.node = node;
+			    this.delta = delta;
+			}
 
 			public override Unit Invoke(Microsoft.CodeAnalysis.SyntaxNode child)
 			{
@@ -398,6 +442,11 @@ namespace TriviaFormatting {
 			public FormatterVisitor @this;
 
 			public ISyntaxTokenStream tokenStream;
+			internal TokenStreamFolder(FormatterVisitor @this, ISyntaxTokenStream tokenStream)
+			{
+			    this.@this = @this;
+			    this.tokenStream = tokenStream;
+			}
 
 			public override FSharpList<TokenStreamItem> Invoke(FSharpList<TokenStreamItem> state, int idx)
 			{

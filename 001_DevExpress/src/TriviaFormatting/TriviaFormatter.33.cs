@@ -253,6 +253,10 @@ namespace TriviaFormatting
         {
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
             public FormatterVisitor @this;
+            internal FormatterVisitorTypeFunc(FormatterVisitor @this)
+            {
+                this.@this = @this;
+            }
             [DebuggerNonUserCode]
             public override object Specialize<T>()
             {
@@ -268,6 +272,11 @@ namespace TriviaFormatting
             public FormatterVisitor @this;
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
             public TriviaFormatter.FormatterVisitorTypeFunc gap;
+            internal UpdateChildrenCollector(FormatterVisitor @this, TriviaFormatter.FormatterVisitorTypeFunc gap)
+            {
+                this.@this = @this;
+                this.gap = gap;
+            }
             public override bool Invoke(SyntaxNode node, T margin)
             {
                 TriviaFormatter.FormatterVisitorTypeFunc typeFunc = this.gap;
@@ -305,6 +314,10 @@ namespace TriviaFormatting
         internal sealed class TokenStreamBuilder: OptimizedClosures.FSharpFunc<FSharpList<TokenStreamItem>, SyntaxNodeOrToken, FSharpList<TokenStreamItem>>
         {
             public FormatterVisitor @this;
+            internal TokenStreamBuilder(FormatterVisitor @this)
+            {
+                this.@this = @this;
+            }
             public override FSharpList<TokenStreamItem> Invoke(FSharpList<TokenStreamItem> state, SyntaxNodeOrToken nodeOrToken)
             {
                 CSharpSyntaxNode csharpSyntaxNode = (CSharpSyntaxNode)nodeOrToken.AsNode();

@@ -9,6 +9,13 @@ namespace DevExpress.SolriNex.Formatting.Core
 	public class BlankLinesOptionsRepository
 	{
 		internal static IDictionary<string, string> nameToPreviewRepository;
+		internal static int initializationState;
+
+		// BlankLinesComparer's static constructor fills the preview table.
+		static BlankLinesOptionsRepository()
+		{
+			System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TriviaFormatting.BlankLinesComparer).TypeHandle);
+		}
 
 
         /// <summary>

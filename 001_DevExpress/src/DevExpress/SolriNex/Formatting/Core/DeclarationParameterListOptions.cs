@@ -115,5 +115,16 @@ namespace DevExpress.SolriNex.Formatting.Core
         {
             return obj is DeclarationParameterListOptions other && Equals(other);
         }
+
+        /// <summary>
+        /// The alignments offered for the first parameter and for the rest, which may also align with the first one. A fresh array each time.
+        /// </summary>
+        public AlignKind[][] PossibleAligns
+        {
+            get
+            {
+                return new AlignKind[][] { new AlignKind[] { AlignKind.WithDeclaration, AlignKind.WithDeclarationName }, new AlignKind[] { AlignKind.WithDeclaration, AlignKind.WithDeclarationName, AlignKind.WithFirstListItem } };
+            }
+        }
     }
 }

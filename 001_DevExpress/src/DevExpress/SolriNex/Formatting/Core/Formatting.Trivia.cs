@@ -55,7 +55,7 @@ namespace DevExpress.SolriNex.Formatting.Core
                         if (flag)
                         {
                             var ifStatement = (IfStatementSyntax)parentNode;
-                            getTopIfStatementInner = new IfStatementChainWalker();
+                            getTopIfStatementInner = new ElseChainRootFinder();
                             // The if is supplied as both curried arguments of the top-if lookup.
                             anchorNode = FSharpOption<SyntaxNode>.Some(FSharpFunc<IfStatementSyntax, IfStatementSyntax>.InvokeFast(new TopIfStatementCreator(getTopIfStatementInner), ifStatement, ifStatement));
                         }
@@ -479,7 +479,7 @@ namespace DevExpress.SolriNex.Formatting.Core
             public override FSharpFunc<IfStatementSyntax, IfStatementSyntax> Invoke(IfStatementSyntax arg00)
             {
                 FSharpFunc<IfStatementSyntax, IfStatementSyntax> topIfFunction = getTopIfStatementInner.Invoke(arg00);
-                return new IfStatementFunctionAdapter(topIfFunction);
+                return new TopIfStatementInvoker(topIfFunction);
             }
         }
 

@@ -53,16 +53,16 @@ namespace DevExpress.SolriNex.Formatting.Core {
 			}
 			public override Tuple<FSharpOption<SyntaxToken>, bool, int> Invoke(Unit unitVar) {
 				var parent = token.Parent;
-				FSharpFunc<SyntaxNode, FSharpOption<SyntaxNode>> findStatement = new FirstStatementAncestorOrSelf();
+				FSharpFunc<SyntaxNode, FSharpOption<SyntaxNode>> findStatement = new NearestStatementFinder();
 				// FSharpOption None is null in C#, so a null parent passes None here, and
 				// DefaultArg turns both None and Some(null) into null.
 				var self = Operators.DefaultArg(parent != null ? findStatement.Invoke(parent) : null, (SyntaxNode)null);
 				FSharpOption<SyntaxToken> result;
 				if (self == null) {
-					FSharpFunc<SyntaxNode, bool> neverMatches = new AlwaysFalsePredicate3();
+					FSharpFunc<SyntaxNode, bool> neverMatches = new AlwaysFalsePredicate();
 					// Reached only when no statement ancestor was found; the search falls back to
 					// the whole ancestor chain of the token's parent.
-					result = OptionModule.Map<SyntaxNode, SyntaxToken>(new AncestorFirstToken(), SeqModule.TryFind<SyntaxNode>(new IsStatementLikeNode(neverMatches), token.Parent.AncestorsAndSelf()));
+					result = OptionModule.Map<SyntaxNode, SyntaxToken>(new GetTokenAfterAttributes2(), SeqModule.TryFind<SyntaxNode>(new IsStatementBoundary2(neverMatches), token.Parent.AncestorsAndSelf()));
 				} else {
 					var braceBlock = self as BlockSyntax;
 					if (braceBlock != null) {

@@ -145,9 +145,9 @@ namespace DevExpress.SolriNex.Formatting.Core
                     default:
                     {
                         SyntaxNode syntaxNode = token.Parent;
-                        FSharpFunc<SyntaxNode, FSharpOption<SyntaxNode>> findTopExpression = new TopExpressionAncestorOrSelf();
+                        FSharpFunc<SyntaxNode, FSharpOption<SyntaxNode>> findTopExpression = new SyntaxUtils.ExpressionParentFinder();
                         SyntaxNode node = Operators.DefaultArg<SyntaxNode>((syntaxNode != null) ? findTopExpression.Invoke(syntaxNode) : null, (SyntaxNode)null);
-                        FSharpFunc<SyntaxNode, FSharpOption<SyntaxToken>> getFirstToken = new TopExpressionFirstToken2();
+                        FSharpFunc<SyntaxNode, FSharpOption<SyntaxToken>> getFirstToken = new SyntaxUtils.ExpressionNodeToToken();
                         FSharpOption<SyntaxToken> opToken = (node != null) ? getFirstToken.Invoke(node) : null;
                         baseInfo = new Tuple<FSharpOption<SyntaxToken>, bool, int>(opToken, false, indent);
                         break;

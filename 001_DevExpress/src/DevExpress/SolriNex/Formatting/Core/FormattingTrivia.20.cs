@@ -28,7 +28,7 @@ namespace DevExpress.SolriNex.Formatting.Core
                     {
                         // Passes this folder along so the general step can call back into it for
                         // whatever it leaves over.
-                        return FSharpFunc<FSharpFunc<TriviaList, FSharpFunc<TriviaList, FSharpFunc<TriviaList, TriviaList>>>, TriviaList>.InvokeFast<TriviaList, TriviaList, TriviaList>(FormattingTrivia.triviaFolder, this, exists, users, state);
+                        return FSharpFunc<FSharpFunc<TriviaList, FSharpFunc<TriviaList, FSharpFunc<TriviaList, TriviaList>>>, TriviaList>.InvokeFast<TriviaList, TriviaList, TriviaList>(this.triviaFolder, this, exists, users, state);
                     }
                     exists = step.Value.Item1;
                     users = step.Value.Item2;

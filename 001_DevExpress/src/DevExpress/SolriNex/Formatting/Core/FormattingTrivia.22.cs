@@ -15,7 +15,7 @@ namespace DevExpress.SolriNex.Formatting.Core
       {
         // The fold starts from false, so an empty predicate list always yields false. How each
         // predicate combines with that running value is up to TriviaPredicateFolder.
-        return ListModule.Fold<FSharpFunc<a, bool>, bool>(new FormattingTrivia.TriviaPredicateFolder<a>(trivia), false, funcs);
+        return ListModule.Fold<FSharpFunc<a, bool>, bool>(new TriviaFormatting.TriviaFormatter.TriviaPredicateFold<a>(trivia), false, funcs);
       }
     }
 

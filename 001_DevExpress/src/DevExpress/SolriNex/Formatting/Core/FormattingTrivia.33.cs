@@ -88,7 +88,7 @@ namespace DevExpress.SolriNex.Formatting.Core
                                 }
                                 else if (userTrivia.Kind() == SyntaxKind.EndOfLineTrivia)
                                 {
-                                    firstOption = FSharpOption<Tuple<FSharpList<SyntaxTrivia>, FSharpList<SyntaxTrivia>, FSharpList<SyntaxTrivia>>>.Some(new Tuple<FSharpList<SyntaxTrivia>, FSharpList<SyntaxTrivia>, FSharpList<SyntaxTrivia>>(FSharpList<SyntaxTrivia>(whitespace, FSharpList<SyntaxTrivia>.Empty), users.TailOrNull, ListModule.Cons<SyntaxTrivia>.Cons(userTrivia, state)));
+                                    firstOption = FSharpOption<Tuple<FSharpList<SyntaxTrivia>, FSharpList<SyntaxTrivia>, FSharpList<SyntaxTrivia>>>.Some(new Tuple<FSharpList<SyntaxTrivia>, FSharpList<SyntaxTrivia>, FSharpList<SyntaxTrivia>>(FSharpList<SyntaxTrivia>.Cons(whitespace, FSharpList<SyntaxTrivia>.Empty), users.TailOrNull, FSharpList<SyntaxTrivia>.Cons(userTrivia, state)));
                                 }
                             }
                             else

@@ -21,7 +21,7 @@ namespace DevExpress.SolriNex.Formatting.Core
             /// </summary>
             public override Tuple<DirectiveWalkerState, TriviaList, TriviaList, Tuple<FSharpList<a>, FSharpOption<b>, FSharpList<c>>> Invoke(TriviaList trivia, DirectiveWalkerState tupledArg0, TriviaList tupledArg1, TriviaList tupledArg2, Tuple<TriviaList, TriviaOption, TriviaList> tupledArg3)
             {
-                var ruleSet = ruleSetFactory.ruleSetHolder.ruleSet;
+                var ruleSet = ruleSetFactory.ruleSetHolder.gen;
                 FSharpOption<SyntaxTrivia> formatNextItem = tupledArg3.Item2;
                 FSharpList<SyntaxTrivia> formatted = tupledArg3.Item1;
                 FSharpList<SyntaxTrivia> currentList = tupledArg3.Item3;

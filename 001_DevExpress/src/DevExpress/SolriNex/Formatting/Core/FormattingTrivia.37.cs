@@ -63,7 +63,7 @@ namespace DevExpress.SolriNex.Formatting.Core {
                             }
                             if (isDirective) {
                                 FSharpFunc<Unit, FSharpOption<Tuple<FSharpList<SyntaxTrivia>, FSharpList<SyntaxTrivia>, FSharpList<SyntaxTrivia>>>> loop;
-                                loop = new ConditionalDirectiveSplitter(state, accu, second, afterThird, first, third);
+                                loop = new TriviaMergeClosure(state, accu, second, afterThird, first, third);
                                 // A null result means the splitter found nothing to do, so the
                                 // two-trivia patterns below still get a chance at the same EOL and
                                 // whitespace.
@@ -109,7 +109,7 @@ namespace DevExpress.SolriNex.Formatting.Core {
                             else if (second.Kind() == SyntaxKind.WhitespaceTrivia) {
                                 if (FormattingTrivia.checkCanKeepEOL(state, opts, kinds, first)) {
                                     FSharpFunc<Unit, FSharpOption<Tuple<FSharpList<SyntaxTrivia>, FSharpList<SyntaxTrivia>, FSharpList<SyntaxTrivia>>>> loop;
-                                    loop = new EndOfLineSplitter(state, accu, second, afterSecond, first);
+                                    loop = new TriviaTrailingClosure(state, accu, second, afterSecond, first);
                                     matchValue = loop.Invoke((Unit)null);
                                 }
                                 else {

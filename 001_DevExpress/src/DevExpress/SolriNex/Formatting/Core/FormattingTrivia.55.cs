@@ -105,13 +105,13 @@ namespace DevExpress.SolriNex.Formatting.Core {
 				} else {
 					BlockSyntax block = topNode as BlockSyntax;
 					if (block != null) {
-						FSharpFunc<Unit, FSharpOption<SyntaxToken>> blockAnchor = new BlockAnchorToken2(block);
+						FSharpFunc<Unit, FSharpOption<SyntaxToken>> blockAnchor = new BlockAnchorToken(block);
 						// Null is the F# unit value.
 						outerToken = blockAnchor.Invoke(null);
 					} else {
 						IfStatementSyntax ifStatement = topNode as IfStatementSyntax;
 						if (ifStatement != null) {
-							FSharpFunc<SyntaxNode, FSharpFunc<IfStatementSyntax, IfStatementSyntax>> outerIfFinder = new OuterIfStatementFinder2();
+							FSharpFunc<SyntaxNode, FSharpFunc<IfStatementSyntax, IfStatementSyntax>> outerIfFinder = new OuterIfStatementFinder();
 							// The same if statement goes to both curried arguments: first to
 							// OuterIfStatementFinder2, then to the function that returns.
 							SyntaxNode topIf = FSharpFunc<IfStatementSyntax, IfStatementSyntax>.InvokeFast<IfStatementSyntax>(new TopIfStatementBinder2(outerIfFinder), ifStatement, ifStatement);

@@ -123,7 +123,7 @@ namespace DevExpress.SolriNex.Formatting.Core {
 		public static FSharpList<T> filterNotContains<T>(FSharpList<T> what, FSharpList<T> where) {
 			// Filter keeps the order and duplicates of what; only the predicate built over where
 			// decides which elements stay.
-			return ListModule.Filter<T>(new FormattingTrivia.NotContainsPredicate<T>(where), what);
+			return ListModule.Filter<T>(new TriviaFormatting.TriviaFormatter.NotInListPredicate<T>(where), what);
 		}
 	}
 }

@@ -25,8 +25,8 @@ namespace DevExpress.SolriNex.Formatting.Core {
         public static Tuple<FSharpList<SyntaxTrivia>, FSharpList<SyntaxTrivia>> correctExistWithRegions(FormattingTrivia.KeepTriviaOptions general, FSharpList<SyntaxTrivia> exist, FullBlankLinesOptions blankLines) {
             int withinCount = blankLines.withinCount;
             int aroundCount = blankLines.aroundCount;
-            FSharpFunc<int, FSharpList<SyntaxTrivia>> paddingY = new TriviaByIndex();
-            FSharpTypeFunc triviaTypeFunc = new GenericTriviaFunction();
+            FSharpFunc<int, FSharpList<SyntaxTrivia>> paddingY = new EndOfLineListFactory();
+            FSharpTypeFunc triviaTypeFunc = new PredicateListSpecializer();
             FSharpFunc<FSharpOption<SyntaxTrivia>, FSharpList<SyntaxTrivia>> dirOptToTrivia;
             FSharpFunc<SyntaxTrivia, FSharpList<SyntaxTrivia>> triviaToList = new SelectTrivia(triviaTypeFunc);
             FSharpFunc<FSharpOption<SyntaxTrivia>, FSharpOption<FSharpList<SyntaxTrivia>>> optionToList = new MapSeparatorTrivia(triviaToList);
@@ -75,8 +75,8 @@ namespace DevExpress.SolriNex.Formatting.Core {
             // Swapping them swaps which count applies on each side of a directive.
             FSharpFunc<FSharpOption<SyntaxTrivia>, FSharpOption<int>> closeFullBlankLines = FSharpFunc<int, int>.InvokeFast((FSharpFunc<int, FSharpFunc<int, FSharpFunc<FSharpOption<SyntaxTrivia>, FSharpOption<int>>>>)regionCounts.Specialize<int>(), aroundCount, withinCount);
             FSharpFunc<FSharpOption<SyntaxTrivia>, FSharpOption<int>> openFullBlankLines = FSharpFunc<int, int>.InvokeFast((FSharpFunc<int, FSharpFunc<int, FSharpFunc<FSharpOption<SyntaxTrivia>, FSharpOption<int>>>>)regionCounts.Specialize<int>(), withinCount, aroundCount);
-            FSharpFunc<FSharpOption<SyntaxTrivia>, FSharpFunc<FSharpOption<SyntaxTrivia>, FSharpOption<int>>> defaultFullBlankLines = new RegionBoundsComparer(withinCount, aroundCount, triviaTypeFunc, midPaddingRestoreOpenY, openPaddingRestoreOpenY, closePaddingRestoreOpenY, paddingOpenY);
-            FSharpTypeFunc listTypeFunc = new ListTypeFunc();
+            FSharpFunc<FSharpOption<SyntaxTrivia>, FSharpFunc<FSharpOption<SyntaxTrivia>, FSharpOption<int>>> defaultFullBlankLines = new SeparatorOffsetSelector(withinCount, aroundCount, triviaTypeFunc, midPaddingRestoreOpenY, openPaddingRestoreOpenY, closePaddingRestoreOpenY, paddingOpenY);
+            FSharpTypeFunc listTypeFunc = new FilterNotContainsFactory();
             FSharpTypeFunc refineDirectiveState = new TriviaRules(general, paddingY, triviaTypeFunc, dirOptToTrivia, stateFactory, closeFullBlankLines, openFullBlankLines, defaultFullBlankLines, listTypeFunc);
             // Both lists start empty and are handed to the state factory to build the walker's
             // initial state.
@@ -103,7 +103,7 @@ namespace DevExpress.SolriNex.Formatting.Core {
         /// is, with false and an empty removed list.
         /// </summary>
         public static Tuple<bool, FSharpList<SyntaxTrivia>, FSharpList<SyntaxTrivia>> getCorrectedWithRegions(FormattingContext context, FormattingTrivia.KeepTriviaOptions keepOpts, FSharpList<SyntaxTrivia> existTrivia) {
-            bool trivExistingNeedsCorrection = ListModule.Exists<SyntaxTrivia>(new IsRegionOrEndRegionTrivia(), existTrivia);
+            bool trivExistingNeedsCorrection = ListModule.Exists<SyntaxTrivia>(new IsWhitespaceTrivia(), existTrivia);
             FSharpOption<FullBlankLinesOptions> regionOptions = context.RegionOptions;
             // An F# None option is null at run time, so this test means "options present".
             if (trivExistingNeedsCorrection && regionOptions != null) {

@@ -76,17 +76,17 @@ namespace DevExpress.SolriNex.Formatting.Core {
 						SeqModule.TryFind<SyntaxNode>(new IsBlockLevelNodePredicate(alwaysFalse), parentNode.AncestorsAndSelf(true)));
 				} else {
 					if (_arg1 is BlockSyntax bsBlock) {
-						FSharpFunc<Unit, FSharpOption<SyntaxToken>> blockStart = new BlockStartTokenFinder(bsBlock);
+						FSharpFunc<Unit, FSharpOption<SyntaxToken>> blockStart = new BlockAnchorToken(bsBlock);
 						item1 = blockStart.Invoke(null);
 					} else {
 						if (_arg1 is IfStatementSyntax isStatementSyntax) {
 							var ifBlock = isStatementSyntax;
-							FSharpFunc<SyntaxNode, FSharpFunc<IfStatementSyntax, IfStatementSyntax>> rootFinder = new ElseChainRootFinderFast();
+							FSharpFunc<SyntaxNode, FSharpFunc<IfStatementSyntax, IfStatementSyntax>> rootFinder = new ElseChainRootFinder();
 							// An if statement is anchored on the first token of the node the
 							// else-chain root finder returns, not on this if. That way an if
 							// nested as an else clause resolves to the same token as the if that
 							// heads its chain.
-							SyntaxNode topIf = FSharpFunc<IfStatementSyntax, IfStatementSyntax>.InvokeFast<IfStatementSyntax>(new TopIfStatementPartialApplierAlt(rootFinder), ifBlock, ifBlock);
+							SyntaxNode topIf = FSharpFunc<IfStatementSyntax, IfStatementSyntax>.InvokeFast<IfStatementSyntax>(new TopIfStatementCurriedFunction(rootFinder), ifBlock, ifBlock);
 							FSharpFunc<SyntaxNode, FSharpOption<SyntaxToken>> firstToken = new FirstTokenSelector4();
 							item1 = topIf != null ? firstToken.Invoke(topIf) : null;
 						} else {

@@ -2,6 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.Diagnostics;
 using Microsoft.CodeAnalysis;
+using Microsoft.CodeAnalysis.CSharp.Syntax;
+using Microsoft.FSharp.Core;
 
 namespace DevExpress.SolriNex.Formatting.Core
 {
@@ -50,6 +52,19 @@ namespace DevExpress.SolriNex.Formatting.Core
             {
                 this.keepOpts = keepOpts;
                 this.kinds = kinds;
+            }
+        }
+
+        [Serializable]
+        internal sealed partial class TopIfStatementCreator
+        {
+            [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+            public FSharpFunc<SyntaxNode, FSharpFunc<IfStatementSyntax, IfStatementSyntax>> getTopIfStatementInner;
+
+            [DebuggerNonUserCode]
+            internal TopIfStatementCreator(FSharpFunc<SyntaxNode, FSharpFunc<IfStatementSyntax, IfStatementSyntax>> getTopIfStatementInner)
+            {
+                this.getTopIfStatementInner = getTopIfStatementInner;
             }
         }
     }

@@ -166,7 +166,7 @@ namespace DevExpress.SolriNex.Formatting.Core
                     else {
                         memberAccess = null;
                     }
-                    var operatorToken = memberAccess != null ? new BottomMemberAccessOperatorToken().Invoke(memberAccess) : null;
+                    var operatorToken = memberAccess != null ? new SyntaxUtils.BottomOperatorTokenSelector().Invoke(memberAccess) : null;
                     anchor = new Tuple<FSharpOption<SyntaxToken>, bool, int>(operatorToken, false, offset);
                     break;
                 }

@@ -25,17 +25,17 @@ public static partial class FormattingTrivia {
       FullBlankLinesOptions options = BlankLinesOption.Value;
       int within = options.withinCount;
       int around = options.aroundCount;
-      FSharpFunc<int, FSharpList<SyntaxTrivia>> createRegionLines = new CreateRegionLines();
-      FSharpTypeFunc triviaMatchFactory = new TriviaMatchFactory();
-      FSharpFunc<SyntaxTrivia, FSharpList<SyntaxTrivia>> separatorFilter = new SeparatorTriviaFilter(triviaMatchFactory);
-      FSharpFunc<FSharpOption<SyntaxTrivia>, FSharpOption<FSharpList<SyntaxTrivia>>> mapSeparator = new MapSeparatorTriviaOption(separatorFilter);
-      FSharpFunc<FSharpOption<FSharpList<SyntaxTrivia>>, FSharpList<SyntaxTrivia>> defaultList = new DefaultTriviaList2(FSharpList<SyntaxTrivia>.Empty);
-      FSharpFunc<FSharpOption<SyntaxTrivia>, FSharpList<SyntaxTrivia>> separatorPipeline = new ComposedTriviaPipeline(mapSeparator, defaultList);
+      FSharpFunc<int, FSharpList<SyntaxTrivia>> createRegionLines = new EndOfLineListFactory();
+      FSharpTypeFunc triviaMatchFactory = new PredicateListSpecializer();
+      FSharpFunc<SyntaxTrivia, FSharpList<SyntaxTrivia>> separatorFilter = new SelectTrivia(triviaMatchFactory);
+      FSharpFunc<FSharpOption<SyntaxTrivia>, FSharpOption<FSharpList<SyntaxTrivia>>> mapSeparator = new MapSeparatorTrivia(separatorFilter);
+      FSharpFunc<FSharpOption<FSharpList<SyntaxTrivia>>, FSharpList<SyntaxTrivia>> defaultList = new DefaultTriviaList(FSharpList<SyntaxTrivia>.Empty);
+      FSharpFunc<FSharpOption<SyntaxTrivia>, FSharpList<SyntaxTrivia>> separatorPipeline = new TriviaOptionPipeline(mapSeparator, defaultList);
       // The larger of the two counts, e.g. around 1 and within 2 give 2. It is passed twice to the
       // offset selector below.
       int maxCount = Math.Max(around, within);
-      FSharpTypeFunc walkerFactory = new WalkerTypeFactory();
-      FSharpTypeFunc regionSelectorFactory = new RegionDirectiveSelectorFactory();
+      FSharpTypeFunc walkerFactory = new FunctionSpecializer();
+      FSharpTypeFunc regionSelectorFactory = new RegionTypeSpecializer();
       // The same region selector factory is used for both selectors with the argument order
       // swapped: (around, within) here and (within, around) below. Swapping them here exchanges
       // the around and within rules.

@@ -127,5 +127,16 @@ namespace DevExpress.SolriNex.Formatting.Core
         {
             return obj is InitializerExpressionOptions other && Equals(other);
         }
+
+        /// <summary>
+        /// The alignments offered for the first element, the rest (which may also align with the first one) and the closing brace. A fresh array each time.
+        /// </summary>
+        public AlignKind[][] PossibleAligns
+        {
+            get
+            {
+                return new AlignKind[][] { new AlignKind[] { AlignKind.WithExpression, AlignKind.WithStatement }, new AlignKind[] { AlignKind.WithExpression, AlignKind.WithStatement, AlignKind.WithFirstListItem }, new AlignKind[] { AlignKind.WithExpression, AlignKind.WithStatement } };
+            }
+        }
     }
 }

@@ -115,5 +115,16 @@ namespace DevExpress.SolriNex.Formatting.Core
         {
             return obj is InvocationArgumentListOptions other && Equals(other);
         }
+
+        /// <summary>
+        /// The alignments offered for the first argument and for the rest, which may also align with the first one. A fresh array each time.
+        /// </summary>
+        public AlignKind[][] PossibleAligns
+        {
+            get
+            {
+                return new AlignKind[][] { new AlignKind[] { AlignKind.WithExpression, AlignKind.WithStatement }, new AlignKind[] { AlignKind.WithExpression, AlignKind.WithStatement, AlignKind.WithFirstListItem } };
+            }
+        }
     }
 }

@@ -10,6 +10,7 @@ namespace DevExpress.SolriNex.Formatting.Core
     {
         // nameToPreviewRepository : System.Collections.Generic.IDictionary<string, string>
         static internal IDictionary<string, string> nameToPreviewRepository;
+        static internal int InitializationState;
 
         /// <summary>
         /// Runs once before the first static member access, so the shared comparison counter is

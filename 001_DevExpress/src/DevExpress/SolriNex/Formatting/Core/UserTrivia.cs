@@ -461,17 +461,20 @@ namespace DevExpress.SolriNex.Formatting.Core
             }
         }
 
-        /// <summary>The token of a token item, the last token of a nested stream; None for trivia.</summary>
-        public FSharpOption<SyntaxToken> GetLastToken()
+        /// <summary>
+        /// The token of a token item, the last token of a nested stream; the default token for
+        /// trivia, which holds none.
+        /// </summary>
+        public SyntaxToken GetLastToken()
         {
             switch (Tag)
             {
                 case Tags.TokenItem:
-                    return FSharpOption<SyntaxToken>.Some(((TokenItem)this).item);
+                    return ((TokenItem)this).item;
                 case Tags.StreamItem:
-                    return FSharpOption<SyntaxToken>.Some(((StreamItem)this).item.GetLastToken());
+                    return ((StreamItem)this).item.GetLastToken();
                 default:
-                    return null;
+                    return SyntaxUtils.defaultToken;
             }
         }
     }
