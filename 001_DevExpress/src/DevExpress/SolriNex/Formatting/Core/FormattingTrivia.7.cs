@@ -25,8 +25,8 @@ namespace DevExpress.SolriNex.Formatting.Core {
         public static Tuple<FSharpList<SyntaxTrivia>, FSharpList<SyntaxTrivia>> correctExistWithRegions(FormattingTrivia.KeepTriviaOptions general, FSharpList<SyntaxTrivia> exist, FullBlankLinesOptions blankLines) {
             int withinCount = blankLines.withinCount;
             int aroundCount = blankLines.aroundCount;
-            FSharpFunc<int, FSharpList<SyntaxTrivia>> paddingY = new TriviaByIndex();
-            FSharpTypeFunc triviaTypeFunc = new GenericTriviaFunction();
+            FSharpFunc<int, FSharpList<SyntaxTrivia>> paddingY = new EndOfLineListFactory();
+            FSharpTypeFunc triviaTypeFunc = new PredicateListSpecializer();
             FSharpFunc<FSharpOption<SyntaxTrivia>, FSharpList<SyntaxTrivia>> dirOptToTrivia;
             FSharpFunc<SyntaxTrivia, FSharpList<SyntaxTrivia>> triviaToList = new SelectTrivia(triviaTypeFunc);
             FSharpFunc<FSharpOption<SyntaxTrivia>, FSharpOption<FSharpList<SyntaxTrivia>>> optionToList = new MapSeparatorTrivia(triviaToList);
@@ -75,8 +75,8 @@ namespace DevExpress.SolriNex.Formatting.Core {
             // Swapping them swaps which count applies on each side of a directive.
             FSharpFunc<FSharpOption<SyntaxTrivia>, FSharpOption<int>> closeFullBlankLines = FSharpFunc<int, int>.InvokeFast((FSharpFunc<int, FSharpFunc<int, FSharpFunc<FSharpOption<SyntaxTrivia>, FSharpOption<int>>>>)regionCounts.Specialize<int>(), aroundCount, withinCount);
             FSharpFunc<FSharpOption<SyntaxTrivia>, FSharpOption<int>> openFullBlankLines = FSharpFunc<int, int>.InvokeFast((FSharpFunc<int, FSharpFunc<int, FSharpFunc<FSharpOption<SyntaxTrivia>, FSharpOption<int>>>>)regionCounts.Specialize<int>(), withinCount, aroundCount);
-            FSharpFunc<FSharpOption<SyntaxTrivia>, FSharpFunc<FSharpOption<SyntaxTrivia>, FSharpOption<int>>> defaultFullBlankLines = new RegionBoundsComparer(withinCount, aroundCount, triviaTypeFunc, midPaddingRestoreOpenY, openPaddingRestoreOpenY, closePaddingRestoreOpenY, paddingOpenY);
-            FSharpTypeFunc listTypeFunc = new ListTypeFunc();
+            FSharpFunc<FSharpOption<SyntaxTrivia>, FSharpFunc<FSharpOption<SyntaxTrivia>, FSharpOption<int>>> defaultFullBlankLines = new SeparatorOffsetSelector(withinCount, aroundCount, triviaTypeFunc, midPaddingRestoreOpenY, openPaddingRestoreOpenY, closePaddingRestoreOpenY, paddingOpenY);
+            FSharpTypeFunc listTypeFunc = new FilterNotContainsFactory();
             FSharpTypeFunc refineDirectiveState = new TriviaRules(general, paddingY, triviaTypeFunc, dirOptToTrivia, stateFactory, closeFullBlankLines, openFullBlankLines, defaultFullBlankLines, listTypeFunc);
             // Both lists start empty and are handed to the state factory to build the walker's
             // initial state.
@@ -103,7 +103,7 @@ namespace DevExpress.SolriNex.Formatting.Core {
         /// is, with false and an empty removed list.
         /// </summary>
         public static Tuple<bool, FSharpList<SyntaxTrivia>, FSharpList<SyntaxTrivia>> getCorrectedWithRegions(FormattingContext context, FormattingTrivia.KeepTriviaOptions keepOpts, FSharpList<SyntaxTrivia> existTrivia) {
-            bool trivExistingNeedsCorrection = ListModule.Exists<SyntaxTrivia>(new IsRegionOrEndRegionTrivia(), existTrivia);
+            bool trivExistingNeedsCorrection = ListModule.Exists<SyntaxTrivia>(new IsWhitespaceTrivia(), existTrivia);
             FSharpOption<FullBlankLinesOptions> regionOptions = context.RegionOptions;
             // An F# None option is null at run time, so this test means "options present".
             if (trivExistingNeedsCorrection && regionOptions != null) {
@@ -130,7 +130,7 @@ namespace DevExpress.SolriNex.Formatting.Core {
             var trivPairKind = new Dictionary<SyntaxTrivia, SyntaxUtils.TriviaKind>();
             // Map runs only for its side effect of filling `trivPairKind`; the mapped list is
             // discarded.
-            ListModule.Map<Tuple<SyntaxTrivia, SyntaxUtils.TriviaKind>, SyntaxTrivia>(new TriviaKindRecorder2(trivPairKind), kindedTrivia);
+            ListModule.Map<Tuple<SyntaxTrivia, SyntaxUtils.TriviaKind>, SyntaxTrivia>(new TriviaKindResolver(trivPairKind), kindedTrivia);
             FSharpFunc<FSharpList<SyntaxTrivia>, FSharpFunc<FSharpList<SyntaxTrivia>, FSharpList<SyntaxTrivia>>> blankLineFilter = new BlankLineFilter(opts, trivPairKind);
             // The filter also accumulates in reverse; reversing again keeps the output in source
             // order.
@@ -148,7 +148,7 @@ namespace DevExpress.SolriNex.Formatting.Core {
             FSharpFunc<FSharpList<SyntaxTrivia>, FSharpFunc<SyntaxUtils.TriviaKind, FSharpFunc<FSharpList<SyntaxTrivia>, FSharpFunc<FSharpList<Tuple<SyntaxTrivia, SyntaxUtils.TriviaKind>>, FSharpList<Tuple<SyntaxTrivia, SyntaxUtils.TriviaKind>>>>>> kindFolder = new TriviaKindFolder(kindTypeFunc);
             FSharpList<Tuple<SyntaxTrivia, SyntaxUtils.TriviaKind>> kindedTrivia = ListModule.Reverse(FSharpFunc<FSharpList<SyntaxTrivia>, SyntaxUtils.TriviaKind>.InvokeFast(kindFolder, existTrivia, SyntaxUtils.TriviaKind.TriviaStartEnd, FSharpList<SyntaxTrivia>.Empty, FSharpList<Tuple<SyntaxTrivia, SyntaxUtils.TriviaKind>>.Empty));
             var trivPairKind = new Dictionary<SyntaxTrivia, SyntaxUtils.TriviaKind>();
-            ListModule.Map<Tuple<SyntaxTrivia, SyntaxUtils.TriviaKind>, SyntaxTrivia>(new KindDictionaryRecorder(trivPairKind), kindedTrivia);
+            ListModule.Map<Tuple<SyntaxTrivia, SyntaxUtils.TriviaKind>, SyntaxTrivia>(new TriviaKindResolver(trivPairKind), kindedTrivia);
             FSharpFunc<FSharpList<SyntaxTrivia>, FSharpFunc<FSharpList<SyntaxTrivia>, FSharpList<SyntaxTrivia>>> triviaFolder = new TriviaFolder(keepOpts, trivPairKind);
             FSharpList<SyntaxTrivia> keptTrivia = ListModule.Reverse(FSharpFunc<FSharpList<SyntaxTrivia>, FSharpList<SyntaxTrivia>>.InvokeFast(triviaFolder, existTrivia, FSharpList<SyntaxTrivia>.Empty));
             // Dropped trivia are the entries of `existTrivia` that are not in the kept list.
