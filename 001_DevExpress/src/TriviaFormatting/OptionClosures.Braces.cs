@@ -30,7 +30,17 @@ namespace TriviaFormatting
     /// </summary>
     internal static TriviaOptions openBraceTrivia(FormattingOptions options, BracesOptions braces, SpacesKind before, SpacesKind after, int withinLines)
     {
-      UserTriviaList trail = braces.WrapCloseBrace is WrapOption._NoWrap ? spaces(after) : blankLines(withinLines, newLine(DomainHelpers.Decl, 1));
+      return openBraceTrivia(options, braces, before, after, withinLines, DomainHelpers.Decl);
+    }
+
+    /// <summary>
+    /// content is the anchor of the lines inside: the declaration or statement around the brace,
+    /// or, for statement blocks, the statement the block belongs to (the first if of an else-if
+    /// chain).
+    /// </summary>
+    internal static TriviaOptions openBraceTrivia(FormattingOptions options, BracesOptions braces, SpacesKind before, SpacesKind after, int withinLines, BasedOnKind content)
+    {
+      UserTriviaList trail = braces.WrapCloseBrace is WrapOption._NoWrap ? spaces(after) : blankLines(withinLines, newLine(content, 1));
       return options.getTriviaOptionsWrap<bool, UserTriviaList, UserTriviaList, bool, int, TokenKind>(new ClosingLeadFunction(braces.WrapOpenBrace, braces.AlignOpenBrace, spaces(before)), trail, braces.WrapOpenBrace is WrapOption.WrapIfLong, braces.AlignOpenBrace.Item2);
     }
 
@@ -830,7 +840,7 @@ namespace TriviaFormatting
       public override KindOptionsList Invoke(BracesOptions braces)
       {
         return ListModule.Append(
-          entries(openBraceTrivia(@this, braces, leading, inner, 0), 193, 194, 195, 196, 197, 198, 199, 200, 201, 202, 203, 204),
+          entries(openBraceTrivia(@this, braces, leading, inner, 0, DomainHelpers.Stmt), 193, 194, 195, 196, 197, 198, 199, 200, 201, 202, 203, 204),
           entries(closeBraceTrivia(@this, token, braces, 0, trailing, afterCloseBrace(@this, token, 0)), 205, 206, 207, 208, 209, 210, 211, 212, 213, 214, 215, 216));
       }
     }

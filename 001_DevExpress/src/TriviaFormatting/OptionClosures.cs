@@ -88,14 +88,22 @@ namespace TriviaFormatting
     /// enclosing declaration or statement plus level steps: a step back for each statement the
     /// token ends as the body of another one (if (a) return;), and before the next section of a
     /// switch. Before a close brace that lays out its own line only the line break is given (two
-    /// indents would add up); before any other close brace the line is a step back. Nothing is
-    /// given before else, catch, finally or the while of a do, whose own option decides.
+    /// indents would add up); before any other close brace the line is a step back. Before else,
+    /// catch, finally or the while of a do their own option decides; without one they stay on
+    /// their line, or on a line of their own aligned with their statement.
     /// </summary>
     internal static UserTriviaList lineEnd(FormattingOptions options, SyntaxToken token, BasedOnKind anchor, int level)
     {
       SyntaxToken next = token.GetNextToken();
       if (next.IsKind(SyntaxKind.ElseKeyword) || next.IsKind(SyntaxKind.CatchKeyword) || next.IsKind(SyntaxKind.FinallyKeyword) || (next.IsKind(SyntaxKind.WhileKeyword) && next.Parent is DoStatementSyntax))
-        return UserTriviaList.Empty;
+      {
+        if (options.placeOnNewLine != null)
+          return UserTriviaList.Empty;
+        bool onNewLine = token.TrailingTrivia.Concat(next.LeadingTrivia).Any(t => t.IsKind(SyntaxKind.EndOfLineTrivia));
+        // The statement before else is the body of its if: one step back to the if.
+        bool ifBody = token.Parent is StatementSyntax && !(token.Parent is BlockSyntax) && token.Parent.Parent is IfStatementSyntax && next.IsKind(SyntaxKind.ElseKeyword);
+        return onNewLine ? newLine(anchor, level - embeddedDepth(token) - (ifBody ? 1 : 0)) : existTrail(options, token);
+      }
       if (next.IsKind(SyntaxKind.EndOfFileToken) || (next.IsKind(SyntaxKind.CloseBraceToken) && closeBraceLaidOut(options, next)))
         return trivia(DomainHelpers.EOL);
       level -= embeddedDepth(token);

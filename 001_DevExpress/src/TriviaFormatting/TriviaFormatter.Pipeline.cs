@@ -5,6 +5,7 @@ using DevExpress.SolriNex.Formatting.Core;
 using DevExpress.CodeAnalysis.Workspaces.Formatting;
 using Microsoft.CodeAnalysis;
 using Microsoft.CodeAnalysis.CSharp;
+using Microsoft.CodeAnalysis.CSharp.Syntax;
 using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Core;
 
@@ -21,8 +22,66 @@ namespace TriviaFormatting
     {
       FSharpFunc<SyntaxNode, FSharpFunc<int, bool>> isLong = isLongOrMultiline ?? new NeverSkipNodePredicate();
       Tuple<bool, bool, FSharpList<SyntaxTrivia>> result = ResolveBetweenTokensTrivia(token2Options, token2, token1Options, token1, isLong, context, null);
-      if (result.Item1)
-        ReplaceTokenTrivia(context, token1, token2, result.Item3);
+      FSharpList<SyntaxTrivia> trivia = result.Item1 ? result.Item3 : existingLineStart(token1, token2);
+      if (trivia == null)
+        return;
+      // A line the options start without an indent gets the indent of its place in the braces.
+      if (trivia.TailOrNull != null && (trivia.Last().IsKind(SyntaxKind.EndOfLineTrivia) || endsLine(trivia.Last())))
+      {
+        FSharpOption<SyntaxTrivia> indent = lineStartIndent(context, token2);
+        if (indent != null)
+          trivia = ListModule.Append(trivia, FSharpList<SyntaxTrivia>.Cons(indent.Value, FSharpList<SyntaxTrivia>.Empty));
+        else if (!result.Item1)
+          return;
+      }
+      ReplaceTokenTrivia(context, token1, token2, trivia);
+    }
+
+    /// <summary>
+    /// A gap no option lays out still gets its second token indented when that token starts a
+    /// line: the gap up to its last line end, without the whitespace after it. Null when the
+    /// token does not start a line.
+    /// </summary>
+    internal static FSharpList<SyntaxTrivia> existingLineStart(SyntaxToken token1, SyntaxToken token2)
+    {
+      List<SyntaxTrivia> gap = token1.TrailingTrivia.Concat(token2.LeadingTrivia).ToList();
+      int lineEnd = gap.FindLastIndex(t => t.IsKind(SyntaxKind.EndOfLineTrivia) || endsLine(t));
+      if (token1.IsKind(SyntaxKind.None) || lineEnd < 0 || gap.Skip(lineEnd + 1).Any(t => !t.IsKind(SyntaxKind.WhitespaceTrivia)))
+        return null;
+      return ListModule.OfSeq(gap.Take(lineEnd + 1));
+    }
+
+    /// <summary>
+    /// The indent of a token that starts a line the options gave no indent for: one step in from
+    /// the open brace of the block, type or namespace around it, or at the level of that brace's
+    /// owner for the close brace itself. None outside braces.
+    /// </summary>
+    internal static FSharpOption<SyntaxTrivia> lineStartIndent(FormattingContext context, SyntaxToken token)
+    {
+      if (token.IsKind(SyntaxKind.EndOfFileToken) || token.Parent == null)
+        return null;
+      SyntaxNode container;
+      int level;
+      if (token.IsKind(SyntaxKind.CloseBraceToken))
+      {
+        container = token.Parent;
+        level = 0;
+      }
+      else
+      {
+        SyntaxNode line = token.Parent;
+        while (line.Parent != null && line.Parent.GetFirstToken() == token)
+          line = line.Parent;
+        container = line.Parent;
+        level = 1;
+      }
+      if (container == null || !(container is BlockSyntax || container is BaseTypeDeclarationSyntax || container is NamespaceDeclarationSyntax || container is AccessorListSyntax || container is SwitchStatementSyntax))
+        return null;
+      SyntaxToken open = container.ChildTokens().FirstOrDefault(t => t.IsKind(SyntaxKind.OpenBraceToken));
+      if (open.IsKind(SyntaxKind.None) || open == token)
+        return null;
+      UserTrivia indent = UserTrivia.NewIndent(Tuple.Create(DomainHelpers.Decl, level));
+      return FSharpOption<SyntaxTrivia>.Some(CreateIndentTrivia(context, indent, open, null));
     }
 
     internal static bool isLayout(SyntaxTrivia trivia)
