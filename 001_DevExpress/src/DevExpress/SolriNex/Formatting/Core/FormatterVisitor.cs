@@ -21,6 +21,21 @@ namespace DevExpress.SolriNex.Formatting.Core
 
     internal Dictionary<SyntaxNode, TokenStream> streams;
 
+    public FormatterVisitor(FormattingContext context)
+    {
+      this.context = context;
+      updateChildrenSet = new HashSet<SyntaxNode>();
+      streams = new Dictionary<SyntaxNode, TokenStream>();
+    }
+
+    /// <summary>
+    /// Every node other than the compilation unit gets the stream of its children and tokens.
+    /// </summary>
+    public override TokenStream DefaultVisit(SyntaxNode node)
+    {
+      return HandleChildNodesAndTokens((CSharpSyntaxNode)node);
+    }
+
     public TokenStream LeaveExistingFormatting(SyntaxNode node)
     {
       var stream = context.syntaxTokenStream;

@@ -17,6 +17,20 @@ namespace DevExpress.SolriNex.Formatting.Core {
         internal Dictionary<SyntaxToken, FSharpOption<TokenOptions>> tokenOptionsMap;
         internal FSharpOption<FullBlankLinesOptions> regionOptions;
 
+        /// <summary>
+        /// The indent map starts empty, the token options cache too; the region blank-line
+        /// options are those of the blank-lines settings, if any.
+        /// </summary>
+        public FormattingContext(ILanguageTabSettings tabSettings, ISyntaxTokenStream syntaxTokenStream, Tuple<FSharpFunc<SyntaxNode, Boolean>, FSharpFunc<SyntaxNode, SyntaxToken>> service, FormattingOptions options, FSharpOption<FullBlankLinesOptions> regionOptions) {
+            this.tabSettings = tabSettings;
+            this.syntaxTokenStream = syntaxTokenStream;
+            this.service = service;
+            this.options = options;
+            this.indentMap = new IndentLevelMap();
+            this.tokenOptionsMap = new Dictionary<SyntaxToken, FSharpOption<TokenOptions>>();
+            this.regionOptions = regionOptions;
+        }
+
         public ISyntaxTokenStream SyntaxTokenStream => syntaxTokenStream;
         public ILanguageTabSettings TabSettings => tabSettings;
         public FormattingOptions Options => options;

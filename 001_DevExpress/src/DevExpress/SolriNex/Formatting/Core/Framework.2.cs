@@ -64,19 +64,19 @@ namespace DevExpress.SolriNex.Formatting.Core
         {
             this.root = root;
             this.text = text;
-            this.firstToken = root.GetFirstToken(true, true, true, true);
-            this.lastToken = root.GetLastToken(true, true, true, true);
+            this.firstToken = root.GetFirstToken(includeZeroWidth: true);
+            this.lastToken = root.GetLastToken(includeZeroWidth: true);
         }
 
-        /// <summary>The tokens whose full span meets the span, in order.</summary>
+        /// <summary>The tokens whose full span meets the span, in order; tokens inside trivia are not among them.</summary>
         public IEnumerable<SyntaxToken> GetTokens(TextSpan span)
         {
-            return root.DescendantTokens(span, null, true);
+            return root.DescendantTokens(span);
         }
 
         public IEnumerable<SyntaxToken> GetAllTokens()
         {
-            return root.DescendantTokens(null, true);
+            return root.DescendantTokens();
         }
 
         public bool IsFirst(SyntaxToken token)

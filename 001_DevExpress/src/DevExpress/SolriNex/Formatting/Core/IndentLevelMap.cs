@@ -13,6 +13,9 @@ namespace DevExpress.SolriNex.Formatting.Core;
 [CompilationMapping(SourceConstructFlags.ObjectType)]
 public class IndentLevelMap {
     internal Dictionary<SyntaxNode, Int32> map;
+    public IndentLevelMap() {
+        map = new Dictionary<SyntaxNode, Int32>();
+    }
     public FSharpFunc<SyntaxNode, Int32> GetIndent => new GetIndentLevelClosure(this);
     public FSharpFunc<Int32, FSharpFunc<SyntaxNode, Unit>> SetIndent => new SetIndentLevelClosure(this);
     /// <summary>

@@ -26,6 +26,13 @@ namespace DevExpress.SolriNex.Formatting.Core
     /// </summary>
     internal FSharpFunc<int, FSharpFunc<SyntaxNode, Unit>> setIndent;
 
+    public IndentLevelVisitor(FormattingContext context)
+    {
+      this.context = context;
+      getIndent = context.indentMap.GetIndent;
+      setIndent = context.indentMap.SetIndent;
+    }
+
     /// <summary>
     /// set the indent level of nodes fulfilling the filter based on the overall indent at the node and indent delta
     /// </summary>

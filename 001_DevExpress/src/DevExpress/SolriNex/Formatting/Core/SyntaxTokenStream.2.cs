@@ -1,0 +1,27 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Microsoft.CodeAnalysis;
+
+namespace DevExpress.SolriNex.Formatting.Core
+{
+	public partial class SyntaxTokenStream
+	{
+		/// <summary>
+		/// The tokens of root in document order, each indexed, with empty caches for token widths
+		/// and for source and changed gaps.
+		/// </summary>
+		public SyntaxTokenStream(SyntaxNode root, int tabSize)
+		{
+			this.treeInfo = SyntaxTreeInfo.Create(root);
+			this.tabSize = tabSize;
+			this.tokens = treeInfo.GetAllTokens().ToList();
+			this.tokensMap = new Dictionary<SyntaxToken, int>();
+			for (int i = 0; i < tokens.Count; i++)
+				tokensMap[tokens[i]] = i;
+			this.tokenContentMap = new IndexMap<TokenContentInfo> { items = new Dictionary<int, TokenContentInfo>() };
+			this.sourceTrivia = new IndexMap<ITriviaInfo> { items = new Dictionary<int, ITriviaInfo>() };
+			this.changedTrivia = new IndexMap<ITriviaInfo> { items = new Dictionary<int, ITriviaInfo>() };
+		}
+	}
+}
