@@ -18,15 +18,15 @@ namespace DevExpress.SolriNex.Formatting.Core {
         internal FSharpOption<FullBlankLinesOptions> regionOptions;
 
         /// <summary>
-        /// The indent map starts empty, the token options cache too; the region blank-line
-        /// options are those of the blank-lines settings, if any.
+        /// The token options cache starts empty; the region blank-line options are those of the
+        /// blank-lines settings, if any.
         /// </summary>
-        public FormattingContext(ILanguageTabSettings tabSettings, ISyntaxTokenStream syntaxTokenStream, Tuple<FSharpFunc<SyntaxNode, Boolean>, FSharpFunc<SyntaxNode, SyntaxToken>> service, FormattingOptions options, FSharpOption<FullBlankLinesOptions> regionOptions) {
+        public FormattingContext(ILanguageTabSettings tabSettings, ISyntaxTokenStream syntaxTokenStream, Tuple<FSharpFunc<SyntaxNode, Boolean>, FSharpFunc<SyntaxNode, SyntaxToken>> service, FormattingOptions options, IndentLevelMap indentMap, FSharpOption<FullBlankLinesOptions> regionOptions) {
             this.tabSettings = tabSettings;
             this.syntaxTokenStream = syntaxTokenStream;
             this.service = service;
             this.options = options;
-            this.indentMap = new IndentLevelMap();
+            this.indentMap = indentMap;
             this.tokenOptionsMap = new Dictionary<SyntaxToken, FSharpOption<TokenOptions>>();
             this.regionOptions = regionOptions;
         }

@@ -8,12 +8,12 @@ namespace DevExpress.SolriNex.Formatting.Core
 	public partial class SyntaxTokenStream
 	{
 		/// <summary>
-		/// The tokens of root in document order, each indexed, with empty caches for token widths
-		/// and for source and changed gaps.
+		/// The tokens of the tree in document order, each indexed, with empty caches for token
+		/// widths and for source and changed gaps.
 		/// </summary>
-		public SyntaxTokenStream(SyntaxNode root, int tabSize)
+		public SyntaxTokenStream(ISyntaxTreeInfo treeInfo, int tabSize)
 		{
-			this.treeInfo = SyntaxTreeInfo.Create(root);
+			this.treeInfo = treeInfo;
 			this.tabSize = tabSize;
 			this.tokens = treeInfo.GetAllTokens().ToList();
 			this.tokensMap = new Dictionary<SyntaxToken, int>();
