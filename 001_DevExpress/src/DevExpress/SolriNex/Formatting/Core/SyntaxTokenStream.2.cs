@@ -15,7 +15,8 @@ namespace DevExpress.SolriNex.Formatting.Core
 		{
 			this.treeInfo = treeInfo;
 			this.tabSize = tabSize;
-			this.tokens = treeInfo.GetAllTokens().ToList();
+			// Tokens inside directives and other structured trivia belong to the gaps, not to the stream.
+			this.tokens = treeInfo.GetAllTokens().Where(t => t.Parent == null || !t.Parent.AncestorsAndSelf(false).Any(n => n.IsStructuredTrivia)).ToList();
 			this.tokensMap = new Dictionary<SyntaxToken, int>();
 			for (int i = 0; i < tokens.Count; i++)
 				tokensMap[tokens[i]] = i;
