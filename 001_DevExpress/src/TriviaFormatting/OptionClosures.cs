@@ -561,8 +561,9 @@ namespace TriviaFormatting
     }
 
     /// <summary>
-    /// Existing trivia as user trivia: spaces by their width, line breaks and comments by their
-    /// kind, and anything else (tabs, directives, documentation) kept as it is.
+    /// Existing trivia as user trivia: line breaks and comments by their kind, anything else
+    /// (whitespace, directives, documentation) kept as it is. Kept trivia gives way to what the
+    /// other token of the gap asks for, so an existing indent never adds up with a new one.
     /// </summary>
     [Serializable]
     internal sealed class SyntaxTriviaConverter : FSharpFunc<SyntaxTrivia, UserTrivia>
@@ -571,9 +572,6 @@ namespace TriviaFormatting
       {
         switch (trivia.Kind())
         {
-          case SyntaxKind.WhitespaceTrivia:
-            string text = trivia.ToString();
-            return text.All(c => c == ' ') ? UserTrivia.NewWhitespace(text.Length) : UserTrivia.NewExistTrivia(trivia);
           case SyntaxKind.EndOfLineTrivia:
             return DomainHelpers.EOL;
           case SyntaxKind.SingleLineCommentTrivia:

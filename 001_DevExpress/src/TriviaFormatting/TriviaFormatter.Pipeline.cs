@@ -34,7 +34,41 @@ namespace TriviaFormatting
         else if (!result.Item1)
           return;
       }
-      ReplaceTokenTrivia(context, token1, token2, trivia);
+      ReplaceTokenTrivia(context, token1, token2, alignCommentLines(trivia));
+    }
+
+    /// <summary>
+    /// Comments on lines of their own take the indent of the line the gap ends on, the second
+    /// token's line; lines of directives and disabled code keep theirs.
+    /// </summary>
+    internal static FSharpList<SyntaxTrivia> alignCommentLines(FSharpList<SyntaxTrivia> trivia)
+    {
+      List<SyntaxTrivia> items = trivia.ToList();
+      int lastBreak = items.FindLastIndex(t => t.IsKind(SyntaxKind.EndOfLineTrivia) || endsLine(t));
+      if (lastBreak < 0 || items.Skip(lastBreak + 1).Any(t => !t.IsKind(SyntaxKind.WhitespaceTrivia)))
+        return trivia;
+      List<SyntaxTrivia> indent = items.Skip(lastBreak + 1).ToList();
+      List<SyntaxTrivia> result = new List<SyntaxTrivia>();
+      List<SyntaxTrivia> pending = new List<SyntaxTrivia>();
+      bool lineStart = false;
+      foreach (SyntaxTrivia t in items.Take(lastBreak + 1))
+      {
+        if (lineStart && t.IsKind(SyntaxKind.WhitespaceTrivia))
+        {
+          pending.Add(t);
+          continue;
+        }
+        bool comment = t.IsKind(SyntaxKind.SingleLineCommentTrivia) || t.IsKind(SyntaxKind.MultiLineCommentTrivia) || t.IsKind(SyntaxKind.SingleLineDocumentationCommentTrivia) || t.IsKind(SyntaxKind.MultiLineDocumentationCommentTrivia);
+        if (lineStart && comment)
+          result.AddRange(indent);
+        else if (!t.IsKind(SyntaxKind.EndOfLineTrivia))
+          result.AddRange(pending);
+        pending.Clear();
+        result.Add(t);
+        lineStart = t.IsKind(SyntaxKind.EndOfLineTrivia) || endsLine(t);
+      }
+      result.AddRange(indent);
+      return ListModule.OfSeq(result);
     }
 
     /// <summary>
@@ -128,8 +162,9 @@ namespace TriviaFormatting
     /// <summary>
     /// Merges the existing trivia of a gap with the user's layout; state is built newest first.
     /// Comments, directives and other non-layout trivia always stay, in their order. A comment
-    /// that stood on a line of its own keeps its line (with the blank lines the limits allow) and
-    /// takes the indent of the user's layout; one that stood on the line keeps a space before it.
+    /// that stood on a line of its own keeps its line (with the blank lines the limits allow, and
+    /// the user's blank lines before the first such line) and takes the indent of the user's
+    /// layout; one that stood on the line keeps a space before it.
     /// After the last of them the user's layout decides: its line breaks (or as many existing
     /// ones as the limits keep, if more) and its indent, or, without a line break, its spaces,
     /// unless a line must end after a single-line comment or the existing breaks are to be kept.
@@ -153,6 +188,10 @@ namespace TriviaFormatting
       List<SyntaxTrivia> run = new List<SyntaxTrivia>();
       bool needsLineBreak = false;
       bool atLineStart = false;
+      // The user's blank lines go before the first comment or opening directive on a line of its
+      // own, which belongs to the second token like the token's own line; a closing directive
+      // (#endif, #endregion, #else, #elif) still belongs to what stands before it.
+      bool blankLinesPlaced = false;
       foreach (SyntaxTrivia trivia in exists)
       {
         if (isLayout(trivia))
@@ -163,7 +202,10 @@ namespace TriviaFormatting
         List<SyntaxTrivia> runIndent = run.Skip(run.FindLastIndex(t => t.IsKind(SyntaxKind.EndOfLineTrivia)) + 1).ToList();
         if (needsLineBreak || run.Any(t => t.IsKind(SyntaxKind.EndOfLineTrivia)))
         {
-          state = keepLineBreaks(keepOpts, kinds, run, atLineStart ? 0 : 1, state);
+          bool closing = trivia.IsKind(SyntaxKind.EndIfDirectiveTrivia) || trivia.IsKind(SyntaxKind.EndRegionDirectiveTrivia) || trivia.IsKind(SyntaxKind.ElseDirectiveTrivia) || trivia.IsKind(SyntaxKind.ElifDirectiveTrivia);
+          int lineBreaks = blankLinesPlaced || closing ? 1 : Math.Max(1, userEols);
+          state = keepLineBreaks(keepOpts, kinds, run, lineBreaks - (atLineStart ? 1 : 0), state);
+          blankLinesPlaced |= !closing;
           if (!trivia.IsDirective)
             state = pushAll(userIndent ?? runIndent, state);
         }
@@ -182,7 +224,7 @@ namespace TriviaFormatting
       if (userEols > 0)
       {
         // A directive or documentation comment already ended the line: one break fewer.
-        int atLeast = Math.Max(needsLineBreak ? 1 : 0, userEols - (atLineStart ? 1 : 0));
+        int atLeast = Math.Max(needsLineBreak ? 1 : 0, (blankLinesPlaced ? 1 : userEols) - (atLineStart ? 1 : 0));
         state = keepLineBreaks(keepOpts, kinds, run, atLeast, state);
         return pushAll(userIndent, state);
       }
