@@ -91,12 +91,13 @@ namespace DevExpress.SolriNex.Formatting.Core
     }
 
     /// <summary>
-    /// The view of a node whose tree gives no source text: the text is the node's own.
+    /// The view of a node whose tree has no source text at hand: the text is built from the
+    /// tree's nodes, so token positions still index it.
     /// </summary>
     [Serializable]
     public class SyntaxNodeInfo : SyntaxNodeTextInfo
     {
-        public SyntaxNodeInfo(SyntaxNode root) : base(root, SourceText.From(root.ToFullString()))
+        public SyntaxNodeInfo(SyntaxNode root) : base(root, root.SyntaxTree.GetText())
         {
         }
     }
@@ -130,10 +131,13 @@ namespace TriviaFormatting
 
     internal static partial class ColumnFormatting
     {
-        /// <summary>The view of a node over its tree's source text; None when the tree holds no text.</summary>
+        /// <summary>
+        /// The view of a node over its tree's source text; None when the tree has not its text at
+        /// hand, and the node's own text is used then.
+        /// </summary>
         internal static FSharpOption<ISyntaxTreeInfo> TryCreate(SyntaxNode root, SyntaxTree tree)
         {
-            if (tree.TryGetText(out SourceText text) || (text = tree.GetText()) != null)
+            if (tree.TryGetText(out SourceText text))
                 return FSharpOption<ISyntaxTreeInfo>.Some(new SyntaxNodeTextInfo(root, text));
             return null;
         }
