@@ -14,7 +14,8 @@ namespace TriviaFormatting
 {
   /// <summary>
   /// Which TokenKind cases a token stands for, each with the node that satisfies it: the node whose
-  /// length and line breaks decide a wrap-if-long option for that token. The option lists of
+  /// length and line breaks decide a wrap-if-long option for that token (a list, an operator's
+  /// whole chain, a clause), never a whole declaration whose body spans lines anyway. The option lists of
   /// FormattingOptions name token kinds only; this is where a kind is matched against the syntax.
   /// </summary>
   internal static partial class OptionClosures
@@ -340,7 +341,7 @@ namespace TriviaFormatting
     internal static void addParameterListKind(KindList acc, SyntaxToken token, BaseParameterListSyntax list, int role)
     {
       Tuple<int, int> position = listPosition(token, list, list.Parameters.Count, role);
-      SyntaxNode owner = list.Parent ?? list;
+      SyntaxNode owner = list;
       bool bracketed = list is BracketedParameterListSyntax;
       TokenKind kind;
       switch (role)
@@ -361,7 +362,7 @@ namespace TriviaFormatting
     internal static void addArgumentListKind(KindList acc, SyntaxToken token, BaseArgumentListSyntax list, int role)
     {
       Tuple<int, int> position = listPosition(token, list, list.Arguments.Count, role);
-      SyntaxNode owner = list.Parent ?? list;
+      SyntaxNode owner = list;
       bool bracketed = list is BracketedArgumentListSyntax;
       TokenKind kind;
       switch (role)
@@ -542,17 +543,17 @@ namespace TriviaFormatting
           else if (parent is InitializerExpressionSyntax)
             addInitializerKind(acc, token, (InitializerExpressionSyntax)parent, 2);
           else if (parent is TypeParameterListSyntax)
-            acc.Add(Tuple.Create(kindsByTag[256], parent.Parent ?? parent));
+            acc.Add(Tuple.Create(kindsByTag[256], parent));
           else if (parent is TypeArgumentListSyntax)
             acc.Add(Tuple.Create(kindsByTag[262], parent));
           else if (parent is BaseListSyntax)
-            acc.Add(Tuple.Create(kindsByTag[268], parent.Parent ?? parent));
+            acc.Add(Tuple.Create(kindsByTag[268], parent));
           return;
         case SyntaxKind.LessThanToken:
         case SyntaxKind.GreaterThanToken:
           if (parent is TypeParameterListSyntax)
           {
-            acc.Add(Tuple.Create(kindsByTag[kind == SyntaxKind.LessThanToken ? 254 : 255], parent.Parent ?? parent));
+            acc.Add(Tuple.Create(kindsByTag[kind == SyntaxKind.LessThanToken ? 254 : 255], parent));
             return;
           }
           if (parent is TypeArgumentListSyntax)
@@ -596,7 +597,7 @@ namespace TriviaFormatting
           else if (parent is ParenthesizedLambdaExpressionSyntax)
             acc.Add(Tuple.Create(kindsByTag[170], parent));
           else if (parent is ArrowExpressionClauseSyntax)
-            acc.Add(Tuple.Create(kindsByTag[171], parent.Parent ?? parent));
+            acc.Add(Tuple.Create(kindsByTag[171], parent));
           return;
         case SyntaxKind.DotToken:
           if (parent is MemberAccessExpressionSyntax && parent.Parent is InvocationExpressionSyntax)
@@ -690,11 +691,11 @@ namespace TriviaFormatting
           acc.Add(Tuple.Create(kindsByTag[265], parent.Parent ?? parent));
           break;
         case SyntaxKind.BaseList:
-          acc.Add(Tuple.Create(kindsByTag[267], parent.Parent ?? parent));
+          acc.Add(Tuple.Create(kindsByTag[267], parent));
           break;
         case SyntaxKind.BaseConstructorInitializer:
         case SyntaxKind.ThisConstructorInitializer:
-          acc.Add(Tuple.Create(kindsByTag[269], parent.Parent ?? parent));
+          acc.Add(Tuple.Create(kindsByTag[269], parent));
           break;
       }
     }

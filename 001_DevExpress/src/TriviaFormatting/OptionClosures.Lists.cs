@@ -93,12 +93,12 @@ namespace TriviaFormatting
     /// Parameter lists: the open parenthesis wraps by FirstWrap, the commas by RestWrap; the close
     /// parenthesis stays with the last parameter.
     /// </summary>
-    internal static KindOptionsList parameterRows(FormattingOptions options, DeclarationParameterListOptions w, SpacesKind before, SpacesKind within, SpacesKind beforeSeparator, SpacesKind afterSeparator)
+    internal static KindOptionsList parameterRows(FormattingOptions options, DeclarationParameterListOptions w, SpacesKind before, SpacesKind within, SpacesKind beforeSeparator, SpacesKind afterSeparator, UserTriviaList afterClose)
     {
       return concat(
         listRows(options.getOptions(before, within, w.FirstWrap, w.FirstAlignment.Item1, w.FirstAlignment.Item2), w.Priority, 95, 152),
         listRows(options.getOptions(beforeSeparator, afterSeparator, w.RestWrap, w.RestAlignment.Item1, w.RestAlignment.Item2), w.Priority, 97),
-        listRows(fixedTrivia(options, spaces(within), UserTriviaList.Empty), w.Priority, 96, 153));
+        listRows(fixedTrivia(options, spaces(within), afterClose), w.Priority, 96, 153));
     }
 
     [Serializable]
@@ -115,7 +115,7 @@ namespace TriviaFormatting
 
       public override KindOptionsList Invoke(DeclarationParameterListOptions w)
       {
-        return parameterRows(@this, w, listOpenBefore(token, SpacesKind.NoSpace), SpacesKind.NoSpace, SpacesKind.NoSpace, SpacesKind.Space);
+        return parameterRows(@this, w, listOpenBefore(token, SpacesKind.NoSpace), SpacesKind.NoSpace, SpacesKind.NoSpace, SpacesKind.Space, closeTrail(token));
       }
     }
 
@@ -133,7 +133,7 @@ namespace TriviaFormatting
 
       public override KindOptionsList Invoke(DeclarationParameterListOptions w, ParameterListSpacesOption s)
       {
-        return parameterRows(@this, w, listOpenBefore(token, s.beforeParen), isEmptyList(token) ? s.withinEmpty : s.within, s.beforeSeparator, s.afterSeparator);
+        return parameterRows(@this, w, listOpenBefore(token, s.beforeParen), isEmptyList(token) ? s.withinEmpty : s.within, s.beforeSeparator, s.afterSeparator, closeTrail(token));
       }
     }
 
@@ -155,7 +155,7 @@ namespace TriviaFormatting
         return ListModule.Concat(new[] {
           listRows(@this.getTriviaOptions<UserTriviaList, UserTriviaList, A, B>(spaces(listOpenBefore(token, s.beforeParen)), within), 0, 95, 152),
           listRows(@this.getSpacesExistOptions2<A, B>(token, s.beforeSeparator, s.afterSeparator), 0, 97),
-          listRows(@this.getTriviaOptions<UserTriviaList, UserTriviaList, A, B>(within, UserTriviaList.Empty), 0, 96, 153) });
+          listRows(@this.getTriviaOptions<UserTriviaList, UserTriviaList, A, B>(within, closeTrail(token)), 0, 96, 153) });
       }
     }
 
@@ -178,16 +178,29 @@ namespace TriviaFormatting
     }
 
     /// <summary>
-    /// Argument lists wrap like parameter lists; the close parenthesis keeps a line break that
-    /// follows it (exist) and otherwise adds nothing after it.
+    /// Argument lists wrap like parameter lists. Without spaces (afterClose null) only the open
+    /// parenthesis and the commas, which wrap, get entries.
     /// </summary>
     internal static KindOptionsList argumentRows(FormattingOptions options, InvocationArgumentListOptions w, SpacesKind before, SpacesKind within, SpacesKind beforeSeparator, SpacesKind afterSeparator, UserTriviaList afterClose, SpacesKind beforeColon, SpacesKind afterColon)
     {
+      if (afterClose == null)
+        return concat(
+          listRows(options.getOptions(before, within, w.FirstWrap, w.FirstAlignment.Item1, w.FirstAlignment.Item2), w.Priority, 154, 156),
+          listRows(options.getOptions(beforeSeparator, afterSeparator, w.RestWrap, w.RestAlignment.Item1, w.RestAlignment.Item2), w.Priority, 158));
       return concat(
         listRows(options.getOptions(before, within, w.FirstWrap, w.FirstAlignment.Item1, w.FirstAlignment.Item2), w.Priority, 154, 156),
         listRows(options.getOptions(beforeSeparator, afterSeparator, w.RestWrap, w.RestAlignment.Item1, w.RestAlignment.Item2), w.Priority, 158),
         listRows(fixedTrivia(options, spaces(within), afterClose), w.Priority, 155, 157),
         entries(fixedTrivia(options, spaces(beforeColon), spaces(afterColon)), 253));
+    }
+
+    /// <summary>
+    /// After the close parenthesis of an argument list: a line break that follows it stays, and
+    /// otherwise the close token's rule applies.
+    /// </summary>
+    internal static UserTriviaList afterClose(FormattingOptions options, SyntaxToken token, UserTriviaList exist)
+    {
+      return ListModule.Exists(new NewLineTriviaPredicate(), exist) ? exist : closeTrail(token);
     }
 
     [Serializable]
@@ -202,7 +215,7 @@ namespace TriviaFormatting
 
       public override KindOptionsList Invoke(InvocationArgumentListOptions w)
       {
-        return argumentRows(@this, w, SpacesKind.NoSpace, SpacesKind.NoSpace, SpacesKind.NoSpace, SpacesKind.Space, UserTriviaList.Empty, SpacesKind.NoSpace, SpacesKind.Space);
+        return argumentRows(@this, w, SpacesKind.NoSpace, SpacesKind.NoSpace, SpacesKind.NoSpace, SpacesKind.Space, null, SpacesKind.NoSpace, SpacesKind.Space);
       }
     }
 
@@ -222,7 +235,7 @@ namespace TriviaFormatting
 
       public override KindOptionsList Invoke(InvocationArgumentListOptions w, ArgumentListSpacesOption s)
       {
-        return argumentRows(@this, w, listOpenBefore(token, s.before), isEmptyList(token) ? s.withinEmpty : s.within, s.beforeSeparator, s.afterSeparator, @this.newTrivia(exist, SpacesKind.NoSpace), s.beforeColon, s.afterColon);
+        return argumentRows(@this, w, listOpenBefore(token, s.before), isEmptyList(token) ? s.withinEmpty : s.within, s.beforeSeparator, s.afterSeparator, afterClose(@this, token, exist), s.beforeColon, s.afterColon);
       }
     }
 
@@ -246,7 +259,7 @@ namespace TriviaFormatting
         return ListModule.Concat(new[] {
           listRows(@this.getTriviaOptions<UserTriviaList, UserTriviaList, a, b>(spaces(listOpenBefore(token, s.before)), within), 0, 154, 156),
           listRows(@this.getSpacesExistOptions2<a, b>(token, s.beforeSeparator, s.afterSeparator), 0, 158),
-          listRows(@this.getTriviaOptions<UserTriviaList, UserTriviaList, a, b>(within, @this.newTrivia(exist, SpacesKind.NoSpace)), 0, 155, 157),
+          listRows(@this.getTriviaOptions<UserTriviaList, UserTriviaList, a, b>(within, afterClose(@this, token, exist)), 0, 155, 157),
           fixedRows<a, b>(@this, spaces(s.beforeColon), spaces(s.afterColon), 253) });
       }
     }
@@ -517,12 +530,12 @@ namespace TriviaFormatting
     /// Type parameter lists: the commas wrap by Wrap and Alignment, and each constraint clause
     /// starts a line one step in when WrapConstraints is set.
     /// </summary>
-    internal static KindOptionsList typeParameterRows(FormattingOptions options, TypeParameterOptions w, SpacesKind beforeAngle, SpacesKind within, SpacesKind beforeSeparator, SpacesKind afterSeparator, SpacesKind beforeColon, SpacesKind afterColon)
+    internal static KindOptionsList typeParameterRows(FormattingOptions options, TypeParameterOptions w, SpacesKind beforeAngle, SpacesKind within, SpacesKind beforeSeparator, SpacesKind afterSeparator, SpacesKind beforeColon, SpacesKind afterColon, UserTriviaList afterAngle)
     {
       UserTriviaList beforeWhere = w.WrapConstraints ? newLine(DomainHelpers.Decl, 1) : trivia(DomainHelpers.WS);
       return concat(
         entries(fixedTrivia(options, spaces(beforeAngle), spaces(within)), 254),
-        entries(fixedTrivia(options, spaces(within), UserTriviaList.Empty), 255),
+        entries(fixedTrivia(options, spaces(within), afterAngle), 255),
         entries(options.getOptions(beforeSeparator, afterSeparator, w.Wrap, w.Alignment.Item1, w.Alignment.Item2), 256),
         entries(fixedTrivia(options, spaces(beforeColon), spaces(afterColon)), 257),
         entries(fixedTrivia(options, beforeWhere, trivia(DomainHelpers.WS)), 258, 259));
@@ -542,7 +555,7 @@ namespace TriviaFormatting
 
       public override KindOptionsList Invoke(TypeParameterOptions w)
       {
-        return typeParameterRows(@this, w, SpacesKind.NoSpace, SpacesKind.NoSpace, SpacesKind.NoSpace, SpacesKind.Space, SpacesKind.Space, SpacesKind.Space);
+        return typeParameterRows(@this, w, SpacesKind.NoSpace, SpacesKind.NoSpace, SpacesKind.NoSpace, SpacesKind.Space, SpacesKind.Space, SpacesKind.Space, closeTrail(token));
       }
     }
 
@@ -560,7 +573,7 @@ namespace TriviaFormatting
 
       public override KindOptionsList Invoke(TypeParameterOptions w, TypeParameterListSpacesOption s)
       {
-        return typeParameterRows(@this, w, s.beforeParamAngle, s.withinAngles, s.beforeSeparator, s.afterSeparator, s.beforeColon, s.afterColon);
+        return typeParameterRows(@this, w, s.beforeParamAngle, s.withinAngles, s.beforeSeparator, s.afterSeparator, s.beforeColon, s.afterColon, closeTrail(token));
       }
     }
 
@@ -581,7 +594,7 @@ namespace TriviaFormatting
         UserTriviaList within = spaces(s.withinAngles);
         return ListModule.Concat(new[] {
           fixedRows<A, B>(@this, spaces(s.beforeParamAngle), within, 254),
-          fixedRows<A, B>(@this, within, UserTriviaList.Empty, 255),
+          fixedRows<A, B>(@this, within, closeTrail(token), 255),
           spaceRows<A, B>(@this, token, s.beforeSeparator, s.afterSeparator, 256),
           fixedRows<A, B>(@this, spaces(s.beforeColon), spaces(s.afterColon), 257) });
       }

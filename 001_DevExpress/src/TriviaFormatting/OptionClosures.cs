@@ -106,6 +106,10 @@ namespace TriviaFormatting
       }
       if (next.IsKind(SyntaxKind.EndOfFileToken) || (next.IsKind(SyntaxKind.CloseBraceToken) && closeBraceLaidOut(options, next)))
         return trivia(DomainHelpers.EOL);
+      // A block on one line whose braces no option lays out stays on its line.
+      BlockSyntax block = token.Parent?.Parent as BlockSyntax;
+      if ((next.IsKind(SyntaxKind.CloseBraceToken) && onOneLine(next.Parent)) || (block != null && onOneLine(block) && !closeBraceLaidOut(options, block.CloseBraceToken)))
+        return keepSpace(token);
       level -= embeddedDepth(token);
       if (next.IsKind(SyntaxKind.CloseBraceToken))
         level -= 1;
@@ -117,6 +121,50 @@ namespace TriviaFormatting
     internal static UserTriviaList lineEnd(FormattingOptions options, SyntaxToken token, int level)
     {
       return lineEnd(options, token, DomainHelpers.Decl, level);
+    }
+
+    internal static bool onOneLine(SyntaxNode node)
+    {
+      return node != null && !node.DescendantTrivia(node.Span).Any(t => t.IsKind(SyntaxKind.EndOfLineTrivia));
+    }
+
+    /// <summary>
+    /// One space after the token where its gap has any, none where it has none.
+    /// </summary>
+    internal static UserTriviaList keepSpace(SyntaxToken token)
+    {
+      bool spaced = token.TrailingTrivia.Concat(token.GetNextToken().LeadingTrivia).Any(t => t.IsKind(SyntaxKind.WhitespaceTrivia) || t.IsKind(SyntaxKind.EndOfLineTrivia));
+      return spaced ? trivia(DomainHelpers.WS) : UserTriviaList.Empty;
+    }
+
+    /// <summary>
+    /// After a close parenthesis, bracket or angle: nothing before the tokens that never take a
+    /// space before them (the next token decides for a brace or an arrow), and otherwise one space
+    /// where there was one, as before "is", ":" or "where".
+    /// </summary>
+    internal static UserTriviaList closeTrail(SyntaxToken token)
+    {
+      switch (token.GetNextToken().Kind())
+      {
+        case SyntaxKind.SemicolonToken:
+        case SyntaxKind.CommaToken:
+        case SyntaxKind.CloseParenToken:
+        case SyntaxKind.CloseBracketToken:
+        case SyntaxKind.CloseBraceToken:
+        case SyntaxKind.DotToken:
+        case SyntaxKind.QuestionToken:
+        case SyntaxKind.OpenParenToken:
+        case SyntaxKind.OpenBracketToken:
+        case SyntaxKind.OpenBraceToken:
+        case SyntaxKind.EqualsGreaterThanToken:
+        case SyntaxKind.MinusGreaterThanToken:
+        case SyntaxKind.PlusPlusToken:
+        case SyntaxKind.MinusMinusToken:
+        case SyntaxKind.ExclamationToken:
+          return UserTriviaList.Empty;
+        default:
+          return keepSpace(token);
+      }
     }
 
     /// <summary>

@@ -206,12 +206,12 @@ namespace TriviaFormatting
           int lineBreaks = blankLinesPlaced || closing ? 1 : Math.Max(1, userEols);
           state = keepLineBreaks(keepOpts, kinds, run, lineBreaks - (atLineStart ? 1 : 0), state);
           blankLinesPlaced |= !closing;
-          if (!trivia.IsDirective)
+          if (!trivia.IsDirective && !trivia.IsKind(SyntaxKind.DisabledTextTrivia))
             state = pushAll(userIndent ?? runIndent, state);
         }
         else if (!atLineStart && run.Count > 0)
           state = keepOpts.KeepExistSpaces2 ? pushAll(run, state) : FSharpList<SyntaxTrivia>.Cons(SyntaxFactory.Space, state);
-        else if (atLineStart)
+        else if (atLineStart && !trivia.IsDirective && !trivia.IsKind(SyntaxKind.DisabledTextTrivia))
           state = pushAll(userIndent ?? runIndent, state);
         state = FSharpList<SyntaxTrivia>.Cons(trivia, state);
         needsLineBreak = trivia.IsKind(SyntaxKind.SingleLineCommentTrivia);
