@@ -18,8 +18,8 @@ namespace TriviaFormatting
             // is handled elsewhere.
             DevExpress.SolriNex.Formatting.Core.FullBlankLinesOptions option = matchValue_1.Value;
             Tuple<FSharpList<SyntaxTrivia>, FSharpList<SyntaxTrivia>> matchValue_2;
-            int before = (option.fso);
-            int after = (option.fsn);
+            int before = (option.withinCount);
+            int after = (option.aroundCount);
             FSharpFunc<FSharpOption<SyntaxTrivia>, FSharpList<SyntaxTrivia>> skipOrTake;
             {
                 var emit1846 = new KeepMatchingTrivia();
@@ -81,7 +81,7 @@ namespace TriviaFormatting
                             return new Tuple<SyntaxUtils.TriviaKind, FSharpList<Tuple<T, SyntaxUtils.TriviaKind>>>(SyntaxUtils.TriviaKind.TriviaEnd, Microsoft.FSharp.Collections.ListModule.Fold<T, FSharpList<Tuple<T, SyntaxUtils.TriviaKind>>>(new TriviaEndPrepender<T>(), result, trivia));
                     }
                     break;
-                case SyntaxUtils.TriviaKind.Tags.TriviaStart:
+                case SyntaxUtils.TriviaKind.Tags.TriviaStartEnd:
                     switch (newState.Tag)
                     {
                         case SyntaxUtils.TriviaKind.Tags.TriviaMiddle:

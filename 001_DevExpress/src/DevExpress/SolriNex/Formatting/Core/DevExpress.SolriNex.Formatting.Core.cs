@@ -104,8 +104,8 @@ namespace DevExpress.SolriNex.Formatting.Core{
     [Serializable()]
     [StructLayout(LayoutKind.Auto, CharSet = CharSet.Auto)]
     [DebuggerDisplay("{__DebugDisplay(),nq}")]
-    [CompilationMapping(SourceConstructFlags.UnionType)]
-    public sealed class AlignKind : IEquatable<AlignKind>, IStructuralEquatable, IComparable<AlignKind>, IComparable, IStructuralComparable
+    [CompilationMapping(SourceConstructFlags.SumType)]
+    public sealed partial class AlignKind : IEquatable<AlignKind>, IStructuralEquatable, IComparable<AlignKind>, IComparable, IStructuralComparable
     {
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         internal readonly int _tag;

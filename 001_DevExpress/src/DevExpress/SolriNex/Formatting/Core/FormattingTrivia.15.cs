@@ -1,4 +1,5 @@
 namespace DevExpress.SolriNex.Formatting.Core {
+  using CSharpExtensions = Microsoft.CodeAnalysis.CSharp.CSharpExtensions;
   using System;
   using System.Diagnostics;
   using System.Runtime.CompilerServices;

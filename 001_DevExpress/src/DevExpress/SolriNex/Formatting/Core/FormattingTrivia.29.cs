@@ -7,12 +7,12 @@ namespace DevExpress.SolriNex.Formatting.Core {
 
 public static partial class FormattingTrivia
 {
-    internal sealed partial class DirectiveWalkClosure<a, b, c> : OptimizedClosures.FSharpFunc<FSharpList<SyntaxTrivia>, DirectiveWalkerState, FSharpList<SyntaxTrivia>, FSharpList<SyntaxTrivia>, Tuple<FSharpList<SyntaxTrivia>, FSharpOption<SyntaxTrivia>, FSharpList<SyntaxTrivia>>, Tuple<DirectiveWalkerState, FSharpList<SyntaxTrivia>, FSharpList<SyntaxTrivia>, Tuple<FSharpList<a>, FSharpOption<b>, FSharpList<c>>>>
+    internal sealed partial class DirectiveWalkClosure<T1, T2, T3> : OptimizedClosures.FSharpFunc<FSharpList<SyntaxTrivia>, DirectiveWalkerState, FSharpList<SyntaxTrivia>, FSharpList<SyntaxTrivia>, Tuple<FSharpList<SyntaxTrivia>, FSharpOption<SyntaxTrivia>, FSharpList<SyntaxTrivia>>, Tuple<DirectiveWalkerState, FSharpList<SyntaxTrivia>, FSharpList<SyntaxTrivia>, Tuple<FSharpList<T1>, FSharpOption<T2>, FSharpList<T3>>>>
     {
-        public override Tuple<DirectiveWalkerState, FSharpList<SyntaxTrivia>, FSharpList<SyntaxTrivia>, Tuple<FSharpList<a>, FSharpOption<b>, FSharpList<c>>> Invoke(FSharpList<SyntaxTrivia> trivia, DirectiveWalkerState tupledArg0, FSharpList<SyntaxTrivia> tupledArg1, FSharpList<SyntaxTrivia> tupledArg2, Tuple<FSharpList<SyntaxTrivia>, FSharpOption<SyntaxTrivia>, FSharpList<SyntaxTrivia>> tupledArg3) {
-            TriviaWalkerFactory<a, b> factory = this.gdr;
-            TriviaCollector<a> collector = factory.gdo;
-            TriviaRules rules = collector.gdm;
+        public override Tuple<DirectiveWalkerState, FSharpList<SyntaxTrivia>, FSharpList<SyntaxTrivia>, Tuple<FSharpList<T1>, FSharpOption<T2>, FSharpList<T3>>> Invoke(FSharpList<SyntaxTrivia> trivia, DirectiveWalkerState tupledArg0, FSharpList<SyntaxTrivia> tupledArg1, FSharpList<SyntaxTrivia> tupledArg2, Tuple<FSharpList<SyntaxTrivia>, FSharpOption<SyntaxTrivia>, FSharpList<SyntaxTrivia>> tupledArg3) {
+            TriviaWalkerFactory<T1, T2> factory = this.Specializer;
+            TriviaCollector<T1> collector = factory.ParentBound;
+            TriviaRules rules = collector.RuleSet;
 
             // Walks the trivia list once, carrying state between passes. Trivia that are not
             // matched are pushed onto the front of a list, so those lists are in reverse order and
@@ -29,7 +29,7 @@ public static partial class FormattingTrivia
                 SyntaxTrivia h = trivia.HeadOrDefault;
                 // Predicates for directive, end-of-line and whitespace trivia. The head is tested
                 // against this list to decide whether it ends the current run of pending trivia.
-                FSharpList<FSharpFunc<SyntaxTrivia, bool>> tupledArg = FSharpList<FSharpFunc<SyntaxTrivia, bool>>.Cons(new IsDirectiveTrivia(), FSharpList<FSharpFunc<SyntaxTrivia, bool>>.Cons(new IsEndOfLineTrivia(), FSharpList<FSharpFunc<SyntaxTrivia, bool>>.Cons(new IsWhitespaceTrivia2(), FSharpList<FSharpFunc<SyntaxTrivia, bool>>.Empty)));
+                FSharpList<FSharpFunc<SyntaxTrivia, bool>> tupledArg = FSharpList<FSharpFunc<SyntaxTrivia, bool>>.Cons(new IsWhitespaceTrivia3(), FSharpList<FSharpFunc<SyntaxTrivia, bool>>.Cons(new IsEndOfLineTrivia2(), FSharpList<FSharpFunc<SyntaxTrivia, bool>>.Cons(new IsCommentTrivia(), FSharpList<FSharpFunc<SyntaxTrivia, bool>>.Empty)));
                 if (((FSharpFunc<SyntaxTrivia, FSharpFunc<FSharpList<FSharpFunc<SyntaxTrivia, bool>>, bool>>)rules.isTrivia.Specialize<SyntaxTrivia>()).Invoke(h).Invoke(tupledArg))
                 {
                     // In the tag-1 state an earlier match exists, so the gap is measured between
@@ -37,7 +37,7 @@ public static partial class FormattingTrivia
                     // applies.
                     if (tupledArg0.Tag == 1)
                     {
-                        FSharpFunc<SyntaxTrivia, bool> is_trivia = new MatchTriviaPredicate(rules.isTrivia);
+                        FSharpFunc<SyntaxTrivia, bool> is_trivia = new TriviaPredicateMapper(rules.isTrivia);
                         // False when there is no previous trivia, because the option maps to None
                         // and the default is used.
                         bool enter_trivia = Operators.DefaultArg<bool>(OptionModule.Map<SyntaxTrivia, bool>(is_trivia, last), false);
@@ -54,7 +54,7 @@ public static partial class FormattingTrivia
                         else
                         {
                             FSharpList<SyntaxTrivia> eols = rules.getEOLs.Invoke(before.Value);
-                            FSharpTypeFunc selector = new EolCountSelector();
+                            FSharpTypeFunc selector = new StartEndKindSelector();
                             FSharpFunc<FSharpList<SyntaxTrivia>, FSharpFunc<SyntaxUtils.TriviaKind, FSharpFunc<FSharpList<SyntaxTrivia>, FSharpFunc<FSharpList<Tuple<SyntaxTrivia, SyntaxUtils.TriviaKind>>, FSharpList<Tuple<SyntaxTrivia, SyntaxUtils.TriviaKind>>>>>> classify = new EolCountMapper(selector);
                             // The classifier emits pairs newest first, so they are reversed back
                             // to source order before the kinds are recorded.
@@ -171,7 +171,7 @@ public static partial class FormattingTrivia
             FSharpTypeFunc _arg5 = rules.defaultValue;
             // The walk result is built from the shared default value, specialized to this
             // closure's types, given the assembled trivia and the removals.
-            return FSharpFunc<FSharpList<SyntaxTrivia>, FSharpList<SyntaxTrivia>>.InvokeFast<Tuple<DirectiveWalkerState, FSharpList<SyntaxTrivia>, FSharpList<SyntaxTrivia>, Tuple<FSharpList<a>, FSharpOption<b>, FSharpList<c>>>>((FSharpFunc<FSharpList<SyntaxTrivia>, FSharpFunc<FSharpList<SyntaxTrivia>, Tuple<DirectiveWalkerState, FSharpList<SyntaxTrivia>, FSharpList<SyntaxTrivia>, Tuple<FSharpList<a>, FSharpOption<b>, FSharpList<c>>>>>)((FSharpTypeFunc)((FSharpTypeFunc)((FSharpTypeFunc)((FSharpTypeFunc)_arg5.Specialize<FSharpList<SyntaxTrivia>>()).Specialize<FSharpList<SyntaxTrivia>>()).Specialize<a>()).Specialize<b>()).Specialize<c>(), left_tmp, removedEols);
+            return FSharpFunc<FSharpList<SyntaxTrivia>, FSharpList<SyntaxTrivia>>.InvokeFast<Tuple<DirectiveWalkerState, FSharpList<SyntaxTrivia>, FSharpList<SyntaxTrivia>, Tuple<FSharpList<T1>, FSharpOption<T2>, FSharpList<T3>>>>((FSharpFunc<FSharpList<SyntaxTrivia>, FSharpFunc<FSharpList<SyntaxTrivia>, Tuple<DirectiveWalkerState, FSharpList<SyntaxTrivia>, FSharpList<SyntaxTrivia>, Tuple<FSharpList<T1>, FSharpOption<T2>, FSharpList<T3>>>>>)((FSharpTypeFunc)((FSharpTypeFunc)((FSharpTypeFunc)((FSharpTypeFunc)_arg5.Specialize<FSharpList<SyntaxTrivia>>()).Specialize<FSharpList<SyntaxTrivia>>()).Specialize<T1>()).Specialize<T2>()).Specialize<T3>(), left_tmp, removedEols);
         }
     }
 }

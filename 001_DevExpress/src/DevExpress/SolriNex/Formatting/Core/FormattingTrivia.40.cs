@@ -1,4 +1,5 @@
 namespace DevExpress.SolriNex.Formatting.Core {
+  using CSharpExtensions = Microsoft.CodeAnalysis.CSharp.CSharpExtensions;
     using Microsoft.CodeAnalysis.CSharp;
     using System;
     using System.Runtime.CompilerServices;

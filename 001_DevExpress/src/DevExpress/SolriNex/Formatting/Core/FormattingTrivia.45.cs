@@ -1,3 +1,4 @@
+using CSharpExtensions = Microsoft.CodeAnalysis.CSharpExtensions;
 using System;
 using System.Diagnostics;
 using System.Linq;
@@ -7,7 +8,7 @@ using Microsoft.CodeAnalysis.CSharp;
 using Microsoft.FSharp.Control;
 using Microsoft.FSharp.Core;
 using Microsoft.FSharp.Collections;
-using SyntaxUtils;
+using static SyntaxUtils;
 using LO = Microsoft.FSharp.Collections.ListModule;
 using CSK = Microsoft.CodeAnalysis.CSharp.SyntaxKind;
 
@@ -15,7 +16,7 @@ namespace DevExpress.SolriNex.Formatting.Core
 {
     public static partial class FormattingTrivia
     {
-        internal sealed partial class AfterKeepOptionsFilter : OptimizedClosures.FSharpFunc<FSharpList<SyntaxTrivia>, FSharpList<SyntaxTrivia>, FSharpList<SyntaxTrivia>, FSharpList<SyntaxTrivia>>
+        internal sealed partial class EolTriviaMerger : OptimizedClosures.FSharpFunc<FSharpList<SyntaxTrivia>, FSharpList<SyntaxTrivia>, FSharpList<SyntaxTrivia>, FSharpList<SyntaxTrivia>>
         {
             /// <summary>
             /// Merges the trivia already in the file (exists) with the trivia the rules want

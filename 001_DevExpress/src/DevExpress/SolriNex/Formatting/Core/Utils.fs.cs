@@ -1,5 +1,6 @@
+using CSharpExtensions = Microsoft.CodeAnalysis.CSharp.CSharpExtensions;
 using Microsoft.FSharp.Core;
-using Microsoft.FSharp.Core.OptimizedClosures;
+using static Microsoft.FSharp.Core.OptimizedClosures;
 using Microsoft.FSharp.Collections;
 using System;
 using System.Diagnostics;
@@ -70,7 +71,7 @@ namespace DevExpress.SolriNex.Formatting.Core
                         {
                             // If EolKeepStep2 yields null, the later cases and the pairwise
                             // fallback still get their turn.
-                            FSharpFunc<Unit, FSharpOption<Tuple<FSharpList<SyntaxTrivia>, FSharpList<SyntaxTrivia>, FSharpList<SyntaxTrivia>>>> keepStep = new FormattingTrivia.EolKeepStep2(keepOpts, kinds, users, state, second, first);
+                            FSharpFunc<Unit, FSharpOption<Tuple<FSharpList<SyntaxTrivia>, FSharpList<SyntaxTrivia>, FSharpList<SyntaxTrivia>>>> keepStep = new FormattingTrivia.EndOfLineKeeper(keepOpts, kinds, users, state, second, first);
                             step = keepStep.Invoke((Unit)null);
                         }
                     }

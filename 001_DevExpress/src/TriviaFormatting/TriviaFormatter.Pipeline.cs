@@ -1,0 +1,268 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using DevExpress.SolriNex.Formatting.Core;
+using DevExpress.CodeAnalysis.Workspaces.Formatting;
+using Microsoft.CodeAnalysis;
+using Microsoft.CodeAnalysis.CSharp;
+using Microsoft.CodeAnalysis.CSharp.Syntax;
+using Microsoft.FSharp.Collections;
+using Microsoft.FSharp.Core;
+
+namespace TriviaFormatting
+{
+  internal static partial class TriviaFormatter
+  {
+    /// <summary>
+    /// Lays out the gap between two neighbouring tokens from their options and records it in the
+    /// token stream. Without a length test (null) no construct counts as long, so wrap-if-long
+    /// options keep their tokens on the line.
+    /// </summary>
+    internal static void FormatBetweenTokens(FormattingContext context, SyntaxToken token1, SyntaxToken token2, FSharpOption<TokenOptions> token1Options, FSharpOption<TokenOptions> token2Options, FSharpFunc<SyntaxNode, FSharpFunc<int, bool>> isLongOrMultiline)
+    {
+      FSharpFunc<SyntaxNode, FSharpFunc<int, bool>> isLong = isLongOrMultiline ?? new NeverSkipNodePredicate();
+      Tuple<bool, bool, FSharpList<SyntaxTrivia>> result = ResolveBetweenTokensTrivia(token2Options, token2, token1Options, token1, isLong, context, null);
+      FSharpList<SyntaxTrivia> trivia = result.Item1 ? result.Item3 : existingLineStart(token1, token2);
+      if (trivia == null)
+        return;
+      // A line the options start without an indent gets the indent of its place in the braces.
+      if (trivia.TailOrNull != null && (trivia.Last().IsKind(SyntaxKind.EndOfLineTrivia) || endsLine(trivia.Last())))
+      {
+        FSharpOption<SyntaxTrivia> indent = lineStartIndent(context, token2);
+        if (indent != null)
+          trivia = ListModule.Append(trivia, FSharpList<SyntaxTrivia>.Cons(indent.Value, FSharpList<SyntaxTrivia>.Empty));
+        else if (!result.Item1)
+          return;
+      }
+      ReplaceTokenTrivia(context, token1, token2, alignCommentLines(trivia));
+    }
+
+    /// <summary>
+    /// Comments on lines of their own take the indent of the line the gap ends on, the second
+    /// token's line; lines of directives and disabled code keep theirs.
+    /// </summary>
+    internal static FSharpList<SyntaxTrivia> alignCommentLines(FSharpList<SyntaxTrivia> trivia)
+    {
+      List<SyntaxTrivia> items = trivia.ToList();
+      int lastBreak = items.FindLastIndex(t => t.IsKind(SyntaxKind.EndOfLineTrivia) || endsLine(t));
+      if (lastBreak < 0 || items.Skip(lastBreak + 1).Any(t => !t.IsKind(SyntaxKind.WhitespaceTrivia)))
+        return trivia;
+      List<SyntaxTrivia> indent = items.Skip(lastBreak + 1).ToList();
+      List<SyntaxTrivia> result = new List<SyntaxTrivia>();
+      List<SyntaxTrivia> pending = new List<SyntaxTrivia>();
+      bool lineStart = false;
+      foreach (SyntaxTrivia t in items.Take(lastBreak + 1))
+      {
+        if (lineStart && t.IsKind(SyntaxKind.WhitespaceTrivia))
+        {
+          pending.Add(t);
+          continue;
+        }
+        bool comment = t.IsKind(SyntaxKind.SingleLineCommentTrivia) || t.IsKind(SyntaxKind.MultiLineCommentTrivia) || t.IsKind(SyntaxKind.SingleLineDocumentationCommentTrivia) || t.IsKind(SyntaxKind.MultiLineDocumentationCommentTrivia);
+        if (lineStart && comment)
+          result.AddRange(indent);
+        else if (!t.IsKind(SyntaxKind.EndOfLineTrivia))
+          result.AddRange(pending);
+        pending.Clear();
+        result.Add(t);
+        lineStart = t.IsKind(SyntaxKind.EndOfLineTrivia) || endsLine(t);
+      }
+      result.AddRange(indent);
+      return ListModule.OfSeq(result);
+    }
+
+    /// <summary>
+    /// A gap no option lays out still gets its second token indented when that token starts a
+    /// line: the gap up to its last line end, without the whitespace after it. Null when the
+    /// token does not start a line.
+    /// </summary>
+    internal static FSharpList<SyntaxTrivia> existingLineStart(SyntaxToken token1, SyntaxToken token2)
+    {
+      List<SyntaxTrivia> gap = token1.TrailingTrivia.Concat(token2.LeadingTrivia).ToList();
+      int lineEnd = gap.FindLastIndex(t => t.IsKind(SyntaxKind.EndOfLineTrivia) || endsLine(t));
+      if (token1.IsKind(SyntaxKind.None) || lineEnd < 0 || gap.Skip(lineEnd + 1).Any(t => !t.IsKind(SyntaxKind.WhitespaceTrivia)))
+        return null;
+      return ListModule.OfSeq(gap.Take(lineEnd + 1));
+    }
+
+    /// <summary>
+    /// The indent of a token that starts a line the options gave no indent for: one step in from
+    /// the open brace of the block, type or namespace around it, or at the level of that brace's
+    /// owner for the close brace itself. None outside braces.
+    /// </summary>
+    internal static FSharpOption<SyntaxTrivia> lineStartIndent(FormattingContext context, SyntaxToken token)
+    {
+      if (token.IsKind(SyntaxKind.EndOfFileToken) || token.Parent == null)
+        return null;
+      SyntaxNode container;
+      int level;
+      if (token.IsKind(SyntaxKind.CloseBraceToken))
+      {
+        container = token.Parent;
+        level = 0;
+      }
+      else
+      {
+        SyntaxNode line = token.Parent;
+        while (line.Parent != null && line.Parent.GetFirstToken() == token)
+          line = line.Parent;
+        container = line.Parent;
+        level = 1;
+      }
+      if (container == null || !(container is BlockSyntax || container is BaseTypeDeclarationSyntax || container is NamespaceDeclarationSyntax || container is AccessorListSyntax || container is SwitchStatementSyntax))
+        return null;
+      SyntaxToken open = container.ChildTokens().FirstOrDefault(t => t.IsKind(SyntaxKind.OpenBraceToken));
+      if (open.IsKind(SyntaxKind.None) || open == token)
+        return null;
+      UserTrivia indent = UserTrivia.NewIndent(Tuple.Create(DomainHelpers.Decl, level));
+      return FSharpOption<SyntaxTrivia>.Some(CreateIndentTrivia(context, indent, open, null));
+    }
+
+    internal static bool isLayout(SyntaxTrivia trivia)
+    {
+      return trivia.IsKind(SyntaxKind.WhitespaceTrivia) || trivia.IsKind(SyntaxKind.EndOfLineTrivia);
+    }
+
+    /// <summary>
+    /// Trivia that ends its own line: directives and documentation comments hold their line
+    /// break.
+    /// </summary>
+    internal static bool endsLine(SyntaxTrivia trivia)
+    {
+      return trivia.IsDirective || trivia.IsKind(SyntaxKind.SingleLineDocumentationCommentTrivia) || trivia.IsKind(SyntaxKind.DisabledTextTrivia);
+    }
+
+    /// <summary>
+    /// Pushes the existing line breaks of a run onto state, newest first, as far as the blank
+    /// line limits allow, and at least the given number. Returns the new state.
+    /// </summary>
+    internal static FSharpList<SyntaxTrivia> keepLineBreaks(FormattingTrivia.KeepTriviaOptions keepOpts, Dictionary<SyntaxTrivia, SyntaxUtils.TriviaKind> kinds, IEnumerable<SyntaxTrivia> run, int atLeast, FSharpList<SyntaxTrivia> state)
+    {
+      int kept = 0;
+      foreach (SyntaxTrivia eol in run.Where(t => t.IsKind(SyntaxKind.EndOfLineTrivia)))
+      {
+        if (kept < atLeast || FormattingTrivia.checkCanKeepEOL(state, keepOpts, kinds, eol))
+        {
+          state = FSharpList<SyntaxTrivia>.Cons(eol, state);
+          kept++;
+        }
+      }
+      for (; kept < atLeast; kept++)
+        state = FSharpList<SyntaxTrivia>.Cons(SyntaxUtils.endOfLine, state);
+      return state;
+    }
+
+    internal static FSharpList<SyntaxTrivia> pushAll(IEnumerable<SyntaxTrivia> trivia, FSharpList<SyntaxTrivia> state)
+    {
+      foreach (SyntaxTrivia t in trivia)
+        state = FSharpList<SyntaxTrivia>.Cons(t, state);
+      return state;
+    }
+
+    /// <summary>
+    /// Merges the existing trivia of a gap with the user's layout; state is built newest first.
+    /// Comments, directives and other non-layout trivia always stay, in their order. A comment
+    /// that stood on a line of its own keeps its line (with the blank lines the limits allow, and
+    /// the user's blank lines before the first such line) and takes the indent of the user's
+    /// layout; one that stood on the line keeps a space before it.
+    /// After the last of them the user's layout decides: its line breaks (or as many existing
+    /// ones as the limits keep, if more) and its indent, or, without a line break, its spaces,
+    /// unless a line must end after a single-line comment or the existing breaks are to be kept.
+    /// Only the user's spaces and line breaks count; its comments come from the existing trivia.
+    /// </summary>
+    internal static FSharpList<SyntaxTrivia> RetainTrivia(FormattingContext context, FormattingTrivia.KeepTriviaOptions keepOpts, FSharpList<Tuple<UserTrivia, SyntaxToken>> users0, Dictionary<SyntaxTrivia, SyntaxUtils.TriviaKind> kinds, FSharpList<SyntaxTrivia> exists, FSharpList<SyntaxTrivia> users, FSharpList<SyntaxTrivia> state)
+    {
+      List<SyntaxTrivia> layout = users.Where(isLayout).ToList();
+      int lastEol = layout.FindLastIndex(t => t.IsKind(SyntaxKind.EndOfLineTrivia));
+      int userEols = layout.Count(t => t.IsKind(SyntaxKind.EndOfLineTrivia));
+      List<SyntaxTrivia> userIndent = lastEol >= 0 ? layout.Skip(lastEol + 1).ToList() : null;
+      // With the user's line breaks filtered out by the blank line limits, the indent still comes
+      // from the user's layout as it was given.
+      if (userIndent == null)
+      {
+        FSharpOption<Tuple<UserTrivia, SyntaxToken>> indent = ListModule.TryFind(new IsIndentTrivia(), users0);
+        if (indent != null)
+          userIndent = new List<SyntaxTrivia> { CreateIndentTrivia(context, indent.Value.Item1, indent.Value.Item2, null) };
+      }
+
+      List<SyntaxTrivia> run = new List<SyntaxTrivia>();
+      bool needsLineBreak = false;
+      bool atLineStart = false;
+      // The user's blank lines go before the first comment or opening directive on a line of its
+      // own, which belongs to the second token like the token's own line; a closing directive
+      // (#endif, #endregion, #else, #elif) still belongs to what stands before it.
+      bool blankLinesPlaced = false;
+      foreach (SyntaxTrivia trivia in exists)
+      {
+        if (isLayout(trivia))
+        {
+          run.Add(trivia);
+          continue;
+        }
+        List<SyntaxTrivia> runIndent = run.Skip(run.FindLastIndex(t => t.IsKind(SyntaxKind.EndOfLineTrivia)) + 1).ToList();
+        if (needsLineBreak || run.Any(t => t.IsKind(SyntaxKind.EndOfLineTrivia)))
+        {
+          bool closing = trivia.IsKind(SyntaxKind.EndIfDirectiveTrivia) || trivia.IsKind(SyntaxKind.EndRegionDirectiveTrivia) || trivia.IsKind(SyntaxKind.ElseDirectiveTrivia) || trivia.IsKind(SyntaxKind.ElifDirectiveTrivia);
+          int lineBreaks = blankLinesPlaced || closing ? 1 : Math.Max(1, userEols);
+          state = keepLineBreaks(keepOpts, kinds, run, lineBreaks - (atLineStart ? 1 : 0), state);
+          blankLinesPlaced |= !closing;
+          if (!trivia.IsDirective && !trivia.IsKind(SyntaxKind.DisabledTextTrivia))
+            state = pushAll(userIndent ?? runIndent, state);
+        }
+        else if (!atLineStart && run.Count > 0)
+          state = keepOpts.KeepExistSpaces2 ? pushAll(run, state) : FSharpList<SyntaxTrivia>.Cons(SyntaxFactory.Space, state);
+        else if (atLineStart && !trivia.IsDirective && !trivia.IsKind(SyntaxKind.DisabledTextTrivia))
+          state = pushAll(userIndent ?? runIndent, state);
+        state = FSharpList<SyntaxTrivia>.Cons(trivia, state);
+        needsLineBreak = trivia.IsKind(SyntaxKind.SingleLineCommentTrivia);
+        atLineStart = endsLine(trivia);
+        run.Clear();
+      }
+
+      bool runBreaks = run.Any(t => t.IsKind(SyntaxKind.EndOfLineTrivia));
+      List<SyntaxTrivia> existingIndent = run.Skip(run.FindLastIndex(t => t.IsKind(SyntaxKind.EndOfLineTrivia)) + 1).ToList();
+      if (userEols > 0)
+      {
+        // A directive or documentation comment already ended the line: one break fewer.
+        int atLeast = Math.Max(needsLineBreak ? 1 : 0, (blankLinesPlaced ? 1 : userEols) - (atLineStart ? 1 : 0));
+        state = keepLineBreaks(keepOpts, kinds, run, atLeast, state);
+        return pushAll(userIndent, state);
+      }
+      if (needsLineBreak || atLineStart)
+      {
+        state = keepLineBreaks(keepOpts, kinds, run, needsLineBreak ? 1 : 0, state);
+        return pushAll(userIndent ?? existingIndent, state);
+      }
+      if (runBreaks && keepOpts.KeepExistLineBreaks2)
+      {
+        state = keepLineBreaks(keepOpts, kinds, run, 1, state);
+        return pushAll(existingIndent, state);
+      }
+      if (keepOpts.KeepExistSpaces2 && !runBreaks && run.Count > 0)
+        return pushAll(run, state);
+      return pushAll(layout, state);
+    }
+
+    [Serializable]
+    internal sealed class IsIndentTrivia : FSharpFunc<Tuple<UserTrivia, SyntaxToken>, bool>
+    {
+      public override bool Invoke(Tuple<UserTrivia, SyntaxToken> user)
+      {
+        return user.Item1.Tag == UserTrivia.Tags.CodeBlock;
+      }
+    }
+  }
+
+  internal static partial class FormattingHelpers
+  {
+    /// <summary>
+    /// Formats a document that has a syntax tree; any other document gives None.
+    /// </summary>
+    internal static FSharpOption<Document> FormatDocumentText(Document doc, FormattingOptions options, FSharpFunc<SyntaxNode, bool> service_0, FSharpFunc<SyntaxNode, SyntaxToken> service_1, ILanguageTabSettings tabSettings)
+    {
+      if (!doc.SupportsSyntaxTree)
+        return null;
+      return GetFormattedDocument(options, tabSettings, service_0, service_1, doc);
+    }
+  }
+}
