@@ -40,11 +40,13 @@ namespace DevExpress.Garsator.Dialogs {
         }
         /// <summary>
         /// Between two icon ticks the size is interpolated, e.g. halfway from medium (48) to large
-        /// (96) gives 72.
+        /// (96) gives 72; the other modes' ticks give their own size, e.g. 48 for tiles.
         /// </summary>
         public int GetTickValueIconSize(double value) {
-            if(!IsInIconsRange(value) || Maximum <= 0)
+            if(Maximum <= 0)
                 return IconSizes[IconSizes.Length - 1];
+            if(!IsInIconsRange(value))
+                return ViewHelper.GetIconSize(Modes[GetNearestTickIndex(value)]);
             for(int i = 0; i < IconSizes.Length - 1; i++) {
                 double upper = GetTick(i), lower = GetTick(i + 1);
                 if(value >= lower)

@@ -260,13 +260,29 @@ namespace DevExpress.Garsator.Grid.LookUp {
 		public object SelectedItem { get; set; }
 		public object GetSelectedItem() { return SelectedItem; }
 	}
-	/// <summary>A text box with a drop-down list of items.</summary>
+	/// <summary>A text box with a button that drops down a list of items; the item chosen in the list becomes the text,
+	/// and a click on it closes the list.</summary>
 	public class LookUpEdit : TextEdit {
 		EditorPopupBase popup;
+		readonly DockPanel host;
 		public LookUpEdit() {
 			EditBox = new TextEditBox();
 			EditBox.TextChanged += OnEditBoxTextChanged;
 			VisualClient = new LookUpEditVisualClient();
+			var button = new Button { Content = "\u25BE" };
+			button.Click += (s, e) => OnDefaultButtonClick(s, e);
+			DockPanel.SetDock(button, Dock.Right);
+			host = new DockPanel { Children = { button, EditBox } };
+			Template = null;
+			AddLogicalChild(host);
+			AddVisualChild(host);
+		}
+		protected override int VisualChildrenCount { get { return 1; } }
+		protected override Visual GetVisualChild(int index) { return host; }
+		protected override Size MeasureOverride(Size constraint) { host.Measure(constraint); return host.DesiredSize; }
+		protected override Size ArrangeOverride(Size arrangeBounds) { host.Arrange(new Rect(arrangeBounds)); return arrangeBounds; }
+		protected override void OnEditValueChanged(object oldValue, object newValue) {
+			if(EditBox.Text != Convert.ToString(newValue)) EditBox.Text = Convert.ToString(newValue);
 		}
 		public TextEditBox EditBox { get; private set; }
 		public LookUpEditVisualClient VisualClient { get; private set; }
@@ -275,7 +291,13 @@ namespace DevExpress.Garsator.Grid.LookUp {
 		protected virtual void OnEditBoxTextChanged(object sender, TextChangedEventArgs e) { EditValue = EditBox.Text; }
 		protected virtual void OnDefaultButtonClick(object sender, RoutedEventArgs e) {
 			if(IsPopupOpen) { ClosePopup(); return; }
-			popup = new EditorPopupBase { PlacementTarget = this, Child = new ListBox { ItemsSource = ItemsSource as IEnumerable }, IsOpen = true };
+			var list = new ListBox { ItemsSource = ItemsSource as IEnumerable };
+			list.SelectionChanged += (s, args) => {
+				VisualClient.SelectedItem = list.SelectedItem;
+				if(list.SelectedItem != null) EditBox.Text = list.SelectedItem.ToString();
+			};
+			list.MouseLeftButtonUp += (s, args) => ClosePopup();
+			popup = new EditorPopupBase { PlacementTarget = this, StaysOpen = false, Child = list, IsOpen = true };
 			popup.Closed += (s, args) => ClosePopup();
 		}
 		void ClosePopup() {

@@ -55,15 +55,51 @@ namespace DevExpress.Garsator.Bars {
 			if(Command != null && Command.CanExecute(CommandParameter)) Command.Execute(CommandParameter);
 		}
 		public void PerformClick() { OnItemClick(null, null); }
+		internal void PerformClick(BarItemLink link, IBarItemLinkControl linkControl) { OnItemClick(link, linkControl); }
+		internal virtual void ShowPopup(UIElement target) { }
+		/// <summary>Makes the link and the link control that show the item in a bar, through the registered factories.</summary>
+		internal BarItemLinkControl CreateLinkControl() {
+			var link = BarItemLinkCreator.Default.Create(GetType(), this) as BarItemLink ?? new BarItemLink();
+			link.Item = this;
+			var control = BarItemLinkControlCreator.Default.Create(link.GetType(), link) as BarItemLinkControl ?? new BarItemLinkControl();
+			control.Strategy = BarItemLinkControlStrategyCreator.Default.Create(control.GetType(), control) as BarSplitButtonItemLinkControlStrategy ?? new BarSplitButtonItemLinkControlStrategy(control);
+			control.Link = link;
+			AddLinkControl(control);
+			return control;
+		}
+	}
+	/// <summary>Shows the link control of the bar item that is its data; bars and menus show their bar items through it.</summary>
+	class BarItemPresenter : Decorator {
+		internal static readonly DataTemplate Default = new DataTemplate { VisualTree = new FrameworkElementFactory(typeof(BarItemPresenter)) };
+		public BarItemPresenter() {
+			DataContextChanged += (s, e) => Child = e.NewValue is BarItem ? ((BarItem)e.NewValue).CreateLinkControl() : null;
+		}
 	}
 	public class BarButtonItem : BarItem { }
-	/// <summary>A button with a drop-down; the drop-down joins the item's logical tree, so it inherits the item's data.</summary>
+	/// <summary>A button with a drop-down: a popup menu, or other content that a popup is made for. The popup joins the
+	/// item's logical tree, so it inherits the item's data; its link controls' strategies learn when it opens and closes.</summary>
 	public class BarSplitButtonItem : BarButtonItem {
 		public static readonly DependencyProperty PopupControlProperty = DependencyProperty.Register("PopupControl", typeof(object), typeof(BarSplitButtonItem),
-			new FrameworkPropertyMetadata(null, (d, e) => ((BarSplitButtonItem)d).OnPopupControlChanged(e.OldValue, e.NewValue)));
-		void OnPopupControlChanged(object oldValue, object newValue) {
-			if(oldValue != null) RemoveLogicalChild(oldValue);
-			if(newValue != null) AddLogicalChild(newValue);
+			new FrameworkPropertyMetadata(null, (d, e) => ((BarSplitButtonItem)d).OnPopupControlChanged(e.NewValue)));
+		Popup popup;
+		void OnPopupControlChanged(object newValue) {
+			if(popup != null) RemoveLogicalChild(popup);
+			popup = newValue as Popup ?? (newValue is UIElement ? new Popup { Child = (UIElement)newValue, StaysOpen = false } : null);
+			if(popup == null) return;
+			AddLogicalChild(popup);
+			popup.Opened += (s, e) => OnPopupOpenedChanged(true);
+			popup.Closed += (s, e) => OnPopupOpenedChanged(false);
+		}
+		void OnPopupOpenedChanged(bool opened) {
+			var container = PopupControl as PopupControlContainer;
+			if(opened && container != null) container.RaiseOpened();
+			foreach(var control in GetLinkControls().OfType<BarItemLinkControl>())
+				control.Strategy.NotifyPopupControl(opened);
+		}
+		internal override void ShowPopup(UIElement target) {
+			if(popup == null) return;
+			popup.PlacementTarget = target;
+			popup.SetCurrentValue(Popup.IsOpenProperty, true);
 		}
 		public object PopupControl { get { return GetValue(PopupControlProperty); } set { SetValue(PopupControlProperty, value); } }
 	}
@@ -72,6 +108,16 @@ namespace DevExpress.Garsator.Bars {
 		public static readonly DependencyProperty ItemTemplateProperty = DependencyProperty.Register("ItemTemplate", typeof(DataTemplate), typeof(BarSubItem));
 		public System.Collections.IEnumerable ItemLinksSource { get { return (System.Collections.IEnumerable)GetValue(ItemLinksSourceProperty); } set { SetValue(ItemLinksSourceProperty, value); } }
 		public DataTemplate ItemTemplate { get { return (DataTemplate)GetValue(ItemTemplateProperty); } set { SetValue(ItemTemplateProperty, value); } }
+		PopupMenu menu;
+		/// <summary>The drop-down lists the item links source, each item shown by the item template.</summary>
+		internal override void ShowPopup(UIElement target) {
+			if(menu == null) {
+				menu = new PopupMenu { ItemTemplate = ItemTemplate };
+				menu.SetBinding(PopupMenu.ItemsSourceProperty, new System.Windows.Data.Binding("ItemLinksSource") { Source = this });
+				AddLogicalChild(menu);
+			}
+			menu.ShowPopup(target);
+		}
 	}
 	public class BarItemLink : FrameworkContentElement {
 		public BarItem Item { get; set; }
@@ -90,13 +136,27 @@ namespace DevExpress.Garsator.Bars {
 		public FontWeight? Weight { get; set; }
 		public double? Size { get; set; }
 	}
-	/// <summary>Lays out an item's content and arrow side by side.</summary>
+	/// <summary>Lays out an item's content and arrow side by side; the arrow is made when it is first shown.</summary>
 	public class BarItemLayoutPanel : Panel {
-		public BarItemLayoutPanel() { ContentFontSettings = new FontSettings(); }
-		public Transform ArrowTransform { get; set; }
+		Transform arrowTransform;
+		bool showArrow;
+		public BarItemLayoutPanel() { ContentFontSettings = new FontSettings(); Background = Brushes.Transparent; }
+		public Transform ArrowTransform {
+			get { return arrowTransform; }
+			set { arrowTransform = value; if(ElementArrowControl != null) ElementArrowControl.RenderTransform = value ?? Transform.Identity; }
+		}
 		public Thickness ContentMargin { get; set; }
 		public FontSettings ContentFontSettings { get; set; }
-		public bool ShowArrow { get; set; }
+		public bool ShowArrow {
+			get { return showArrow; }
+			set {
+				showArrow = value;
+				if(!value || ElementArrowControl != null) return;
+				ElementArrowControl = new TextBlock { Text = "\u25BE", RenderTransformOrigin = new Point(0.5, 0.5), RenderTransform = arrowTransform ?? Transform.Identity };
+				Children.Add(ElementArrowControl);
+			}
+		}
+		internal FrameworkElement ArrowElement { get { return ElementArrowControl; } }
 		protected bool ActualShowArrow { get { return ShowArrow && ElementArrowControl != null; } }
 		protected bool ActualShowTouchSplitter { get { return false; } }
 		protected bool FirstBorderShowing { get { return ElementFirstBorderControl != null; } }
@@ -110,7 +170,7 @@ namespace DevExpress.Garsator.Bars {
 		protected FrameworkElement ElementTouchSplitterTransformPanel { get; set; }
 		protected FrameworkElement ElementFirstBorderControl { get; set; }
 		protected FrameworkElement ElementSecondBorderControl { get; set; }
-		protected FrameworkElement ElementContent { get { return Children.OfType<FrameworkElement>().FirstOrDefault(); } }
+		protected FrameworkElement ElementContent { get { return Children.OfType<FrameworkElement>().FirstOrDefault(x => x != ElementArrowControl); } }
 		protected Size ContentDesiredSize { get; set; }
 		protected Size ContentAndGlyphDesiredSize { get; set; }
 		protected static double GetLeftRight(Thickness thickness) { return thickness.Left + thickness.Right; }
@@ -121,8 +181,18 @@ namespace DevExpress.Garsator.Bars {
 		protected void ArrangeElement(UIElement element, Rect rect) { element.Arrange(rect); }
 		protected override Size MeasureOverride(Size availableSize) { return MeasureButton(availableSize); }
 		protected override Size ArrangeOverride(Size finalSize) { return ArrangeButton(finalSize); }
-		protected virtual Size MeasureButton(Size availableSize) { return MeasureContents(availableSize); }
-		protected virtual Size ArrangeButton(Size finalSize) { ArrangeContents(new Point(), finalSize); return finalSize; }
+		protected virtual Size MeasureButton(Size availableSize) {
+			Size size = MeasureContents(availableSize);
+			if(!ActualShowArrow) return size;
+			ElementArrowControl.Measure(availableSize);
+			return new Size(size.Width + ElementArrowControl.DesiredSize.Width, Math.Max(size.Height, ElementArrowControl.DesiredSize.Height));
+		}
+		protected virtual Size ArrangeButton(Size finalSize) {
+			double arrowWidth = ActualShowArrow ? ElementArrowControl.DesiredSize.Width : 0;
+			ArrangeContents(new Point(), new Size(Math.Max(0, finalSize.Width - arrowWidth), finalSize.Height));
+			if(ActualShowArrow) ElementArrowControl.Arrange(new Rect(finalSize.Width - arrowWidth, 0, arrowWidth, finalSize.Height));
+			return finalSize;
+		}
 		protected virtual Size MeasureContents(Size measureSize) {
 			if(ElementContent == null) return new Size();
 			ElementContent.Measure(measureSize);
@@ -132,11 +202,40 @@ namespace DevExpress.Garsator.Bars {
 			if(ElementContent != null) ElementContent.Arrange(new Rect(startPoint, availableSize));
 		}
 	}
-	/// <summary>The control that shows one link of an item in a bar.</summary>
+	/// <summary>The control that shows one link of an item in a bar: the item's content, hidden while the item is not
+	/// visible. A click opens the drop-down of a sub item or, on its arrow, of a split item, and else clicks the item.</summary>
 	public class BarItemLinkControl : Control, IBarItemLinkControl {
 		public static readonly DependencyProperty IsHighlightedProperty = DependencyProperty.Register("IsHighlighted", typeof(bool), typeof(BarItemLinkControl),
 			new FrameworkPropertyMetadata(false, (d, e) => ((BarItemLinkControl)d).UpdateLayoutPanelFontSettingsByContainerType()));
-		public BarItemLink Link { get; set; }
+		static readonly ControlTemplate DefaultTemplate = CreateDefaultTemplate();
+		BarItemLink link;
+		public BarItemLink Link { get { return link; } set { link = value; OnLinkChanged(); } }
+		internal BarSplitButtonItemLinkControlStrategy Strategy { get; set; }
+		static ControlTemplate CreateDefaultTemplate() {
+			var panel = new FrameworkElementFactory(typeof(BarItemLayoutPanel), "PART_LayoutPanel");
+			var content = new FrameworkElementFactory(typeof(ContentPresenter));
+			content.SetBinding(ContentPresenter.ContentProperty, new System.Windows.Data.Binding("Link.Item.Content") { RelativeSource = System.Windows.Data.RelativeSource.TemplatedParent });
+			panel.AppendChild(content);
+			return new ControlTemplate(typeof(BarItemLinkControl)) { VisualTree = panel };
+		}
+		/// <summary>A link control whose own style a theme gives keeps that template.</summary>
+		void OnLinkChanged() {
+			var styleKey = DefaultStyleKey as Type;
+			if(styleKey == null || !typeof(BarItemLinkControl).IsAssignableFrom(styleKey)) Template = DefaultTemplate;
+			SetBinding(VisibilityProperty, new System.Windows.Data.Binding("IsVisible") { Source = link.Item, Converter = new BooleanToVisibilityConverter() });
+			SetBinding(IsEnabledProperty, new System.Windows.Data.Binding("IsEnabled") { Source = link.Item });
+		}
+		protected override void OnMouseEnter(MouseEventArgs e) {
+			base.OnMouseEnter(e);
+			if(Strategy != null) Strategy.OnMouseEnter(e);
+		}
+		protected override void OnMouseLeftButtonUp(MouseButtonEventArgs e) {
+			base.OnMouseLeftButtonUp(e);
+			if(link == null) return;
+			var arrow = LayoutPanel != null ? LayoutPanel.ArrowElement : null;
+			if(link.Item is BarSubItem || (arrow != null && arrow.IsMouseOver)) link.Item.ShowPopup(this);
+			else link.Item.PerformClick(link, this);
+		}
 		public bool IsHighlighted { get { return (bool)GetValue(IsHighlightedProperty); } set { SetValue(IsHighlightedProperty, value); } }
 		protected BarItemLayoutPanel LayoutPanel { get; private set; }
 		public override void OnApplyTemplate() {
@@ -151,7 +250,9 @@ namespace DevExpress.Garsator.Bars {
 		protected virtual void UpdateLayoutPanelFontSettingsByContainerType() { }
 	}
 	public class BarButtonItemLinkControl : BarItemLinkControl { }
-	public class BarSplitButtonItemLinkControl : BarButtonItemLinkControl { }
+	public class BarSplitButtonItemLinkControl : BarButtonItemLinkControl {
+		protected override void UpdateLayoutPanel() { LayoutPanel.ShowArrow = true; }
+	}
 	public class BarSubItemLinkControl : BarItemLinkControl { }
 	/// <summary>Handles the popup and mouse of a split button link control.</summary>
 	public class BarSplitButtonItemLinkControlStrategy {
@@ -160,10 +261,13 @@ namespace DevExpress.Garsator.Bars {
 		protected FrameworkElement FrameworkInstance { get { return Instance as FrameworkElement; } }
 		protected virtual void OnPopupControlOpened(object sender, EventArgs e) { }
 		protected virtual void OnPopupControlClosed(object sender, EventArgs e) { }
+		internal void NotifyPopupControl(bool opened) {
+			if(opened) OnPopupControlOpened(Instance, EventArgs.Empty);
+			else OnPopupControlClosed(Instance, EventArgs.Empty);
+		}
 		public virtual bool OnMouseEnter(MouseEventArgs args) { return false; }
 		protected void ShowPopup() {
-			var popup = Instance.Link != null ? (Instance.Link.Item as BarSplitButtonItem).PopupControl as PopupMenu : null;
-			if(popup != null) popup.ShowPopup(FrameworkInstance);
+			if(Instance.Link != null) Instance.Link.Item.ShowPopup(FrameworkInstance);
 		}
 	}
 	/// <summary>Maps a type to the factory that makes the object registered for it.</summary>
@@ -193,18 +297,23 @@ namespace DevExpress.Garsator.Bars {
 		}
 	}
 	/// <summary>A popup that lists its items source, or else its bar items, as menu items; content set on it replaces
-	/// the list. A menu with nothing to show is disabled.</summary>
+	/// the list. A menu with nothing to show is disabled. A bar item that an item template wraps shows by its link control;
+	/// the menu closes once a clicked item has run.</summary>
 	public class PopupMenu : Popup, IPopupControl {
 		public static readonly DependencyProperty ItemsSourceProperty = DependencyProperty.Register("ItemsSource", typeof(System.Collections.IEnumerable), typeof(PopupMenu),
 			new FrameworkPropertyMetadata(null, (d, e) => ((PopupMenu)d).OnItemsSourceChanged()));
 		readonly ItemsHost itemsHost = new ItemsHost();
 		public PopupMenu() {
 			itemsHost.ItemsSource = Items;
+			itemsHost.Resources.Add(new DataTemplateKey(typeof(BarItem)), BarItemPresenter.Default);
+			itemsHost.AddHandler(MenuItem.ClickEvent, (RoutedEventHandler)((s, e) => Dispatcher.BeginInvoke(new Action(() => SetCurrentValue(IsOpenProperty, false)))));
+			StaysOpen = false;
 			Child = itemsHost;
 			((System.Collections.Specialized.INotifyCollectionChanged)itemsHost.Items).CollectionChanged += (s, e) => OnHasVisibleItemsChanged(HasVisibleItems());
 		}
 		public ObservableCollection<IBarItem> Items { get; } = new ObservableCollection<IBarItem>();
 		public System.Collections.IEnumerable ItemsSource { get { return (System.Collections.IEnumerable)GetValue(ItemsSourceProperty); } set { SetValue(ItemsSourceProperty, value); } }
+		public DataTemplate ItemTemplate { get { return itemsHost.ItemTemplate; } set { itemsHost.ItemTemplate = value; } }
 		public DataTemplateSelector ItemTemplateSelector { get { return itemsHost.ItemTemplateSelector; } set { itemsHost.ItemTemplateSelector = value; } }
 		public Style ItemContainerStyle { get { return itemsHost.ItemContainerStyle; } set { itemsHost.ItemContainerStyle = value; } }
 		void OnItemsSourceChanged() { itemsHost.ItemsSource = ItemsSource ?? Items; }
@@ -227,22 +336,10 @@ namespace DevExpress.Garsator.Bars {
 		public event EventHandler Opened;
 		public void RaiseOpened() { if(Opened != null) Opened(this, EventArgs.Empty); }
 	}
-	/// <summary>A bar of items: each bar item is shown as a button that clicks it; item templates wrap each
-	/// bar item in a content control.</summary>
+	/// <summary>A bar of items: each bar item, given directly or by an item template that wraps it in a content control,
+	/// is shown by its link control.</summary>
 	public class ToolBarControl : ItemsControl {
-		protected override bool IsItemItsOwnContainerOverride(object item) { return !(item is BarItem) && base.IsItemItsOwnContainerOverride(item); }
-		protected override DependencyObject GetContainerForItemOverride() { return new Button(); }
-		protected override void PrepareContainerForItemOverride(DependencyObject element, object item) {
-			var barItem = item as BarItem;
-			var button = element as Button;
-			if(barItem == null || button == null) {
-				base.PrepareContainerForItemOverride(element, item);
-				return;
-			}
-			button.Content = barItem.Content;
-			button.SetBinding(UIElement.IsEnabledProperty, new System.Windows.Data.Binding("IsEnabled") { Source = barItem });
-			button.Click += (s, e) => barItem.PerformClick();
-		}
+		public ToolBarControl() { Resources.Add(new DataTemplateKey(typeof(BarItem)), BarItemPresenter.Default); }
 	}
 	/// <summary>
 	/// What a navigation bar host reads from and writes to its client.

@@ -95,16 +95,21 @@ namespace DevExpress.Dialogs.Core {
 		int filterIndex;
 		IEnumerable<IShellObject> selectedItems;
 		IViewTargetBehavior currentViewBehavior;
+		IFilterInfo[] predefinedFilters;
+		IShellObjectFolder watchedFolder;
 		public ItemsViewController(NavigationController navigation) {
 			this.navigation = navigation;
-			navigation.CurrentFolderChanged += (s, e) => CalculateItems();
+			navigation.CurrentFolderChanged += (s, e) => { WatchCurrentFolder(); CalculateItems(); };
 			navigation.SearchTextChanged += (s, e) => CalculateItems();
 		}
 		public NavigationController NavigationController { get { return navigation; } }
 		public bool AllowCalculateDataSource { get; set; }
 		public DataSourceItemsType ItemsType { get; set; }
 		public ItemsFilterInfo[] Filters { get; set; }
-		public IFilterInfo[] PredefinedFilters { get; set; }
+		public IFilterInfo[] PredefinedFilters {
+			get { return predefinedFilters; }
+			set { predefinedFilters = value; CalculateItems(); }
+		}
 		public int FilterIndex {
 			get { return filterIndex; }
 			set { if(filterIndex == value) return; filterIndex = value; CalculateItems(); }
@@ -123,7 +128,7 @@ namespace DevExpress.Dialogs.Core {
 		}
 		public ViewMode Mode {
 			get { return mode; }
-			set { if(mode == value) return; mode = value; if(ViewModeChanged != null) ViewModeChanged(this, EventArgs.Empty); }
+			set { if(mode == value) return; mode = value; iconSize = ViewHelper.GetIconSize(value); if(ViewModeChanged != null) ViewModeChanged(this, EventArgs.Empty); }
 		}
 		public int IconSize {
 			get { return iconSize; }
@@ -139,8 +144,15 @@ namespace DevExpress.Dialogs.Core {
 		public event EventHandler ItemImageChanged;
 		public event EventHandler<AcceptEventArgs> Accepted;
 		public void SetContext(BehaviorContext context) { Context = context; }
+		/// <summary>A folder made in the current folder is read at once, and DataSourceUpdated then tells the viewer.</summary>
+		void WatchCurrentFolder() {
+			if(watchedFolder != null) watchedFolder.Updated -= OnCurrentFolderUpdated;
+			watchedFolder = navigation.CurrentFolder;
+			if(watchedFolder != null) watchedFolder.Updated += OnCurrentFolderUpdated;
+		}
+		void OnCurrentFolderUpdated(object sender, EventArgs e) { CalculateItems(true); }
 		/// <summary>Reads the current folder's items in the background: folders first, then the files that pass the filter.</summary>
-		void CalculateItems() {
+		void CalculateItems(bool updated = false) {
 			var folder = navigation.CurrentFolder;
 			if(!AllowCalculateDataSource || folder == null) return;
 			if(ItemsAsyncCalculationBegin != null) ItemsAsyncCalculationBegin(this, EventArgs.Empty);
@@ -160,7 +172,9 @@ namespace DevExpress.Dialogs.Core {
 				Items = new ItemsCollection<IShellObject>(task.Result);
 				if(oldItems != null) oldItems.Dispose();
 				if(ItemsAsyncCalculationEnd != null) ItemsAsyncCalculationEnd(this, EventArgs.Empty);
-			});
+			}).ContinueWith(task => {
+				if(updated && DataSourceUpdated != null) DataSourceUpdated(this, EventArgs.Empty);
+			}, updated ? TaskScheduler.FromCurrentSynchronizationContext() : TaskScheduler.Default);
 		}
 		public void MouseUp(DialogMouseButton button, IContextMenuProvider contextMenuProvider) {
 			if(button != DialogMouseButton.Right) return;
@@ -176,7 +190,10 @@ namespace DevExpress.Dialogs.Core {
 				navigation.CurrentFolder = folder;
 				return;
 			}
-			if(CurrentViewBehavior == null) return;
+			AcceptFocusedItem();
+		}
+		internal void AcceptFocusedItem() {
+			if(CurrentViewBehavior == null || FocusedItem == null) return;
 			AcceptInfo info = CurrentViewBehavior.Accept(FocusedItem.FullPath);
 			if(Accepted != null) Accepted(this, new AcceptEventArgs(info));
 		}
@@ -413,6 +430,9 @@ namespace DevExpress.Dialogs.Core.Items {
 		SubFoldersInfo subFoldersInfo;
 		public ShellFolder(string fullPath) : base(fullPath) { }
 		/// <summary>The id of a path: the same number for the same path for the whole process.</summary>
+		/// <summary>Raised with the parent's path and the new folder's path when a folder is made, so every loaded
+		/// list of that parent's subfolders gets it, as the shell's change notifications tell them.</summary>
+		internal static event Action<string, string> FolderCreated;
 		public static IntPtr GetPidl(string path) {
 			string key = Path.GetFullPath(path).TrimEnd(Path.DirectorySeparatorChar);
 			lock(pidls) {
@@ -456,7 +476,7 @@ namespace DevExpress.Dialogs.Core.Items {
 			string candidate = name;
 			for(int i = 2; Directory.Exists(Path.Combine(FullPath, candidate)); i++) candidate = string.Format("{0} ({1})", name, i);
 			Directory.CreateDirectory(Path.Combine(FullPath, candidate));
-			if(subFoldersInfo != null) subFoldersInfo.Add(new ShellFolder(Path.Combine(FullPath, candidate)));
+			if(FolderCreated != null) FolderCreated(FullPath, Path.Combine(FullPath, candidate));
 			if(Updated != null) Updated(this, EventArgs.Empty);
 			return new NewFolderInfo(candidate);
 		}
@@ -476,24 +496,30 @@ namespace DevExpress.Dialogs.Core.Items {
 		public event NotifyCollectionChangedEventHandler CollectionChanged;
 		public event EventHandler<IShellObjectFolder> SubItemUpdated;
 		public CollectionLinkCalculationInfo GetCollectionLinkCalculationInfo() {
-			if(calculationInfo == null)
+			if(calculationInfo == null) {
+				ShellFolder.FolderCreated += OnFolderCreated;
 				calculationInfo = new CollectionLinkCalculationInfo(Task.Factory.StartNew(() => {
 					var subFolders = ShellFolder.ReadSubFolders(folder.FullPath).ToList();
 					lock(items) items.AddRange(subFolders);
 				}));
+			}
 			return calculationInfo;
 		}
 		public ISupportDisposeItemsCollection<IShellObjectFolder> GetCollectionLink() {
 			GetCollectionLinkCalculationInfo().CalculationTask.Wait();
 			lock(items) return new ItemsCollection<IShellObjectFolder>(items.ToList());
 		}
-		internal void Add(IShellObjectFolder item) {
+		void OnFolderCreated(string parentPath, string path) {
+			if(string.Equals(parentPath, folder.FullPath, StringComparison.OrdinalIgnoreCase)) Add(new ShellFolder(path));
+		}
+		void Add(IShellObjectFolder item) {
 			if(calculationInfo == null) return;
 			lock(items) items.Add(item);
 			if(CollectionChanged != null) CollectionChanged(this, new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Add, item));
 			if(SubItemUpdated != null) SubItemUpdated(this, item);
 		}
 		public void DisposeSubItems() {
+			ShellFolder.FolderCreated -= OnFolderCreated;
 			lock(items) {
 				items.ForEach(x => x.Dispose());
 				items.Clear();
@@ -604,9 +630,19 @@ namespace DevExpress.Dialogs.Core.View.Behaviors {
 		IContextMenuBehavior ContextMenuBehavior { get; }
 		AcceptInfo Accept(string text);
 	}
+	/// <summary>The Select command of the items menu accepts the focused item, as a double click on it does.</summary>
+	class SelectCommandBehavior : IContextMenuBehavior {
+		readonly IViewTargetBehavior owner;
+		public SelectCommandBehavior(IViewTargetBehavior owner) { this.owner = owner; }
+		public bool ProcessCommand(ContextMenuCommandEventArgs args, bool isDefault) {
+			if(!ContextMenuCommandNames.IsCommandsEquals(args.CommandName, ContextMenuCommandNames.SelectCommand) || owner.ViewController == null) return false;
+			owner.ViewController.AcceptFocusedItem();
+			return true;
+		}
+	}
 	/// <summary>Turns the typed name, or the selection, into the dialog's resulting paths.</summary>
 	public class FileDialogsViewTargetBehaviorBase : IViewTargetBehavior {
-		public FileDialogsViewTargetBehaviorBase() { ResultItems = new string[0]; }
+		public FileDialogsViewTargetBehaviorBase() { ResultItems = new string[0]; ContextMenuBehavior = new SelectCommandBehavior(this); }
 		public ItemsViewController ViewController { get; set; }
 		public IEnumerable<string> ResultItems { get; protected set; }
 		public IContextMenuBehavior ContextMenuBehavior { get; set; }
@@ -679,7 +715,7 @@ namespace DevExpress.Dialogs.Core.View.Behaviors {
 	}
 	/// <summary>Accepts the named folder, or the current one. Unless the OK button accepts, a named folder is opened instead.</summary>
 	public class FolderBrowserBehavior : IViewTargetBehavior {
-		public FolderBrowserBehavior() { ResultItems = new string[0]; }
+		public FolderBrowserBehavior() { ResultItems = new string[0]; ContextMenuBehavior = new SelectCommandBehavior(this); }
 		public ItemsViewController ViewController { get; set; }
 		public IEnumerable<string> ResultItems { get; private set; }
 		public IContextMenuBehavior ContextMenuBehavior { get; set; }

@@ -44,8 +44,16 @@ namespace DevExpress.Garsator.Editors {
 		public bool IsReadOnly { get { return (bool)GetValue(IsReadOnlyProperty); } set { SetValue(IsReadOnlyProperty, value); } }
 		protected virtual void OnEditValueChanged(object oldValue, object newValue) { }
 	}
-	/// <summary>The text of the editor is its edit value.</summary>
+	/// <summary>The text of the editor is its edit value, shown and typed in a text box.</summary>
 	public class TextEdit : BaseEdit {
+		static readonly ControlTemplate BoxTemplate = CreateBoxTemplate();
+		public TextEdit() { Template = BoxTemplate; }
+		static ControlTemplate CreateBoxTemplate() {
+			var box = new FrameworkElementFactory(typeof(TextBox));
+			box.SetBinding(TextBox.TextProperty, new Binding("EditValue") { RelativeSource = RelativeSource.TemplatedParent, Mode = BindingMode.TwoWay, UpdateSourceTrigger = UpdateSourceTrigger.PropertyChanged });
+			box.SetBinding(TextBoxBase.IsReadOnlyProperty, new Binding("IsReadOnly") { RelativeSource = RelativeSource.TemplatedParent });
+			return new ControlTemplate(typeof(TextEdit)) { VisualTree = box };
+		}
 		public string Text { get { return Convert.ToString(EditValue); } set { EditValue = value; } }
 	}
 	/// <summary>A text box whose edit value is its text.</summary>
@@ -96,11 +104,21 @@ namespace DevExpress.Garsator.Editors {
 	public class ListBoxEditItem : ListBoxItem {
 		public ListBoxEdit Owner { get { return ItemsControl.ItemsControlFromItemContainer(this) as ListBoxEdit; } }
 	}
+	/// <summary>A drop-down list over its items source, shown in a combo box.</summary>
 	public class ComboBoxEdit : BaseEdit {
+		static readonly ControlTemplate ListTemplate = CreateListTemplate();
+		public ComboBoxEdit() { Template = ListTemplate; }
+		static ControlTemplate CreateListTemplate() {
+			var box = new FrameworkElementFactory(typeof(ComboBox));
+			box.SetBinding(ItemsControl.ItemsSourceProperty, new Binding("ItemsSource") { RelativeSource = RelativeSource.TemplatedParent });
+			box.SetBinding(Selector.SelectedIndexProperty, new Binding("SelectedIndex") { RelativeSource = RelativeSource.TemplatedParent, Mode = BindingMode.TwoWay });
+			return new ControlTemplate(typeof(ComboBoxEdit)) { VisualTree = box };
+		}
+		public static readonly DependencyProperty ItemsSourceProperty = DependencyProperty.Register("ItemsSource", typeof(IEnumerable), typeof(ComboBoxEdit));
 		public static readonly DependencyProperty SelectedIndexProperty = DependencyProperty.Register("SelectedIndex", typeof(int), typeof(ComboBoxEdit),
 			new FrameworkPropertyMetadata(-1, FrameworkPropertyMetadataOptions.BindsTwoWayByDefault, (d, e) => ((ComboBoxEdit)d).RaiseEvent(new RoutedEventArgs(SelectedIndexChangedEvent))));
 		public static readonly RoutedEvent SelectedIndexChangedEvent = EventManager.RegisterRoutedEvent("SelectedIndexChanged", RoutingStrategy.Direct, typeof(RoutedEventHandler), typeof(ComboBoxEdit));
-		public IEnumerable ItemsSource { get; set; }
+		public IEnumerable ItemsSource { get { return (IEnumerable)GetValue(ItemsSourceProperty); } set { SetValue(ItemsSourceProperty, value); } }
 		public int SelectedIndex { get { return (int)GetValue(SelectedIndexProperty); } set { SetValue(SelectedIndexProperty, value); } }
 		public event RoutedEventHandler SelectedIndexChanged { add { AddHandler(SelectedIndexChangedEvent, value); } remove { RemoveHandler(SelectedIndexChangedEvent, value); } }
 	}
