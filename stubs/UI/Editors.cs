@@ -123,8 +123,17 @@ namespace DevExpress.Garsator.Editors {
 		public event RoutedEventHandler SelectedIndexChanged { add { AddHandler(SelectedIndexChangedEvent, value); } remove { RemoveHandler(SelectedIndexChangedEvent, value); } }
 	}
 	/// <summary>A search box: each change of the search text is compiled into criteria over the column provider's
-	/// columns and handed to the provider.</summary>
+	/// columns and handed to the provider. Unless a style is set on it, the text is typed in a text box.</summary>
 	public class SearchControl : Control {
+		static readonly Style BoxStyle = CreateBoxStyle();
+		public SearchControl() { Style = BoxStyle; }
+		static Style CreateBoxStyle() {
+			var box = new FrameworkElementFactory(typeof(TextBox));
+			box.SetBinding(TextBox.TextProperty, new Binding("SearchText") { RelativeSource = RelativeSource.TemplatedParent, Mode = BindingMode.TwoWay, UpdateSourceTrigger = UpdateSourceTrigger.PropertyChanged });
+			var style = new Style(typeof(SearchControl));
+			style.Setters.Add(new Setter(TemplateProperty, new ControlTemplate(typeof(SearchControl)) { VisualTree = box }));
+			return style;
+		}
 		public static readonly DependencyProperty SearchTextProperty = DependencyProperty.Register("SearchText", typeof(string), typeof(SearchControl),
 			new FrameworkPropertyMetadata(null, FrameworkPropertyMetadataOptions.BindsTwoWayByDefault, (d, e) => ((SearchControl)d).SearchTextChanged((string)e.OldValue, (string)e.NewValue)));
 		public static readonly DependencyProperty ColumnProviderProperty = DependencyProperty.Register("ColumnProvider", typeof(ISearchPanelColumnProviderBase), typeof(SearchControl),

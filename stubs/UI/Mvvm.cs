@@ -288,9 +288,13 @@ namespace DevExpress.Mvvm.UI {
 		DialogResult ShowDialog();
 		void Reset();
 	}
-	/// <summary>A service placed in a view: creates its dialog, copies its settings onto it and shows it.</summary>
+	/// <summary>A service placed in a view: creates its dialog, copies its settings onto it and shows it; the dialog's
+	/// FileOk and HelpRequest reach the service's own events.</summary>
 	public abstract class FileDialogServiceBase : FrameworkElement {
 		IFileDialog fileDialog;
+		public event CancelEventHandler FileOk;
+		public event EventHandler HelpRequest;
+		public bool ShowHelp { get; set; }
 		public string Filter { get; set; }
 		public int FilterIndex { get; set; } = 1;
 		public string Title { get; set; }
@@ -312,9 +316,14 @@ namespace DevExpress.Mvvm.UI {
 			fileDialog.DefaultExt = DefaultExt ?? string.Empty;
 			fileDialog.CheckFileExists = CheckFileExists;
 			fileDialog.RestoreDirectory = RestoreDirectory;
+			fileDialog.ShowHelp = ShowHelp;
 		}
 		public bool ShowDialog() {
-			if(fileDialog == null) fileDialog = CreateFileDialogAdapter();
+			if(fileDialog == null) {
+				fileDialog = CreateFileDialogAdapter();
+				fileDialog.FileOk += (s, e) => { if(FileOk != null) FileOk(this, e); };
+				fileDialog.HelpRequest += (s, e) => { if(HelpRequest != null) HelpRequest(this, e); };
+			}
 			InitFileDialog();
 			var owner = Window.GetWindow(this);
 			return (owner != null ? fileDialog.ShowDialog(owner) : fileDialog.ShowDialog()) == DialogResult.OK;
