@@ -25,12 +25,18 @@ namespace TriviaFormatting
       FSharpList<SyntaxTrivia> trivia = result.Item1 ? result.Item3 : existingLineStart(token1, token2);
       if (trivia == null)
         return;
-      // A line the options start without an indent gets the indent of its place in the braces.
-      if (trivia.TailOrNull != null && (trivia.Last().IsKind(SyntaxKind.EndOfLineTrivia) || endsLine(trivia.Last())))
+      // A line the options start without an indent, or with the indent it had, gets the indent
+      // of its place in the braces.
+      List<SyntaxTrivia> items = trivia.ToList();
+      int lineEnd = items.FindLastIndex(t => t.IsKind(SyntaxKind.EndOfLineTrivia) || endsLine(t));
+      if (lineEnd >= 0 && items.Skip(lineEnd + 1).All(t => t.IsKind(SyntaxKind.WhitespaceTrivia)))
       {
-        FSharpOption<SyntaxTrivia> indent = lineStartIndent(context, token2);
+        // Whitespace still in the tree is the existing indent, kept through; an indent the
+        // options worked out is new trivia and stays.
+        bool kept = items.Skip(lineEnd + 1).All(t => t.SyntaxTree != null);
+        FSharpOption<SyntaxTrivia> indent = kept ? lineStartIndent(context, token2) : null;
         if (indent != null)
-          trivia = ListModule.Append(trivia, FSharpList<SyntaxTrivia>.Cons(indent.Value, FSharpList<SyntaxTrivia>.Empty));
+          trivia = ListModule.OfSeq(items.Take(lineEnd + 1).Concat(new[] { indent.Value }));
         else if (!result.Item1)
           return;
       }
@@ -60,7 +66,16 @@ namespace TriviaFormatting
         }
         bool comment = t.IsKind(SyntaxKind.SingleLineCommentTrivia) || t.IsKind(SyntaxKind.MultiLineCommentTrivia) || t.IsKind(SyntaxKind.SingleLineDocumentationCommentTrivia) || t.IsKind(SyntaxKind.MultiLineDocumentationCommentTrivia);
         if (lineStart && comment)
+        {
           result.AddRange(indent);
+          if (t.IsKind(SyntaxKind.SingleLineDocumentationCommentTrivia))
+          {
+            result.AddRange(reindentDocumentation(t, string.Concat(indent.Select(i => i.ToFullString()))));
+            pending.Clear();
+            lineStart = true;
+            continue;
+          }
+        }
         else if (!t.IsKind(SyntaxKind.EndOfLineTrivia))
           result.AddRange(pending);
         pending.Clear();
@@ -86,6 +101,19 @@ namespace TriviaFormatting
     }
 
     /// <summary>
+    /// A documentation comment of several /// lines is one trivia; its lines after the first get
+    /// the given indent too.
+    /// </summary>
+    internal static IEnumerable<SyntaxTrivia> reindentDocumentation(SyntaxTrivia documentation, string indent)
+    {
+      string[] lines = documentation.ToFullString().Split('\n');
+      for (int i = 1; i < lines.Length; i++)
+        if (lines[i].TrimStart().StartsWith("///"))
+          lines[i] = indent + lines[i].TrimStart();
+      return SyntaxFactory.ParseLeadingTrivia(string.Join("\n", lines));
+    }
+
+    /// <summary>
     /// The indent of a token that starts a line the options gave no indent for: one step in from
     /// the open brace of the block, type or namespace around it, or at the level of that brace's
     /// owner for the close brace itself. None outside braces.
@@ -108,13 +136,25 @@ namespace TriviaFormatting
           line = line.Parent;
         container = line.Parent;
         level = 1;
+        // Attribute lists after the first one begin lines of their declaration.
+        if (line is AttributeListSyntax)
+          container = container?.Parent;
+        // Statements of a switch section stand one step in from its labels.
+        if (container is SwitchSectionSyntax)
+        {
+          container = container.Parent;
+          level = 2;
+        }
       }
       if (container == null || !(container is BlockSyntax || container is BaseTypeDeclarationSyntax || container is NamespaceDeclarationSyntax || container is AccessorListSyntax || container is SwitchStatementSyntax))
         return null;
       SyntaxToken open = container.ChildTokens().FirstOrDefault(t => t.IsKind(SyntaxKind.OpenBraceToken));
       if (open.IsKind(SyntaxKind.None) || open == token)
         return null;
-      UserTrivia indent = UserTrivia.NewIndent(Tuple.Create(DomainHelpers.Decl, level));
+      // A statement block is measured from its statement (the first if of an else-if chain), as
+      // the braces options measure it.
+      BasedOnKind anchor = container is BlockSyntax && container.Parent != null && OptionClosures.statementBraceIndex(container.Parent) >= 0 ? DomainHelpers.Stmt : DomainHelpers.Decl;
+      UserTrivia indent = UserTrivia.NewIndent(Tuple.Create(anchor, level));
       return FSharpOption<SyntaxTrivia>.Some(CreateIndentTrivia(context, indent, open, null));
     }
 
