@@ -3,6 +3,7 @@
 // calls, working over a Roslyn workspace.
 using System;
 using System.Collections.Generic;
+using System.ComponentModel.Composition;
 using Microsoft.CodeAnalysis;
 
 namespace DevExpress.CodeAnalysis.Workspaces
@@ -13,11 +14,13 @@ namespace DevExpress.CodeAnalysis.Workspaces
         Project GetActiveProject();
     }
 
-    /// <summary>The active document of a Roslyn workspace, chosen by id.</summary>
+    /// <summary>The active document of a Roslyn workspace, chosen by id; the host exports the workspace.</summary>
+    [Export(typeof(IActiveContextServices))]
     public class ActiveContextServices : IActiveContextServices
     {
         readonly Workspace workspace;
 
+        [ImportingConstructor]
         public ActiveContextServices(Workspace workspace) { this.workspace = workspace; }
 
         public DocumentId ActiveDocumentId { get; set; }
@@ -73,6 +76,7 @@ namespace DevExpress.CodeAnalysis.Workspaces.Formatting
     }
 
     /// <summary>Tab settings kept per language name.</summary>
+    [Export(typeof(IFormattingOptionsService))]
     public class FormattingOptionsService : IFormattingOptionsService
     {
         readonly Dictionary<string, ILanguageTabSettings> settings = new Dictionary<string, ILanguageTabSettings>();

@@ -15,10 +15,15 @@ namespace DevExpress.SolriNex.Formatting.Core
     public class BracesOptionsRepository
     {
         /// <summary>
-        /// Nothing in this class assigns it, and GetPreviewCode dereferences it, so it has to be
-        /// filled before any lookup.
+        /// BracesOptionsComparers' static constructor fills it, run before any lookup.
         /// </summary>
         internal static IDictionary<string, string> nameToPreviewRepository;
+
+        static BracesOptionsRepository()
+        {
+            System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TriviaFormatting.BracesOptionsComparers).TypeHandle);
+        }
+
         public static string GetPreviewCode(string name)
         {
             string result = null;
