@@ -3,7 +3,7 @@ namespace Sample{
 // a messy class
   public class Messy:IDisposable {
  int count=0;   // trailing comment
-        public   Messy( int start ){count=start;}
+        public Messy( int start ){count=start;}
 #region Work
     public int Add(int a,int b)
     {
