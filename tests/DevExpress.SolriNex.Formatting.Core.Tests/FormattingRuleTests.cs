@@ -1,0 +1,67 @@
+using DevExpress.SolriNex.Formatting.Core;
+using Xunit;
+
+/// <summary>The rules the jobs rest on, through FormatDocumentWithOptions; only layout may change.</summary>
+public class FormattingRuleTests
+{
+    static string Format(string code, GeneralOptions general, bool defaults = false)
+    {
+        using var host = new FormattingHost(code);
+        FormattingOptions options = FormattingJobTests.Options(general, SpacesKind.Space);
+        if (defaults)
+        {
+            FormattingOptions d = new FormattingOptionsProvider().GetOptions("a.cs");
+            options = new FormattingOptions(general, d.WrappingOptions, d.SpacesOptions, d.BracesOptions, d.BlankLinesOptions, d.OtherOptions);
+        }
+        string formatted = FormattingHost.Text(host.Service.FormatDocumentWithOptions(host.Document, options));
+        FormattingHost.AssertSameTokens(code, formatted);
+        return formatted;
+    }
+
+    [Fact]
+    public void TokensGetTheTriviaOfTheirKinds()
+    {
+        string formatted = Format("class C\n{\n    void M(int n)\n    {\n        for(int i=0;i<n;i++){Call( i,n );}\n        while(n>0){n=n-1;}\n        bool b=n>1&&n<5;\n    }\n}\n", GeneralOptions.Default);
+
+        // Logical operators have no option here: their gaps stay as they are.
+        Assert.Equal("class C\n{\n    void M(int n)\n    {\n        for (int i = 0; i < n; i++)\n        {\n            Call(i, n);\n        }\n        while (n > 0)\n        {\n            n = n - 1;\n        }\n        bool b = n > 1&&n < 5;\n    }\n}\n", formatted);
+    }
+
+    [Fact]
+    public void CommentsDirectivesAndDisabledCodeStayWhereTheyStand()
+    {
+        string formatted = Format("/// <summary>doc</summary>\nclass C\n{\n    int /* c1 */ x=1; // c2\n#pragma warning disable 1\n    void M()\n    {\n#if A\n        x=2;\n#else\n        x=3; // c3\n#endif\n        // c4\n        Call(x /* c5 */, x);\n    }\n}\n", GeneralOptions.Default);
+
+        Assert.Equal("/// <summary>doc</summary>\nclass C\n{\n    int /* c1 */ x = 1; // c2\n\n#pragma warning disable 1\n    void M()\n    {\n#if A\n        x=2;\n#else\n        x = 3; // c3\n#endif\n        // c4\n        Call(x /* c5 */, x);\n    }\n}\n", formatted);
+    }
+
+    [Fact]
+    public void LinesAreIndentedByNesting()
+    {
+        string formatted = Format("namespace A{\nnamespace B{\nclass C{\nvoid M(){\nwhile(x){\nif(y){\nswitch(z){\ncase 1:\nbreak;\n}\n}\n}\n}\n}\n}\n}\n", GeneralOptions.Default);
+
+        Assert.Equal("namespace A\n{\n    namespace B\n    {\n        class C\n        {\n            void M()\n            {\n                while (x)\n                {\n                    if (y)\n                    {\n                        switch (z)\n                        {\n                            case 1:\n                                break;\n                        }\n                    }\n                }\n            }\n        }\n    }\n}\n", formatted);
+    }
+
+    [Fact]
+    public void LongLinesWrapAtTheRightMargin()
+    {
+        const string code = "class C\n{\n    int M()\n    {\n        return firstValue + secondValue + thirdValue + fourthValue + fifth;\n    }\n}\n";
+
+        // The expression ends at column 74, its indent included; a margin it reaches is not passed.
+        Assert.Equal(code, Format(code, new GeneralOptions(74, false, false)));
+        Assert.Equal("class C\n{\n    int M()\n    {\n        return firstValue\n            + secondValue\n            + thirdValue\n            + fourthValue\n            + fifth;\n    }\n}\n", Format(code, new GeneralOptions(73, false, false)));
+    }
+
+    [Fact]
+    public void ExistingSpacesAndLineBreaksAreKeptWhenGeneralOptionsSaySo()
+    {
+        const string code = "class C {\n    void M() {\n        x=1;   // c\n        Call( a,b );\n    }\n}\n";
+
+        Assert.Equal("class C\n{\n    void M()\n    {\n        x = 1; // c\n        Call(a, b);\n    }\n}\n", Format(code, new GeneralOptions(80, false, false)));
+        Assert.Equal("class C\n{\n    void M()\n    {\n        x = 1;   // c\n        Call( a, b );\n    }\n}\n", Format(code, new GeneralOptions(80, true, true)));
+        // Braces that never wrap keep a block on one line, unless its line breaks are kept.
+        Assert.Equal("class C {\n    void M() { x=1;   // c\n        Call( a,b ); }\n}\n", Format(code, new GeneralOptions(80, false, false), defaults: true));
+        Assert.Equal(code, Format(code, new GeneralOptions(80, true, true), defaults: true));
+    }
+}
