@@ -116,6 +116,8 @@ public class FormattingJobTests
         Assert.All(options.BlankLinesOptions.Concat<object>(options.OtherOptions), o => Assert.True(((dynamic)o).Info.Enabled));
         Assert.Equal(8, options.EnabledBlankLinesOptions.Length);
         Assert.Empty(options.SpacesOptions);
+        // Options print their fields (the list records once printed themselves without end).
+        Assert.Contains("AfterSeparator = Space", SpacesOption.NewArgumentListSpaces(new ArgumentListSpacesOption(SpacesKind.NoSpace, SpacesKind.NoSpace, SpacesKind.NoSpace, SpacesKind.NoSpace, SpacesKind.Space, SpacesKind.NoSpace, SpacesKind.Space)).ToString());
 
         AlignKind[][] binary = WrappingOption.NewBinaryExpression(new BinaryExpressionOptions(WrapOption.NoWrap, Tuple.Create(AlignKind.WithStatement, 0))).GetPossibleAligns();
         Assert.Equal(new[] { AlignKind.WithExpression, AlignKind.WithStatement }, binary.Single());

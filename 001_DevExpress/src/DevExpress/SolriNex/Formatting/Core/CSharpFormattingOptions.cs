@@ -12,15 +12,23 @@ namespace DevExpress.SolriNex.Formatting.Core {
     /// [Serializable], renaming a field changes its serialized form.
     /// </summary>
     [Serializable]
+    [CompilationMapping(SourceConstructFlags.RecordType)]
     public sealed class ArgumentListSpacesOption : IEquatable<ArgumentListSpacesOption>, IStructuralEquatable, IComparable<ArgumentListSpacesOption>, IComparable, IStructuralComparable {
         internal SpacesKind before, within, withinEmpty, beforeSeparator, afterSeparator, beforeColon, afterColon;
 
+        [CompilationMapping(SourceConstructFlags.Field, 0)]
         public SpacesKind Before { get { return before; } }
+        [CompilationMapping(SourceConstructFlags.Field, 1)]
         public SpacesKind Within { get { return within; } }
+        [CompilationMapping(SourceConstructFlags.Field, 2)]
         public SpacesKind WithinEmpty { get { return withinEmpty; } }
+        [CompilationMapping(SourceConstructFlags.Field, 3)]
         public SpacesKind BeforeSeparator { get { return beforeSeparator; } }
+        [CompilationMapping(SourceConstructFlags.Field, 4)]
         public SpacesKind AfterSeparator { get { return afterSeparator; } }
+        [CompilationMapping(SourceConstructFlags.Field, 5)]
         public SpacesKind BeforeColon { get { return beforeColon; } }
+        [CompilationMapping(SourceConstructFlags.Field, 6)]
         public SpacesKind AfterColon { get { return afterColon; } }
 
         public ArgumentListSpacesOption(SpacesKind before, SpacesKind within, SpacesKind withinEmpty, SpacesKind beforeSeparator, SpacesKind afterSeparator, SpacesKind beforeColon, SpacesKind afterColon) {
@@ -165,13 +173,19 @@ namespace DevExpress.SolriNex.Formatting.Core {
     /// Same pattern as ArgumentListSpacesOption, with the beforeParen field exposed as BeforeP.
     /// </summary>
     [Serializable]
+    [CompilationMapping(SourceConstructFlags.RecordType)]
     public sealed class ParameterListSpacesOption : IEquatable<ParameterListSpacesOption>, IStructuralEquatable, IComparable<ParameterListSpacesOption>, IComparable, IStructuralComparable {
         internal SpacesKind beforeParen, within, withinEmpty, beforeSeparator, afterSeparator;
 
+        [CompilationMapping(SourceConstructFlags.Field, 0)]
         public SpacesKind BeforeP { get { return beforeParen; } }
+        [CompilationMapping(SourceConstructFlags.Field, 1)]
         public SpacesKind Within { get { return within; } }
+        [CompilationMapping(SourceConstructFlags.Field, 2)]
         public SpacesKind WithinEmpty { get { return withinEmpty; } }
+        [CompilationMapping(SourceConstructFlags.Field, 3)]
         public SpacesKind BeforeSeparator { get { return beforeSeparator; } }
+        [CompilationMapping(SourceConstructFlags.Field, 4)]
         public SpacesKind AfterSeparator { get { return afterSeparator; } }
 
         public ParameterListSpacesOption(SpacesKind beforeP, SpacesKind within, SpacesKind withinEmpty, SpacesKind beforeSeparator, SpacesKind afterSeparator) {
@@ -295,11 +309,15 @@ namespace DevExpress.SolriNex.Formatting.Core {
     /// as the classes above.
     /// </summary>
     [Serializable]
+    [CompilationMapping(SourceConstructFlags.RecordType)]
     public sealed class InitializerSpacesOption : IEquatable<InitializerSpacesOption>, IStructuralEquatable, IComparable<InitializerSpacesOption>, IComparable, IStructuralComparable {
         internal SpacesKind withinBraces, beforeSeparator, afterSeparator;
 
+        [CompilationMapping(SourceConstructFlags.Field, 0)]
         public SpacesKind WithinBraces { get { return withinBraces; } }
+        [CompilationMapping(SourceConstructFlags.Field, 1)]
         public SpacesKind BeforeSeparator { get { return beforeSeparator; } }
+        [CompilationMapping(SourceConstructFlags.Field, 2)]
         public SpacesKind AfterSeparator { get { return afterSeparator; } }
 
         public InitializerSpacesOption(SpacesKind withinBraces, SpacesKind beforeSeparator, SpacesKind afterSeparator) {
@@ -400,9 +418,11 @@ namespace DevExpress.SolriNex.Formatting.Core {
     /// depend on that one field.
     /// </summary>
     [Serializable]
+    [CompilationMapping(SourceConstructFlags.RecordType)]
     public sealed class LambdaExpressionSpacesOption : IEquatable<LambdaExpressionSpacesOption>, IStructuralEquatable, IComparable<LambdaExpressionSpacesOption>, IComparable, IStructuralComparable {
         internal SpacesKind aroundLambdaArrow;
 
+        [CompilationMapping(SourceConstructFlags.Field, 0)]
         public SpacesKind AroundLambdaArrow { get { return aroundLambdaArrow; } }
 
         public LambdaExpressionSpacesOption(SpacesKind aroundLambdaArrow) {

@@ -13,6 +13,7 @@ namespace DevExpress.SolriNex.Formatting.Core {
     /// values.
     /// </summary>
     [Serializable]
+    [CompilationMapping(SourceConstructFlags.RecordType)]
     public sealed class TernaryExpressionSpacesOption : IEquatable<TernaryExpressionSpacesOption>, IStructuralEquatable, IComparable<TernaryExpressionSpacesOption>, IComparable, IStructuralComparable
     {
         /// <summary>
@@ -24,9 +25,13 @@ namespace DevExpress.SolriNex.Formatting.Core {
         internal SpacesKind beforeColon;
         internal SpacesKind afterColon;
 
+        [CompilationMapping(SourceConstructFlags.Field, 0)]
         public SpacesKind BeforeQuestion { get { return beforeQuestion; } }
+        [CompilationMapping(SourceConstructFlags.Field, 1)]
         public SpacesKind AfterQuestion { get { return afterQuestion; } }
+        [CompilationMapping(SourceConstructFlags.Field, 2)]
         public SpacesKind BeforeColon { get { return beforeColon; } }
+        [CompilationMapping(SourceConstructFlags.Field, 3)]
         public SpacesKind AfterColon { get { return afterColon; } }
 
         /// <summary>
@@ -169,6 +174,7 @@ namespace DevExpress.SolriNex.Formatting.Core {
     /// and colon. All six fields take part in equality and hashing.
     /// </summary>
     [Serializable]
+    [CompilationMapping(SourceConstructFlags.RecordType)]
     public sealed class TypeParameterListSpacesOption : IEquatable<TypeParameterListSpacesOption>, IStructuralEquatable, IComparable<TypeParameterListSpacesOption>, IComparable, IStructuralComparable
     {
         /// <summary>
@@ -181,11 +187,17 @@ namespace DevExpress.SolriNex.Formatting.Core {
         internal SpacesKind beforeColon;
         internal SpacesKind afterColon;
 
+        [CompilationMapping(SourceConstructFlags.Field, 0)]
         public SpacesKind BeforeParamAngle { get { return beforeParamAngle; } }
+        [CompilationMapping(SourceConstructFlags.Field, 1)]
         public SpacesKind WithinAngles { get { return withinAngles; } }
+        [CompilationMapping(SourceConstructFlags.Field, 2)]
         public SpacesKind BeforeSeparator { get { return beforeSeparator; } }
+        [CompilationMapping(SourceConstructFlags.Field, 3)]
         public SpacesKind AfterSeparator { get { return afterSeparator; } }
+        [CompilationMapping(SourceConstructFlags.Field, 4)]
         public SpacesKind BeforeColon { get { return beforeColon; } }
+        [CompilationMapping(SourceConstructFlags.Field, 5)]
         public SpacesKind AfterColon { get { return afterColon; } }
 
         public TypeParameterListSpacesOption(SpacesKind beforeParamAngle, SpacesKind withinAngles, SpacesKind beforeSeparator, SpacesKind afterSeparator, SpacesKind beforeColon, SpacesKind afterColon)
@@ -332,6 +344,7 @@ namespace DevExpress.SolriNex.Formatting.Core {
     /// separators.
     /// </summary>
     [Serializable]
+    [CompilationMapping(SourceConstructFlags.RecordType)]
     public sealed class TypeArgumentListSpacesOption : IEquatable<TypeArgumentListSpacesOption>, IStructuralEquatable, IComparable<TypeArgumentListSpacesOption>, IComparable, IStructuralComparable
     {
         /// <summary>
@@ -342,9 +355,13 @@ namespace DevExpress.SolriNex.Formatting.Core {
         internal SpacesKind beforeSeparator;
         internal SpacesKind afterSeparator;
 
+        [CompilationMapping(SourceConstructFlags.Field, 0)]
         public SpacesKind BeforeArgAngle { get { return beforeArgAngle; } }
+        [CompilationMapping(SourceConstructFlags.Field, 1)]
         public SpacesKind WithinAngles { get { return withinAngles; } }
+        [CompilationMapping(SourceConstructFlags.Field, 2)]
         public SpacesKind BeforeSeparator { get { return beforeSeparator; } }
+        [CompilationMapping(SourceConstructFlags.Field, 3)]
         public SpacesKind AfterSeparator { get { return afterSeparator; } }
 
         public TypeArgumentListSpacesOption(SpacesKind beforeArgAngle, SpacesKind withinAngles, SpacesKind beforeSeparator, SpacesKind afterSeparator)
@@ -462,6 +479,7 @@ namespace DevExpress.SolriNex.Formatting.Core {
     /// target.
     /// </summary>
     [Serializable]
+    [CompilationMapping(SourceConstructFlags.RecordType)]
     public sealed class AttributeListSpacesOption : IEquatable<AttributeListSpacesOption>, IStructuralEquatable, IComparable<AttributeListSpacesOption>, IComparable, IStructuralComparable
     {
         /// <summary>
@@ -471,8 +489,11 @@ namespace DevExpress.SolriNex.Formatting.Core {
         internal SpacesKind afterColon;
         internal SpacesKind withinBrackets;
 
+        [CompilationMapping(SourceConstructFlags.Field, 0)]
         public SpacesKind BeforeColon { get { return beforeColon; } }
+        [CompilationMapping(SourceConstructFlags.Field, 1)]
         public SpacesKind AfterColon { get { return afterColon; } }
+        [CompilationMapping(SourceConstructFlags.Field, 2)]
         public SpacesKind WithinBrackets { get { return withinBrackets; } }
 
         public AttributeListSpacesOption(SpacesKind beforeColon, SpacesKind afterColon, SpacesKind withinBrackets)
