@@ -34,6 +34,7 @@ public class FormattingJobTests
                 new BracesOptionWithInfo(BracesOption.NewTypeBraces(ownLine), Info("type")),
                 new BracesOptionWithInfo(BracesOption.NewMethodBraces(ownLine), Info("method")),
                 new BracesOptionWithInfo(BracesOption.NewStatementBraces(statement), Info("statement")),
+                new BracesOptionWithInfo(BracesOption.NewAnonymousMethodBraces(statement), Info("anonymous")),
             },
             new[] { new BlankLinesOptionWithInfo(BlankLinesOption.NewMethodBlankLines(new AroundBlankLinesOptions(1)), Info("lines")) },
             new[] { new OtherOptionWithInfo(OtherOption.NewPlaceOnNewLine(new PlaceOnNewLineOptions(true, false, true, true)), Info("other")) });

@@ -44,6 +44,14 @@ public class FormattingRuleTests
     }
 
     [Fact]
+    public void BlocksOfLambdasAndAnonymousMethodsAreIndentedFromTheirStatement()
+    {
+        string formatted = Format("class C{\n    void M(){\n        Func<int,int> g=delegate(int y){return y;};\n        Action a=()=>{Call();};\n    }\n}\n", GeneralOptions.Default);
+
+        Assert.Equal("class C\n{\n    void M()\n    {\n        Func<int,int> g = delegate(int y)\n        {\n            return y;\n        };\n        Action a = ()=>\n        {\n            Call();\n        };\n    }\n}\n", formatted);
+    }
+
+    [Fact]
     public void LongLinesWrapAtTheRightMargin()
     {
         const string code = "class C\n{\n    int M()\n    {\n        return firstValue + secondValue + thirdValue + fourthValue + fifth;\n    }\n}\n";

@@ -27,6 +27,11 @@ namespace TriviaFormatting
       {
         owner = FSharpOption<SyntaxNode>.Some(simpleLambda);
       }
+      else if (parentNode is AnonymousMethodExpressionSyntax)
+      {
+        // An anonymous method's block is measured like a lambda's.
+        owner = FSharpOption<SyntaxNode>.Some(parentNode);
+      }
       else
       {
         ParenthesizedLambdaExpressionSyntax parenthesizedLambda = parentNode as ParenthesizedLambdaExpressionSyntax;
