@@ -1,3 +1,4 @@
+using System.Linq;
 using DevExpress.SolriNex.Formatting.Core;
 using Xunit;
 
@@ -59,6 +60,23 @@ public class FormattingRuleTests
         // The expression ends at column 74, its indent included; a margin it reaches is not passed.
         Assert.Equal(code, Format(code, new GeneralOptions(74, false, false)));
         Assert.Equal("class C\n{\n    int M()\n    {\n        return firstValue\n            + secondValue\n            + thirdValue\n            + fourthValue\n            + fifth;\n    }\n}\n", Format(code, new GeneralOptions(73, false, false)));
+    }
+
+    [Fact]
+    public void BracesThatWrapIfLongWrapOnlyLongBlocks()
+    {
+        WrapOption ifLong = WrapOption.NewWrapIfLong(WrapKind.WrapBefore);
+        BracesOptions braces = new BracesOptions(ifLong, System.Tuple.Create(AlignKind.WithDeclaration, 0), ifLong, System.Tuple.Create(AlignKind.WithDeclaration, 0));
+        FormattingOptions options = new FormattingOptions(new GeneralOptions(60, false, false), new WrappingOptionWithInfo[0], new SpacesOptionWithInfo[0],
+            new[] { BracesOption.NewPropertyBraces(braces), BracesOption.NewMethodBraces(braces), BracesOption.NewStatementBraces(braces) }.Select(b => new BracesOptionWithInfo(b, new FormattingOptionInfo("braces", "braces", true))).ToArray(),
+            new BlankLinesOptionWithInfo[0], new OtherOptionWithInfo[0]);
+        const string code = "class C {\n    int Count{get;}\n    void M(){if(a){b();}}\n    void K(){if(aaaaaaaaaaaaaaaaaaaaaaaaaaaaaa){bbbbbbbbbbbbbbbbbbbbbbbbbbbbbb();}}\n}\n";
+        using var host = new FormattingHost(code);
+
+        string formatted = FormattingHost.Text(host.Service.FormatDocumentWithOptions(host.Document, options));
+
+        Assert.Equal("class C {\n    int Count { get; }\n    void M() { if(a) { b(); } }\n    void K()\n    {\n        if(aaaaaaaaaaaaaaaaaaaaaaaaaaaaaa)\n        {\n            bbbbbbbbbbbbbbbbbbbbbbbbbbbbbb();\n        }\n    }\n}\n", formatted);
+        FormattingHost.AssertSameTokens(code, formatted);
     }
 
     [Fact]

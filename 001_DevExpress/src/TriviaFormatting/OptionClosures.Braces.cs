@@ -26,7 +26,8 @@ namespace TriviaFormatting
     /// <summary>
     /// Before an open brace: its own aligned line when the option wraps, the given spaces
     /// otherwise. After it the content starts a new line one step in, after the blank lines
-    /// within; a close brace that never wraps keeps the whole block on one line instead.
+    /// within; a close brace that never wraps keeps the whole block on one line instead, and one
+    /// that wraps if long does so in a short block.
     /// </summary>
     internal static TriviaOptions openBraceTrivia(FormattingOptions options, BracesOptions braces, SpacesKind before, SpacesKind after, int withinLines)
     {
@@ -40,8 +41,34 @@ namespace TriviaFormatting
     /// </summary>
     internal static TriviaOptions openBraceTrivia(FormattingOptions options, BracesOptions braces, SpacesKind before, SpacesKind after, int withinLines, BasedOnKind content)
     {
-      UserTriviaList trail = braces.WrapCloseBrace is WrapOption._NoWrap ? spaces(after) : blankLines(withinLines, newLine(content, 1));
-      return options.getTriviaOptionsWrap<bool, UserTriviaList, UserTriviaList, bool, int, TokenKind>(new ClosingLeadFunction(braces.WrapOpenBrace, braces.AlignOpenBrace, spaces(before)), trail, braces.WrapOpenBrace is WrapOption.WrapIfLong, braces.AlignOpenBrace.Item2);
+      ClosingLeadFunction lead = new ClosingLeadFunction(braces.WrapOpenBrace, braces.AlignOpenBrace, spaces(before));
+      UserTriviaList wrapped = blankLines(withinLines, newLine(content, 1));
+      // A close brace that wraps if long takes the content with it: on lines of its own in a long
+      // block, on the brace's line in a short one.
+      if (braces.WrapCloseBrace is WrapOption.WrapIfLong)
+        return Tuple.Create<TriviaFunc, bool, int>(new OpenBraceTriviaFunction(lead, wrapped, spaces(after)), true, braces.AlignOpenBrace.Item2);
+      UserTriviaList trail = braces.WrapCloseBrace is WrapOption._NoWrap ? spaces(after) : wrapped;
+      return options.getTriviaOptionsWrap<bool, UserTriviaList, UserTriviaList, bool, int, TokenKind>(lead, trail, braces.WrapOpenBrace is WrapOption.WrapIfLong, braces.AlignOpenBrace.Item2);
+    }
+
+    [Serializable]
+    internal sealed class OpenBraceTriviaFunction : OptimizedClosures.FSharpFunc<bool, TokenKind, TriviaPair>
+    {
+      public FSharpFunc<bool, UserTriviaList> lead;
+      public UserTriviaList wrapped;
+      public UserTriviaList unwrapped;
+
+      internal OpenBraceTriviaFunction(FSharpFunc<bool, UserTriviaList> lead, UserTriviaList wrapped, UserTriviaList unwrapped)
+      {
+        this.lead = lead;
+        this.wrapped = wrapped;
+        this.unwrapped = unwrapped;
+      }
+
+      public override TriviaPair Invoke(bool isLong, TokenKind kind)
+      {
+        return Tuple.Create(lead.Invoke(isLong), isLong ? wrapped : unwrapped);
+      }
     }
 
     /// <summary>

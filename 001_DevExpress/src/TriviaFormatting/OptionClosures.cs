@@ -88,7 +88,8 @@ namespace TriviaFormatting
     /// enclosing declaration or statement plus level steps: a step back for each statement the
     /// token ends as the body of another one (if (a) return;), and before the next section of a
     /// switch. Before a close brace that lays out its own line only the line break is given (two
-    /// indents would add up); before any other close brace the line is a step back. Before else,
+    /// indents would add up), nothing where it wraps if long (its length decides); before any
+    /// other close brace the line is a step back. Before else,
     /// catch, finally or the while of a do their own option decides; without one they stay on
     /// their line, or on a line of their own aligned with their statement.
     /// </summary>
@@ -104,6 +105,10 @@ namespace TriviaFormatting
         bool ifBody = token.Parent is StatementSyntax && !(token.Parent is BlockSyntax) && token.Parent.Parent is IfStatementSyntax && next.IsKind(SyntaxKind.ElseKeyword);
         return onNewLine ? newLine(anchor, level - embeddedDepth(token) - (ifBody ? 1 : 0)) : existTrail(options, token);
       }
+      // A close brace that wraps if long brings its own line in a long block and stays on the
+      // line in a short one.
+      if (next.IsKind(SyntaxKind.CloseBraceToken) && closeBraceWrapsIfLong(options, next))
+        return UserTriviaList.Empty;
       if (next.IsKind(SyntaxKind.EndOfFileToken) || (next.IsKind(SyntaxKind.CloseBraceToken) && closeBraceLaidOut(options, next)))
         return trivia(DomainHelpers.EOL);
       // A block on one line whose braces no option lays out stays on its line.
@@ -214,6 +219,28 @@ namespace TriviaFormatting
         if (tag >= 92 && tag <= 94) return options.anonymousMethodBraces != null;
         if (tag >= 205 && tag <= 216) return options.statementBraces != null;
         if (tag == 160 || tag == 163 || tag == 166) return options.initializerSpaces != null || options.arrayInitializer != null || options.collectionInitializer != null || options.objectInitializer != null;
+      }
+      return false;
+    }
+
+    /// <summary>
+    /// Whether the close brace's braces group wraps it only when its block is long.
+    /// </summary>
+    internal static bool closeBraceWrapsIfLong(FormattingOptions options, SyntaxToken brace)
+    {
+      foreach (Tuple<TokenKind, SyntaxNode> kind in tokenKinds(brace, null))
+      {
+        int tag = kind.Item1.Tag;
+        FSharpOption<BracesOptions> group =
+          tag >= 58 && tag <= 60 ? options.namespaceBraces :
+          tag >= 61 && tag <= 72 ? options.typeBraces :
+          tag >= 73 && tag <= 81 ? options.methodBraces :
+          tag >= 82 && tag <= 90 ? options.propertyBraces :
+          tag == 91 ? options.accessorBraces :
+          tag >= 92 && tag <= 94 ? options.anonymousMethodBraces :
+          tag >= 205 && tag <= 216 ? options.statementBraces : null;
+        if (group != null)
+          return group.Value.WrapCloseBrace is WrapOption.WrapIfLong;
       }
       return false;
     }
