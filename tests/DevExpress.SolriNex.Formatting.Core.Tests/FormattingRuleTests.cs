@@ -80,14 +80,22 @@ public class FormattingRuleTests
     }
 
     [Fact]
+    public void BracesThatNeverWrapKeepABlockOnOneLineUnlessACommentKeepsItsLine()
+    {
+        string formatted = Format("class C {\n    void M(){\n        if(a){b();}\n        c();\n    }\n    void K(){\n        // c\n        d();}\n}\n", GeneralOptions.Default, defaults: true);
+
+        Assert.Equal("class C {\n    void M() { if(a) { b(); } c(); }\n    void K() {\n        // c\n        d();\n    }\n}\n", formatted);
+    }
+
+    [Fact]
     public void ExistingSpacesAndLineBreaksAreKeptWhenGeneralOptionsSaySo()
     {
         const string code = "class C {\n    void M() {\n        x=1;   // c\n        Call( a,b );\n    }\n}\n";
 
         Assert.Equal("class C\n{\n    void M()\n    {\n        x = 1; // c\n        Call(a, b);\n    }\n}\n", Format(code, new GeneralOptions(80, false, false)));
         Assert.Equal("class C\n{\n    void M()\n    {\n        x = 1;   // c\n        Call( a, b );\n    }\n}\n", Format(code, new GeneralOptions(80, true, true)));
-        // Braces that never wrap keep a block on one line, unless its line breaks are kept.
-        Assert.Equal("class C {\n    void M() { x=1;   // c\n        Call( a,b ); }\n}\n", Format(code, new GeneralOptions(80, false, false), defaults: true));
+        // A comment keeps its block's lines under braces that never wrap.
+        Assert.Equal(code, Format(code, new GeneralOptions(80, false, false), defaults: true));
         Assert.Equal(code, Format(code, new GeneralOptions(80, true, true), defaults: true));
     }
 }

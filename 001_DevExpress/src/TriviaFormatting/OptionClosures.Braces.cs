@@ -29,9 +29,9 @@ namespace TriviaFormatting
     /// within; a close brace that never wraps keeps the whole block on one line instead, and one
     /// that wraps if long does so in a short block.
     /// </summary>
-    internal static TriviaOptions openBraceTrivia(FormattingOptions options, BracesOptions braces, SpacesKind before, SpacesKind after, int withinLines)
+    internal static TriviaOptions openBraceTrivia(FormattingOptions options, SyntaxToken token, BracesOptions braces, SpacesKind before, SpacesKind after, int withinLines)
     {
-      return openBraceTrivia(options, braces, before, after, withinLines, DomainHelpers.Decl);
+      return openBraceTrivia(options, token, braces, before, after, withinLines, DomainHelpers.Decl);
     }
 
     /// <summary>
@@ -39,8 +39,9 @@ namespace TriviaFormatting
     /// or, for statement blocks, the statement the block belongs to (the first if of an else-if
     /// chain).
     /// </summary>
-    internal static TriviaOptions openBraceTrivia(FormattingOptions options, BracesOptions braces, SpacesKind before, SpacesKind after, int withinLines, BasedOnKind content)
+    internal static TriviaOptions openBraceTrivia(FormattingOptions options, SyntaxToken token, BracesOptions braces, SpacesKind before, SpacesKind after, int withinLines, BasedOnKind content)
     {
+      braces = oneLineOrWrapped(braces, token);
       ClosingLeadFunction lead = new ClosingLeadFunction(braces.WrapOpenBrace, braces.AlignOpenBrace, spaces(before));
       UserTriviaList wrapped = blankLines(withinLines, newLine(content, 1));
       // A close brace that wraps if long takes the content with it: on lines of its own in a long
@@ -97,6 +98,7 @@ namespace TriviaFormatting
 
     internal static TriviaOptions closeBraceTrivia(FormattingOptions options, SyntaxToken token, BracesOptions braces, int withinLines, SpacesKind beforeClose, UserTriviaList trail)
     {
+      braces = oneLineOrWrapped(braces, token);
       UserTriviaList wrapped = options.closeBraceLeadingTrivia(token, braces.WrapCloseBrace, braces.AlignCloseBrace.Item1, braces.AlignCloseBrace.Item2, blankLines(withinLines, UserTriviaList.Empty));
       return options.getTriviaOptionsWrap<bool, UserTriviaList, UserTriviaList, bool, int, TokenKind>(new CloseBraceLeadFunction(wrapped, braces.WrapCloseBrace, spaces(beforeClose)), trail, braces.WrapCloseBrace is WrapOption.WrapIfLong, braces.AlignCloseBrace.Item2);
     }
@@ -163,7 +165,7 @@ namespace TriviaFormatting
     /// </summary>
     internal static KindOptionsList bracesRows(FormattingOptions options, SyntaxToken token, BracesOptions braces, int around, int within, int nextLines, bool withLines, FSharpList<TokenKind> open, FSharpList<TokenKind> close, FSharpList<TokenKind> ends, FSharpList<TokenKind> first, FSharpList<TokenKind> next)
     {
-      TriviaOptions openValue = openBraceTrivia(options, braces, options.beforeOpenBrace, options.afterOpenBrace, within);
+      TriviaOptions openValue = openBraceTrivia(options, token, braces, options.beforeOpenBrace, options.afterOpenBrace, within);
       TriviaOptions closeValue = closeBraceTrivia(options, token, braces, within, options.beforeCloseBrace, afterCloseBrace(options, token, withLines ? around : 0));
       if (!withLines)
         return ListModule.Append(kindRows(open, openValue), kindRows(close, closeValue));
@@ -275,7 +277,7 @@ namespace TriviaFormatting
       {
         TriviaOptions close = closeBraceTrivia(@this, token, braces, lines.Within, @this.beforeCloseBrace, afterCloseBrace(@this, token, lines.Around));
         return @this.allTypeOptions2(
-          openBraceTrivia(@this, braces, @this.beforeOpenBrace, @this.afterOpenBrace, lines.Within),
+          openBraceTrivia(@this, token, braces, @this.beforeOpenBrace, @this.afterOpenBrace, lines.Within),
           close,
           close,
           fixedTrivia(@this, firstLead(token, lines.Around), existTrail(@this, token)),
@@ -547,7 +549,7 @@ namespace TriviaFormatting
 
       public override FSharpList<Tuple<a, TriviaOptions>> Invoke(BracesOptions braces)
       {
-        TriviaOptions open = openBraceTrivia(@this, braces, @this.beforeOpenBrace, @this.afterOpenBrace, 0);
+        TriviaOptions open = openBraceTrivia(@this, token, braces, @this.beforeOpenBrace, @this.afterOpenBrace, 0);
         TriviaOptions close = closeBraceTrivia(@this, token, braces, 0, @this.beforeCloseBrace, afterCloseBrace(@this, token, 0));
         return ListModule.Append(ListModule.Map(new KindValuePairing<a, TriviaOptions>(open), openBraces), ListModule.Map(new KindValuePairing<a, TriviaOptions>(close), closeBraces));
       }
@@ -585,7 +587,7 @@ namespace TriviaFormatting
       public override KindOptionsList Invoke(BracesOptions braces)
       {
         return ListModule.Append(
-          entries(openBraceTrivia(@this, braces, beforeOpen, afterOpen, 0), 55, 56, 57),
+          entries(openBraceTrivia(@this, token, braces, beforeOpen, afterOpen, 0), 55, 56, 57),
           entries(closeBraceTrivia(@this, token, braces, 0, beforeClose, afterCloseBrace(@this, token, 0)), 92, 93, 94));
       }
     }
@@ -867,7 +869,7 @@ namespace TriviaFormatting
       public override KindOptionsList Invoke(BracesOptions braces)
       {
         return ListModule.Append(
-          entries(openBraceTrivia(@this, braces, leading, inner, 0, DomainHelpers.Stmt), 193, 194, 195, 196, 197, 198, 199, 200, 201, 202, 203, 204),
+          entries(openBraceTrivia(@this, token, braces, leading, inner, 0, DomainHelpers.Stmt), 193, 194, 195, 196, 197, 198, 199, 200, 201, 202, 203, 204),
           entries(closeBraceTrivia(@this, token, braces, 0, trailing, afterCloseBrace(@this, token, 0)), 205, 206, 207, 208, 209, 210, 211, 212, 213, 214, 215, 216));
       }
     }

@@ -6,6 +6,7 @@ using DevExpress.SolriNex.Formatting.Core;
 using Microsoft.CodeAnalysis;
 using Microsoft.CodeAnalysis.CSharp;
 using Microsoft.CodeAnalysis.CSharp.Syntax;
+using Microsoft.CodeAnalysis.Text;
 using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Core;
 using UserTriviaList = Microsoft.FSharp.Collections.FSharpList<DevExpress.SolriNex.Formatting.Core.UserTrivia>;
@@ -88,7 +89,8 @@ namespace TriviaFormatting
     /// enclosing declaration or statement plus level steps: a step back for each statement the
     /// token ends as the body of another one (if (a) return;), and before the next section of a
     /// switch. Before a close brace that lays out its own line only the line break is given (two
-    /// indents would add up), nothing where it wraps if long (its length decides); before any
+    /// indents would add up), nothing where it wraps if long (its length decides) or never wraps
+    /// on a block that fits on one line; before any
     /// other close brace the line is a step back. Before else,
     /// catch, finally or the while of a do their own option decides; without one they stay on
     /// their line, or on a line of their own aligned with their statement.
@@ -106,14 +108,14 @@ namespace TriviaFormatting
         return onNewLine ? newLine(anchor, level - embeddedDepth(token) - (ifBody ? 1 : 0)) : existTrail(options, token);
       }
       // A close brace that wraps if long brings its own line in a long block and stays on the
-      // line in a short one.
-      if (next.IsKind(SyntaxKind.CloseBraceToken) && closeBraceWrapsIfLong(options, next))
+      // line in a short one; one that never wraps stays on the line of a block that fits on it.
+      if (next.IsKind(SyntaxKind.CloseBraceToken) && (closeBraceWrap(options, next) is WrapOption.WrapIfLong || joinsLine(options, next)))
         return UserTriviaList.Empty;
       if (next.IsKind(SyntaxKind.EndOfFileToken) || (next.IsKind(SyntaxKind.CloseBraceToken) && closeBraceLaidOut(options, next)))
         return trivia(DomainHelpers.EOL);
       // A block on one line whose braces no option lays out stays on its line.
-      BlockSyntax block = token.Parent?.Parent as BlockSyntax;
-      if ((next.IsKind(SyntaxKind.CloseBraceToken) && onOneLine(next.Parent)) || (block != null && onOneLine(block) && !closeBraceLaidOut(options, block.CloseBraceToken)))
+      BlockSyntax block = token.Parent?.AncestorsAndSelf().OfType<StatementSyntax>().FirstOrDefault(s => s.Parent is BlockSyntax && s.GetLastToken() == token)?.Parent as BlockSyntax;
+      if ((next.IsKind(SyntaxKind.CloseBraceToken) && onOneLine(next.Parent)) || (block != null && ((onOneLine(block) && !closeBraceLaidOut(options, block.CloseBraceToken)) || joinsLine(options, block.CloseBraceToken))))
         return keepSpace(token);
       level -= embeddedDepth(token);
       if (next.IsKind(SyntaxKind.CloseBraceToken))
@@ -224,9 +226,9 @@ namespace TriviaFormatting
     }
 
     /// <summary>
-    /// Whether the close brace's braces group wraps it only when its block is long.
+    /// How the close brace's braces group wraps it; null without a group.
     /// </summary>
-    internal static bool closeBraceWrapsIfLong(FormattingOptions options, SyntaxToken brace)
+    internal static WrapOption closeBraceWrap(FormattingOptions options, SyntaxToken brace)
     {
       foreach (Tuple<TokenKind, SyntaxNode> kind in tokenKinds(brace, null))
       {
@@ -240,9 +242,42 @@ namespace TriviaFormatting
           tag >= 92 && tag <= 94 ? options.anonymousMethodBraces :
           tag >= 205 && tag <= 216 ? options.statementBraces : null;
         if (group != null)
-          return group.Value.WrapCloseBrace is WrapOption.WrapIfLong;
+          return group.Value.WrapCloseBrace;
       }
-      return false;
+      return null;
+    }
+
+    /// <summary>
+    /// Whether the close brace never wraps and its block fits on one line.
+    /// </summary>
+    internal static bool joinsLine(FormattingOptions options, SyntaxToken brace)
+    {
+      return closeBraceWrap(options, brace) is WrapOption._NoWrap && fitsOneLine(brace.Parent);
+    }
+
+    /// <summary>
+    /// Braces that never wrap keep their block on one line; a block that cannot be, for a comment
+    /// or directive inside it that keeps its line, has its content and close brace on lines of
+    /// their own, as is a type or namespace with declarations, which take lines of their own.
+    /// </summary>
+    internal static BracesOptions oneLineOrWrapped(BracesOptions braces, SyntaxToken token)
+    {
+      return braces.WrapCloseBrace is WrapOption._NoWrap && !fitsOneLine(token.Parent) ? braces.WithWrapCloseBrace(WrapOption.NewWrap(WrapKind.WrapBefore)) : braces;
+    }
+
+    internal static bool fitsOneLine(SyntaxNode node)
+    {
+      if (node == null)
+        return true;
+      if ((node is TypeDeclarationSyntax || node is NamespaceDeclarationSyntax) && node.ChildNodes().OfType<MemberDeclarationSyntax>().Any())
+        return false;
+      SourceText text = node.SyntaxTree.GetText();
+      SyntaxToken open = node.ChildTokens().FirstOrDefault(t => t.IsKind(SyntaxKind.OpenBraceToken));
+      SyntaxToken close = node.ChildTokens().LastOrDefault(t => t.IsKind(SyntaxKind.CloseBraceToken));
+      if (open.IsKind(SyntaxKind.None) || close.IsKind(SyntaxKind.None))
+        return true;
+      return !node.DescendantTrivia(TextSpan.FromBounds(open.Span.End, close.SpanStart)).Any(t => t.IsKind(SyntaxKind.SingleLineCommentTrivia) || TriviaFormatter.endsLine(t)
+        || (t.IsKind(SyntaxKind.MultiLineCommentTrivia) && text.ToString(TextSpan.FromBounds(text.Lines.GetLineFromPosition(t.SpanStart).Start, t.SpanStart)).Trim().Length == 0));
     }
 
     /// <summary>
