@@ -94,8 +94,9 @@ public class FormattingRuleTests
 
         Assert.Equal("class C\n{\n    void M()\n    {\n        x = 1; // c\n        Call(a, b);\n    }\n}\n", Format(code, new GeneralOptions(80, false, false)));
         Assert.Equal("class C\n{\n    void M()\n    {\n        x = 1;   // c\n        Call( a, b );\n    }\n}\n", Format(code, new GeneralOptions(80, true, true)));
-        // A comment keeps its block's lines under braces that never wrap.
-        Assert.Equal(code, Format(code, new GeneralOptions(80, false, false), defaults: true));
+        // A comment keeps its block's lines under braces that never wrap; gaps that no option lays
+        // out get one space, or none inside parentheses.
+        Assert.Equal("class C {\n    void M() {\n        x=1; // c\n        Call(a,b);\n    }\n}\n", Format(code, new GeneralOptions(80, false, false), defaults: true));
         Assert.Equal(code, Format(code, new GeneralOptions(80, true, true), defaults: true));
     }
 }

@@ -23,6 +23,8 @@ namespace TriviaFormatting
       FSharpFunc<SyntaxNode, FSharpFunc<int, bool>> isLong = isLongOrMultiline ?? new NeverSkipNodePredicate();
       Tuple<bool, bool, FSharpList<SyntaxTrivia>> result = ResolveBetweenTokensTrivia(token2Options, token2, token1Options, token1, isLong, context, null);
       FSharpList<SyntaxTrivia> trivia = result.Item1 ? result.Item3 : existingLineStart(token1, token2);
+      if (!result.Item1 && !context.options.general.KeepExistSpacesValue)
+        trivia = plainSpaces(token1, token2, trivia);
       if (trivia == null)
         return;
       // A line the options start without an indent, or with the indent it had, gets the indent
@@ -98,6 +100,29 @@ namespace TriviaFormatting
       if (token1.IsKind(SyntaxKind.None) || lineEnd < 0 || gap.Skip(lineEnd + 1).Any(t => !t.IsKind(SyntaxKind.WhitespaceTrivia)))
         return null;
       return ListModule.OfSeq(gap.Take(lineEnd + 1));
+    }
+
+    /// <summary>
+    /// Where the existing spaces are not kept, a gap no option lays out (the part up to its last
+    /// line end, or the whole gap on one line) has one space for each run of spaces between
+    /// tokens and comments on a line, none after ( or [ and before ; , ) or ]. Null for a gap that
+    /// is kept as it stands.
+    /// </summary>
+    internal static FSharpList<SyntaxTrivia> plainSpaces(SyntaxToken token1, SyntaxToken token2, FSharpList<SyntaxTrivia> lineStart)
+    {
+      List<SyntaxTrivia> gap = lineStart?.ToList() ?? token1.TrailingTrivia.Concat(token2.LeadingTrivia).ToList();
+      if (token1.IsKind(SyntaxKind.None) || (lineStart == null && gap.Any(t => t.IsKind(SyntaxKind.EndOfLineTrivia) || endsLine(t))))
+        return lineStart;
+      List<SyntaxTrivia> result = new List<SyntaxTrivia>();
+      for (int i = 0; i < gap.Count; i++)
+      {
+        bool lineEdge = i > 0 && (gap[i - 1].IsKind(SyntaxKind.EndOfLineTrivia) || endsLine(gap[i - 1])) || i + 1 < gap.Count && (gap[i + 1].IsKind(SyntaxKind.EndOfLineTrivia) || gap[i + 1].IsDirective);
+        if (!gap[i].IsKind(SyntaxKind.WhitespaceTrivia) || lineEdge)
+          result.Add(gap[i]);
+        else if (!(i == 0 && (token1.IsKind(SyntaxKind.OpenParenToken) || token1.IsKind(SyntaxKind.OpenBracketToken))) && !(i == gap.Count - 1 && (token2.IsKind(SyntaxKind.SemicolonToken) || token2.IsKind(SyntaxKind.CommaToken) || token2.IsKind(SyntaxKind.CloseParenToken) || token2.IsKind(SyntaxKind.CloseBracketToken))))
+          result.Add(SyntaxFactory.Space);
+      }
+      return ListModule.OfSeq(result);
     }
 
     /// <summary>
