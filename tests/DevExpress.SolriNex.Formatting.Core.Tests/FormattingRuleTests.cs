@@ -80,11 +80,11 @@ public class FormattingRuleTests
     }
 
     [Fact]
-    public void BracesThatNeverWrapKeepABlockOnOneLineUnlessACommentKeepsItsLine()
+    public void BracesThatNeverWrapKeepABlockOnOneLineUnlessACommentABlankLineOrASectionKeepsItsLine()
     {
-        string formatted = Format("class C {\n    void M(){\n        if(a){b();}\n        c();\n    }\n    void K(){\n        // c\n        d();}\n}\n", GeneralOptions.Default, defaults: true);
+        string formatted = Format("class C {\n    void M(){\n        if(a){b();}\n        c();\n    }\n    void K(){\n        // c\n        d();}\n    void S(){\n        e();\n\n        switch(x){case 1:break;}\n    }\n}\n", GeneralOptions.Default, defaults: true);
 
-        Assert.Equal("class C {\n    void M() { if(a) { b(); } c(); }\n    void K() {\n        // c\n        d();\n    }\n}\n", formatted);
+        Assert.Equal("class C {\n    void M() { if(a) { b(); } c(); }\n    void K() {\n        // c\n        d();\n    }\n    void S() {\n        e();\n\n        switch(x) {\n            case 1:break;\n        }\n    }\n}\n", formatted);
     }
 
     [Fact]
@@ -98,5 +98,16 @@ public class FormattingRuleTests
         // out get one space, or none inside parentheses.
         Assert.Equal("class C {\n    void M() {\n        x=1; // c\n        Call(a,b);\n    }\n}\n", Format(code, new GeneralOptions(80, false, false), defaults: true));
         Assert.Equal(code, Format(code, new GeneralOptions(80, true, true), defaults: true));
+    }
+
+    [Fact]
+    public void BlankLinesBeforeACloseBraceGoWhereKeepBlankLinesRemovesThem()
+    {
+        FormattingOptions own = FormattingJobTests.Options(GeneralOptions.Default, SpacesKind.Space);
+        FormattingOptions options = new FormattingOptions(GeneralOptions.Default, own.WrappingOptions, own.SpacesOptions, own.BracesOptions, new FormattingOptionsProvider().GetOptions("a.cs").BlankLinesOptions, own.OtherOptions);
+        const string code = "class C\n{\n    int P\n    {\n        get;\n\n    }\n}\n";
+        using var host = new FormattingHost(code);
+
+        Assert.Equal("class C\n{\n    int P\n    {\n        get;\n    }\n}\n", FormattingHost.Text(host.Service.FormatDocumentWithOptions(host.Document, options)));
     }
 }

@@ -146,6 +146,22 @@ namespace TriviaFormatting
     }
 
     /// <summary>
+    /// The existing trivia before a close brace with its first line break only: the blank lines
+    /// before it are the existing ones that the keep-blank-lines limits keep.
+    /// </summary>
+    internal static UserTriviaList oneLineBreak(UserTriviaList lead)
+    {
+      bool broken = false;
+      return ListModule.OfSeq(lead.Where(t =>
+      {
+        bool eol = t.Tag == UserTrivia.Tags.EndOfLine || (t is UserTrivia.ExistTrivia e && e.item.IsKind(SyntaxKind.EndOfLineTrivia));
+        bool keep = !(eol && broken);
+        broken |= eol;
+        return keep;
+      }));
+    }
+
+    /// <summary>
     /// The entries of a blank-lines group alone: the first tokens of declarations get the blank
     /// lines before them, the ends of declarations the blank lines after them, and an open brace
     /// the blank lines within.
@@ -154,7 +170,7 @@ namespace TriviaFormatting
     {
       return ListModule.Concat(new[] {
         kindRows(open, options.getTriviaOptions<UserTriviaList, UserTriviaList, a, b>(existLead(options, token), blankLines(within, newLine(DomainHelpers.Decl, 1)))),
-        kindRows(ends, options.getTriviaOptions<UserTriviaList, UserTriviaList, a, b>(token.IsKind(SyntaxKind.SemicolonToken) ? UserTriviaList.Empty : existLead(options, token), afterCloseBrace(options, token, around))),
+        kindRows(ends, options.getTriviaOptions<UserTriviaList, UserTriviaList, a, b>(token.IsKind(SyntaxKind.SemicolonToken) ? UserTriviaList.Empty : oneLineBreak(existLead(options, token)), afterCloseBrace(options, token, around))),
         kindRows(first, options.getTriviaOptions<UserTriviaList, UserTriviaList, a, b>(firstLead(token, around), existTrail(options, token))),
         kindRows(next, options.getTriviaOptions<UserTriviaList, UserTriviaList, a, b>(blankLines(nextLines, trivia(DomainHelpers.EOL)), existTrail(options, token))) });
     }

@@ -257,8 +257,9 @@ namespace TriviaFormatting
 
     /// <summary>
     /// Braces that never wrap keep their block on one line; a block that cannot be, for a comment
-    /// or directive inside it that keeps its line, has its content and close brace on lines of
-    /// their own, as is a type or namespace with declarations, which take lines of their own.
+    /// or directive inside it that keeps its line or a blank line, has its content and close brace on lines of
+    /// their own, as is a type or namespace with declarations or a switch with sections, which
+    /// take lines of their own.
     /// </summary>
     internal static BracesOptions oneLineOrWrapped(BracesOptions braces, SyntaxToken token)
     {
@@ -269,13 +270,16 @@ namespace TriviaFormatting
     {
       if (node == null)
         return true;
-      if ((node is TypeDeclarationSyntax || node is NamespaceDeclarationSyntax) && node.ChildNodes().OfType<MemberDeclarationSyntax>().Any())
+      if (node.ChildNodes().Any(n => (n is MemberDeclarationSyntax && !(n is EnumMemberDeclarationSyntax)) || n is SwitchSectionSyntax))
         return false;
       SourceText text = node.SyntaxTree.GetText();
       SyntaxToken open = node.ChildTokens().FirstOrDefault(t => t.IsKind(SyntaxKind.OpenBraceToken));
       SyntaxToken close = node.ChildTokens().LastOrDefault(t => t.IsKind(SyntaxKind.CloseBraceToken));
       if (open.IsKind(SyntaxKind.None) || close.IsKind(SyntaxKind.None))
         return true;
+      // A blank line between its statements splits the block too.
+      if (node.DescendantTokens(TextSpan.FromBounds(open.Span.End, close.SpanStart)).Any(t => t.SpanStart > open.GetNextToken().SpanStart && t.SpanStart < close.SpanStart && t.GetPreviousToken().TrailingTrivia.Concat(t.LeadingTrivia).Count(x => x.IsKind(SyntaxKind.EndOfLineTrivia)) > 1))
+        return false;
       return !node.DescendantTrivia(TextSpan.FromBounds(open.Span.End, close.SpanStart)).Any(t => t.IsKind(SyntaxKind.SingleLineCommentTrivia) || TriviaFormatter.endsLine(t)
         || (t.IsKind(SyntaxKind.MultiLineCommentTrivia) && text.ToString(TextSpan.FromBounds(text.Lines.GetLineFromPosition(t.SpanStart).Start, t.SpanStart)).Trim().Length == 0));
     }
