@@ -68,14 +68,15 @@ public class FormattingRuleTests
         WrapOption ifLong = WrapOption.NewWrapIfLong(WrapKind.WrapBefore);
         BracesOptions braces = new BracesOptions(ifLong, System.Tuple.Create(AlignKind.WithDeclaration, 0), ifLong, System.Tuple.Create(AlignKind.WithDeclaration, 0));
         FormattingOptions options = new FormattingOptions(new GeneralOptions(60, false, false), new WrappingOptionWithInfo[0], new SpacesOptionWithInfo[0],
-            new[] { BracesOption.NewPropertyBraces(braces), BracesOption.NewMethodBraces(braces), BracesOption.NewStatementBraces(braces) }.Select(b => new BracesOptionWithInfo(b, new FormattingOptionInfo("braces", "braces", true))).ToArray(),
+            new[] { BracesOption.NewPropertyBraces(braces), BracesOption.NewAccessorBraces(braces), BracesOption.NewMethodBraces(braces), BracesOption.NewStatementBraces(braces) }.Select(b => new BracesOptionWithInfo(b, new FormattingOptionInfo("braces", "braces", true))).ToArray(),
             new BlankLinesOptionWithInfo[0], new OtherOptionWithInfo[0]);
-        const string code = "class C {\n    int Count{get;}\n    void M(){if(a){b();}}\n    void K(){if(aaaaaaaaaaaaaaaaaaaaaaaaaaaaaa){bbbbbbbbbbbbbbbbbbbbbbbbbbbbbb();}}\n}\n";
+        const string code = "class C {\n    int Count{get;}\n    int this[int i]{get{return items[i];}set{items[i]=value;}}\n    void M(){if(a){b();}}\n    void K(){if(aaaaaaaaaaaaaaaaaaaaaaaaaaaaaa){bbbbbbbbbbbbbbbbbbbbbbbbbbbbbb();}}\n}\n";
         using var host = new FormattingHost(code);
 
         string formatted = FormattingHost.Text(host.Service.FormatDocumentWithOptions(host.Document, options));
 
-        Assert.Equal("class C {\n    int Count { get; }\n    void M() { if(a) { b(); } }\n    void K()\n    {\n        if(aaaaaaaaaaaaaaaaaaaaaaaaaaaaaa)\n        {\n            bbbbbbbbbbbbbbbbbbbbbbbbbbbbbb();\n        }\n    }\n}\n", formatted);
+        // The indexer wraps; its accessors, short on lines of their own, do not.
+        Assert.Equal("class C {\n    int Count { get; }\n    int this[int i]\n    {\n        get { return items[i]; }\n        set { items[i]=value; }\n    }\n    void M() { if(a) { b(); } }\n    void K()\n    {\n        if(aaaaaaaaaaaaaaaaaaaaaaaaaaaaaa)\n        {\n            bbbbbbbbbbbbbbbbbbbbbbbbbbbbbb();\n        }\n    }\n}\n", formatted);
         FormattingHost.AssertSameTokens(code, formatted);
     }
 

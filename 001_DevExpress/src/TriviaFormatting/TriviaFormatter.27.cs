@@ -322,8 +322,10 @@ namespace TriviaFormatting {
 				{
 					TriviaData data = ((TokenStreamItem.HandledTriviaItem)item).item;
 					// Trivia that is already handled keeps its stored isLong result through
-					// IsLongPredicate instead of being measured again against the parent stream.
-					return TokenStreamItem.NewHandledTriviaItem(new TriviaData(context, data.token1, data.token2, new TriviaFormatter.IsLongPredicate(data), false));
+					// IsLongPredicate instead of being measured again against the parent stream;
+					// a gap that waits for a length, measured before the lines around it changed
+					// (a short accessor after another on a long line), is measured anew.
+					return TokenStreamItem.NewHandledTriviaItem(new TriviaData(context, data.token1, data.token2, data.waitsForLength ? (FSharpFunc<Microsoft.CodeAnalysis.SyntaxNode, FSharpFunc<int, bool>>)new TriviaFormatter.RelaidLongPredicate(context) : new TriviaFormatter.IsLongPredicate(data), false));
 				}
 				// Unhandled trivia gets a predicate bound to this stream, the parent and the
 				// stream map, and comes back as handled trivia. A second pass therefore takes the

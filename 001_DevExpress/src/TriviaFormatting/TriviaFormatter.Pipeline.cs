@@ -308,6 +308,41 @@ namespace TriviaFormatting
       return pushAll(layout, state);
     }
 
+    /// <summary>
+    /// The length test of a gap that waits for a length, laid out again once the lines around it
+    /// changed: its construct is long when it spans lines in the source or, put on one line, would
+    /// reach past the margin from where it now starts; its own line breaks do not count.
+    /// </summary>
+    [Serializable]
+    internal sealed class RelaidLongPredicate : OptimizedClosures.FSharpFunc<SyntaxNode, int, bool>
+    {
+      public FormattingContext context;
+
+      internal RelaidLongPredicate(FormattingContext context)
+      {
+        this.context = context;
+      }
+
+      public override bool Invoke(SyntaxNode node, int margin)
+      {
+        if (!OptionClosures.onOneLine(node))
+          return true;
+        // Its width with each gap as it stands, a gap now broken counted as one space.
+        ISyntaxTokenStream stream = context.syntaxTokenStream;
+        SyntaxToken first = node.GetFirstToken(), last = node.GetLastToken();
+        int width = 0;
+        for (SyntaxToken token = first; ; token = token.GetNextToken())
+        {
+          width += token.Span.Length;
+          if (token == last || token.IsKind(SyntaxKind.None))
+            break;
+          string gap = stream.GetTriviaInfo(stream.GetTokenIndex(token)).ToFullString();
+          width += gap.Contains('\n') ? 1 : gap.Length;
+        }
+        return stream.GetCurrentColumn(first) + width > margin;
+      }
+    }
+
     [Serializable]
     internal sealed class IsIndentTrivia : FSharpFunc<Tuple<UserTrivia, SyntaxToken>, bool>
     {

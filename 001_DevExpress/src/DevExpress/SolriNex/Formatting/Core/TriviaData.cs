@@ -35,6 +35,11 @@ namespace DevExpress.SolriNex.Formatting.Core
     internal bool exploring;
 
     /// <summary>
+    /// Whether either token's option wraps if long, so that the gap's layout hangs on a length.
+    /// </summary>
+    internal bool waitsForLength;
+
+    /// <summary>
     /// A gap whose trivia is given: kept in the stream as the existing layout, and recorded as a
     /// change only when changed is set.
     /// </summary>
@@ -64,7 +69,7 @@ namespace DevExpress.SolriNex.Formatting.Core
       int margin = context.options.general.RightMarginValue;
       bool long1 = token1Options != null && FSharpFunc<SyntaxNode, int>.InvokeFast(isLongOrMultiline, token1Options.Value.satisfiedNode, margin);
       this.isLong = long1 || (token2Options != null && FSharpFunc<SyntaxNode, int>.InvokeFast(isLongOrMultiline, token2Options.Value.satisfiedNode, margin));
-      bool waitsForLength = (token1Options != null && token1Options.Value.hasWrapIfLong) || (token2Options != null && token2Options.Value.hasWrapIfLong);
+      waitsForLength = (token1Options != null && token1Options.Value.hasWrapIfLong) || (token2Options != null && token2Options.Value.hasWrapIfLong);
       if (!(exploring && waitsForLength))
         TriviaFormatter.FormatBetweenTokens(context, token1, token2, token1Options, token2Options, isLongOrMultiline);
     }
