@@ -81,11 +81,12 @@ public class FormattingRuleTests
     }
 
     [Fact]
-    public void BracesThatNeverWrapKeepABlockOnOneLineUnlessACommentABlankLineOrASectionKeepsItsLine()
+    public void BracesThatNeverWrapKeepABlockOnOneLineUnlessItsContentTakesLinesOfItsOwn()
     {
-        string formatted = Format("class C {\n    void M(){\n        if(a){b();}\n        c();\n    }\n    void K(){\n        // c\n        d();}\n    void S(){\n        e();\n\n        switch(x){case 1:break;}\n    }\n}\n", GeneralOptions.Default, defaults: true);
+        string formatted = Format("class C {\n    void M(){if(a){b();}c();}\n    void L(){\n        e();\n        f();}\n    void K(){ // c\n        d();}\n    void S(){switch(x){case 1:break;}}\n}\n", GeneralOptions.Default, defaults: true);
 
-        Assert.Equal("class C {\n    void M() { if(a) { b(); } c(); }\n    void K() {\n        // c\n        d();\n    }\n    void S() {\n        e();\n\n        switch(x) {\n            case 1:break;\n        }\n    }\n}\n", formatted);
+        // Statements on several lines, a comment that ends a line and switch sections do.
+        Assert.Equal("class C {\n    void M() { if(a) { b(); } c(); }\n    void L() {\n        e();\n        f();\n    }\n    void K() { // c\n        d();\n    }\n    void S() {\n        switch(x) {\n            case 1:break;\n        }\n    }\n}\n", formatted);
     }
 
     [Fact]

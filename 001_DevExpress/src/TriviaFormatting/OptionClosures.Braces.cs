@@ -41,7 +41,7 @@ namespace TriviaFormatting
     /// </summary>
     internal static TriviaOptions openBraceTrivia(FormattingOptions options, SyntaxToken token, BracesOptions braces, SpacesKind before, SpacesKind after, int withinLines, BasedOnKind content)
     {
-      braces = oneLineOrWrapped(braces, token);
+      braces = oneLineOrWrapped(options, braces, token);
       ClosingLeadFunction lead = new ClosingLeadFunction(braces.WrapOpenBrace, braces.AlignOpenBrace, spaces(before));
       UserTriviaList wrapped = blankLines(withinLines, newLine(content, 1));
       // A close brace that wraps if long takes the content with it: on lines of its own in a long
@@ -98,7 +98,7 @@ namespace TriviaFormatting
 
     internal static TriviaOptions closeBraceTrivia(FormattingOptions options, SyntaxToken token, BracesOptions braces, int withinLines, SpacesKind beforeClose, UserTriviaList trail)
     {
-      braces = oneLineOrWrapped(braces, token);
+      braces = oneLineOrWrapped(options, braces, token);
       UserTriviaList wrapped = options.closeBraceLeadingTrivia(token, braces.WrapCloseBrace, braces.AlignCloseBrace.Item1, braces.AlignCloseBrace.Item2, blankLines(withinLines, UserTriviaList.Empty));
       return options.getTriviaOptionsWrap<bool, UserTriviaList, UserTriviaList, bool, int, TokenKind>(new CloseBraceLeadFunction(wrapped, braces.WrapCloseBrace, spaces(beforeClose)), trail, braces.WrapCloseBrace is WrapOption.WrapIfLong, braces.AlignCloseBrace.Item2);
     }

@@ -115,8 +115,10 @@ namespace TriviaFormatting
         return trivia(DomainHelpers.EOL);
       // A block on one line whose braces no option lays out stays on its line.
       BlockSyntax block = token.Parent?.AncestorsAndSelf().OfType<StatementSyntax>().FirstOrDefault(s => s.Parent is BlockSyntax && s.GetLastToken() == token)?.Parent as BlockSyntax;
-      if ((next.IsKind(SyntaxKind.CloseBraceToken) && onOneLine(next.Parent)) || (block != null && ((onOneLine(block) && !closeBraceLaidOut(options, block.CloseBraceToken)) || joinsLine(options, block.CloseBraceToken))))
+      if ((next.IsKind(SyntaxKind.CloseBraceToken) && onOneLine(next.Parent)) || (block != null && onOneLine(block) && !closeBraceLaidOut(options, block.CloseBraceToken)))
         return keepSpace(token);
+      if (block != null && joinsLine(options, block.CloseBraceToken))
+        return trivia(DomainHelpers.WS);
       level -= embeddedDepth(token);
       if (next.IsKind(SyntaxKind.CloseBraceToken))
         level -= 1;
@@ -252,33 +254,37 @@ namespace TriviaFormatting
     /// </summary>
     internal static bool joinsLine(FormattingOptions options, SyntaxToken brace)
     {
-      return closeBraceWrap(options, brace) is WrapOption._NoWrap && fitsOneLine(brace.Parent);
+      return closeBraceWrap(options, brace) is WrapOption._NoWrap && fitsOneLine(options, brace.Parent);
     }
 
     /// <summary>
     /// Braces that never wrap keep their block on one line; a block that cannot be, for a comment
-    /// or directive inside it that keeps its line or a blank line, has its content and close brace on lines of
-    /// their own, as is a type or namespace with declarations or a switch with sections, which
-    /// take lines of their own.
+    /// or directive inside it that keeps its line or content on several lines, has its content
+    /// and close brace on lines of their own, as has one with declarations or switch sections in
+    /// it, which take lines of their own.
     /// </summary>
-    internal static BracesOptions oneLineOrWrapped(BracesOptions braces, SyntaxToken token)
+    internal static BracesOptions oneLineOrWrapped(FormattingOptions options, BracesOptions braces, SyntaxToken token)
     {
-      return braces.WrapCloseBrace is WrapOption._NoWrap && !fitsOneLine(token.Parent) ? braces.WithWrapCloseBrace(WrapOption.NewWrap(WrapKind.WrapBefore)) : braces;
+      return braces.WrapCloseBrace is WrapOption._NoWrap && !fitsOneLine(options, token.Parent) ? braces.WithWrapCloseBrace(WrapOption.NewWrap(WrapKind.WrapBefore)) : braces;
     }
 
-    internal static bool fitsOneLine(SyntaxNode node)
+    internal static bool fitsOneLine(FormattingOptions options, SyntaxNode node)
     {
       if (node == null)
         return true;
-      if (node.ChildNodes().Any(n => (n is MemberDeclarationSyntax && !(n is EnumMemberDeclarationSyntax)) || n is SwitchSectionSyntax))
+      if (node.DescendantNodes().Any(n => (n is MemberDeclarationSyntax && !(n is EnumMemberDeclarationSyntax)) || n is SwitchSectionSyntax))
         return false;
       SourceText text = node.SyntaxTree.GetText();
       SyntaxToken open = node.ChildTokens().FirstOrDefault(t => t.IsKind(SyntaxKind.OpenBraceToken));
       SyntaxToken close = node.ChildTokens().LastOrDefault(t => t.IsKind(SyntaxKind.CloseBraceToken));
       if (open.IsKind(SyntaxKind.None) || close.IsKind(SyntaxKind.None))
         return true;
-      // A blank line between its statements splits the block too.
-      if (node.DescendantTokens(TextSpan.FromBounds(open.Span.End, close.SpanStart)).Any(t => t.SpanStart > open.GetNextToken().SpanStart && t.SpanStart < close.SpanStart && t.GetPreviousToken().TrailingTrivia.Concat(t.LeadingTrivia).Count(x => x.IsKind(SyntaxKind.EndOfLineTrivia)) > 1))
+      // Content on several lines, which no option joins (statements, blank lines between them),
+      // or a block inside whose braces always wrap splits the block too.
+      if (node.DescendantTokens().Any(t => t.IsKind(SyntaxKind.CloseBraceToken) && t.Parent != node && closeBraceWrap(options, t) is WrapOption.Wrap))
+        return false;
+      SyntaxToken firstIn = open.GetNextToken(), lastIn = close.GetPreviousToken();
+      if (node.DescendantTrivia().Any(t => t.IsKind(SyntaxKind.EndOfLineTrivia) && t.SpanStart > firstIn.SpanStart && t.SpanStart < lastIn.SpanStart))
         return false;
       return !node.DescendantTrivia(TextSpan.FromBounds(open.Span.End, close.SpanStart)).Any(t => t.IsKind(SyntaxKind.SingleLineCommentTrivia) || TriviaFormatter.endsLine(t)
         || (t.IsKind(SyntaxKind.MultiLineCommentTrivia) && text.ToString(TextSpan.FromBounds(text.Lines.GetLineFromPosition(t.SpanStart).Start, t.SpanStart)).Trim().Length == 0));
