@@ -68,15 +68,25 @@ public class FormattingRuleTests
         WrapOption ifLong = WrapOption.NewWrapIfLong(WrapKind.WrapBefore);
         BracesOptions braces = new BracesOptions(ifLong, System.Tuple.Create(AlignKind.WithDeclaration, 0), ifLong, System.Tuple.Create(AlignKind.WithDeclaration, 0));
         FormattingOptions options = new FormattingOptions(new GeneralOptions(60, false, false), new WrappingOptionWithInfo[0], new SpacesOptionWithInfo[0],
-            new[] { BracesOption.NewPropertyBraces(braces), BracesOption.NewMethodBraces(braces), BracesOption.NewStatementBraces(braces) }.Select(b => new BracesOptionWithInfo(b, new FormattingOptionInfo("braces", "braces", true))).ToArray(),
+            new[] { BracesOption.NewPropertyBraces(braces), BracesOption.NewAccessorBraces(braces), BracesOption.NewMethodBraces(braces), BracesOption.NewStatementBraces(braces) }.Select(b => new BracesOptionWithInfo(b, new FormattingOptionInfo("braces", "braces", true))).ToArray(),
             new BlankLinesOptionWithInfo[0], new OtherOptionWithInfo[0]);
-        const string code = "class C {\n    int Count{get;}\n    void M(){if(a){b();}}\n    void K(){if(aaaaaaaaaaaaaaaaaaaaaaaaaaaaaa){bbbbbbbbbbbbbbbbbbbbbbbbbbbbbb();}}\n}\n";
+        const string code = "class C {\n    int Count{get;}\n    int this[int i]{get{return items[i];}set{items[i]=value;}}\n    void M(){if(a){b();}}\n    void K(){if(aaaaaaaaaaaaaaaaaaaaaaaaaaaaaa){bbbbbbbbbbbbbbbbbbbbbbbbbbbbbb();}}\n}\n";
         using var host = new FormattingHost(code);
 
         string formatted = FormattingHost.Text(host.Service.FormatDocumentWithOptions(host.Document, options));
 
-        Assert.Equal("class C {\n    int Count { get; }\n    void M() { if(a) { b(); } }\n    void K()\n    {\n        if(aaaaaaaaaaaaaaaaaaaaaaaaaaaaaa)\n        {\n            bbbbbbbbbbbbbbbbbbbbbbbbbbbbbb();\n        }\n    }\n}\n", formatted);
+        // The indexer wraps; its accessors, short on lines of their own, do not.
+        Assert.Equal("class C {\n    int Count { get; }\n    int this[int i]\n    {\n        get { return items[i]; }\n        set { items[i]=value; }\n    }\n    void M() { if(a) { b(); } }\n    void K()\n    {\n        if(aaaaaaaaaaaaaaaaaaaaaaaaaaaaaa)\n        {\n            bbbbbbbbbbbbbbbbbbbbbbbbbbbbbb();\n        }\n    }\n}\n", formatted);
         FormattingHost.AssertSameTokens(code, formatted);
+    }
+
+    [Fact]
+    public void BracesThatNeverWrapKeepABlockOnOneLineUnlessItsContentTakesLinesOfItsOwn()
+    {
+        string formatted = Format("class C {\n    void M(){if(a){b();}c();}\n    void L(){\n        e();\n        f();}\n    void K(){ // c\n        d();}\n    void S(){switch(x){case 1:break;}}\n}\n", GeneralOptions.Default, defaults: true);
+
+        // Statements on several lines, a comment that ends a line and switch sections do.
+        Assert.Equal("class C {\n    void M() { if(a) { b(); } c(); }\n    void L() {\n        e();\n        f();\n    }\n    void K() { // c\n        d();\n    }\n    void S() {\n        switch(x) {\n            case 1:break;\n        }\n    }\n}\n", formatted);
     }
 
     [Fact]
@@ -86,8 +96,20 @@ public class FormattingRuleTests
 
         Assert.Equal("class C\n{\n    void M()\n    {\n        x = 1; // c\n        Call(a, b);\n    }\n}\n", Format(code, new GeneralOptions(80, false, false)));
         Assert.Equal("class C\n{\n    void M()\n    {\n        x = 1;   // c\n        Call( a, b );\n    }\n}\n", Format(code, new GeneralOptions(80, true, true)));
-        // Braces that never wrap keep a block on one line, unless its line breaks are kept.
-        Assert.Equal("class C {\n    void M() { x=1;   // c\n        Call( a,b ); }\n}\n", Format(code, new GeneralOptions(80, false, false), defaults: true));
+        // A comment keeps its block's lines under braces that never wrap; gaps that no option lays
+        // out get one space, or none inside parentheses.
+        Assert.Equal("class C {\n    void M() {\n        x=1; // c\n        Call(a,b);\n    }\n}\n", Format(code, new GeneralOptions(80, false, false), defaults: true));
         Assert.Equal(code, Format(code, new GeneralOptions(80, true, true), defaults: true));
+    }
+
+    [Fact]
+    public void BlankLinesBeforeACloseBraceGoWhereKeepBlankLinesRemovesThem()
+    {
+        FormattingOptions own = FormattingJobTests.Options(GeneralOptions.Default, SpacesKind.Space);
+        FormattingOptions options = new FormattingOptions(GeneralOptions.Default, own.WrappingOptions, own.SpacesOptions, own.BracesOptions, new FormattingOptionsProvider().GetOptions("a.cs").BlankLinesOptions, own.OtherOptions);
+        const string code = "class C\n{\n    int P\n    {\n        get;\n\n    }\n}\n";
+        using var host = new FormattingHost(code);
+
+        Assert.Equal("class C\n{\n    int P\n    {\n        get;\n    }\n}\n", FormattingHost.Text(host.Service.FormatDocumentWithOptions(host.Document, options)));
     }
 }
