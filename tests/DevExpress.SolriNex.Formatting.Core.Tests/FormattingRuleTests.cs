@@ -31,9 +31,9 @@ public class FormattingRuleTests
     [Fact]
     public void CommentsDirectivesAndDisabledCodeStayWhereTheyStand()
     {
-        string formatted = Format("/// <summary>doc</summary>\nclass C\n{\n    int /* c1 */ x=1; // c2\n#pragma warning disable 1\n    void M()\n    {\n#if A\n        x=2;\n#else\n        x=3; // c3\n#endif\n        // c4\n        Call(x /* c5 */, x);\n    }\n}\n", GeneralOptions.Default);
+        string formatted = Format("/// <summary>doc</summary>\nclass C\n{\n    int /* c1 */ x=1; // c2\n#pragma warning disable 1\n    void M()\n    {\n#if A\n        x=2;\n#else\n        x=3; // c3\n#endif\n        // c4\n        Call(x /* c5 */, x);\n        /* c6 */ x=4;\n    }\n}\n", GeneralOptions.Default);
 
-        Assert.Equal("/// <summary>doc</summary>\nclass C\n{\n    int /* c1 */ x = 1; // c2\n\n#pragma warning disable 1\n    void M()\n    {\n#if A\n        x=2;\n#else\n        x = 3; // c3\n#endif\n        // c4\n        Call(x /* c5 */, x);\n    }\n}\n", formatted);
+        Assert.Equal("/// <summary>doc</summary>\nclass C\n{\n    int /* c1 */ x = 1; // c2\n\n#pragma warning disable 1\n    void M()\n    {\n#if A\n        x=2;\n#else\n        x = 3; // c3\n#endif\n        // c4\n        Call(x /* c5 */, x);\n        /* c6 */ x = 4;\n    }\n}\n", formatted);
     }
 
     [Fact]

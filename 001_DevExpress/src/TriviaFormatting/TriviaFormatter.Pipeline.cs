@@ -257,6 +257,8 @@ namespace TriviaFormatting
       // own, which belongs to the second token like the token's own line; a closing directive
       // (#endif, #endregion, #else, #elif) still belongs to what stands before it.
       bool blankLinesPlaced = false;
+      // A block comment that begins a line and has the second token after it on that line.
+      bool leadsLine = false;
       foreach (SyntaxTrivia trivia in exists)
       {
         if (isLayout(trivia))
@@ -264,6 +266,7 @@ namespace TriviaFormatting
           run.Add(trivia);
           continue;
         }
+        leadsLine = trivia.IsKind(SyntaxKind.MultiLineCommentTrivia) && (needsLineBreak || atLineStart || run.Any(t => t.IsKind(SyntaxKind.EndOfLineTrivia)));
         List<SyntaxTrivia> runIndent = run.Skip(run.FindLastIndex(t => t.IsKind(SyntaxKind.EndOfLineTrivia)) + 1).ToList();
         if (needsLineBreak || run.Any(t => t.IsKind(SyntaxKind.EndOfLineTrivia)))
         {
@@ -286,6 +289,8 @@ namespace TriviaFormatting
 
       bool runBreaks = run.Any(t => t.IsKind(SyntaxKind.EndOfLineTrivia));
       List<SyntaxTrivia> existingIndent = run.Skip(run.FindLastIndex(t => t.IsKind(SyntaxKind.EndOfLineTrivia)) + 1).ToList();
+      if (leadsLine && !runBreaks)
+        return run.Count == 0 ? state : keepOpts.KeepExistSpaces2 ? pushAll(run, state) : FSharpList<SyntaxTrivia>.Cons(SyntaxFactory.Space, state);
       if (userEols > 0)
       {
         // A directive or documentation comment already ended the line: one break fewer.
