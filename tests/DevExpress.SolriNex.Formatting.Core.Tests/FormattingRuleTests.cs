@@ -42,6 +42,8 @@ public class FormattingRuleTests
         string formatted = Format("namespace A{\nnamespace B{\nclass C{\nvoid M(){\nwhile(x){\nif(y){\nswitch(z){\ncase 1:\nbreak;\n}\n}\n}\n}\n}\n}\n}\n", GeneralOptions.Default);
 
         Assert.Equal("namespace A\n{\n    namespace B\n    {\n        class C\n        {\n            void M()\n            {\n                while (x)\n                {\n                    if (y)\n                    {\n                        switch (z)\n                        {\n                            case 1:\n                                break;\n                        }\n                    }\n                }\n            }\n        }\n    }\n}\n", formatted);
+        // Embedded statements on lines of their own keep them, one level in from their statement.
+        Assert.Equal("class C {\n    void M() {\n        if(x)\n            a();\n        else if(y)\n            return;\n    }\n}\n", Format("class C {\n    void M() {\n        if(x)\n    a();\n        else if(y)\n                return;\n    }\n}\n", GeneralOptions.Default, defaults: true));
     }
 
     [Fact]

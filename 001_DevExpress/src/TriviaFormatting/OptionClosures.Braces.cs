@@ -525,10 +525,13 @@ namespace TriviaFormatting
         // An else followed by a block or another if stays on its line; any other statement goes
         // on the next line, one step in.
         ElseClauseSyntax elseClause = token.Parent as ElseClauseSyntax;
-        UserTriviaList afterElse = elseClause != null && !(elseClause.Statement is BlockSyntax || elseClause.Statement is IfStatementSyntax) ? newLine(DomainHelpers.Decl, 1) : trivia(DomainHelpers.WS);
+        UserTriviaList afterElse = elseClause != null && !(elseClause.Statement is BlockSyntax || elseClause.Statement is IfStatementSyntax) ? newLine(DomainHelpers.Stmt, 1) : trivia(DomainHelpers.WS);
         UserTriviaList ws = trivia(DomainHelpers.WS);
+        // An else after a statement without braces keeps its own line if it had one.
+        SyntaxToken before = token.GetPreviousToken();
+        bool onOwnLine = !before.IsKind(SyntaxKind.CloseBraceToken) && before.TrailingTrivia.Concat(token.LeadingTrivia).Any(t => t.IsKind(SyntaxKind.EndOfLineTrivia));
         return ListModule.Concat(new[] {
-          fixedRows<a, b>(@this, lead(p.ElseOnNewLine), afterElse, 270),
+          fixedRows<a, b>(@this, onOwnLine ? newLine(DomainHelpers.Stmt, 0) : lead(p.ElseOnNewLine), afterElse, 270),
           fixedRows<a, b>(@this, lead(p.WhileOnNewLine), ws, 271),
           fixedRows<a, b>(@this, lead(p.CatchOnNewLine), ws, 272),
           fixedRows<a, b>(@this, lead(p.FinallyOnNewLine), ws, 273) });

@@ -161,6 +161,10 @@ namespace TriviaFormatting
           line = line.Parent;
         container = line.Parent;
         level = 1;
+        // An embedded statement, the body of if, else, for, while and the like without braces,
+        // stands one step in from its statement.
+        if (line is StatementSyntax && (container is StatementSyntax || container is ElseClauseSyntax) && !(line is BlockSyntax || container is BlockSyntax || container is LabeledStatementSyntax))
+          return FSharpOption<SyntaxTrivia>.Some(CreateIndentTrivia(context, UserTrivia.NewIndent(Tuple.Create(DomainHelpers.Stmt, 1)), token.GetPreviousToken(), null));
         // Attribute lists after the first one begin lines of their declaration.
         if (line is AttributeListSyntax)
           container = container?.Parent;
