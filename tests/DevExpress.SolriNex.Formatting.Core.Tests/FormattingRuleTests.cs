@@ -44,6 +44,8 @@ public class FormattingRuleTests
         Assert.Equal("namespace A\n{\n    namespace B\n    {\n        class C\n        {\n            void M()\n            {\n                while (x)\n                {\n                    if (y)\n                    {\n                        switch (z)\n                        {\n                            case 1:\n                                break;\n                        }\n                    }\n                }\n            }\n        }\n    }\n}\n", formatted);
         // Embedded statements on lines of their own keep them, one level in from their statement.
         Assert.Equal("class C {\n    void M() {\n        if(x)\n            a();\n        else if(y)\n            return;\n    }\n}\n", Format("class C {\n    void M() {\n        if(x)\n    a();\n        else if(y)\n                return;\n    }\n}\n", GeneralOptions.Default, defaults: true));
+        // The while of a do keeps its own line, at its do; a statement after else stays on its line.
+        Assert.Equal("class C {\n    void M() {\n        do\n            w();\n        while (q);\n        if(x) a(); else b();\n    }\n}\n", Format("class C {\n    void M() {\n        do\n        w();\n            while(q);\n        if(x) a(); else b();\n    }\n}\n", GeneralOptions.Default, defaults: true));
     }
 
     [Fact]

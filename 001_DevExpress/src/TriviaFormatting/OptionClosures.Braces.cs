@@ -523,16 +523,17 @@ namespace TriviaFormatting
       public override FSharpList<Tuple<TokenKind, Tuple<FSharpFunc<a, FSharpFunc<b, TriviaPair>>, bool, int>>> Invoke(PlaceOnNewLineOptions p)
       {
         // An else followed by a block or another if stays on its line; any other statement goes
-        // on the next line, one step in.
+        // on the next line, one step in, unless it stood on the else's line.
         ElseClauseSyntax elseClause = token.Parent as ElseClauseSyntax;
-        UserTriviaList afterElse = elseClause != null && !(elseClause.Statement is BlockSyntax || elseClause.Statement is IfStatementSyntax) ? newLine(DomainHelpers.Stmt, 1) : trivia(DomainHelpers.WS);
+        bool bodyOnLine = !token.TrailingTrivia.Concat(token.GetNextToken().LeadingTrivia).Any(t => t.IsKind(SyntaxKind.EndOfLineTrivia));
+        UserTriviaList afterElse = elseClause != null && !(elseClause.Statement is BlockSyntax || elseClause.Statement is IfStatementSyntax || bodyOnLine) ? newLine(DomainHelpers.Stmt, 1) : trivia(DomainHelpers.WS);
         UserTriviaList ws = trivia(DomainHelpers.WS);
-        // An else after a statement without braces keeps its own line if it had one.
+        // An else, or the while of a do, after a statement without braces keeps its own line if it had one.
         SyntaxToken before = token.GetPreviousToken();
         bool onOwnLine = !before.IsKind(SyntaxKind.CloseBraceToken) && before.TrailingTrivia.Concat(token.LeadingTrivia).Any(t => t.IsKind(SyntaxKind.EndOfLineTrivia));
         return ListModule.Concat(new[] {
           fixedRows<a, b>(@this, onOwnLine ? newLine(DomainHelpers.Stmt, 0) : lead(p.ElseOnNewLine), afterElse, 270),
-          fixedRows<a, b>(@this, lead(p.WhileOnNewLine), ws, 271),
+          fixedRows<a, b>(@this, onOwnLine ? newLine(DomainHelpers.Stmt, 0) : lead(p.WhileOnNewLine), ws, 271),
           fixedRows<a, b>(@this, lead(p.CatchOnNewLine), ws, 272),
           fixedRows<a, b>(@this, lead(p.FinallyOnNewLine), ws, 273) });
       }
