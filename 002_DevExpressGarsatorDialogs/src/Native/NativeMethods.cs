@@ -8,11 +8,7 @@ namespace DevExpress.Garsator.Dialogs.Native {
         public static extern bool GetCursorPos(out POINT point);
     }
 }
-namespace DevExpress.Garsator.Dialogs.Native.Controls {
-    // Imported by the dialog windows; the part has no native controls of its own.
-    class NamespacePlaceholder { }
-}
-namespace DevExpress.Garsator.Dialogs.Shell {
-    // Imported by the context menu resources; the shell itself belongs to the dialogs core.
-    class NamespacePlaceholder { }
-}
+// Imported by the dialog windows; the part has no native controls of its own.
+namespace DevExpress.Garsator.Dialogs.Native.Controls { }
+// Imported by the context menu resources; the shell itself belongs to the dialogs core.
+namespace DevExpress.Garsator.Dialogs.Shell { }
