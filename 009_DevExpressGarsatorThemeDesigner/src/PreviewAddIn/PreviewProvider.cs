@@ -316,11 +316,15 @@ namespace DevExpress.Garsator.ThemeDesigner.PreviewAddIn {
 
         /// <summary>
         /// The windows the last preview opened (its dialogs, the complex preview) close with it;
-        /// the preview's own window is an HwndSource, not one of them.
+        /// the preview's own window is an HwndSource, not one of them. The Application lists its
+        /// windows on its own thread, which stays the first dispatcher thread when an Initialize fails.
         /// </summary>
         private void CloseUnregisteredWindows() {
-            foreach(var window in Application.Current.Windows.Cast<Window>().ToList())
-                window.Close();
+            var application = Application.Current;
+            application.Dispatcher.Invoke(new Action(() => {
+                foreach(var window in application.Windows.Cast<Window>().ToList())
+                    window.Close();
+            }));
         }
 
         static Assembly CurrentDomainAssemblyResolve(object sender, ResolveEventArgs args) {
