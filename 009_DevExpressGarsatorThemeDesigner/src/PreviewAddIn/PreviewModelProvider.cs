@@ -4,6 +4,7 @@ using DevExpress.Garsator.ThemeDesigner.ThemeEditor.NET.Common;
 using System;
 using System.AddIn;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Runtime.ExceptionServices;
 using System.Windows.Markup;
@@ -82,12 +83,11 @@ namespace DevExpress.Garsator.ThemeDesigner.PreviewAddIn {
         }
 
         /// <summary>
-        /// The prefixes the loaded assemblies declare for their XAML namespaces.
+        /// The prefixes the assemblies of the given folder and version declare for their XAML namespaces.
         /// </summary>
         public IList<IXmlDefinition> GetXmlNamespacesAndPrefixes() {
-            RuntimeTypesHelper.LoadAssembly("DevExpress.Garsator.Core.v18.1");
-            return AppDomain.CurrentDomain.GetAssemblies()
-                .Where(a => a.GetName().Name.StartsWith("DevExpress", StringComparison.OrdinalIgnoreCase))
+            return Directory.GetFiles(assembliesDirectory, "DevExpress*.v" + dxVersion + "*.dll")
+                .Select(file => RuntimeTypesHelper.LoadAssembly(Path.GetFileNameWithoutExtension(file)))
                 .SelectMany(a => a.GetCustomAttributes(typeof(XmlnsPrefixAttribute), false).Cast<XmlnsPrefixAttribute>())
                 .GroupBy(a => a.XmlNamespace)
                 .Select(g => (IXmlDefinition)new XmlDefinition(g.First().Prefix, g.Key))
