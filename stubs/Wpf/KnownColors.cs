@@ -1,6 +1,6 @@
 // Stands in for WPF's internal System.Windows.Media.KnownColors (PresentationCore), which part 006
 // reaches by reflection: the named colours, taken from System.Drawing's known colours less the
-// system (UI element) colours.
+// system (UI element) colours and RebeccaPurple, which WPF does not name.
 using System.Collections.Generic;
 using System.Linq;
 
@@ -10,7 +10,7 @@ namespace System.Windows.Media {
     }
     internal static class KnownColors {
         static readonly Dictionary<string, Drawing.KnownColor> names = Enum.GetValues(typeof(Drawing.KnownColor)).Cast<Drawing.KnownColor>()
-            .Where(x => !Drawing.Color.FromKnownColor(x).IsSystemColor)
+            .Where(x => !Drawing.Color.FromKnownColor(x).IsSystemColor && x != Drawing.KnownColor.RebeccaPurple)
             .ToDictionary(x => x.ToString(), StringComparer.OrdinalIgnoreCase);
 
         internal static bool TryGetKnownColor(string colorString, out Drawing.KnownColor color) {
