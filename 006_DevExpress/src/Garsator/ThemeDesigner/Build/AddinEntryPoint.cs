@@ -6,6 +6,7 @@ using System.Text.RegularExpressions;
 using DevExpress.ThemeDesigner.Themes;
 using DevExpress.Garsator.ThemeDesigner.Build.ThemeDesigner;
 using Microsoft.Build.Framework;
+using DevExpress.Garsator.ThemeDesigner.FastThemeProcessor.CustomProperties;
 using System.Collections;
 using Newtonsoft.Json;
 

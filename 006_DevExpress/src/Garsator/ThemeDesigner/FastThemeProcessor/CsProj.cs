@@ -6,6 +6,7 @@ using System.Xml.Linq;
 using System.IO;
 using System.Reflection;
 using System.Windows;
+using DevExpress.Garsator.ThemeDesigner.FastThemeProcessor.CustomProperties;
 
 namespace DevExpress.Garsator.ThemeDesigner.FastThemeProcessor{
     /// <summary>

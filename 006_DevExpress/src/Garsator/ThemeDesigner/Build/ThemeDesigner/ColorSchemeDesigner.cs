@@ -3,6 +3,7 @@ using System.Linq;
 using System.Text.RegularExpressions;
 using System.Xml.Linq;
 using DevExpress.ThemeDesigner.Themes;
+using DevExpress.Garsator.ThemeDesigner.FastThemeProcessor.CustomProperties;
 
 namespace DevExpress.Garsator.ThemeDesigner.Build.ThemeDesigner {
     public static class ColorLineExtensions {
