@@ -161,7 +161,7 @@ namespace DevExpress.Garsator.Grid {
 			var nodes = GetVisibleNodes();
 			return rowHandle >= 0 && rowHandle < nodes.Count ? nodes[rowHandle] : null;
 		}
-		protected override int GetRowHandleByRow(object row) {
+		protected internal override int GetRowHandleByRow(object row) {
 			var nodes = GetVisibleNodes();
 			int index = nodes.IndexOf(row as TreeListNode);
 			if(index < 0) index = nodes.Select(n => n.Content).ToList().IndexOf(row);

@@ -38,9 +38,9 @@ namespace DevExpress.Garsator.Grid {
 		public static readonly DependencyProperty CellTemplateProperty = DependencyProperty.Register("CellTemplate", typeof(DataTemplate), typeof(DataViewBase));
 		public static readonly DependencyProperty CellTemplateSelectorProperty = DependencyProperty.Register("CellTemplateSelector", typeof(DataTemplateSelector), typeof(DataViewBase));
 		public static readonly DependencyProperty CellToolTipTemplateProperty = DependencyProperty.Register("CellToolTipTemplate", typeof(DataTemplate), typeof(DataViewBase));
-		public static readonly DependencyProperty ClipboardCopyAllowedProperty = DependencyProperty.Register("ClipboardCopyAllowed", typeof(bool), typeof(DataViewBase));
+		public static readonly DependencyProperty ClipboardCopyAllowedProperty = DependencyProperty.Register("ClipboardCopyAllowed", typeof(bool), typeof(DataViewBase), new PropertyMetadata(true));
 		public static readonly DependencyProperty ClipboardCopyOptionsProperty = DependencyProperty.Register("ClipboardCopyOptions", typeof(ClipboardCopyOptions), typeof(DataViewBase));
-		public static readonly DependencyProperty ClipboardCopyWithHeadersProperty = DependencyProperty.Register("ClipboardCopyWithHeaders", typeof(bool), typeof(DataViewBase));
+		public static readonly DependencyProperty ClipboardCopyWithHeadersProperty = DependencyProperty.Register("ClipboardCopyWithHeaders", typeof(bool), typeof(DataViewBase), new PropertyMetadata(true));
 		public static readonly DependencyProperty ClipboardModeProperty = DependencyProperty.Register("ClipboardMode", typeof(ClipboardMode), typeof(DataViewBase));
 		public static readonly DependencyPropertyKey ColumnChooserColumnsPropertyKey = DependencyProperty.RegisterReadOnly("ColumnChooserColumns", typeof(ReadOnlyCollection<ColumnBase>), typeof(DataViewBase), new PropertyMetadata());
 		public static readonly DependencyProperty ColumnChooserColumnsProperty = ColumnChooserColumnsPropertyKey.DependencyProperty;
@@ -125,7 +125,7 @@ namespace DevExpress.Garsator.Grid {
 		public static readonly DependencyProperty SearchPanelHighlightResultsProperty = DependencyProperty.Register("SearchPanelHighlightResults", typeof(bool), typeof(DataViewBase));
 		public static readonly DependencyProperty SearchPanelHorizontalAlignmentProperty = DependencyProperty.Register("SearchPanelHorizontalAlignment", typeof(HorizontalAlignment), typeof(DataViewBase));
 		public static readonly DependencyProperty SearchPanelImmediateMRUPopupProperty = DependencyProperty.Register("SearchPanelImmediateMRUPopup", typeof(bool?), typeof(DataViewBase));
-		public static readonly DependencyProperty SearchStringProperty = DependencyProperty.Register("SearchString", typeof(string), typeof(DataViewBase));
+		public static readonly DependencyProperty SearchStringProperty = DependencyProperty.Register("SearchString", typeof(string), typeof(DataViewBase), new PropertyMetadata(null, (d, e) => ((DataViewBase)d).OnSearchStringChanged()));
 		public static readonly DependencyProperty SelectedRowsSourceProperty = DependencyProperty.Register("SelectedRowsSource", typeof(IList), typeof(DataViewBase));
 		public static readonly DependencyProperty ShowColumnHeadersProperty = DependencyProperty.Register("ShowColumnHeaders", typeof(bool), typeof(DataViewBase));
 		public static readonly DependencyProperty ShowFilterPanelModeProperty = DependencyProperty.Register("ShowFilterPanelMode", typeof(ShowFilterPanelMode), typeof(DataViewBase));
@@ -242,7 +242,17 @@ namespace DevExpress.Garsator.Grid {
 			}
 			return int.MinValue;
 		}
-		protected virtual int GetRowHandleByRow(object row) { return DataProviderBase.IndexOf(row); }
+		protected internal virtual int GetRowHandleByRow(object row) { return DataProviderBase.IndexOf(row); }
+		/// <summary>The search text becomes criteria over the visible columns, which the event may replace; the data
+		/// control then shows only the rows that fit them.</summary>
+		void OnSearchStringChanged() {
+			string[] fields = VisibleColumnsCore.Select(column => column.FieldName).ToArray();
+			bool search = !string.IsNullOrEmpty(SearchString);
+			CriteriaOperator criteria = search ? new ContainsOperator(fields, SearchString) : null;
+			var highlighting = search ? fields.Select(field => new FieldAndHighlightingString(field, SearchString)).ToList() : null;
+			var result = ConvertSearchStringToFilterCriteria(SearchString, criteria, highlighting);
+			if(DataControl != null) DataControl.ApplyFilter(result.Filter);
+		}
 		internal object GetDisplayObject(object value, ColumnBase column) { return GetColumnDisplayText(value, column); }
 		internal string GetColumnDisplayText(object value, ColumnBase column) {
 			var converter = column.ActualEditSettings.DisplayTextConverter;

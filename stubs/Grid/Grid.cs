@@ -72,6 +72,7 @@ namespace DevExpress.Garsator.Grid {
 			BandsCore = new List<object>();
 			BandsLayoutCore = new BandsLayoutBase();
 			SelectedItems = new ObservableCollection<object>();
+			columns.CollectionChanged += (s, e) => UpdateVisibleColumns();
 			Loaded += OnLoaded;
 		}
 		public ClipboardCopyMode ClipboardCopyMode { get; set; }
@@ -141,6 +142,17 @@ namespace DevExpress.Garsator.Grid {
 		protected virtual void OnViewChanged(DataViewBase oldValue, DataViewBase newValue) {
 			view = newValue;
 			if(newValue != null) newValue.DataControl = this;
+			UpdateVisibleColumns();
+		}
+		/// <summary>The view shows the visible columns, in the order of the collection.</summary>
+		void UpdateVisibleColumns() {
+			if(view != null) view.VisibleColumnsCore = columns.Where(column => column.Visible).ToList();
+		}
+		/// <summary>Only the rows that fit the filter are shown; the current item keeps its row, or has none once filtered out.</summary>
+		internal void ApplyFilter(CriteriaOperator filter) {
+			DataProviderBase.FilterCriteria = filter;
+			DataProviderBase.CurrentIndex = DataProviderBase.IndexOf(currentItem);
+			RefreshData();
 		}
 		protected virtual void ApplyNewView() { }
 		protected virtual void OnLoaded(object sender, RoutedEventArgs e) { }
@@ -150,7 +162,11 @@ namespace DevExpress.Garsator.Grid {
 		public virtual object GetRow(int rowHandle) { return DataProviderBase.GetRow(rowHandle); }
 		public void InitializeCurrentColumn() { }
 		public object GetCellValueCore(int rowHandle, ColumnBase column) { return DataProviderBase.GetValue(GetRow(rowHandle), column.FieldName); }
-		public string GetCellDisplayText(int rowHandle, string fieldName) { return Convert.ToString(DataProviderBase.GetValue(GetRow(rowHandle), fieldName)); }
+		/// <summary>The text the view shows for the value, through the column of the field when there is one.</summary>
+		public string GetCellDisplayText(int rowHandle, string fieldName) {
+			object value = DataProviderBase.GetValue(GetRow(rowHandle), fieldName);
+			return columns[fieldName] != null ? View.GetColumnDisplayText(value, columns[fieldName]) : Convert.ToString(value);
+		}
 	}
 	public class BandsLayoutBase {
 		public BandsLayoutBase() { FixedNoneVisibleBands = new List<object>(); }
@@ -214,7 +230,11 @@ namespace DevExpress.Garsator.Grid {
 	public class SelectionStrategyBase {
 		public SelectionStrategyBase(DataViewBase view) { View = view; }
 		public DataViewBase View { get; private set; }
+		/// <summary>The rows of the data control's selected items that are shown, or the focused row when none is selected.</summary>
 		public virtual int[] GetSelectedRows() {
+			IList items = View.DataControl != null ? View.DataControl.SelectedItems : null;
+			if(items != null && items.Count > 0)
+				return items.Cast<object>().Select(View.GetRowHandleByRow).Where(rowHandle => rowHandle != int.MinValue).ToArray();
 			return View.IsInvalidFocusedRowHandle ? new int[0] : new[] { View.FocusedRowHandle };
 		}
 	}
@@ -232,7 +252,7 @@ namespace DevExpress.Garsator.Grid {
 		public MasterRowsContainer MasterRootRowsContainer { get; private set; }
 		public Dictionary<int, DataRowNode> Nodes { get; private set; }
 	}
-	/// <summary>Copies rows as tab-separated text, headers first when the view asks for them.</summary>
+	/// <summary>Copies rows as tab-separated display texts of the view's visible columns, headers first when the view asks for them.</summary>
 	public class RowsClipboardController {
 		public RowsClipboardController(DataViewBase view) { View = view; }
 		public DataViewBase View { get; private set; }
@@ -341,18 +361,27 @@ namespace DevExpress.Garsator.Grid.Printing {
 }
 namespace DevExpress.Garsator.Data {
 	using DevExpress.Garsator.Grid;
-	/// <summary>The rows the grid shows, over a plain list of items.</summary>
+	/// <summary>The rows the grid shows: the items of a plain list that fit the filter criteria.</summary>
 	public class DataProviderBase {
 		public IList ItemsSource { get; private set; }
+		public CriteriaOperator FilterCriteria { get; set; }
+		IList Rows {
+			get { return ItemsSource == null || ReferenceEquals(FilterCriteria, null) ? ItemsSource : ItemsSource.Cast<object>().Where(row => FilterCriteria.Fit(name => GetValue(row, name))).ToList(); }
+		}
 		/// <summary>Any sequence is read into a list of rows.</summary>
 		public object DataSource {
 			get { return ItemsSource; }
 			set { ItemsSource = value as IList ?? (value is IEnumerable ? ((IEnumerable)value).Cast<object>().ToList() : null); }
 		}
 		public int CurrentIndex { get; set; } = int.MinValue;
-		public int IndexOf(object row) { return ItemsSource != null && row != null ? ItemsSource.IndexOf(row) : int.MinValue; }
-		public object GetRow(int rowHandle) { return ItemsSource != null && rowHandle >= 0 && rowHandle < ItemsSource.Count ? ItemsSource[rowHandle] : null; }
-		public int Count { get { return ItemsSource != null ? ItemsSource.Count : 0; } }
+		/// <summary>A row that is not shown has no row handle (int.MinValue).</summary>
+		public int IndexOf(object row) {
+			IList rows = Rows;
+			int index = rows != null && row != null ? rows.IndexOf(row) : -1;
+			return index >= 0 ? index : int.MinValue;
+		}
+		public object GetRow(int rowHandle) { IList rows = Rows; return rows != null && rowHandle >= 0 && rowHandle < rows.Count ? rows[rowHandle] : null; }
+		public int Count { get { IList rows = Rows; return rows != null ? rows.Count : 0; } }
 		public DataColumnInfoCollection Columns { get; } = new DataColumnInfoCollection();
 		public static object GetValue(object row, string fieldName) {
 			var property = row != null ? row.GetType().GetProperty(fieldName) : null;
