@@ -81,6 +81,10 @@ namespace DevExpress.Garsator.Bars {
 	public class BarSplitButtonItem : BarButtonItem {
 		public static readonly DependencyProperty PopupControlProperty = DependencyProperty.Register("PopupControl", typeof(object), typeof(BarSplitButtonItem),
 			new FrameworkPropertyMetadata(null, (d, e) => ((BarSplitButtonItem)d).OnPopupControlChanged(e.NewValue)));
+		static BarSplitButtonItem() {
+			BarItemLinkCreator.Default.RegisterObject(typeof(BarSplitButtonItem), typeof(BarSplitButtonItemLink), x => new BarSplitButtonItemLink());
+			BarItemLinkControlCreator.Default.RegisterObject(typeof(BarSplitButtonItemLink), typeof(BarSplitButtonItemLinkControl), x => new BarSplitButtonItemLinkControl());
+		}
 		Popup popup;
 		void OnPopupControlChanged(object newValue) {
 			if(popup != null) RemoveLogicalChild(popup);
@@ -202,7 +206,7 @@ namespace DevExpress.Garsator.Bars {
 			if(ElementContent != null) ElementContent.Arrange(new Rect(startPoint, availableSize));
 		}
 	}
-	/// <summary>The control that shows one link of an item in a bar: the item's content, hidden while the item is not
+	/// <summary>The control that shows one link of an item in a bar: the item's glyph and content, hidden while the item is not
 	/// visible. A click opens the drop-down of a sub item or, on its arrow, of a split item, and else clicks the item.</summary>
 	public class BarItemLinkControl : Control, IBarItemLinkControl {
 		public static readonly DependencyProperty IsHighlightedProperty = DependencyProperty.Register("IsHighlighted", typeof(bool), typeof(BarItemLinkControl),
@@ -213,9 +217,16 @@ namespace DevExpress.Garsator.Bars {
 		internal BarSplitButtonItemLinkControlStrategy Strategy { get; set; }
 		static ControlTemplate CreateDefaultTemplate() {
 			var panel = new FrameworkElementFactory(typeof(BarItemLayoutPanel), "PART_LayoutPanel");
+			var glyphAndContent = new FrameworkElementFactory(typeof(StackPanel));
+			glyphAndContent.SetValue(StackPanel.OrientationProperty, Orientation.Horizontal);
+			var glyph = new FrameworkElementFactory(typeof(Image));
+			glyph.SetValue(Image.StretchProperty, Stretch.None);
+			glyph.SetBinding(Image.SourceProperty, new System.Windows.Data.Binding("Link.Item.Glyph") { RelativeSource = System.Windows.Data.RelativeSource.TemplatedParent });
+			glyphAndContent.AppendChild(glyph);
 			var content = new FrameworkElementFactory(typeof(ContentPresenter));
 			content.SetBinding(ContentPresenter.ContentProperty, new System.Windows.Data.Binding("Link.Item.Content") { RelativeSource = System.Windows.Data.RelativeSource.TemplatedParent });
-			panel.AppendChild(content);
+			glyphAndContent.AppendChild(content);
+			panel.AppendChild(glyphAndContent);
 			return new ControlTemplate(typeof(BarItemLinkControl)) { VisualTree = panel };
 		}
 		/// <summary>A link control whose own style a theme gives keeps that template.</summary>
