@@ -470,14 +470,17 @@ namespace DevExpress.Dialogs.Core.Items {
 		public bool CanCreateNewFolder { get { return Directory.Exists(FullPath); } }
 		public ISubItemsInfo<IShellObjectFolder> SubFoldersInfo { get { return subFoldersInfo ?? (subFoldersInfo = new SubFoldersInfo(this)); } }
 		public event EventHandler Updated;
-		/// <summary>Makes "New folder", "New folder (2)", ... and adds it to the loaded subfolders.</summary>
+		/// <summary>Makes "New folder", "New folder (2)", ... and, once the call has returned, adds it to the loaded
+		/// subfolders on the dispatcher, as the shell's change notification comes after it.</summary>
 		public NewFolderInfo CreateNewFolder() {
 			string name = Localization.DialogsLocalizer.GetString(Localization.DialogsStringId.NewFolder);
 			string candidate = name;
 			for(int i = 2; Directory.Exists(Path.Combine(FullPath, candidate)); i++) candidate = string.Format("{0} ({1})", name, i);
 			Directory.CreateDirectory(Path.Combine(FullPath, candidate));
-			if(FolderCreated != null) FolderCreated(FullPath, Path.Combine(FullPath, candidate));
-			if(Updated != null) Updated(this, EventArgs.Empty);
+			System.Windows.Threading.Dispatcher.CurrentDispatcher.BeginInvoke(new Action(() => {
+				if(FolderCreated != null) FolderCreated(FullPath, Path.Combine(FullPath, candidate));
+				if(Updated != null) Updated(this, EventArgs.Empty);
+			}));
 			return new NewFolderInfo(candidate);
 		}
 		public IShellObjectFolder GetParentFolder() {
