@@ -669,7 +669,7 @@ namespace DevExpress.Dialogs.Core.View.Behaviors {
 			} else if(ViewController != null && ViewController.SelectedItems != null) {
 				names.AddRange(ViewController.SelectedItems.Where(x => !(x is IShellObjectFolder)).Select(x => x.FullPath));
 			}
-			return names.Select(x => Path.IsPathRooted(x) ? x : Path.Combine(CurrentPath, x)).ToList();
+			return names.Select(x => x.IndexOfAny(Path.GetInvalidPathChars()) >= 0 || Path.IsPathRooted(x) ? x : Path.Combine(CurrentPath, x)).ToList();
 		}
 		protected bool AskUser(string message) {
 			return MessageBox.Show(message, DialogCaption, MessageBoxButton.YesNo, MessageBoxImage.Warning) == MessageBoxResult.Yes;
@@ -684,8 +684,9 @@ namespace DevExpress.Dialogs.Core.View.Behaviors {
 			}
 			var result = new List<string>();
 			foreach(string path in paths) {
-				string file = AddDefaultExtension(path);
-				if(ValidateNames && Path.GetFileName(file).IndexOfAny(Path.GetInvalidFileNameChars()) >= 0) { ShowError(string.Format("'{0}' is not a valid file name.", file)); return new AcceptInfo(AcceptResult.Rejected); }
+				bool validPath = path.IndexOfAny(Path.GetInvalidPathChars()) < 0;
+				string file = validPath ? AddDefaultExtension(path) : path;
+				if(!validPath || ValidateNames && Path.GetFileName(file).IndexOfAny(Path.GetInvalidFileNameChars()) >= 0) { ShowError(string.Format("'{0}' is not a valid file name.", file)); return new AcceptInfo(AcceptResult.Rejected); }
 				if(CheckPathExists && !Directory.Exists(Path.GetDirectoryName(file))) { ShowError(string.Format("The path '{0}' does not exist.", Path.GetDirectoryName(file))); return new AcceptInfo(AcceptResult.Rejected); }
 				if(CheckFileExists && !File.Exists(file)) { ShowError(string.Format("'{0}' does not exist.", file)); return new AcceptInfo(AcceptResult.Rejected); }
 				if(!ConfirmFile(file, File.Exists(file))) return new AcceptInfo(AcceptResult.Rejected);
@@ -728,7 +729,9 @@ namespace DevExpress.Dialogs.Core.View.Behaviors {
 		public bool ByOkButtonAccept { get; set; }
 		public AcceptInfo Accept(string text) {
 			string current = ViewController.NavigationController.QueryCurrentPath();
-			string path = string.IsNullOrWhiteSpace(text) ? current : (Path.IsPathRooted(text) ? text : Path.Combine(current, text.Trim().Trim('"')));
+			string path = string.IsNullOrWhiteSpace(text) ? current : text.Trim().Trim('"');
+			if(path.IndexOfAny(Path.GetInvalidPathChars()) >= 0) return new AcceptInfo(AcceptResult.Rejected);
+			path = Path.IsPathRooted(path) ? path : Path.Combine(current, path);
 			if(!Directory.Exists(path)) return new AcceptInfo(AcceptResult.Rejected);
 			if(!ByOkButtonAccept && path != current) {
 				ViewController.NavigationController.SetCurrentPath(path);
