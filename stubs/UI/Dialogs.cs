@@ -204,8 +204,9 @@ namespace DevExpress.Dialogs.Core {
 }
 namespace DevExpress.Dialogs.Core.Base {
 	public static class NativeMethods {
-		/// <summary>The stand-in makes no GDI objects of its own, so there is nothing to delete.</summary>
-		public static bool DeleteObject(IntPtr handle) { return handle != IntPtr.Zero; }
+		/// <summary>Frees a GDI object, such as the bitmap handle made for an icon.</summary>
+		[System.Runtime.InteropServices.DllImport("gdi32.dll")]
+		public static extern bool DeleteObject(IntPtr handle);
 		public static class Shell {
 			public static bool ILIsEqual(IntPtr pidl1, IntPtr pidl2) { return pidl1 == pidl2; }
 		}
