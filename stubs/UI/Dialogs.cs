@@ -204,8 +204,9 @@ namespace DevExpress.Dialogs.Core {
 }
 namespace DevExpress.Dialogs.Core.Base {
 	public static class NativeMethods {
-		/// <summary>The stand-in makes no GDI objects of its own, so there is nothing to delete.</summary>
-		public static bool DeleteObject(IntPtr handle) { return handle != IntPtr.Zero; }
+		/// <summary>Frees a GDI object, such as the bitmap handle made for an icon.</summary>
+		[System.Runtime.InteropServices.DllImport("gdi32.dll")]
+		public static extern bool DeleteObject(IntPtr handle);
 		public static class Shell {
 			public static bool ILIsEqual(IntPtr pidl1, IntPtr pidl2) { return pidl1 == pidl2; }
 		}
@@ -470,14 +471,17 @@ namespace DevExpress.Dialogs.Core.Items {
 		public bool CanCreateNewFolder { get { return Directory.Exists(FullPath); } }
 		public ISubItemsInfo<IShellObjectFolder> SubFoldersInfo { get { return subFoldersInfo ?? (subFoldersInfo = new SubFoldersInfo(this)); } }
 		public event EventHandler Updated;
-		/// <summary>Makes "New folder", "New folder (2)", ... and adds it to the loaded subfolders.</summary>
+		/// <summary>Makes "New folder", "New folder (2)", ... and, once the call has returned, adds it to the loaded
+		/// subfolders on the dispatcher, as the shell's change notification comes after it.</summary>
 		public NewFolderInfo CreateNewFolder() {
 			string name = Localization.DialogsLocalizer.GetString(Localization.DialogsStringId.NewFolder);
 			string candidate = name;
 			for(int i = 2; Directory.Exists(Path.Combine(FullPath, candidate)); i++) candidate = string.Format("{0} ({1})", name, i);
 			Directory.CreateDirectory(Path.Combine(FullPath, candidate));
-			if(FolderCreated != null) FolderCreated(FullPath, Path.Combine(FullPath, candidate));
-			if(Updated != null) Updated(this, EventArgs.Empty);
+			System.Windows.Threading.Dispatcher.CurrentDispatcher.BeginInvoke(new Action(() => {
+				if(FolderCreated != null) FolderCreated(FullPath, Path.Combine(FullPath, candidate));
+				if(Updated != null) Updated(this, EventArgs.Empty);
+			}));
 			return new NewFolderInfo(candidate);
 		}
 		public IShellObjectFolder GetParentFolder() {
@@ -666,7 +670,7 @@ namespace DevExpress.Dialogs.Core.View.Behaviors {
 			} else if(ViewController != null && ViewController.SelectedItems != null) {
 				names.AddRange(ViewController.SelectedItems.Where(x => !(x is IShellObjectFolder)).Select(x => x.FullPath));
 			}
-			return names.Select(x => Path.IsPathRooted(x) ? x : Path.Combine(CurrentPath, x)).ToList();
+			return names.Select(x => x.IndexOfAny(Path.GetInvalidPathChars()) >= 0 || Path.IsPathRooted(x) ? x : Path.Combine(CurrentPath, x)).ToList();
 		}
 		protected bool AskUser(string message) {
 			return MessageBox.Show(message, DialogCaption, MessageBoxButton.YesNo, MessageBoxImage.Warning) == MessageBoxResult.Yes;
@@ -681,8 +685,9 @@ namespace DevExpress.Dialogs.Core.View.Behaviors {
 			}
 			var result = new List<string>();
 			foreach(string path in paths) {
-				string file = AddDefaultExtension(path);
-				if(ValidateNames && Path.GetFileName(file).IndexOfAny(Path.GetInvalidFileNameChars()) >= 0) { ShowError(string.Format("'{0}' is not a valid file name.", file)); return new AcceptInfo(AcceptResult.Rejected); }
+				bool validPath = path.IndexOfAny(Path.GetInvalidPathChars()) < 0;
+				string file = validPath ? AddDefaultExtension(path) : path;
+				if(!validPath || ValidateNames && Path.GetFileName(file).IndexOfAny(Path.GetInvalidFileNameChars()) >= 0) { ShowError(string.Format("'{0}' is not a valid file name.", file)); return new AcceptInfo(AcceptResult.Rejected); }
 				if(CheckPathExists && !Directory.Exists(Path.GetDirectoryName(file))) { ShowError(string.Format("The path '{0}' does not exist.", Path.GetDirectoryName(file))); return new AcceptInfo(AcceptResult.Rejected); }
 				if(CheckFileExists && !File.Exists(file)) { ShowError(string.Format("'{0}' does not exist.", file)); return new AcceptInfo(AcceptResult.Rejected); }
 				if(!ConfirmFile(file, File.Exists(file))) return new AcceptInfo(AcceptResult.Rejected);
@@ -725,7 +730,9 @@ namespace DevExpress.Dialogs.Core.View.Behaviors {
 		public bool ByOkButtonAccept { get; set; }
 		public AcceptInfo Accept(string text) {
 			string current = ViewController.NavigationController.QueryCurrentPath();
-			string path = string.IsNullOrWhiteSpace(text) ? current : (Path.IsPathRooted(text) ? text : Path.Combine(current, text.Trim().Trim('"')));
+			string path = string.IsNullOrWhiteSpace(text) ? current : text.Trim().Trim('"');
+			if(path.IndexOfAny(Path.GetInvalidPathChars()) >= 0) return new AcceptInfo(AcceptResult.Rejected);
+			path = Path.IsPathRooted(path) ? path : Path.Combine(current, path);
 			if(!Directory.Exists(path)) return new AcceptInfo(AcceptResult.Rejected);
 			if(!ByOkButtonAccept && path != current) {
 				ViewController.NavigationController.SetCurrentPath(path);
