@@ -156,15 +156,20 @@ namespace DevExpress.Garsator.Core {
 		}
 	}
 	/// <summary>
-	/// Shows its child while expanded and collapses it otherwise; this stand-in does not animate.
+	/// Shows its child while expanded and collapses it otherwise; this stand-in does not animate: an expand
+	/// ends at once where an animated one ends, fully visible.
 	/// </summary>
 	public class DXExpander : Decorator {
-		public static readonly DependencyProperty IsExpandedProperty = DependencyProperty.Register("IsExpanded", typeof(bool), typeof(DXExpander), new FrameworkPropertyMetadata(true, FrameworkPropertyMetadataOptions.AffectsMeasure, (d, e) => ((DXExpander)d).UpdateChildVisibility()));
+		public static readonly DependencyProperty IsExpandedProperty = DependencyProperty.Register("IsExpanded", typeof(bool), typeof(DXExpander), new FrameworkPropertyMetadata(true, FrameworkPropertyMetadataOptions.AffectsMeasure, (d, e) => ((DXExpander)d).OnIsExpandedChanged()));
 		public bool IsExpanded {
 			get { return (bool)GetValue(IsExpandedProperty); }
 			set { SetValue(IsExpandedProperty, value); }
 		}
-		public bool HasAnimatedProperties { get { return false; } }
+		void OnIsExpandedChanged() {
+			if(IsExpanded)
+				Opacity = 1;
+			UpdateChildVisibility();
+		}
 		public override UIElement Child {
 			get { return base.Child; }
 			set {
