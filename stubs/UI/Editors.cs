@@ -130,13 +130,14 @@ namespace DevExpress.Garsator.Editors {
 		public int SelectedIndex { get { return (int)GetValue(SelectedIndexProperty); } set { SetValue(SelectedIndexProperty, value); } }
 		public event RoutedEventHandler SelectedIndexChanged { add { AddHandler(SelectedIndexChangedEvent, value); } remove { RemoveHandler(SelectedIndexChangedEvent, value); } }
 	}
-	/// <summary>A search box: each change of the search text is compiled into criteria over the column provider's
-	/// columns and handed to the provider. Unless a style is set on it, the text is typed in a text box.</summary>
+	/// <summary>A search box: each change of the search text or of the filter condition is compiled into criteria over
+	/// the column provider's columns and handed to the provider. Unless a style is set on it, the text is typed in a
+	/// text box; the focus it gets goes on to its editor.</summary>
 	public class SearchControl : Control {
 		static readonly Style BoxStyle = CreateBoxStyle();
-		public SearchControl() { Style = BoxStyle; }
+		public SearchControl() { Style = BoxStyle; IsTabStop = false; }
 		static Style CreateBoxStyle() {
-			var box = new FrameworkElementFactory(typeof(TextBox));
+			var box = new FrameworkElementFactory(typeof(TextBox), "PART_Editor");
 			box.SetBinding(TextBox.TextProperty, new Binding("SearchText") { RelativeSource = RelativeSource.TemplatedParent, Mode = BindingMode.TwoWay, UpdateSourceTrigger = UpdateSourceTrigger.PropertyChanged });
 			var style = new Style(typeof(SearchControl));
 			style.Setters.Add(new Setter(TemplateProperty, new ControlTemplate(typeof(SearchControl)) { VisualTree = box }));
@@ -148,15 +149,33 @@ namespace DevExpress.Garsator.Editors {
 			new FrameworkPropertyMetadata(null, (d, e) => ((SearchControl)d).UpdateColumnProvider()));
 		public string SearchText { get { return (string)GetValue(SearchTextProperty); } set { SetValue(SearchTextProperty, value); } }
 		public ISearchPanelColumnProviderBase ColumnProvider { get { return (ISearchPanelColumnProviderBase)GetValue(ColumnProviderProperty); } set { SetValue(ColumnProviderProperty, value); } }
-		public FilterCondition FilterCondition { get; set; }
+		public static readonly DependencyProperty FilterConditionProperty = DependencyProperty.Register("FilterCondition", typeof(FilterCondition), typeof(SearchControl),
+			new FrameworkPropertyMetadata(FilterCondition.Default, (d, e) => ((SearchControl)d).UpdateColumnProvider()));
+		public FilterCondition FilterCondition { get { return (FilterCondition)GetValue(FilterConditionProperty); } set { SetValue(FilterConditionProperty, value); } }
 		public ObservableCollection<string> MRU { get; set; } = new ObservableCollection<string>();
 		protected virtual void SearchTextChanged(string oldValue, string newValue) { UpdateColumnProvider(); }
 		protected FrameworkElement GetEditorControl() { return GetTemplateChild("PART_Editor") as FrameworkElement; }
+		protected override void OnGotKeyboardFocus(KeyboardFocusChangedEventArgs e) {
+			base.OnGotKeyboardFocus(e);
+			if(e.NewFocus == this)
+				GetEditorControl()?.Focus();
+		}
 		void UpdateColumnProvider() {
 			if(ColumnProvider == null) return;
 			var columns = (ColumnProvider as ISearchPanelColumnProvider)?.Columns.ToArray() ?? new string[0];
-			var criteria = string.IsNullOrEmpty(SearchText) ? null : new ContainsOperator(columns, SearchText);
-			ColumnProvider.UpdateFilter(SearchText, FilterCondition, criteria);
+			ColumnProvider.UpdateFilter(SearchText, FilterCondition, CreateCriteria(columns));
+		}
+		/// <summary>Text that any of the columns contains, starts with, equals or is like (% any text, _ one character);
+		/// the default condition is contains.</summary>
+		CriteriaOperator CreateCriteria(string[] columns) {
+			if(string.IsNullOrEmpty(SearchText)) return null;
+			if(FilterCondition == FilterCondition.Default || FilterCondition == FilterCondition.Contains) return new ContainsOperator(columns, SearchText);
+			return !new GroupOperator(columns.Select(column => !CreateColumnCriteria(column)).ToArray());
+		}
+		CriteriaOperator CreateColumnCriteria(string column) {
+			if(FilterCondition == FilterCondition.StartsWith)
+				return new FunctionOperator(FunctionOperatorType.StartsWith, new OperandProperty(column), SearchText);
+			return new BinaryOperator(column, SearchText, FilterCondition == FilterCondition.Like ? BinaryOperatorType.Like : BinaryOperatorType.Equal);
 		}
 	}
 	public abstract class InplaceEditorOwnerBase {
