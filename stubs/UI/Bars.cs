@@ -298,7 +298,7 @@ namespace DevExpress.Garsator.Bars {
 	}
 	/// <summary>A popup that lists its items source, or else its bar items, as menu items; content set on it replaces
 	/// the list. A menu with nothing to show is disabled. A bar item that an item template wraps shows by its link control;
-	/// the menu closes once a clicked item has run.</summary>
+	/// the menu closes once a clicked item, or a button in its content, has run.</summary>
 	public class PopupMenu : Popup, IPopupControl {
 		public static readonly DependencyProperty ItemsSourceProperty = DependencyProperty.Register("ItemsSource", typeof(System.Collections.IEnumerable), typeof(PopupMenu),
 			new FrameworkPropertyMetadata(null, (d, e) => ((PopupMenu)d).OnItemsSourceChanged()));
@@ -306,7 +306,9 @@ namespace DevExpress.Garsator.Bars {
 		public PopupMenu() {
 			itemsHost.ItemsSource = Items;
 			itemsHost.Resources.Add(new DataTemplateKey(typeof(BarItem)), BarItemPresenter.Default);
-			itemsHost.AddHandler(MenuItem.ClickEvent, (RoutedEventHandler)((s, e) => Dispatcher.BeginInvoke(new Action(() => SetCurrentValue(IsOpenProperty, false)))));
+			RoutedEventHandler close = (s, e) => Dispatcher.BeginInvoke(new Action(() => SetCurrentValue(IsOpenProperty, false)));
+			itemsHost.AddHandler(MenuItem.ClickEvent, close);
+			itemsHost.AddHandler(ButtonBase.ClickEvent, close);
 			StaysOpen = false;
 			Child = itemsHost;
 			((System.Collections.Specialized.INotifyCollectionChanged)itemsHost.Items).CollectionChanged += (s, e) => OnHasVisibleItemsChanged(HasVisibleItems());
