@@ -49,6 +49,18 @@ public class FormattingRuleTests
     }
 
     [Fact]
+    public void LinesThatNoOptionIndentsAreIndentedByNesting()
+    {
+        FormattingOptions none = new FormattingOptions(GeneralOptions.Default, new WrappingOptionWithInfo[0], new SpacesOptionWithInfo[0], new BracesOptionWithInfo[0], new BlankLinesOptionWithInfo[0], new OtherOptionWithInfo[0]);
+        const string code = "class C {\n    C(int a)\n         {\n       try\n     {\n            n++;\n       }\n           catch (E e)\n               {\n         Log(e);\n               }\n  finally\n       {\n   var p = new P {\n Name = a,\n         Age = 3\n   };\n       }\n    }\n}\n";
+        using var host = new FormattingHost(code);
+
+        // A catch or finally at its try, the open brace of a body at its owner, the elements of an
+        // initializer one step in from their statement and its close brace at it.
+        Assert.Equal("class C {\n    C(int a)\n    {\n        try\n        {\n            n++;\n        }\n        catch (E e)\n        {\n            Log(e);\n        }\n        finally\n        {\n            var p = new P {\n                Name = a,\n                Age = 3\n            };\n        }\n    }\n}\n", FormattingHost.Text(host.Service.FormatDocumentWithOptions(host.Document, none)));
+    }
+
+    [Fact]
     public void BlocksOfLambdasAndAnonymousMethodsAreIndentedFromTheirStatement()
     {
         string formatted = Format("class C{\n    void M(){\n        Func<int,int> g=delegate(int y){return y;};\n        Action a=()=>{Call();};\n    }\n}\n", GeneralOptions.Default);

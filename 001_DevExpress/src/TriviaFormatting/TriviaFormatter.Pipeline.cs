@@ -141,7 +141,8 @@ namespace TriviaFormatting
     /// <summary>
     /// The indent of a token that starts a line the options gave no indent for: one step in from
     /// the open brace of the block, type or namespace around it, or at the level of that brace's
-    /// owner for the close brace itself. None outside braces.
+    /// owner for the close brace itself; embedded statements, catch and finally, open braces of
+    /// bodies and the lines of initializers as told below. None for other lines.
     /// </summary>
     internal static FSharpOption<SyntaxTrivia> lineStartIndent(FormattingContext context, SyntaxToken token)
     {
@@ -165,6 +166,10 @@ namespace TriviaFormatting
         // stands one step in from its statement.
         if (line is StatementSyntax && (container is StatementSyntax || container is ElseClauseSyntax) && !(line is BlockSyntax || container is BlockSyntax || container is LabeledStatementSyntax))
           return FSharpOption<SyntaxTrivia>.Some(CreateIndentTrivia(context, UserTrivia.NewIndent(Tuple.Create(DomainHelpers.Stmt, 1)), token.GetPreviousToken(), null));
+        // A catch or finally stands at its try, the open brace of a body or an initializer at the
+        // statement or declaration that owns it.
+        if (line is CatchClauseSyntax || line is FinallyClauseSyntax || line is InitializerExpressionSyntax || line is BlockSyntax && !(container is BlockSyntax || container is SwitchSectionSyntax || container is LabeledStatementSyntax))
+          return FSharpOption<SyntaxTrivia>.Some(CreateIndentTrivia(context, UserTrivia.NewIndent(Tuple.Create(DomainHelpers.Stmt, 0)), container.GetFirstToken(), null));
         // Attribute lists after the first one begin lines of their declaration.
         if (line is AttributeListSyntax)
           container = container?.Parent;
@@ -175,6 +180,9 @@ namespace TriviaFormatting
           level = 2;
         }
       }
+      // The elements of an initializer stand one step in from its statement, its close brace at it.
+      if (container is InitializerExpressionSyntax)
+        return FSharpOption<SyntaxTrivia>.Some(CreateIndentTrivia(context, UserTrivia.NewIndent(Tuple.Create(DomainHelpers.Stmt, level)), container.GetFirstToken(), null));
       if (container == null || !(container is BlockSyntax || container is BaseTypeDeclarationSyntax || container is NamespaceDeclarationSyntax || container is AccessorListSyntax || container is SwitchStatementSyntax))
         return null;
       SyntaxToken open = container.ChildTokens().FirstOrDefault(t => t.IsKind(SyntaxKind.OpenBraceToken));
