@@ -119,6 +119,12 @@ public class FormattingRuleTests
     }
 
     [Fact]
+    public void TheGapAfterTheFirstTokenOfALineGetsOneSpaceToo()
+    {
+        Assert.Equal("namespace A.B {\n    internal static class C {\n        static readonly int n = 5;\n    }\n}\n", Format("namespace   A.B {\ninternal    static   class   C {\nstatic  readonly  int  n  =  5 ;\n}\n}\n", GeneralOptions.Default, defaults: true));
+    }
+
+    [Fact]
     public void BlankLinesBeforeACloseBraceGoWhereKeepBlankLinesRemovesThem()
     {
         FormattingOptions own = FormattingJobTests.Options(GeneralOptions.Default, SpacesKind.Space);

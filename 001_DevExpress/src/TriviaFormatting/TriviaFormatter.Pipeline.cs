@@ -22,8 +22,10 @@ namespace TriviaFormatting
     {
       FSharpFunc<SyntaxNode, FSharpFunc<int, bool>> isLong = isLongOrMultiline ?? new NeverSkipNodePredicate();
       Tuple<bool, bool, FSharpList<SyntaxTrivia>> result = ResolveBetweenTokensTrivia(token2Options, token2, token1Options, token1, isLong, context, null);
-      FSharpList<SyntaxTrivia> trivia = result.Item1 ? result.Item3 : existingLineStart(token1, token2);
-      if (!result.Item1 && !context.options.general.KeepExistSpacesValue)
+      // A gap the options keep as it stands, its spaces only, is one that no option lays out.
+      bool laidOut = result.Item1 && (result.Item3.IsEmpty || !ListModule.ForAll(new IsExistingSpace(), result.Item3));
+      FSharpList<SyntaxTrivia> trivia = laidOut ? result.Item3 : existingLineStart(token1, token2);
+      if (!laidOut && !context.options.general.KeepExistSpacesValue)
         trivia = plainSpaces(token1, token2, trivia);
       if (trivia == null)
         return;
@@ -39,7 +41,7 @@ namespace TriviaFormatting
         FSharpOption<SyntaxTrivia> indent = kept ? lineStartIndent(context, token2) : null;
         if (indent != null)
           trivia = ListModule.OfSeq(items.Take(lineEnd + 1).Concat(new[] { indent.Value }));
-        else if (!result.Item1)
+        else if (!laidOut)
           return;
       }
       ReplaceTokenTrivia(context, token1, token2, alignCommentLines(trivia));
@@ -357,6 +359,18 @@ namespace TriviaFormatting
           width += gap.Contains('\n') ? 1 : gap.Length;
         }
         return stream.GetCurrentColumn(first) + width > margin;
+      }
+    }
+
+    /// <summary>
+    /// Whitespace still in the tree: spaces of a gap as they stand.
+    /// </summary>
+    [Serializable]
+    internal sealed class IsExistingSpace : FSharpFunc<SyntaxTrivia, bool>
+    {
+      public override bool Invoke(SyntaxTrivia trivia)
+      {
+        return trivia.IsKind(SyntaxKind.WhitespaceTrivia) && trivia.SyntaxTree != null;
       }
     }
 
