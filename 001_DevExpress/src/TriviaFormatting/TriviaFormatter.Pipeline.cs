@@ -22,8 +22,10 @@ namespace TriviaFormatting
     {
       FSharpFunc<SyntaxNode, FSharpFunc<int, bool>> isLong = isLongOrMultiline ?? new NeverSkipNodePredicate();
       Tuple<bool, bool, FSharpList<SyntaxTrivia>> result = ResolveBetweenTokensTrivia(token2Options, token2, token1Options, token1, isLong, context, null);
-      FSharpList<SyntaxTrivia> trivia = result.Item1 ? result.Item3 : existingLineStart(token1, token2);
-      if (!result.Item1 && !context.options.general.KeepExistSpacesValue)
+      // A gap the options keep as it stands, its spaces only, is one that no option lays out.
+      bool laidOut = result.Item1 && (result.Item3.IsEmpty || !ListModule.ForAll(new IsExistingSpace(), result.Item3));
+      FSharpList<SyntaxTrivia> trivia = laidOut ? result.Item3 : existingLineStart(token1, token2);
+      if (!laidOut && !context.options.general.KeepExistSpacesValue)
         trivia = plainSpaces(token1, token2, trivia);
       if (trivia == null)
         return;
@@ -39,7 +41,7 @@ namespace TriviaFormatting
         FSharpOption<SyntaxTrivia> indent = kept ? lineStartIndent(context, token2) : null;
         if (indent != null)
           trivia = ListModule.OfSeq(items.Take(lineEnd + 1).Concat(new[] { indent.Value }));
-        else if (!result.Item1)
+        else if (!laidOut)
           return;
       }
       ReplaceTokenTrivia(context, token1, token2, alignCommentLines(trivia));
@@ -141,7 +143,8 @@ namespace TriviaFormatting
     /// <summary>
     /// The indent of a token that starts a line the options gave no indent for: one step in from
     /// the open brace of the block, type or namespace around it, or at the level of that brace's
-    /// owner for the close brace itself. None outside braces.
+    /// owner for the close brace itself; embedded statements, catch and finally, open braces of
+    /// bodies and the lines of initializers as told below. None for other lines.
     /// </summary>
     internal static FSharpOption<SyntaxTrivia> lineStartIndent(FormattingContext context, SyntaxToken token)
     {
@@ -165,6 +168,10 @@ namespace TriviaFormatting
         // stands one step in from its statement.
         if (line is StatementSyntax && (container is StatementSyntax || container is ElseClauseSyntax) && !(line is BlockSyntax || container is BlockSyntax || container is LabeledStatementSyntax))
           return FSharpOption<SyntaxTrivia>.Some(CreateIndentTrivia(context, UserTrivia.NewIndent(Tuple.Create(DomainHelpers.Stmt, 1)), token.GetPreviousToken(), null));
+        // A catch or finally stands at its try, the open brace of a body or an initializer at the
+        // statement or declaration that owns it.
+        if (line is CatchClauseSyntax || line is FinallyClauseSyntax || line is InitializerExpressionSyntax || line is BlockSyntax && !(container is BlockSyntax || container is SwitchSectionSyntax || container is LabeledStatementSyntax))
+          return FSharpOption<SyntaxTrivia>.Some(CreateIndentTrivia(context, UserTrivia.NewIndent(Tuple.Create(DomainHelpers.Stmt, 0)), container.GetFirstToken(), null));
         // Attribute lists after the first one begin lines of their declaration.
         if (line is AttributeListSyntax)
           container = container?.Parent;
@@ -175,6 +182,9 @@ namespace TriviaFormatting
           level = 2;
         }
       }
+      // The elements of an initializer stand one step in from its statement, its close brace at it.
+      if (container is InitializerExpressionSyntax)
+        return FSharpOption<SyntaxTrivia>.Some(CreateIndentTrivia(context, UserTrivia.NewIndent(Tuple.Create(DomainHelpers.Stmt, level)), container.GetFirstToken(), null));
       if (container == null || !(container is BlockSyntax || container is BaseTypeDeclarationSyntax || container is NamespaceDeclarationSyntax || container is AccessorListSyntax || container is SwitchStatementSyntax))
         return null;
       SyntaxToken open = container.ChildTokens().FirstOrDefault(t => t.IsKind(SyntaxKind.OpenBraceToken));
@@ -349,6 +359,18 @@ namespace TriviaFormatting
           width += gap.Contains('\n') ? 1 : gap.Length;
         }
         return stream.GetCurrentColumn(first) + width > margin;
+      }
+    }
+
+    /// <summary>
+    /// Whitespace still in the tree: spaces of a gap as they stand.
+    /// </summary>
+    [Serializable]
+    internal sealed class IsExistingSpace : FSharpFunc<SyntaxTrivia, bool>
+    {
+      public override bool Invoke(SyntaxTrivia trivia)
+      {
+        return trivia.IsKind(SyntaxKind.WhitespaceTrivia) && trivia.SyntaxTree != null;
       }
     }
 
