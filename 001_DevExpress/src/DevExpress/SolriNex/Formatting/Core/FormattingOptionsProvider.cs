@@ -30,9 +30,7 @@ namespace DevExpress.SolriNex.Formatting.Core
       Add(wrapping, wrap.Query, WrappingOption.NewQueryExpression, "QueryExpression", WrappingOptionsRepository.queryExpressionOptionId, (o, i) => new WrappingOptionWithInfo(o, i));
       Add(wrapping, wrap.Binary, WrappingOption.NewBinaryExpression, "BinaryExpression", WrappingOptionsRepository.binaryExpressionOptionId, (o, i) => new WrappingOptionWithInfo(o, i));
       Add(wrapping, wrap.Relational, WrappingOption.NewRelationalExpression, "RelationalExpression", WrappingOptionsRepository.relationalExpressionOptionId, (o, i) => new WrappingOptionWithInfo(o, i));
-      // The repository keeps no id for bitwise and constructor initializer wrapping: their case
-      // names stand in.
-      Add(wrapping, wrap.Bitwise, WrappingOption.NewBitwiseExpression, "BitwiseExpression", "BitwiseExpression", (o, i) => new WrappingOptionWithInfo(o, i));
+      Add(wrapping, wrap.Bitwise, WrappingOption.NewBitwiseExpression, "BitwiseExpression", "{fea50ebc-99c9-4599-9b55-bf2961b9cc95}", (o, i) => new WrappingOptionWithInfo(o, i));
       Add(wrapping, wrap.Assignment, WrappingOption.NewAssignmentExpression, "AssignmentExpression", WrappingOptionsRepository.assignmentExpressionOptionId, (o, i) => new WrappingOptionWithInfo(o, i));
       Add(wrapping, wrap.Logical, WrappingOption.NewLogicalExpression, "LogicalExpression", WrappingOptionsRepository.logicalExpressionOptionId, (o, i) => new WrappingOptionWithInfo(o, i));
       Add(wrapping, wrap.Parameters, WrappingOption.NewDeclarationParameterList, "DeclarationParameterList", WrappingOptionsRepository.wrapParametersOptionId, (o, i) => new WrappingOptionWithInfo(o, i));
@@ -46,7 +44,7 @@ namespace DevExpress.SolriNex.Formatting.Core
       Add(wrapping, wrap.TypeParameters, WrappingOption.NewTypeParameterList, "TypeParameterList", WrappingOptionsRepository.typeParamListOptionId, (o, i) => new WrappingOptionWithInfo(o, i));
       Add(wrapping, wrap.Coalesce, WrappingOption.NewCoalesceExpression, "CoalesceExpression", WrappingOptionsRepository.coalesceExpressionOptionId, (o, i) => new WrappingOptionWithInfo(o, i));
       Add(wrapping, wrap.BaseList, WrappingOption.NewBaseListWrapping, "BaseListWrapping", WrappingOptionsRepository.baseListWrappingOptionId, (o, i) => new WrappingOptionWithInfo(o, i));
-      Add(wrapping, wrap.CtorInit, WrappingOption.NewCtorInitWrapping, "CtorInitWrapping", "CtorInitWrapping", (o, i) => new WrappingOptionWithInfo(o, i));
+      Add(wrapping, wrap.CtorInit, WrappingOption.NewCtorInitWrapping, "CtorInitWrapping", "{4db5e14f-8f4c-416f-9b59-7e9239f2150e}", (o, i) => new WrappingOptionWithInfo(o, i));
 
       // The spaces ids are the keys of SpacesOptionsRepository's previews.
       var spacing = new List<SpacesOptionWithInfo>();
