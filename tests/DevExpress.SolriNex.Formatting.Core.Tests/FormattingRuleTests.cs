@@ -107,6 +107,20 @@ public class FormattingRuleTests
     }
 
     [Fact]
+    public void TheGapAfterElseCatchOrFinallyIsLeftToTheOptionsOfTheTokenAfterIt()
+    {
+        FormattingOptions d = new FormattingOptionsProvider().GetOptions("a.cs");
+        SpacesKind N = SpacesKind.NoSpace;
+        var statements = new[] { new SpacesOptionWithInfo(SpacesOption.NewStatementSpaces(new StatementSpacesOption(N, N, N, N, SpacesKind.Space, N)), new FormattingOptionInfo("s", "s", true)) };
+        FormattingOptions options = new FormattingOptions(GeneralOptions.Default, d.WrappingOptions, statements, new BracesOptionWithInfo[0], d.BlankLinesOptions, d.OtherOptions);
+        const string code = "class C {\n    void M() {\n        if (a) {\n            x();\n        } else\n        {\n            y();\n        }\n        try {\n            t();\n        } catch (E e) {\n            u();\n        } finally\n        {\n            v();\n        }\n    }\n}\n";
+        using var host = new FormattingHost(code);
+
+        // No braces option: the braces keep their lines; the parentheses follow the statement spaces.
+        Assert.Equal(code.Replace(" (", "("), FormattingHost.Text(host.Service.FormatDocumentWithOptions(host.Document, options)));
+    }
+
+    [Fact]
     public void BlankLinesBeforeACloseBraceGoWhereKeepBlankLinesRemovesThem()
     {
         FormattingOptions own = FormattingJobTests.Options(GeneralOptions.Default, SpacesKind.Space);

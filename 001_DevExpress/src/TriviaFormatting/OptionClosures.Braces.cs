@@ -522,11 +522,13 @@ namespace TriviaFormatting
 
       public override FSharpList<Tuple<TokenKind, Tuple<FSharpFunc<a, FSharpFunc<b, TriviaPair>>, bool, int>>> Invoke(PlaceOnNewLineOptions p)
       {
-        // An else followed by a block or another if stays on its line; any other statement goes
-        // on the next line, one step in, unless it stood on the else's line.
+        // After else, catch and finally the gap keeps its trivia: the parenthesis and the brace
+        // after them follow their own options (a block's brace that statement braces lay out
+        // takes its line from them). Any statement after else but a block or another if goes on
+        // the next line, one step in, unless it stood on the else's line.
         ElseClauseSyntax elseClause = token.Parent as ElseClauseSyntax;
         bool bodyOnLine = !token.TrailingTrivia.Concat(token.GetNextToken().LeadingTrivia).Any(t => t.IsKind(SyntaxKind.EndOfLineTrivia));
-        UserTriviaList afterElse = elseClause != null && !(elseClause.Statement is BlockSyntax || elseClause.Statement is IfStatementSyntax || bodyOnLine) ? newLine(DomainHelpers.Stmt, 1) : trivia(DomainHelpers.WS);
+        UserTriviaList afterElse = elseClause != null && !(elseClause.Statement is BlockSyntax || elseClause.Statement is IfStatementSyntax || bodyOnLine) ? newLine(DomainHelpers.Stmt, 1) : elseClause?.Statement is BlockSyntax && @this.statementBraces != null ? UserTriviaList.Empty : existTrail(@this, token);
         UserTriviaList ws = trivia(DomainHelpers.WS);
         // An else, or the while of a do, after a statement without braces keeps its own line if it had one.
         SyntaxToken before = token.GetPreviousToken();
@@ -534,8 +536,8 @@ namespace TriviaFormatting
         return ListModule.Concat(new[] {
           fixedRows<a, b>(@this, onOwnLine ? newLine(DomainHelpers.Stmt, 0) : lead(p.ElseOnNewLine), afterElse, 270),
           fixedRows<a, b>(@this, onOwnLine ? newLine(DomainHelpers.Stmt, 0) : lead(p.WhileOnNewLine), ws, 271),
-          fixedRows<a, b>(@this, lead(p.CatchOnNewLine), ws, 272),
-          fixedRows<a, b>(@this, lead(p.FinallyOnNewLine), ws, 273) });
+          fixedRows<a, b>(@this, lead(p.CatchOnNewLine), existTrail(@this, token), 272),
+          fixedRows<a, b>(@this, lead(p.FinallyOnNewLine), existTrail(@this, token), 273) });
       }
     }
 
