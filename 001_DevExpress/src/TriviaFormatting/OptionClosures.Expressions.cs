@@ -518,7 +518,7 @@ namespace TriviaFormatting
     }
 
     /// <summary>
-    /// BaseList wrapping alone: the operators keep a space on both sides.
+    /// BaseList wrapping alone: the colon keeps a space on both sides, a comma one after it.
     /// </summary>
     [Serializable]
     internal sealed class BaseListOptionsSelector : FSharpFunc<BaseListWrappingOptions, KindOptionsList>
@@ -532,7 +532,7 @@ namespace TriviaFormatting
 
       public override KindOptionsList Invoke(BaseListWrappingOptions w)
       {
-        return ListModule.Append(wrapRows(@this, w.WrapColon, w.AlignColon, SpacesKind.Space, SpacesKind.Space, 267), wrapRows(@this, w.WrapBaseListSeparator, w.AlignBaseListSeparator, SpacesKind.Space, SpacesKind.Space, 268));
+        return ListModule.Append(wrapRows(@this, w.WrapColon, w.AlignColon, SpacesKind.Space, SpacesKind.Space, 267), wrapRows(@this, w.WrapBaseListSeparator, w.AlignBaseListSeparator, SpacesKind.NoSpace, SpacesKind.Space, 268));
       }
     }
 
