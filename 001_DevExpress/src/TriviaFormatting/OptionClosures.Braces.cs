@@ -211,7 +211,7 @@ namespace TriviaFormatting
 
       public override KindOptionsList Invoke(BracesOptions braces)
       {
-        return bracesRows(@this, token, braces, 0, 0, 0, false, kinds(43), kinds(58), null, null, null);
+        return bracesRows(@this, token, braces, 0, 0, 0, false, kinds(TokenKind.Tags.OpenBraceOfNamespaceDeclaration), kinds(TokenKind.Tags.CloseBraceOfNamespaceDeclaration), null, null, null);
       }
     }
 
@@ -229,7 +229,7 @@ namespace TriviaFormatting
 
       public override KindOptionsList Invoke(BracesOptions braces, FullBlankLinesOptions lines)
       {
-        return bracesRows(@this, token, braces, lines.Around, lines.Within, lines.Around, true, kinds(43), kinds(58), kinds(60, 59), kinds(2), kinds(3));
+        return bracesRows(@this, token, braces, lines.Around, lines.Within, lines.Around, true, kinds(TokenKind.Tags.OpenBraceOfNamespaceDeclaration), kinds(TokenKind.Tags.CloseBraceOfNamespaceDeclaration), kinds(TokenKind.Tags.CloseBraceOfPrevNamespaceDeclaration, TokenKind.Tags.CloseBraceOfLastNamespaceDeclaration), kinds(TokenKind.Tags.FirstTokenOfFirstNamespaceDeclaration), kinds(TokenKind.Tags.FirstTokenOfNextNamespaceDeclaration));
       }
     }
 
@@ -247,7 +247,7 @@ namespace TriviaFormatting
 
       public override FSharpList<Tuple<TokenKind, Tuple<FSharpFunc<a, FSharpFunc<b, TriviaPair>>, bool, int>>> Invoke(FullBlankLinesOptions lines)
       {
-        return linesRows<a, b>(@this, token, lines.Around, lines.Within, lines.Around, kinds(43), kinds(60, 59), kinds(2), kinds(3));
+        return linesRows<a, b>(@this, token, lines.Around, lines.Within, lines.Around, kinds(TokenKind.Tags.OpenBraceOfNamespaceDeclaration), kinds(TokenKind.Tags.CloseBraceOfPrevNamespaceDeclaration, TokenKind.Tags.CloseBraceOfLastNamespaceDeclaration), kinds(TokenKind.Tags.FirstTokenOfFirstNamespaceDeclaration), kinds(TokenKind.Tags.FirstTokenOfNextNamespaceDeclaration));
       }
     }
 
@@ -484,10 +484,10 @@ namespace TriviaFormatting
       public override FSharpList<Tuple<TokenKind, Tuple<FSharpFunc<a, FSharpFunc<b, TriviaPair>>, bool, int>>> Invoke(AroundBlankLinesOptions lines)
       {
         return ListModule.Concat(new[] {
-          fixedRows<a, b>(@this, UserTriviaList.Empty, afterCloseBrace(@this, token, lines.AroundLines), 242, 248),
-          fixedRows<a, b>(@this, UserTriviaList.Empty, afterCloseBrace(@this, token, 0), 243, 249),
-          fixedRows<a, b>(@this, firstLead(token, lines.AroundLines), existTrail(@this, token), 41, 35),
-          fixedRows<a, b>(@this, trivia(DomainHelpers.EOL), existTrail(@this, token), 42, 36) });
+          fixedRows<a, b>(@this, UserTriviaList.Empty, afterCloseBrace(@this, token, lines.AroundLines), TokenKind.Tags.SemicolonOfLastFieldDeclaration, TokenKind.Tags.SemicolonOfLastEventFieldDeclaration),
+          fixedRows<a, b>(@this, UserTriviaList.Empty, afterCloseBrace(@this, token, 0), TokenKind.Tags.SemicolonOfPrevFieldDeclaration, TokenKind.Tags.SemicolonOfPrevEventFieldDeclaration),
+          fixedRows<a, b>(@this, firstLead(token, lines.AroundLines), existTrail(@this, token), TokenKind.Tags.FirstTokenOfFirstFieldDeclaration, TokenKind.Tags.FirstTokenOfFirstEventFieldDeclaration),
+          fixedRows<a, b>(@this, trivia(DomainHelpers.EOL), existTrail(@this, token), TokenKind.Tags.FirstTokenOfNextFieldDeclaration, TokenKind.Tags.FirstTokenOfNextEventFieldDeclaration) });
       }
     }
 
@@ -534,10 +534,10 @@ namespace TriviaFormatting
         SyntaxToken before = token.GetPreviousToken();
         bool onOwnLine = !before.IsKind(SyntaxKind.CloseBraceToken) && before.TrailingTrivia.Concat(token.LeadingTrivia).Any(t => t.IsKind(SyntaxKind.EndOfLineTrivia));
         return ListModule.Concat(new[] {
-          fixedRows<a, b>(@this, onOwnLine ? newLine(DomainHelpers.Stmt, 0) : lead(p.ElseOnNewLine), afterElse, 270),
-          fixedRows<a, b>(@this, onOwnLine ? newLine(DomainHelpers.Stmt, 0) : lead(p.WhileOnNewLine), ws, 271),
-          fixedRows<a, b>(@this, lead(p.CatchOnNewLine), existTrail(@this, token), 272),
-          fixedRows<a, b>(@this, lead(p.FinallyOnNewLine), existTrail(@this, token), 273) });
+          fixedRows<a, b>(@this, onOwnLine ? newLine(DomainHelpers.Stmt, 0) : lead(p.ElseOnNewLine), afterElse, TokenKind.Tags.ElseOfElseClause),
+          fixedRows<a, b>(@this, onOwnLine ? newLine(DomainHelpers.Stmt, 0) : lead(p.WhileOnNewLine), ws, TokenKind.Tags.WhileOfDoStatement),
+          fixedRows<a, b>(@this, lead(p.CatchOnNewLine), existTrail(@this, token), TokenKind.Tags.CatchOfCatchClause),
+          fixedRows<a, b>(@this, lead(p.FinallyOnNewLine), existTrail(@this, token), TokenKind.Tags.FinallyOfFinallyClause) });
       }
     }
 
@@ -609,8 +609,8 @@ namespace TriviaFormatting
       public override KindOptionsList Invoke(BracesOptions braces)
       {
         return ListModule.Append(
-          entries(openBraceTrivia(@this, token, braces, beforeOpen, afterOpen, 0), 55, 56, 57),
-          entries(closeBraceTrivia(@this, token, braces, 0, beforeClose, afterCloseBrace(@this, token, 0)), 92, 93, 94));
+          entries(openBraceTrivia(@this, token, braces, beforeOpen, afterOpen, 0), TokenKind.Tags.OpenBraceOfAnonymousMethodDeclaration, TokenKind.Tags.OpenBraceOfSimpleLambda, TokenKind.Tags.OpenBraceOfParenthesizedLambda),
+          entries(closeBraceTrivia(@this, token, braces, 0, beforeClose, afterCloseBrace(@this, token, 0)), TokenKind.Tags.CloseBraceOfAnonymousMethodDeclaration, TokenKind.Tags.CloseBraceOfSimpleLambda, TokenKind.Tags.CloseBraceOfParenthesizedLambda));
       }
     }
 
@@ -637,7 +637,7 @@ namespace TriviaFormatting
     {
       public override FSharpList<Tuple<TokenKind, T>> Invoke(T options)
       {
-        return kindRows(kinds(169, 170), options);
+        return kindRows(kinds(TokenKind.Tags.EqualsGreaterThanOfSimpleLambda, TokenKind.Tags.EqualsGreaterThanOfParenthesizedLambda), options);
       }
     }
 
@@ -841,11 +841,11 @@ namespace TriviaFormatting
       {
         UserTriviaList within = spaces(s.withinStatementParentheses);
         return ListModule.Concat(new[] {
-          fixedRows<A, B>(@this, spaces(s.beforeStatementParentheses), within, 172, 174, 177, 179, 181, 183, 185, 187, 189),
-          fixedRows<A, B>(@this, within, afterStatementParen(token), 173, 176, 178, 180, 182, 184, 186, 188, 192),
-          fixedRows<A, B>(@this, spaces(s.beforeSemicolon), lineEnd(@this, token, 0), 233, 234, 235, 236, 237, 238, 239, 240),
-          fixedRows<A, B>(@this, spaces(s.beforeForSemicolon), spaces(s.afterForSemicolon), 175),
-          fixedRows<A, B>(@this, spaces(s.beforeCaseColon), afterCaseColon(token), 190, 191) });
+          fixedRows<A, B>(@this, spaces(s.beforeStatementParentheses), within, TokenKind.Tags.OpenParenOfIfStatement, TokenKind.Tags.OpenParenOfForStatement, TokenKind.Tags.OpenParenOfForEachStatement, TokenKind.Tags.OpenParenOfUsingStatement, TokenKind.Tags.OpenParenOfLockStatement, TokenKind.Tags.OpenParenOfFixedStatement, TokenKind.Tags.OpenParenOfWhileStatement, TokenKind.Tags.OpenParenOfCatchDeclaration, TokenKind.Tags.OpenParenOfSwitchStatement),
+          fixedRows<A, B>(@this, within, afterStatementParen(token), TokenKind.Tags.CloseParenOfIfStatement, TokenKind.Tags.CloseParenOfForStatement, TokenKind.Tags.CloseParenOfForEachStatement, TokenKind.Tags.CloseParenOfUsingStatement, TokenKind.Tags.CloseParenOfLockStatement, TokenKind.Tags.CloseParenOfFixedStatement, TokenKind.Tags.CloseParenOfWhileStatement, TokenKind.Tags.CloseParenOfCatchDeclaration, TokenKind.Tags.CloseParenOfSwitchStatement),
+          fixedRows<A, B>(@this, spaces(s.beforeSemicolon), lineEnd(@this, token, 0), TokenKind.Tags.SemicolonOfReturnStatement, TokenKind.Tags.SemicolonOfBreakStatement, TokenKind.Tags.SemicolonOfContinueStatement, TokenKind.Tags.SemicolonOfThrowStatement, TokenKind.Tags.SemicolonOfYieldReturnStatement, TokenKind.Tags.SemicolonOfYieldBreakStatement, TokenKind.Tags.SemicolonOfLocalDeclarationStatement, TokenKind.Tags.SemicolonOfExpressionStatement),
+          fixedRows<A, B>(@this, spaces(s.beforeForSemicolon), spaces(s.afterForSemicolon), TokenKind.Tags.SemicolonOfForStatement),
+          fixedRows<A, B>(@this, spaces(s.beforeCaseColon), afterCaseColon(token), TokenKind.Tags.ColonOfCaseSwitchLabel, TokenKind.Tags.ColonOfDefaultSwitchLabel) });
       }
     }
 
@@ -891,8 +891,8 @@ namespace TriviaFormatting
       public override KindOptionsList Invoke(BracesOptions braces)
       {
         return ListModule.Append(
-          entries(openBraceTrivia(@this, token, braces, leading, inner, 0, DomainHelpers.Stmt), 193, 194, 195, 196, 197, 198, 199, 200, 201, 202, 203, 204),
-          entries(closeBraceTrivia(@this, token, braces, 0, trailing, afterCloseBrace(@this, token, 0)), 205, 206, 207, 208, 209, 210, 211, 212, 213, 214, 215, 216));
+          entries(openBraceTrivia(@this, token, braces, leading, inner, 0, DomainHelpers.Stmt), TokenKind.Tags.OpenBraceOfIfStatement, TokenKind.Tags.OpenBraceOfForStatement, TokenKind.Tags.OpenBraceOfForEachStatement, TokenKind.Tags.OpenBraceOfUsingStatement, TokenKind.Tags.OpenBraceOfLockStatement, TokenKind.Tags.OpenBraceOfSwitchStatement, TokenKind.Tags.OpenBraceOfWhileStatement, TokenKind.Tags.OpenBraceOfElseStatement, TokenKind.Tags.OpenBraceOfDoStatement, TokenKind.Tags.OpenBraceOfFixedStatement, TokenKind.Tags.OpenBraceOfCheckedStatement, TokenKind.Tags.OpenBraceOfUncheckedStatement),
+          entries(closeBraceTrivia(@this, token, braces, 0, trailing, afterCloseBrace(@this, token, 0)), TokenKind.Tags.CloseBraceOfIfStatement, TokenKind.Tags.CloseBraceOfForStatement, TokenKind.Tags.CloseBraceOfForEachStatement, TokenKind.Tags.CloseBraceOfUsingStatement, TokenKind.Tags.CloseBraceOfLockStatement, TokenKind.Tags.CloseBraceOfSwitchStatement, TokenKind.Tags.CloseBraceOfWhileStatement, TokenKind.Tags.CloseBraceOfElseStatement, TokenKind.Tags.CloseBraceOfDoStatement, TokenKind.Tags.CloseBraceOfFixedStatement, TokenKind.Tags.CloseBraceOfCheckedStatement, TokenKind.Tags.CloseBraceOfUncheckedStatement));
       }
     }
 

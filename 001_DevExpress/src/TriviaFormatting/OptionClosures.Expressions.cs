@@ -57,7 +57,7 @@ namespace TriviaFormatting
 
       public override KindOptionsList Invoke(TernaryExpressionOptions w)
       {
-        return ListModule.Append(wrapRows(@this, w.QuestionWrap, w.Alignment, SpacesKind.Space, SpacesKind.Space, 98), wrapRows(@this, w.ColonWrap, w.Alignment, SpacesKind.Space, SpacesKind.Space, 99));
+        return ListModule.Append(wrapRows(@this, w.QuestionWrap, w.Alignment, SpacesKind.Space, SpacesKind.Space, TokenKind.Tags.QuestionOfTernaryExpression), wrapRows(@this, w.ColonWrap, w.Alignment, SpacesKind.Space, SpacesKind.Space, TokenKind.Tags.ColonOfTernaryExpression));
       }
     }
 
@@ -73,7 +73,7 @@ namespace TriviaFormatting
 
       public override KindOptionsList Invoke(TernaryExpressionOptions w, TernaryExpressionSpacesOption s)
       {
-        return ListModule.Append(wrapRows(@this, w.QuestionWrap, w.Alignment, s.beforeQuestion, s.afterQuestion, 98), wrapRows(@this, w.ColonWrap, w.Alignment, s.beforeColon, s.afterColon, 99));
+        return ListModule.Append(wrapRows(@this, w.QuestionWrap, w.Alignment, s.beforeQuestion, s.afterQuestion, TokenKind.Tags.QuestionOfTernaryExpression), wrapRows(@this, w.ColonWrap, w.Alignment, s.beforeColon, s.afterColon, TokenKind.Tags.ColonOfTernaryExpression));
       }
     }
 
@@ -92,7 +92,7 @@ namespace TriviaFormatting
 
       public override FSharpList<Tuple<TokenKind, Tuple<FSharpFunc<a, FSharpFunc<b, TriviaPair>>, bool, int>>> Invoke(TernaryExpressionSpacesOption s)
       {
-        return ListModule.Append(spaceRows<a, b>(@this, token, s.beforeQuestion, s.afterQuestion, 98), spaceRows<a, b>(@this, token, s.beforeColon, s.afterColon, 99));
+        return ListModule.Append(spaceRows<a, b>(@this, token, s.beforeQuestion, s.afterQuestion, TokenKind.Tags.QuestionOfTernaryExpression), spaceRows<a, b>(@this, token, s.beforeColon, s.afterColon, TokenKind.Tags.ColonOfTernaryExpression));
       }
     }
 
@@ -116,7 +116,7 @@ namespace TriviaFormatting
 
       public override KindOptionsList Invoke(BinaryExpressionOptions w)
       {
-        return wrapRows(@this, w.WrapBinary, w.Align, SpacesKind.Space, SpacesKind.Space, 103, 104, 105, 106, 107, 108, 109);
+        return wrapRows(@this, w.WrapBinary, w.Align, SpacesKind.Space, SpacesKind.Space, TokenKind.Tags.PlusOfBinaryExpression, TokenKind.Tags.MinusOfBinaryExpression, TokenKind.Tags.AsteriskOfBinaryExpression, TokenKind.Tags.SlashOfBinaryExpression, TokenKind.Tags.PercentOfBinaryExpression, TokenKind.Tags.LessThanLessThanOfBinaryExpression, TokenKind.Tags.GreaterThanGreaterThanOfBinaryExpression);
       }
     }
 
@@ -132,7 +132,7 @@ namespace TriviaFormatting
 
       public override KindOptionsList Invoke(BinaryExpressionOptions w, BinaryExpressionSpacesOption s)
       {
-        return wrapRows(@this, w.WrapBinary, w.Align, s.binaryOperatorSpaces, s.binaryOperatorSpaces, 103, 104, 105, 106, 107, 108, 109);
+        return wrapRows(@this, w.WrapBinary, w.Align, s.binaryOperatorSpaces, s.binaryOperatorSpaces, TokenKind.Tags.PlusOfBinaryExpression, TokenKind.Tags.MinusOfBinaryExpression, TokenKind.Tags.AsteriskOfBinaryExpression, TokenKind.Tags.SlashOfBinaryExpression, TokenKind.Tags.PercentOfBinaryExpression, TokenKind.Tags.LessThanLessThanOfBinaryExpression, TokenKind.Tags.GreaterThanGreaterThanOfBinaryExpression);
       }
     }
 
@@ -151,7 +151,7 @@ namespace TriviaFormatting
 
       public override FSharpList<Tuple<TokenKind, Tuple<FSharpFunc<a, FSharpFunc<b, TriviaPair>>, bool, int>>> Invoke(BinaryExpressionSpacesOption s)
       {
-        return spaceRows<a, b>(@this, token, s.binaryOperatorSpaces, s.binaryOperatorSpaces, 103, 104, 105, 106, 107, 108, 109);
+        return spaceRows<a, b>(@this, token, s.binaryOperatorSpaces, s.binaryOperatorSpaces, TokenKind.Tags.PlusOfBinaryExpression, TokenKind.Tags.MinusOfBinaryExpression, TokenKind.Tags.AsteriskOfBinaryExpression, TokenKind.Tags.SlashOfBinaryExpression, TokenKind.Tags.PercentOfBinaryExpression, TokenKind.Tags.LessThanLessThanOfBinaryExpression, TokenKind.Tags.GreaterThanGreaterThanOfBinaryExpression);
       }
     }
 
@@ -175,7 +175,7 @@ namespace TriviaFormatting
 
       public override KindOptionsList Invoke(RelationalExpressionOptions w)
       {
-        return wrapRows(@this, w.WrapRelational, w.Align, SpacesKind.Space, SpacesKind.Space, 115, 116, 117, 118, 119, 120);
+        return wrapRows(@this, w.WrapRelational, w.Align, SpacesKind.Space, SpacesKind.Space, TokenKind.Tags.GreaterThanOfBinaryExpression, TokenKind.Tags.LessThanOfBinaryExpression, TokenKind.Tags.GreaterThanOrEqualOfBinaryExpression, TokenKind.Tags.LessThanOrEqualOfBinaryExpression, TokenKind.Tags.EqualsOfBinaryExpression, TokenKind.Tags.NotEqualsOfBinaryExpression);
       }
     }
 
@@ -191,7 +191,7 @@ namespace TriviaFormatting
 
       public override KindOptionsList Invoke(RelationalExpressionOptions w, RelationalExpressionSpacesOption s)
       {
-        return wrapRows(@this, w.WrapRelational, w.Align, s.relationalOperatorSpaces, s.relationalOperatorSpaces, 115, 116, 117, 118, 119, 120);
+        return wrapRows(@this, w.WrapRelational, w.Align, s.relationalOperatorSpaces, s.relationalOperatorSpaces, TokenKind.Tags.GreaterThanOfBinaryExpression, TokenKind.Tags.LessThanOfBinaryExpression, TokenKind.Tags.GreaterThanOrEqualOfBinaryExpression, TokenKind.Tags.LessThanOrEqualOfBinaryExpression, TokenKind.Tags.EqualsOfBinaryExpression, TokenKind.Tags.NotEqualsOfBinaryExpression);
       }
     }
 
@@ -210,7 +210,7 @@ namespace TriviaFormatting
 
       public override FSharpList<Tuple<TokenKind, Tuple<FSharpFunc<a, FSharpFunc<b, TriviaPair>>, bool, int>>> Invoke(RelationalExpressionSpacesOption s)
       {
-        return spaceRows<a, b>(@this, token, s.relationalOperatorSpaces, s.relationalOperatorSpaces, 115, 116, 117, 118, 119, 120);
+        return spaceRows<a, b>(@this, token, s.relationalOperatorSpaces, s.relationalOperatorSpaces, TokenKind.Tags.GreaterThanOfBinaryExpression, TokenKind.Tags.LessThanOfBinaryExpression, TokenKind.Tags.GreaterThanOrEqualOfBinaryExpression, TokenKind.Tags.LessThanOrEqualOfBinaryExpression, TokenKind.Tags.EqualsOfBinaryExpression, TokenKind.Tags.NotEqualsOfBinaryExpression);
       }
     }
 
@@ -234,7 +234,7 @@ namespace TriviaFormatting
 
       public override KindOptionsList Invoke(BitwiseExpressionOptions w)
       {
-        return wrapRows(@this, w.WrapBitwise, w.Align, SpacesKind.Space, SpacesKind.Space, 112, 113, 114);
+        return wrapRows(@this, w.WrapBitwise, w.Align, SpacesKind.Space, SpacesKind.Space, TokenKind.Tags.AmpersandOfBinaryExpression, TokenKind.Tags.BarOfBinaryExpression, TokenKind.Tags.CaretOfBinaryExpression);
       }
     }
 
@@ -250,7 +250,7 @@ namespace TriviaFormatting
 
       public override KindOptionsList Invoke(BitwiseExpressionOptions w, BitwiseExpressionSpacesOption s)
       {
-        return wrapRows(@this, w.WrapBitwise, w.Align, s.bitwiseOperatorSpaces, s.bitwiseOperatorSpaces, 112, 113, 114);
+        return wrapRows(@this, w.WrapBitwise, w.Align, s.bitwiseOperatorSpaces, s.bitwiseOperatorSpaces, TokenKind.Tags.AmpersandOfBinaryExpression, TokenKind.Tags.BarOfBinaryExpression, TokenKind.Tags.CaretOfBinaryExpression);
       }
     }
 
@@ -269,7 +269,7 @@ namespace TriviaFormatting
 
       public override FSharpList<Tuple<TokenKind, Tuple<FSharpFunc<a, FSharpFunc<b, TriviaPair>>, bool, int>>> Invoke(BitwiseExpressionSpacesOption s)
       {
-        return spaceRows<a, b>(@this, token, s.bitwiseOperatorSpaces, s.bitwiseOperatorSpaces, 112, 113, 114);
+        return spaceRows<a, b>(@this, token, s.bitwiseOperatorSpaces, s.bitwiseOperatorSpaces, TokenKind.Tags.AmpersandOfBinaryExpression, TokenKind.Tags.BarOfBinaryExpression, TokenKind.Tags.CaretOfBinaryExpression);
       }
     }
 
@@ -293,7 +293,7 @@ namespace TriviaFormatting
 
       public override KindOptionsList Invoke(LogicalExpressionOptions w)
       {
-        return wrapRows(@this, w.WrapLogical, w.Align, SpacesKind.Space, SpacesKind.Space, 110, 111);
+        return wrapRows(@this, w.WrapLogical, w.Align, SpacesKind.Space, SpacesKind.Space, TokenKind.Tags.BarBarOfBinaryExpression, TokenKind.Tags.AmperAmperOfBinaryExpression);
       }
     }
 
@@ -309,7 +309,7 @@ namespace TriviaFormatting
 
       public override KindOptionsList Invoke(LogicalExpressionOptions w, LogicalExpressionSpacesOption s)
       {
-        return wrapRows(@this, w.WrapLogical, w.Align, s.logicalOperatorSpaces, s.logicalOperatorSpaces, 110, 111);
+        return wrapRows(@this, w.WrapLogical, w.Align, s.logicalOperatorSpaces, s.logicalOperatorSpaces, TokenKind.Tags.BarBarOfBinaryExpression, TokenKind.Tags.AmperAmperOfBinaryExpression);
       }
     }
 
@@ -328,7 +328,7 @@ namespace TriviaFormatting
 
       public override FSharpList<Tuple<TokenKind, Tuple<FSharpFunc<a, FSharpFunc<b, TriviaPair>>, bool, int>>> Invoke(LogicalExpressionSpacesOption s)
       {
-        return spaceRows<a, b>(@this, token, s.logicalOperatorSpaces, s.logicalOperatorSpaces, 110, 111);
+        return spaceRows<a, b>(@this, token, s.logicalOperatorSpaces, s.logicalOperatorSpaces, TokenKind.Tags.BarBarOfBinaryExpression, TokenKind.Tags.AmperAmperOfBinaryExpression);
       }
     }
 
@@ -352,7 +352,7 @@ namespace TriviaFormatting
 
       public override KindOptionsList Invoke(CoalesceExpressionOptions w)
       {
-        return wrapRows(@this, w.WrapCoalesce, w.Align, SpacesKind.Space, SpacesKind.Space, 266);
+        return wrapRows(@this, w.WrapCoalesce, w.Align, SpacesKind.Space, SpacesKind.Space, TokenKind.Tags.QuestionQuestionOfCoalesceExpression);
       }
     }
 
@@ -368,7 +368,7 @@ namespace TriviaFormatting
 
       public override KindOptionsList Invoke(CoalesceExpressionOptions w, CoalesceExpressionSpacesOption s)
       {
-        return wrapRows(@this, w.WrapCoalesce, w.Align, s.aroundCoalesceOperator, s.aroundCoalesceOperator, 266);
+        return wrapRows(@this, w.WrapCoalesce, w.Align, s.aroundCoalesceOperator, s.aroundCoalesceOperator, TokenKind.Tags.QuestionQuestionOfCoalesceExpression);
       }
     }
 
@@ -387,7 +387,7 @@ namespace TriviaFormatting
 
       public override FSharpList<Tuple<TokenKind, Tuple<FSharpFunc<a, FSharpFunc<b, TriviaPair>>, bool, int>>> Invoke(CoalesceExpressionSpacesOption s)
       {
-        return spaceRows<a, b>(@this, token, s.aroundCoalesceOperator, s.aroundCoalesceOperator, 266);
+        return spaceRows<a, b>(@this, token, s.aroundCoalesceOperator, s.aroundCoalesceOperator, TokenKind.Tags.QuestionQuestionOfCoalesceExpression);
       }
     }
 
@@ -411,7 +411,7 @@ namespace TriviaFormatting
 
       public override KindOptionsList Invoke(AssignmentExpressionOptions w)
       {
-        return ListModule.Append(wrapRows(@this, w.WrapAssignment, w.Align, SpacesKind.Space, SpacesKind.Space, 129, 130, 131, 132, 133, 134, 135, 136, 137, 138, 139, 140, 141, 142, 143, 144, 145, 146, 147, 148, 149, 150), wrapRows(@this, (w.WrapFirst ? w.WrapAssignment : WrapOption.NoWrap), w.Align, SpacesKind.Space, SpacesKind.Space, 151));
+        return ListModule.Append(wrapRows(@this, w.WrapAssignment, w.Align, SpacesKind.Space, SpacesKind.Space, TokenKind.Tags.EqualsOfAssignmentExpression, TokenKind.Tags.PlusEqualsOfAssignmentExpression, TokenKind.Tags.MinusEqualsOfAssignmentExpression, TokenKind.Tags.AsteriskEqualsOfAssignmentExpression, TokenKind.Tags.SlashEqualsOfAssignmentExpression, TokenKind.Tags.PercentEqualsOfAssignmentExpression, TokenKind.Tags.LessThanLessThanEqualsOfAssignmentExpression, TokenKind.Tags.GreaterThanGreaterThanEqualsOfAssignmentExpression, TokenKind.Tags.AmpersandEqualsOfAssignmentExpression, TokenKind.Tags.BarEqualsOfAssignmentExpression, TokenKind.Tags.CaretEqualsOfAssignmentExpression, TokenKind.Tags.EqualsOfAssignmentStmt, TokenKind.Tags.PlusEqualsOfAssignmentStmt, TokenKind.Tags.MinusEqualsOfAssignmentStmt, TokenKind.Tags.AsteriskEqualsOfAssignmentStmt, TokenKind.Tags.SlashEqualsOfAssignmentStmt, TokenKind.Tags.PercentEqualsOfAssignmentStmt, TokenKind.Tags.LessThanLessThanEqualsOfAssignmentStmt, TokenKind.Tags.GreaterThanGreaterThanEqualsOfAssignmentStmt, TokenKind.Tags.AmpersandEqualsOfAssignmentStmt, TokenKind.Tags.BarEqualsOfAssignmentStmt, TokenKind.Tags.CaretEqualsOfAssignmentStmt), wrapRows(@this, (w.WrapFirst ? w.WrapAssignment : WrapOption.NoWrap), w.Align, SpacesKind.Space, SpacesKind.Space, TokenKind.Tags.EqualsOfEqualsValueClause));
       }
     }
 
@@ -430,7 +430,7 @@ namespace TriviaFormatting
 
       public override KindOptionsList Invoke(AssignmentExpressionOptions w, AssignmentExpressionSpacesOption s)
       {
-        return ListModule.Append(wrapRows(@this, w.WrapAssignment, w.Align, s.assignmentOperatorSpaces, s.assignmentOperatorSpaces, 129, 130, 131, 132, 133, 134, 135, 136, 137, 138, 139, 140, 141, 142, 143, 144, 145, 146, 147, 148, 149, 150), wrapRows(@this, (w.WrapFirst ? w.WrapAssignment : WrapOption.NoWrap), w.Align, s.assignmentOperatorSpaces, s.assignmentOperatorSpaces, 151));
+        return ListModule.Append(wrapRows(@this, w.WrapAssignment, w.Align, s.assignmentOperatorSpaces, s.assignmentOperatorSpaces, TokenKind.Tags.EqualsOfAssignmentExpression, TokenKind.Tags.PlusEqualsOfAssignmentExpression, TokenKind.Tags.MinusEqualsOfAssignmentExpression, TokenKind.Tags.AsteriskEqualsOfAssignmentExpression, TokenKind.Tags.SlashEqualsOfAssignmentExpression, TokenKind.Tags.PercentEqualsOfAssignmentExpression, TokenKind.Tags.LessThanLessThanEqualsOfAssignmentExpression, TokenKind.Tags.GreaterThanGreaterThanEqualsOfAssignmentExpression, TokenKind.Tags.AmpersandEqualsOfAssignmentExpression, TokenKind.Tags.BarEqualsOfAssignmentExpression, TokenKind.Tags.CaretEqualsOfAssignmentExpression, TokenKind.Tags.EqualsOfAssignmentStmt, TokenKind.Tags.PlusEqualsOfAssignmentStmt, TokenKind.Tags.MinusEqualsOfAssignmentStmt, TokenKind.Tags.AsteriskEqualsOfAssignmentStmt, TokenKind.Tags.SlashEqualsOfAssignmentStmt, TokenKind.Tags.PercentEqualsOfAssignmentStmt, TokenKind.Tags.LessThanLessThanEqualsOfAssignmentStmt, TokenKind.Tags.GreaterThanGreaterThanEqualsOfAssignmentStmt, TokenKind.Tags.AmpersandEqualsOfAssignmentStmt, TokenKind.Tags.BarEqualsOfAssignmentStmt, TokenKind.Tags.CaretEqualsOfAssignmentStmt), wrapRows(@this, (w.WrapFirst ? w.WrapAssignment : WrapOption.NoWrap), w.Align, s.assignmentOperatorSpaces, s.assignmentOperatorSpaces, TokenKind.Tags.EqualsOfEqualsValueClause));
       }
     }
 
@@ -449,7 +449,7 @@ namespace TriviaFormatting
 
       public override FSharpList<Tuple<TokenKind, Tuple<FSharpFunc<a, FSharpFunc<b, TriviaPair>>, bool, int>>> Invoke(AssignmentExpressionSpacesOption s)
       {
-        return ListModule.Append(spaceRows<a, b>(@this, token, s.assignmentOperatorSpaces, s.assignmentOperatorSpaces, 129, 130, 131, 132, 133, 134, 135, 136, 137, 138, 139, 140, 141, 142, 143, 144, 145, 146, 147, 148, 149, 150), spaceRows<a, b>(@this, token, s.assignmentOperatorSpaces, s.assignmentOperatorSpaces, 151));
+        return ListModule.Append(spaceRows<a, b>(@this, token, s.assignmentOperatorSpaces, s.assignmentOperatorSpaces, TokenKind.Tags.EqualsOfAssignmentExpression, TokenKind.Tags.PlusEqualsOfAssignmentExpression, TokenKind.Tags.MinusEqualsOfAssignmentExpression, TokenKind.Tags.AsteriskEqualsOfAssignmentExpression, TokenKind.Tags.SlashEqualsOfAssignmentExpression, TokenKind.Tags.PercentEqualsOfAssignmentExpression, TokenKind.Tags.LessThanLessThanEqualsOfAssignmentExpression, TokenKind.Tags.GreaterThanGreaterThanEqualsOfAssignmentExpression, TokenKind.Tags.AmpersandEqualsOfAssignmentExpression, TokenKind.Tags.BarEqualsOfAssignmentExpression, TokenKind.Tags.CaretEqualsOfAssignmentExpression, TokenKind.Tags.EqualsOfAssignmentStmt, TokenKind.Tags.PlusEqualsOfAssignmentStmt, TokenKind.Tags.MinusEqualsOfAssignmentStmt, TokenKind.Tags.AsteriskEqualsOfAssignmentStmt, TokenKind.Tags.SlashEqualsOfAssignmentStmt, TokenKind.Tags.PercentEqualsOfAssignmentStmt, TokenKind.Tags.LessThanLessThanEqualsOfAssignmentStmt, TokenKind.Tags.GreaterThanGreaterThanEqualsOfAssignmentStmt, TokenKind.Tags.AmpersandEqualsOfAssignmentStmt, TokenKind.Tags.BarEqualsOfAssignmentStmt, TokenKind.Tags.CaretEqualsOfAssignmentStmt), spaceRows<a, b>(@this, token, s.assignmentOperatorSpaces, s.assignmentOperatorSpaces, TokenKind.Tags.EqualsOfEqualsValueClause));
       }
     }
 
@@ -473,7 +473,7 @@ namespace TriviaFormatting
 
       public override KindOptionsList Invoke(ArrowExpressionOptions w)
       {
-        return wrapRows(@this, w.WrapArrow, w.Align, SpacesKind.Space, SpacesKind.Space, 171);
+        return wrapRows(@this, w.WrapArrow, w.Align, SpacesKind.Space, SpacesKind.Space, TokenKind.Tags.ArrowOfArrowExpressionClause);
       }
     }
 
@@ -489,7 +489,7 @@ namespace TriviaFormatting
 
       public override KindOptionsList Invoke(ArrowExpressionOptions w, ArrowExpressionSpacesOption s)
       {
-        return wrapRows(@this, w.WrapArrow, w.Align, s.aroundArrow, s.aroundArrow, 171);
+        return wrapRows(@this, w.WrapArrow, w.Align, s.aroundArrow, s.aroundArrow, TokenKind.Tags.ArrowOfArrowExpressionClause);
       }
     }
 
@@ -508,7 +508,7 @@ namespace TriviaFormatting
 
       public override FSharpList<Tuple<TokenKind, Tuple<FSharpFunc<a, FSharpFunc<b, TriviaPair>>, bool, int>>> Invoke(ArrowExpressionSpacesOption s)
       {
-        return spaceRows<a, b>(@this, token, s.aroundArrow, s.aroundArrow, 171);
+        return spaceRows<a, b>(@this, token, s.aroundArrow, s.aroundArrow, TokenKind.Tags.ArrowOfArrowExpressionClause);
       }
     }
 
@@ -532,7 +532,7 @@ namespace TriviaFormatting
 
       public override KindOptionsList Invoke(BaseListWrappingOptions w)
       {
-        return ListModule.Append(wrapRows(@this, w.WrapColon, w.AlignColon, SpacesKind.Space, SpacesKind.Space, 267), wrapRows(@this, w.WrapBaseListSeparator, w.AlignBaseListSeparator, SpacesKind.NoSpace, SpacesKind.Space, 268));
+        return ListModule.Append(wrapRows(@this, w.WrapColon, w.AlignColon, SpacesKind.Space, SpacesKind.Space, TokenKind.Tags.ColonOfBaseList), wrapRows(@this, w.WrapBaseListSeparator, w.AlignBaseListSeparator, SpacesKind.NoSpace, SpacesKind.Space, TokenKind.Tags.CommaOfBaseList));
       }
     }
 
@@ -548,7 +548,7 @@ namespace TriviaFormatting
 
       public override KindOptionsList Invoke(BaseListWrappingOptions w, BaseListSpacesOption s)
       {
-        return ListModule.Append(wrapRows(@this, w.WrapColon, w.AlignColon, s.beforeColon, s.afterColon, 267), wrapRows(@this, w.WrapBaseListSeparator, w.AlignBaseListSeparator, s.beforeBaseListSeparator, s.afterBaseListSeparator, 268));
+        return ListModule.Append(wrapRows(@this, w.WrapColon, w.AlignColon, s.beforeColon, s.afterColon, TokenKind.Tags.ColonOfBaseList), wrapRows(@this, w.WrapBaseListSeparator, w.AlignBaseListSeparator, s.beforeBaseListSeparator, s.afterBaseListSeparator, TokenKind.Tags.CommaOfBaseList));
       }
     }
 
@@ -567,7 +567,7 @@ namespace TriviaFormatting
 
       public override FSharpList<Tuple<TokenKind, Tuple<FSharpFunc<a, FSharpFunc<b, TriviaPair>>, bool, int>>> Invoke(BaseListSpacesOption s)
       {
-        return ListModule.Append(spaceRows<a, b>(@this, token, s.beforeColon, s.afterColon, 267), spaceRows<a, b>(@this, token, s.beforeBaseListSeparator, s.afterBaseListSeparator, 268));
+        return ListModule.Append(spaceRows<a, b>(@this, token, s.beforeColon, s.afterColon, TokenKind.Tags.ColonOfBaseList), spaceRows<a, b>(@this, token, s.beforeBaseListSeparator, s.afterBaseListSeparator, TokenKind.Tags.CommaOfBaseList));
       }
     }
 
@@ -591,7 +591,7 @@ namespace TriviaFormatting
 
       public override KindOptionsList Invoke(CtorInitWrappingOptions w)
       {
-        return wrapRows(@this, w.WrapCtorColon, w.AlignCtorColon, SpacesKind.Space, SpacesKind.Space, 269);
+        return wrapRows(@this, w.WrapCtorColon, w.AlignCtorColon, SpacesKind.Space, SpacesKind.Space, TokenKind.Tags.ColonOfConstructorInitializer);
       }
     }
 
@@ -607,7 +607,7 @@ namespace TriviaFormatting
 
       public override KindOptionsList Invoke(CtorInitWrappingOptions w, CtorInitSpacesOption s)
       {
-        return wrapRows(@this, w.WrapCtorColon, w.AlignCtorColon, s.beforeCtorColon, s.afterCtorColon, 269);
+        return wrapRows(@this, w.WrapCtorColon, w.AlignCtorColon, s.beforeCtorColon, s.afterCtorColon, TokenKind.Tags.ColonOfConstructorInitializer);
       }
     }
 
@@ -626,7 +626,7 @@ namespace TriviaFormatting
 
       public override FSharpList<Tuple<TokenKind, Tuple<FSharpFunc<a, FSharpFunc<b, TriviaPair>>, bool, int>>> Invoke(CtorInitSpacesOption s)
       {
-        return spaceRows<a, b>(@this, token, s.beforeCtorColon, s.afterCtorColon, 269);
+        return spaceRows<a, b>(@this, token, s.beforeCtorColon, s.afterCtorColon, TokenKind.Tags.ColonOfConstructorInitializer);
       }
     }
 

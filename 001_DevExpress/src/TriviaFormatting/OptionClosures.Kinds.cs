@@ -199,27 +199,27 @@ namespace TriviaFormatting
       int openTag;
       switch (family)
       {
-        case 0: openTag = 43; break;
-        case 1: openTag = 44; break;
-        case 2: openTag = 45; break;
-        case 3: openTag = 46; break;
-        case 4: openTag = 47; break;
-        case 5: openTag = 48; break;
-        case 6: openTag = 49; break;
+        case 0: openTag = TokenKind.Tags.OpenBraceOfNamespaceDeclaration; break;
+        case 1: openTag = TokenKind.Tags.OpenBraceOfClassDeclaration; break;
+        case 2: openTag = TokenKind.Tags.OpenBraceOfInterfaceDeclaration; break;
+        case 3: openTag = TokenKind.Tags.OpenBraceOfStructDeclaration; break;
+        case 4: openTag = TokenKind.Tags.OpenBraceOfEnumDeclaration; break;
+        case 5: openTag = TokenKind.Tags.OpenBraceOfConstructorDeclaration; break;
+        case 6: openTag = TokenKind.Tags.OpenBraceOfDestructorDeclaration; break;
         case 7:
-        case 8: openTag = 50; break;
-        case 9: openTag = 51; break;
-        case 12: openTag = 52; break;
-        case 10: openTag = 53; break;
+        case 8: openTag = TokenKind.Tags.OpenBraceOfMethodDeclaration; break;
+        case 9: openTag = TokenKind.Tags.OpenBraceOfPropertyDeclaration; break;
+        case 12: openTag = TokenKind.Tags.OpenBraceOfIndexerDeclaration; break;
+        case 10: openTag = TokenKind.Tags.OpenBraceOfEventDeclaration; break;
         default:
           if (owner is AccessorDeclarationSyntax)
-            openTag = 54;
+            openTag = TokenKind.Tags.OpenBraceOfAccessorDeclaration;
           else if (owner is AnonymousMethodExpressionSyntax)
-            openTag = 55;
+            openTag = TokenKind.Tags.OpenBraceOfAnonymousMethodDeclaration;
           else if (owner is SimpleLambdaExpressionSyntax)
-            openTag = 56;
+            openTag = TokenKind.Tags.OpenBraceOfSimpleLambda;
           else if (owner is ParenthesizedLambdaExpressionSyntax)
-            openTag = 57;
+            openTag = TokenKind.Tags.OpenBraceOfParenthesizedLambda;
           else
             return;
           break;
@@ -231,10 +231,10 @@ namespace TriviaFormatting
       }
       // Declarations 43 to 53 have three close kinds each, from 58 on; the four kinds after them
       // (accessor, anonymous method and both lambdas) have one each, from 91 on.
-      if (openTag <= 53)
-        addCloseKinds(acc, owner, 58 + 3 * (openTag - 43), family == 8 ? 7 : family, service);
+      if (openTag <= TokenKind.Tags.OpenBraceOfEventDeclaration)
+        addCloseKinds(acc, owner, TokenKind.Tags.CloseBraceOfNamespaceDeclaration + 3 * (openTag - TokenKind.Tags.OpenBraceOfNamespaceDeclaration), family == 8 ? 7 : family, service);
       else
-        acc.Add(Tuple.Create(kindsByTag[91 + openTag - 54], owner));
+        acc.Add(Tuple.Create(kindsByTag[TokenKind.Tags.CloseBraceOfAccessorDeclaration + openTag - TokenKind.Tags.OpenBraceOfAccessorDeclaration], owner));
     }
 
     /// <summary>
@@ -277,7 +277,7 @@ namespace TriviaFormatting
         if (owner is CheckedStatementSyntax || (owner != null && statementBraceIndex(owner) >= 0))
         {
           int index = statementBraceIndex(owner);
-          acc.Add(Tuple.Create(kindsByTag[(isOpen ? 193 : 205) + index], owner));
+          acc.Add(Tuple.Create(kindsByTag[(isOpen ? TokenKind.Tags.OpenBraceOfIfStatement : TokenKind.Tags.CloseBraceOfIfStatement) + index], owner));
           return;
         }
         if (owner is BlockSyntax || owner is LocalFunctionStatementSyntax && declarationFamily(owner, service) < 0)
@@ -285,7 +285,7 @@ namespace TriviaFormatting
       }
       else if (parent is SwitchStatementSyntax)
       {
-        acc.Add(Tuple.Create(kindsByTag[isOpen ? 198 : 210], parent));
+        acc.Add(Tuple.Create(kindsByTag[isOpen ? TokenKind.Tags.OpenBraceOfSwitchStatement : TokenKind.Tags.CloseBraceOfSwitchStatement], parent));
         return;
       }
       else if (parent is AccessorListSyntax)
@@ -388,23 +388,23 @@ namespace TriviaFormatting
     {
       switch (parent.Kind())
       {
-        case SyntaxKind.IfStatement: return isOpen ? 172 : 173;
-        case SyntaxKind.ForStatement: return isOpen ? 174 : 176;
+        case SyntaxKind.IfStatement: return isOpen ? TokenKind.Tags.OpenParenOfIfStatement : TokenKind.Tags.CloseParenOfIfStatement;
+        case SyntaxKind.ForStatement: return isOpen ? TokenKind.Tags.OpenParenOfForStatement : TokenKind.Tags.CloseParenOfForStatement;
         case SyntaxKind.ForEachStatement:
-        case SyntaxKind.ForEachVariableStatement: return isOpen ? 177 : 178;
-        case SyntaxKind.UsingStatement: return isOpen ? 179 : 180;
-        case SyntaxKind.LockStatement: return isOpen ? 181 : 182;
-        case SyntaxKind.FixedStatement: return isOpen ? 183 : 184;
-        case SyntaxKind.WhileStatement: return isOpen ? 185 : 186;
-        case SyntaxKind.CatchDeclaration: return isOpen ? 187 : 188;
-        case SyntaxKind.SwitchStatement: return isOpen ? 189 : 192;
-        case SyntaxKind.TypeOfExpression: return isOpen ? 217 : 218;
-        case SyntaxKind.DefaultExpression: return isOpen ? 221 : 222;
-        case SyntaxKind.SizeOfExpression: return isOpen ? 223 : 224;
-        case SyntaxKind.CheckedExpression: return isOpen ? 225 : 226;
-        case SyntaxKind.UncheckedExpression: return isOpen ? 227 : 228;
-        case SyntaxKind.ParenthesizedExpression: return isOpen ? 229 : 230;
-        case SyntaxKind.CastExpression: return isOpen ? 231 : 232;
+        case SyntaxKind.ForEachVariableStatement: return isOpen ? TokenKind.Tags.OpenParenOfForEachStatement : TokenKind.Tags.CloseParenOfForEachStatement;
+        case SyntaxKind.UsingStatement: return isOpen ? TokenKind.Tags.OpenParenOfUsingStatement : TokenKind.Tags.CloseParenOfUsingStatement;
+        case SyntaxKind.LockStatement: return isOpen ? TokenKind.Tags.OpenParenOfLockStatement : TokenKind.Tags.CloseParenOfLockStatement;
+        case SyntaxKind.FixedStatement: return isOpen ? TokenKind.Tags.OpenParenOfFixedStatement : TokenKind.Tags.CloseParenOfFixedStatement;
+        case SyntaxKind.WhileStatement: return isOpen ? TokenKind.Tags.OpenParenOfWhileStatement : TokenKind.Tags.CloseParenOfWhileStatement;
+        case SyntaxKind.CatchDeclaration: return isOpen ? TokenKind.Tags.OpenParenOfCatchDeclaration : TokenKind.Tags.CloseParenOfCatchDeclaration;
+        case SyntaxKind.SwitchStatement: return isOpen ? TokenKind.Tags.OpenParenOfSwitchStatement : TokenKind.Tags.CloseParenOfSwitchStatement;
+        case SyntaxKind.TypeOfExpression: return isOpen ? TokenKind.Tags.OpenParenOfTypeOfExpression : TokenKind.Tags.CloseParenOfTypeOfExpression;
+        case SyntaxKind.DefaultExpression: return isOpen ? TokenKind.Tags.OpenParenOfDefaultExpression : TokenKind.Tags.CloseParenOfDefaultExpression;
+        case SyntaxKind.SizeOfExpression: return isOpen ? TokenKind.Tags.OpenParenOfSizeOfExpression : TokenKind.Tags.CloseParenOfSizeOfExpression;
+        case SyntaxKind.CheckedExpression: return isOpen ? TokenKind.Tags.OpenParenOfCheckedExpression : TokenKind.Tags.CloseParenOfCheckedExpression;
+        case SyntaxKind.UncheckedExpression: return isOpen ? TokenKind.Tags.OpenParenOfUncheckedExpression : TokenKind.Tags.CloseParenOfUncheckedExpression;
+        case SyntaxKind.ParenthesizedExpression: return isOpen ? TokenKind.Tags.OpenParenOfParenthesizedExpression : TokenKind.Tags.CloseParenOfParenthesizedExpression;
+        case SyntaxKind.CastExpression: return isOpen ? TokenKind.Tags.OpenParenOfCastExpression : TokenKind.Tags.CloseParenOfCastExpression;
         default: return -1;
       }
     }
@@ -413,24 +413,24 @@ namespace TriviaFormatting
     {
       switch (kind)
       {
-        case SyntaxKind.PlusToken: return 103;
-        case SyntaxKind.MinusToken: return 104;
-        case SyntaxKind.AsteriskToken: return 105;
-        case SyntaxKind.SlashToken: return 106;
-        case SyntaxKind.PercentToken: return 107;
-        case SyntaxKind.LessThanLessThanToken: return 108;
-        case SyntaxKind.GreaterThanGreaterThanToken: return 109;
-        case SyntaxKind.BarBarToken: return 110;
-        case SyntaxKind.AmpersandAmpersandToken: return 111;
-        case SyntaxKind.AmpersandToken: return 112;
-        case SyntaxKind.BarToken: return 113;
-        case SyntaxKind.CaretToken: return 114;
-        case SyntaxKind.GreaterThanToken: return 115;
-        case SyntaxKind.LessThanToken: return 116;
-        case SyntaxKind.GreaterThanEqualsToken: return 117;
-        case SyntaxKind.LessThanEqualsToken: return 118;
-        case SyntaxKind.EqualsEqualsToken: return 119;
-        case SyntaxKind.ExclamationEqualsToken: return 120;
+        case SyntaxKind.PlusToken: return TokenKind.Tags.PlusOfBinaryExpression;
+        case SyntaxKind.MinusToken: return TokenKind.Tags.MinusOfBinaryExpression;
+        case SyntaxKind.AsteriskToken: return TokenKind.Tags.AsteriskOfBinaryExpression;
+        case SyntaxKind.SlashToken: return TokenKind.Tags.SlashOfBinaryExpression;
+        case SyntaxKind.PercentToken: return TokenKind.Tags.PercentOfBinaryExpression;
+        case SyntaxKind.LessThanLessThanToken: return TokenKind.Tags.LessThanLessThanOfBinaryExpression;
+        case SyntaxKind.GreaterThanGreaterThanToken: return TokenKind.Tags.GreaterThanGreaterThanOfBinaryExpression;
+        case SyntaxKind.BarBarToken: return TokenKind.Tags.BarBarOfBinaryExpression;
+        case SyntaxKind.AmpersandAmpersandToken: return TokenKind.Tags.AmperAmperOfBinaryExpression;
+        case SyntaxKind.AmpersandToken: return TokenKind.Tags.AmpersandOfBinaryExpression;
+        case SyntaxKind.BarToken: return TokenKind.Tags.BarOfBinaryExpression;
+        case SyntaxKind.CaretToken: return TokenKind.Tags.CaretOfBinaryExpression;
+        case SyntaxKind.GreaterThanToken: return TokenKind.Tags.GreaterThanOfBinaryExpression;
+        case SyntaxKind.LessThanToken: return TokenKind.Tags.LessThanOfBinaryExpression;
+        case SyntaxKind.GreaterThanEqualsToken: return TokenKind.Tags.GreaterThanOrEqualOfBinaryExpression;
+        case SyntaxKind.LessThanEqualsToken: return TokenKind.Tags.LessThanOrEqualOfBinaryExpression;
+        case SyntaxKind.EqualsEqualsToken: return TokenKind.Tags.EqualsOfBinaryExpression;
+        case SyntaxKind.ExclamationEqualsToken: return TokenKind.Tags.NotEqualsOfBinaryExpression;
         default: return -1;
       }
     }
@@ -489,7 +489,7 @@ namespace TriviaFormatting
         int family = declarationFamily(node, service);
         if (family >= 0)
         {
-          int plain = 1 + 3 * family;
+          int plain = TokenKind.Tags.FirstTokenOfNamespaceDeclaration + 3 * family;
           acc.Add(Tuple.Create(kindsByTag[sameFamily(siblingDeclaration(node, -1), family, service) ? plain + 2 : plain + 1], node));
           acc.Add(Tuple.Create(kindsByTag[plain], node));
           break;
@@ -532,7 +532,7 @@ namespace TriviaFormatting
           else if (parent is BracketedArgumentListSyntax)
             addArgumentListKind(acc, token, (BaseArgumentListSyntax)parent, role);
           else if (parent is AttributeListSyntax)
-            acc.Add(Tuple.Create(kindsByTag[role == 0 ? 263 : 264], parent));
+            acc.Add(Tuple.Create(kindsByTag[role == 0 ? TokenKind.Tags.OpenBracketOfAttributeList : TokenKind.Tags.CloseBracketOfAttributeList], parent));
           return;
         }
         case SyntaxKind.CommaToken:
@@ -543,84 +543,84 @@ namespace TriviaFormatting
           else if (parent is InitializerExpressionSyntax)
             addInitializerKind(acc, token, (InitializerExpressionSyntax)parent, 2);
           else if (parent is TypeParameterListSyntax)
-            acc.Add(Tuple.Create(kindsByTag[256], parent));
+            acc.Add(Tuple.Create(kindsByTag[TokenKind.Tags.CommaOfTypeParameterList], parent));
           else if (parent is TypeArgumentListSyntax)
-            acc.Add(Tuple.Create(kindsByTag[262], parent));
+            acc.Add(Tuple.Create(kindsByTag[TokenKind.Tags.CommaOfTypeArgumentList], parent));
           else if (parent is BaseListSyntax)
-            acc.Add(Tuple.Create(kindsByTag[268], parent));
+            acc.Add(Tuple.Create(kindsByTag[TokenKind.Tags.CommaOfBaseList], parent));
           return;
         case SyntaxKind.LessThanToken:
         case SyntaxKind.GreaterThanToken:
           if (parent is TypeParameterListSyntax)
           {
-            acc.Add(Tuple.Create(kindsByTag[kind == SyntaxKind.LessThanToken ? 254 : 255], parent));
+            acc.Add(Tuple.Create(kindsByTag[kind == SyntaxKind.LessThanToken ? TokenKind.Tags.OpenAngleOfTypeParameterList : TokenKind.Tags.CloseAngleOfTypeParameterList], parent));
             return;
           }
           if (parent is TypeArgumentListSyntax)
           {
-            acc.Add(Tuple.Create(kindsByTag[kind == SyntaxKind.LessThanToken ? 260 : 261], parent));
+            acc.Add(Tuple.Create(kindsByTag[kind == SyntaxKind.LessThanToken ? TokenKind.Tags.OpenAngleOfTypeArgumentList : TokenKind.Tags.CloseAngleOfTypeArgumentList], parent));
             return;
           }
           break;
         case SyntaxKind.QuestionToken:
           if (parent is ConditionalExpressionSyntax)
-            acc.Add(Tuple.Create(kindsByTag[98], chainTop(parent, n => n is ConditionalExpressionSyntax)));
+            acc.Add(Tuple.Create(kindsByTag[TokenKind.Tags.QuestionOfTernaryExpression], chainTop(parent, n => n is ConditionalExpressionSyntax)));
           return;
         case SyntaxKind.ColonToken:
           addColonKind(acc, parent);
           return;
         case SyntaxKind.WhereKeyword:
           if (parent is WhereClauseSyntax)
-            acc.Add(Tuple.Create(kindsByTag[100], parent.Parent?.Parent ?? parent));
+            acc.Add(Tuple.Create(kindsByTag[TokenKind.Tags.WhereOfQueryExpression], parent.Parent?.Parent ?? parent));
           else if (parent is TypeParameterConstraintClauseSyntax)
           {
             SyntaxNode owner = parent.Parent ?? parent;
             bool first = owner.ChildNodes().OfType<TypeParameterConstraintClauseSyntax>().FirstOrDefault() == parent;
-            acc.Add(Tuple.Create(kindsByTag[first ? 258 : 259], owner));
+            acc.Add(Tuple.Create(kindsByTag[first ? TokenKind.Tags.FirstWhereOfTypeParameterConstraint : TokenKind.Tags.WhereOfTypeParameterConstraint], owner));
           }
           return;
         case SyntaxKind.OrderByKeyword:
           if (parent is OrderByClauseSyntax)
-            acc.Add(Tuple.Create(kindsByTag[101], parent.Parent?.Parent ?? parent));
+            acc.Add(Tuple.Create(kindsByTag[TokenKind.Tags.OrderByOfQueryExpression], parent.Parent?.Parent ?? parent));
           return;
         case SyntaxKind.SelectKeyword:
           if (parent is SelectClauseSyntax)
-            acc.Add(Tuple.Create(kindsByTag[102], parent.Parent?.Parent ?? parent));
+            acc.Add(Tuple.Create(kindsByTag[TokenKind.Tags.SelectOfQueryExpression], parent.Parent?.Parent ?? parent));
           return;
         case SyntaxKind.QuestionQuestionToken:
           if (parent is BinaryExpressionSyntax)
-            acc.Add(Tuple.Create(kindsByTag[266], chainTop(parent, n => n.IsKind(SyntaxKind.CoalesceExpression))));
+            acc.Add(Tuple.Create(kindsByTag[TokenKind.Tags.QuestionQuestionOfCoalesceExpression], chainTop(parent, n => n.IsKind(SyntaxKind.CoalesceExpression))));
           return;
         case SyntaxKind.EqualsGreaterThanToken:
           if (parent is SimpleLambdaExpressionSyntax)
-            acc.Add(Tuple.Create(kindsByTag[169], parent));
+            acc.Add(Tuple.Create(kindsByTag[TokenKind.Tags.EqualsGreaterThanOfSimpleLambda], parent));
           else if (parent is ParenthesizedLambdaExpressionSyntax)
-            acc.Add(Tuple.Create(kindsByTag[170], parent));
+            acc.Add(Tuple.Create(kindsByTag[TokenKind.Tags.EqualsGreaterThanOfParenthesizedLambda], parent));
           else if (parent is ArrowExpressionClauseSyntax)
-            acc.Add(Tuple.Create(kindsByTag[171], parent));
+            acc.Add(Tuple.Create(kindsByTag[TokenKind.Tags.ArrowOfArrowExpressionClause], parent));
           return;
         case SyntaxKind.DotToken:
           if (parent is MemberAccessExpressionSyntax && parent.Parent is InvocationExpressionSyntax)
-            acc.Add(Tuple.Create(kindsByTag[168], chainTop(parent, n => n is InvocationExpressionSyntax || n is MemberAccessExpressionSyntax)));
+            acc.Add(Tuple.Create(kindsByTag[TokenKind.Tags.DotOfInvocationExpression], chainTop(parent, n => n is InvocationExpressionSyntax || n is MemberAccessExpressionSyntax)));
           return;
         case SyntaxKind.SemicolonToken:
           addSemicolonKind(acc, parent, service);
           return;
         case SyntaxKind.ElseKeyword:
           if (parent is ElseClauseSyntax)
-            acc.Add(Tuple.Create(kindsByTag[270], parent.Parent ?? parent));
+            acc.Add(Tuple.Create(kindsByTag[TokenKind.Tags.ElseOfElseClause], parent.Parent ?? parent));
           return;
         case SyntaxKind.WhileKeyword:
           if (parent is DoStatementSyntax)
-            acc.Add(Tuple.Create(kindsByTag[271], parent));
+            acc.Add(Tuple.Create(kindsByTag[TokenKind.Tags.WhileOfDoStatement], parent));
           return;
         case SyntaxKind.CatchKeyword:
           if (parent is CatchClauseSyntax)
-            acc.Add(Tuple.Create(kindsByTag[272], parent.Parent ?? parent));
+            acc.Add(Tuple.Create(kindsByTag[TokenKind.Tags.CatchOfCatchClause], parent.Parent ?? parent));
           return;
         case SyntaxKind.FinallyKeyword:
           if (parent is FinallyClauseSyntax)
-            acc.Add(Tuple.Create(kindsByTag[273], parent.Parent ?? parent));
+            acc.Add(Tuple.Create(kindsByTag[TokenKind.Tags.FinallyOfFinallyClause], parent.Parent ?? parent));
           return;
       }
       addOperatorKind(acc, kind, parent);
@@ -639,32 +639,32 @@ namespace TriviaFormatting
       {
         switch (kind)
         {
-          case SyntaxKind.PlusToken: acc.Add(Tuple.Create(kindsByTag[121], parent)); break;
-          case SyntaxKind.MinusToken: acc.Add(Tuple.Create(kindsByTag[122], parent)); break;
-          case SyntaxKind.ExclamationToken: acc.Add(Tuple.Create(kindsByTag[123], parent)); break;
-          case SyntaxKind.TildeToken: acc.Add(Tuple.Create(kindsByTag[124], parent)); break;
-          case SyntaxKind.PlusPlusToken: acc.Add(Tuple.Create(kindsByTag[125], parent)); break;
-          case SyntaxKind.MinusMinusToken: acc.Add(Tuple.Create(kindsByTag[126], parent)); break;
+          case SyntaxKind.PlusToken: acc.Add(Tuple.Create(kindsByTag[TokenKind.Tags.PlusOfUnaryExpression], parent)); break;
+          case SyntaxKind.MinusToken: acc.Add(Tuple.Create(kindsByTag[TokenKind.Tags.MinusOfUnaryExpression], parent)); break;
+          case SyntaxKind.ExclamationToken: acc.Add(Tuple.Create(kindsByTag[TokenKind.Tags.ExclamationOfLogicalNotExpression], parent)); break;
+          case SyntaxKind.TildeToken: acc.Add(Tuple.Create(kindsByTag[TokenKind.Tags.TildeOfBitwiseNotExpression], parent)); break;
+          case SyntaxKind.PlusPlusToken: acc.Add(Tuple.Create(kindsByTag[TokenKind.Tags.PlusPlusOfPreIncrementExpression], parent)); break;
+          case SyntaxKind.MinusMinusToken: acc.Add(Tuple.Create(kindsByTag[TokenKind.Tags.MinusMinusOfPreDecrementExpression], parent)); break;
         }
         return;
       }
       if (parent is PostfixUnaryExpressionSyntax)
       {
         if (kind == SyntaxKind.PlusPlusToken)
-          acc.Add(Tuple.Create(kindsByTag[127], parent));
+          acc.Add(Tuple.Create(kindsByTag[TokenKind.Tags.PlusPlusOfPostIncrementExpression], parent));
         else if (kind == SyntaxKind.MinusMinusToken)
-          acc.Add(Tuple.Create(kindsByTag[128], parent));
+          acc.Add(Tuple.Create(kindsByTag[TokenKind.Tags.MinusMinusOfPostDecrementExpression], parent));
         return;
       }
       if (parent is AssignmentExpressionSyntax)
       {
         int index = assignmentOperatorIndex(kind);
         if (index >= 0)
-          acc.Add(Tuple.Create(kindsByTag[(parent.Parent is ExpressionStatementSyntax ? 140 : 129) + index], parent));
+          acc.Add(Tuple.Create(kindsByTag[(parent.Parent is ExpressionStatementSyntax ? TokenKind.Tags.EqualsOfAssignmentStmt : TokenKind.Tags.EqualsOfAssignmentExpression) + index], parent));
         return;
       }
       if (parent is EqualsValueClauseSyntax && kind == SyntaxKind.EqualsToken)
-        acc.Add(Tuple.Create(kindsByTag[151], parent.Parent ?? parent));
+        acc.Add(Tuple.Create(kindsByTag[TokenKind.Tags.EqualsOfEqualsValueClause], parent.Parent ?? parent));
     }
 
     internal static void addColonKind(KindList acc, SyntaxNode parent)
@@ -672,30 +672,30 @@ namespace TriviaFormatting
       switch (parent.Kind())
       {
         case SyntaxKind.ConditionalExpression:
-          acc.Add(Tuple.Create(kindsByTag[99], chainTop(parent, n => n is ConditionalExpressionSyntax)));
+          acc.Add(Tuple.Create(kindsByTag[TokenKind.Tags.ColonOfTernaryExpression], chainTop(parent, n => n is ConditionalExpressionSyntax)));
           break;
         case SyntaxKind.CaseSwitchLabel:
         case SyntaxKind.CasePatternSwitchLabel:
-          acc.Add(Tuple.Create(kindsByTag[190], parent.Parent ?? parent));
+          acc.Add(Tuple.Create(kindsByTag[TokenKind.Tags.ColonOfCaseSwitchLabel], parent.Parent ?? parent));
           break;
         case SyntaxKind.DefaultSwitchLabel:
-          acc.Add(Tuple.Create(kindsByTag[191], parent.Parent ?? parent));
+          acc.Add(Tuple.Create(kindsByTag[TokenKind.Tags.ColonOfDefaultSwitchLabel], parent.Parent ?? parent));
           break;
         case SyntaxKind.NameColon:
-          acc.Add(Tuple.Create(kindsByTag[253], parent.Parent ?? parent));
+          acc.Add(Tuple.Create(kindsByTag[TokenKind.Tags.ColonOfNamedArgument], parent.Parent ?? parent));
           break;
         case SyntaxKind.TypeParameterConstraintClause:
-          acc.Add(Tuple.Create(kindsByTag[257], parent.Parent ?? parent));
+          acc.Add(Tuple.Create(kindsByTag[TokenKind.Tags.ColonOfTypeParameterConstraint], parent.Parent ?? parent));
           break;
         case SyntaxKind.AttributeTargetSpecifier:
-          acc.Add(Tuple.Create(kindsByTag[265], parent.Parent ?? parent));
+          acc.Add(Tuple.Create(kindsByTag[TokenKind.Tags.ColonOfAttributeTargetSpecifier], parent.Parent ?? parent));
           break;
         case SyntaxKind.BaseList:
-          acc.Add(Tuple.Create(kindsByTag[267], parent));
+          acc.Add(Tuple.Create(kindsByTag[TokenKind.Tags.ColonOfBaseList], parent));
           break;
         case SyntaxKind.BaseConstructorInitializer:
         case SyntaxKind.ThisConstructorInitializer:
-          acc.Add(Tuple.Create(kindsByTag[269], parent));
+          acc.Add(Tuple.Create(kindsByTag[TokenKind.Tags.ColonOfConstructorInitializer], parent));
           break;
       }
     }
@@ -709,26 +709,26 @@ namespace TriviaFormatting
       SyntaxNode declaration = parent is ArrowExpressionClauseSyntax ? parent.Parent : parent;
       switch (parent.Kind())
       {
-        case SyntaxKind.ForStatement: acc.Add(Tuple.Create(kindsByTag[175], parent)); return;
-        case SyntaxKind.ReturnStatement: acc.Add(Tuple.Create(kindsByTag[233], parent)); return;
-        case SyntaxKind.BreakStatement: acc.Add(Tuple.Create(kindsByTag[234], parent)); return;
-        case SyntaxKind.ContinueStatement: acc.Add(Tuple.Create(kindsByTag[235], parent)); return;
-        case SyntaxKind.ThrowStatement: acc.Add(Tuple.Create(kindsByTag[236], parent)); return;
-        case SyntaxKind.YieldReturnStatement: acc.Add(Tuple.Create(kindsByTag[237], parent)); return;
-        case SyntaxKind.YieldBreakStatement: acc.Add(Tuple.Create(kindsByTag[238], parent)); return;
-        case SyntaxKind.LocalDeclarationStatement: acc.Add(Tuple.Create(kindsByTag[239], parent)); return;
-        case SyntaxKind.ExpressionStatement: acc.Add(Tuple.Create(kindsByTag[240], parent)); return;
+        case SyntaxKind.ForStatement: acc.Add(Tuple.Create(kindsByTag[TokenKind.Tags.SemicolonOfForStatement], parent)); return;
+        case SyntaxKind.ReturnStatement: acc.Add(Tuple.Create(kindsByTag[TokenKind.Tags.SemicolonOfReturnStatement], parent)); return;
+        case SyntaxKind.BreakStatement: acc.Add(Tuple.Create(kindsByTag[TokenKind.Tags.SemicolonOfBreakStatement], parent)); return;
+        case SyntaxKind.ContinueStatement: acc.Add(Tuple.Create(kindsByTag[TokenKind.Tags.SemicolonOfContinueStatement], parent)); return;
+        case SyntaxKind.ThrowStatement: acc.Add(Tuple.Create(kindsByTag[TokenKind.Tags.SemicolonOfThrowStatement], parent)); return;
+        case SyntaxKind.YieldReturnStatement: acc.Add(Tuple.Create(kindsByTag[TokenKind.Tags.SemicolonOfYieldReturnStatement], parent)); return;
+        case SyntaxKind.YieldBreakStatement: acc.Add(Tuple.Create(kindsByTag[TokenKind.Tags.SemicolonOfYieldBreakStatement], parent)); return;
+        case SyntaxKind.LocalDeclarationStatement: acc.Add(Tuple.Create(kindsByTag[TokenKind.Tags.SemicolonOfLocalDeclarationStatement], parent)); return;
+        case SyntaxKind.ExpressionStatement: acc.Add(Tuple.Create(kindsByTag[TokenKind.Tags.SemicolonOfExpressionStatement], parent)); return;
       }
       if (declaration == null)
         return;
       int family = declarationFamily(declaration, service);
       switch (family)
       {
-        case 13: addCloseKinds(acc, declaration, 241, family, service); break;
-        case 9: addCloseKinds(acc, declaration, 244, family, service); break;
-        case 11: addCloseKinds(acc, declaration, 247, family, service); break;
+        case 13: addCloseKinds(acc, declaration, TokenKind.Tags.SemicolonOfFieldDeclaration, family, service); break;
+        case 9: addCloseKinds(acc, declaration, TokenKind.Tags.SemicolonOfPropertyDeclaration, family, service); break;
+        case 11: addCloseKinds(acc, declaration, TokenKind.Tags.SemicolonOfEventFieldDeclaration, family, service); break;
         case 7:
-        case 8: addCloseKinds(acc, declaration, 250, family, service); break;
+        case 8: addCloseKinds(acc, declaration, TokenKind.Tags.SemicolonOfMethodDeclaration, family, service); break;
       }
     }
   }

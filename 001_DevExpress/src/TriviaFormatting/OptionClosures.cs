@@ -215,14 +215,14 @@ namespace TriviaFormatting
       foreach (Tuple<TokenKind, SyntaxNode> kind in tokenKinds(brace, null))
       {
         int tag = kind.Item1.Tag;
-        if (tag >= 58 && tag <= 60) return options.namespaceBraces != null;
-        if (tag >= 61 && tag <= 72) return options.typeBraces != null;
-        if (tag >= 73 && tag <= 81) return options.methodBraces != null;
-        if (tag >= 82 && tag <= 90) return options.propertyBraces != null;
-        if (tag == 91) return options.accessorBraces != null;
-        if (tag >= 92 && tag <= 94) return options.anonymousMethodBraces != null;
-        if (tag >= 205 && tag <= 216) return options.statementBraces != null;
-        if (tag == 160 || tag == 163 || tag == 166) return options.initializerSpaces != null || options.arrayInitializer != null || options.collectionInitializer != null || options.objectInitializer != null;
+        if (tag >= TokenKind.Tags.CloseBraceOfNamespaceDeclaration && tag <= TokenKind.Tags.CloseBraceOfPrevNamespaceDeclaration) return options.namespaceBraces != null;
+        if (tag >= TokenKind.Tags.CloseBraceOfClassDeclaration && tag <= TokenKind.Tags.CloseBraceOfPrevEnumDeclaration) return options.typeBraces != null;
+        if (tag >= TokenKind.Tags.CloseBraceOfConstructorDeclaration && tag <= TokenKind.Tags.CloseBraceOfPrevMethodDeclaration) return options.methodBraces != null;
+        if (tag >= TokenKind.Tags.CloseBraceOfPropertyDeclaration && tag <= TokenKind.Tags.CloseBraceOfPrevEventDeclaration) return options.propertyBraces != null;
+        if (tag == TokenKind.Tags.CloseBraceOfAccessorDeclaration) return options.accessorBraces != null;
+        if (tag >= TokenKind.Tags.CloseBraceOfAnonymousMethodDeclaration && tag <= TokenKind.Tags.CloseBraceOfParenthesizedLambda) return options.anonymousMethodBraces != null;
+        if (tag >= TokenKind.Tags.CloseBraceOfIfStatement && tag <= TokenKind.Tags.CloseBraceOfUncheckedStatement) return options.statementBraces != null;
+        if (tag == TokenKind.Tags.CloseBraceOfArrayInitializer || tag == TokenKind.Tags.CloseBraceOfCollectionInitializer || tag == TokenKind.Tags.CloseBraceOfObjectInitializer) return options.initializerSpaces != null || options.arrayInitializer != null || options.collectionInitializer != null || options.objectInitializer != null;
       }
       return false;
     }
@@ -236,13 +236,13 @@ namespace TriviaFormatting
       {
         int tag = kind.Item1.Tag;
         FSharpOption<BracesOptions> group =
-          tag >= 58 && tag <= 60 ? options.namespaceBraces :
-          tag >= 61 && tag <= 72 ? options.typeBraces :
-          tag >= 73 && tag <= 81 ? options.methodBraces :
-          tag >= 82 && tag <= 90 ? options.propertyBraces :
-          tag == 91 ? options.accessorBraces :
-          tag >= 92 && tag <= 94 ? options.anonymousMethodBraces :
-          tag >= 205 && tag <= 216 ? options.statementBraces : null;
+          tag >= TokenKind.Tags.CloseBraceOfNamespaceDeclaration && tag <= TokenKind.Tags.CloseBraceOfPrevNamespaceDeclaration ? options.namespaceBraces :
+          tag >= TokenKind.Tags.CloseBraceOfClassDeclaration && tag <= TokenKind.Tags.CloseBraceOfPrevEnumDeclaration ? options.typeBraces :
+          tag >= TokenKind.Tags.CloseBraceOfConstructorDeclaration && tag <= TokenKind.Tags.CloseBraceOfPrevMethodDeclaration ? options.methodBraces :
+          tag >= TokenKind.Tags.CloseBraceOfPropertyDeclaration && tag <= TokenKind.Tags.CloseBraceOfPrevEventDeclaration ? options.propertyBraces :
+          tag == TokenKind.Tags.CloseBraceOfAccessorDeclaration ? options.accessorBraces :
+          tag >= TokenKind.Tags.CloseBraceOfAnonymousMethodDeclaration && tag <= TokenKind.Tags.CloseBraceOfParenthesizedLambda ? options.anonymousMethodBraces :
+          tag >= TokenKind.Tags.CloseBraceOfIfStatement && tag <= TokenKind.Tags.CloseBraceOfUncheckedStatement ? options.statementBraces : null;
         if (group != null)
           return group.Value.WrapCloseBrace;
       }
