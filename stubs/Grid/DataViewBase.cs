@@ -245,7 +245,7 @@ namespace DevExpress.Garsator.Grid {
 		protected internal virtual int GetRowHandleByRow(object row) { return DataProviderBase.IndexOf(row); }
 		/// <summary>The search text becomes criteria over the visible columns, which the event may replace; the data
 		/// control then shows only the rows that fit them.</summary>
-		void OnSearchStringChanged() {
+		internal void OnSearchStringChanged() {
 			string[] fields = VisibleColumnsCore.Select(column => column.FieldName).ToArray();
 			bool search = !string.IsNullOrEmpty(SearchString);
 			CriteriaOperator criteria = search ? new ContainsOperator(fields, SearchString) : null;

@@ -144,9 +144,11 @@ namespace DevExpress.Garsator.Grid {
 			if(newValue != null) newValue.DataControl = this;
 			UpdateVisibleColumns();
 		}
-		/// <summary>The view shows the visible columns, in the order of the collection.</summary>
+		/// <summary>The view shows the visible columns, in the order of the collection, and searches them again.</summary>
 		void UpdateVisibleColumns() {
-			if(view != null) view.VisibleColumnsCore = columns.Where(column => column.Visible).ToList();
+			if(view == null) return;
+			view.VisibleColumnsCore = columns.Where(column => column.Visible).ToList();
+			view.OnSearchStringChanged();
 		}
 		/// <summary>Only the rows that fit the filter are shown; the current item keeps its row, or has none once filtered out.</summary>
 		internal void ApplyFilter(CriteriaOperator filter) {
