@@ -496,11 +496,12 @@ namespace DevExpress.Dialogs.Core.Items {
 		readonly ShellFolder folder;
 		readonly List<IShellObjectFolder> items = new List<IShellObjectFolder>();
 		CollectionLinkCalculationInfo calculationInfo;
-		public SubFoldersInfo(ShellFolder folder) { this.folder = folder; }
+		public SubFoldersInfo(ShellFolder folder) { this.folder = folder; ShellFolder.FolderCreated += OnFolderCreated; }
 		public event NotifyCollectionChangedEventHandler CollectionChanged;
 		public event EventHandler<IShellObjectFolder> SubItemUpdated;
 		public CollectionLinkCalculationInfo GetCollectionLinkCalculationInfo() {
 			if(calculationInfo == null) {
+				ShellFolder.FolderCreated -= OnFolderCreated;
 				ShellFolder.FolderCreated += OnFolderCreated;
 				calculationInfo = new CollectionLinkCalculationInfo(Task.Factory.StartNew(() => {
 					var subFolders = ShellFolder.ReadSubFolders(folder.FullPath).ToList();
@@ -517,8 +518,7 @@ namespace DevExpress.Dialogs.Core.Items {
 			if(string.Equals(parentPath, folder.FullPath, StringComparison.OrdinalIgnoreCase)) Add(new ShellFolder(path));
 		}
 		void Add(IShellObjectFolder item) {
-			if(calculationInfo == null) return;
-			lock(items) items.Add(item);
+			if(calculationInfo != null) lock(items) items.Add(item);
 			if(CollectionChanged != null) CollectionChanged(this, new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Add, item));
 			if(SubItemUpdated != null) SubItemUpdated(this, item);
 		}
