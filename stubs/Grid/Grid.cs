@@ -71,7 +71,9 @@ namespace DevExpress.Garsator.Grid {
 			DataProviderBase = new DataProviderBase();
 			BandsCore = new List<object>();
 			BandsLayoutCore = new BandsLayoutBase();
-			SelectedItems = new ObservableCollection<object>();
+			var items = new ObservableCollection<object>();
+			selectedItems = items;
+			items.CollectionChanged += OnSelectedItemsCollectionChanged;
 			columns.CollectionChanged += (s, e) => UpdateVisibleColumns();
 			Loaded += OnLoaded;
 		}
@@ -87,21 +89,20 @@ namespace DevExpress.Garsator.Grid {
 		public MultiSelectMode SelectionMode { get; set; }
 		public int VisibleRowCount { get { return DataProviderBase.Count; } }
 		/// <summary>The view is made on first use when none was set. While a new view is being applied,
-		/// the old one is returned until the base OnViewChanged switches to it.</summary>
+		/// the old one is returned (the new one where there was none) until the base OnViewChanged switches to it.</summary>
 		public DataViewBase View {
 			get {
-				if(view == null && pendingView == null) {
-					pendingView = CreateDefaultView();
-					SetView(pendingView);
-					pendingView = null;
-				}
+				if(view == null && pendingView == null)
+					SetView(CreateDefaultView());
 				return view ?? pendingView;
 			}
 			set { SetView(value); }
 		}
 		void SetView(DataViewBase value) {
 			if(view == value) return;
+			pendingView = value;
 			OnViewChanged(view, value);
+			pendingView = null;
 			ApplyNewView();
 		}
 		public object ItemsSource {

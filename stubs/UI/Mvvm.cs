@@ -51,7 +51,7 @@ namespace DevExpress.Mvvm {
 		protected bool SetProperty<T>(Expression<Func<T>> expression, T value) { return SetProperty(expression, value, null); }
 		protected bool SetProperty<T>(Expression<Func<T>> expression, T value, Action changedCallback) {
 			string name = GetName(expression);
-			if(values.ContainsKey(name) && EqualityComparer<T>.Default.Equals(GetProperty(expression), value)) return false;
+			if(EqualityComparer<T>.Default.Equals(GetProperty(expression), value)) return false;
 			values[name] = value;
 			if(PropertyChanged != null) PropertyChanged(this, new PropertyChangedEventArgs(name));
 			if(changedCallback != null) changedCallback();
