@@ -44,8 +44,8 @@ public class FormattingRuleTests
         Assert.Equal("namespace A\n{\n    namespace B\n    {\n        class C\n        {\n            void M()\n            {\n                while (x)\n                {\n                    if (y)\n                    {\n                        switch (z)\n                        {\n                            case 1:\n                                break;\n                        }\n                    }\n                }\n            }\n        }\n    }\n}\n", formatted);
         // Embedded statements on lines of their own keep them, one level in from their statement.
         Assert.Equal("class C {\n    void M() {\n        if(x)\n            a();\n        else if(y)\n            return;\n    }\n}\n", Format("class C {\n    void M() {\n        if(x)\n    a();\n        else if(y)\n                return;\n    }\n}\n", GeneralOptions.Default, defaults: true));
-        // The while of a do keeps its own line, at its do; a statement after else stays on its line.
-        Assert.Equal("class C {\n    void M() {\n        do\n            w();\n        while (q);\n        if(x) a(); else b();\n    }\n}\n", Format("class C {\n    void M() {\n        do\n        w();\n            while(q);\n        if(x) a(); else b();\n    }\n}\n", GeneralOptions.Default, defaults: true));
+        // The while of a do keeps its own line, at its do, and its gap; a statement after else stays on its line.
+        Assert.Equal("class C {\n    void M() {\n        do\n            w();\n        while(q);\n        if(x) a(); else b();\n    }\n}\n", Format("class C {\n    void M() {\n        do\n        w();\n            while(q);\n        if(x) a(); else b();\n    }\n}\n", GeneralOptions.Default, defaults: true));
     }
 
     [Fact]
@@ -147,5 +147,41 @@ public class FormattingRuleTests
         using var host = new FormattingHost(code);
 
         Assert.Equal("class C\n{\n    int P\n    {\n        get;\n    }\n}\n", FormattingHost.Text(host.Service.FormatDocumentWithOptions(host.Document, options)));
+    }
+
+    /// <summary>Lines that no option lays out, where the rules of their constructs put them.</summary>
+    const string WellFormed = "using System;\nusing System.Linq;\nRun();\nclass C : B {\n    int X // note\n    {\n        get { return 1; }\n        set { }\n    }\n    C(int a)\n        : base(a) {\n        switch (a) {\n            case 1: {\n                A();\n                B();\n            }\n            case 2:\n            case 3:\n                {\n                    B();\n                    C();\n                }\n        }\n        start:\n        a++;\n        var p = new { A = 1,\n            B = \"x\"\n        };\n        var l = new List<P> {\n            new P {\n                Name = \"b\"\n            },\n            new P()\n        };\n        var s = a switch {\n            1 => \"one\",\n            _ => \"many\"\n        };\n        if (a) {\n            A();\n            B();\n        } // t\n        else if (b) {\n            C();\n            D();\n        } else {\n            E();\n            F();\n        }\n        if (a)\n            while (b) {\n                A();\n                B();\n            }\n        foreach (var (k, v) in d) {\n            A();\n            // last\n        }\n        Call(a,\n            b);\n#region R\n        /* lead */ B();\n#endregion\n        do { A(); } while(q);\n        if (a) { if (b) { A(); } }\n    }\n}\n";
+
+    [Fact]
+    public void AWellFormedFileStaysAsItIs()
+    {
+        Assert.Equal(WellFormed, Format(WellFormed, GeneralOptions.Default, defaults: true));
+    }
+
+    [Fact]
+    public void MessyLinesStandWhereTheirConstructsPutThem()
+    {
+        // Labels and the blocks after them, initializers, anonymous objects, switch expressions, an
+        // accessor list and an else after a comment, else-if chains, embedded statements ending in
+        // a block, a comment before a close brace, continuation lines, directives and a block
+        // comment that begins a line, the file's own lines.
+        const string messy = "using System;\n   using System.Linq;\n  Run();\nclass C : B {\n    int X // note\n          {\n        get { return 1; }\n        set { }\n    }\n    C(int a)\n : base(a) {\n        switch (a) {\n            case 1: {\n            A();\n   B();\n        }\n            case 2:\n  case 3:\n      {\n          B();\n       C();\n         }\n        }\n        start:\n            a++;\n        var p = new { A = 1,\n   B = \"x\"\n       };\n        var l = new List<P> {\n    new P {\n  Name = \"b\"\n        },\n            new P()\n                };\n        var s = a switch {\n     1 => \"one\",\n               _ => \"many\"\n  };\n        if (a) {\n            A();\n            B();\n        } // t\n              else if (b) {\n            C();\n            D();\n        } else {\n            E();\n            F();\n        }\n        if (a)\n        while (b) {\n        A();\n        B();\n        }\n        foreach (var (k, v) in d) {\n        A();\n    // last\n        }\n        Call(a,\n b);\n    #region R\n    /* lead */    B();\n        #endregion\n        do { A(); } while(q);\n        if (a) {\n            if (b) {\n                A();\n            }\n        }\n    }\n}\n";
+
+        Assert.Equal(WellFormed, Format(messy, GeneralOptions.Default, defaults: true));
+    }
+
+    [Fact]
+    public void FormattingTheOutputAgainChangesNothing()
+    {
+        // Braces of their own lines joined, an else after a close brace, a blank line before an
+        // indented region.
+        foreach (string code in new[] {
+            "class C\n{\n    void M()\n    {\n        if (a)\n        {\n            A();\n        }\n    }\n}\n",
+            "class C {\n    void M() {\n        if (a) {\n            if (b) {\n                A();\n            }\n            else B();\n        }\n        X();\n    }\n}\n",
+            "class C {\n    int A;\n\n    #region R\n    int B;\n    #endregion\n}\n" })
+        {
+            string once = Format(code, GeneralOptions.Default, defaults: true);
+            Assert.Equal(once, Format(once, GeneralOptions.Default, defaults: true));
+        }
     }
 }

@@ -522,20 +522,20 @@ namespace TriviaFormatting
 
       public override FSharpList<Tuple<TokenKind, Tuple<FSharpFunc<a, FSharpFunc<b, TriviaPair>>, bool, int>>> Invoke(PlaceOnNewLineOptions p)
       {
-        // After else, catch and finally the gap keeps its trivia: the parenthesis and the brace
-        // after them follow their own options (a block's brace that statement braces lay out
-        // takes its line from them). Any statement after else but a block or another if goes on
-        // the next line, one step in, unless it stood on the else's line.
+        // After else, catch, finally and the while of a do the gap keeps its trivia: the
+        // parenthesis and the brace after them follow their own options (a block's brace that
+        // statement braces lay out takes its line from them). Any statement after else but a
+        // block or another if goes on the next line, one step in, unless it stood on the else's
+        // line.
         ElseClauseSyntax elseClause = token.Parent as ElseClauseSyntax;
         bool bodyOnLine = !token.TrailingTrivia.Concat(token.GetNextToken().LeadingTrivia).Any(t => t.IsKind(SyntaxKind.EndOfLineTrivia));
         UserTriviaList afterElse = elseClause != null && !(elseClause.Statement is BlockSyntax || elseClause.Statement is IfStatementSyntax || bodyOnLine) ? newLine(DomainHelpers.Stmt, 1) : elseClause?.Statement is BlockSyntax && @this.statementBraces != null ? UserTriviaList.Empty : existTrail(@this, token);
-        UserTriviaList ws = trivia(DomainHelpers.WS);
         // An else, or the while of a do, after a statement without braces keeps its own line if it had one.
         SyntaxToken before = token.GetPreviousToken();
         bool onOwnLine = !before.IsKind(SyntaxKind.CloseBraceToken) && before.TrailingTrivia.Concat(token.LeadingTrivia).Any(t => t.IsKind(SyntaxKind.EndOfLineTrivia));
         return ListModule.Concat(new[] {
           fixedRows<a, b>(@this, onOwnLine ? newLine(DomainHelpers.Stmt, 0) : lead(p.ElseOnNewLine), afterElse, TokenKind.Tags.ElseOfElseClause),
-          fixedRows<a, b>(@this, onOwnLine ? newLine(DomainHelpers.Stmt, 0) : lead(p.WhileOnNewLine), ws, TokenKind.Tags.WhileOfDoStatement),
+          fixedRows<a, b>(@this, onOwnLine ? newLine(DomainHelpers.Stmt, 0) : lead(p.WhileOnNewLine), existTrail(@this, token), TokenKind.Tags.WhileOfDoStatement),
           fixedRows<a, b>(@this, lead(p.CatchOnNewLine), existTrail(@this, token), TokenKind.Tags.CatchOfCatchClause),
           fixedRows<a, b>(@this, lead(p.FinallyOnNewLine), existTrail(@this, token), TokenKind.Tags.FinallyOfFinallyClause) });
       }

@@ -119,6 +119,10 @@ namespace TriviaFormatting
         return keepSpace(token);
       if (block != null && joinsLine(options, block.CloseBraceToken))
         return trivia(DomainHelpers.WS);
+      // So does an accessor in an accessor list that goes on one line.
+      AccessorListSyntax accessors = token.Parent?.AncestorsAndSelf().OfType<AccessorDeclarationSyntax>().FirstOrDefault(a => a.GetLastToken() == token)?.Parent as AccessorListSyntax;
+      if (accessors != null && joinsLine(options, accessors.CloseBraceToken))
+        return trivia(DomainHelpers.WS);
       level -= embeddedDepth(token);
       if (next.IsKind(SyntaxKind.CloseBraceToken))
         level -= 1;
@@ -178,13 +182,19 @@ namespace TriviaFormatting
 
     /// <summary>
     /// How many statements the token ends as the embedded body of another statement: 1 for the
-    /// semicolon of "if (a) return;". An if after else stays on the else's line and adds none.
+    /// semicolon of "if (a) return;", and for the close brace of "if (a) while (b) { }", whose
+    /// lines are measured from the statement that owns the block. An if after else stays on the
+    /// else's line and adds none.
     /// </summary>
     internal static int embeddedDepth(SyntaxToken token)
     {
-      if (!token.IsKind(SyntaxKind.SemicolonToken))
-        return 0;
-      SyntaxNode statement = token.Parent as StatementSyntax;
+      if (token.IsKind(SyntaxKind.CloseBraceToken) && token.Parent is BlockSyntax)
+        return Math.Max(0, embeddedDepth(token, token.Parent) - 1);
+      return token.IsKind(SyntaxKind.SemicolonToken) ? embeddedDepth(token, token.Parent as StatementSyntax) : 0;
+    }
+
+    internal static int embeddedDepth(SyntaxToken token, SyntaxNode statement)
+    {
       int depth = 0;
       while (statement != null && statement.Parent != null && statement.Parent.GetLastToken() == token)
       {
@@ -232,6 +242,15 @@ namespace TriviaFormatting
     /// </summary>
     internal static WrapOption closeBraceWrap(FormattingOptions options, SyntaxToken brace)
     {
+      FSharpOption<BracesOptions> group = bracesGroup(options, brace);
+      return group != null ? group.Value.WrapCloseBrace : null;
+    }
+
+    /// <summary>
+    /// The braces group of the close brace; null without one.
+    /// </summary>
+    internal static FSharpOption<BracesOptions> bracesGroup(FormattingOptions options, SyntaxToken brace)
+    {
       foreach (Tuple<TokenKind, SyntaxNode> kind in tokenKinds(brace, null))
       {
         int tag = kind.Item1.Tag;
@@ -244,7 +263,7 @@ namespace TriviaFormatting
           tag >= TokenKind.Tags.CloseBraceOfAnonymousMethodDeclaration && tag <= TokenKind.Tags.CloseBraceOfParenthesizedLambda ? options.anonymousMethodBraces :
           tag >= TokenKind.Tags.CloseBraceOfIfStatement && tag <= TokenKind.Tags.CloseBraceOfUncheckedStatement ? options.statementBraces : null;
         if (group != null)
-          return group.Value.WrapCloseBrace;
+          return group;
       }
       return null;
     }
@@ -265,7 +284,12 @@ namespace TriviaFormatting
     /// </summary>
     internal static BracesOptions oneLineOrWrapped(FormattingOptions options, BracesOptions braces, SyntaxToken token)
     {
-      return braces.WrapCloseBrace is WrapOption._NoWrap && !fitsOneLine(options, token.Parent) ? braces.WithWrapCloseBrace(WrapOption.NewWrap(WrapKind.WrapBefore)) : braces;
+      if (!(braces.WrapCloseBrace is WrapOption._NoWrap) || fitsOneLine(options, token.Parent))
+        return braces;
+      // A statement block's close brace stands at its statement (the first if of an else-if
+      // chain), as its content is measured.
+      braces = braces.WithWrapCloseBrace(WrapOption.NewWrap(WrapKind.WrapBefore));
+      return token.Parent is BlockSyntax && token.Parent.Parent != null && statementBraceIndex(token.Parent.Parent) >= 0 ? braces.WithAlignCloseBrace(Tuple.Create(AlignKind.WithStatement, 0)) : braces;
     }
 
     internal static bool fitsOneLine(FormattingOptions options, SyntaxNode node)
@@ -283,11 +307,40 @@ namespace TriviaFormatting
       // or a block inside whose braces always wrap splits the block too.
       if (node.DescendantTokens().Any(t => t.IsKind(SyntaxKind.CloseBraceToken) && t.Parent != node && closeBraceWrap(options, t) is WrapOption.Wrap))
         return false;
+      // Line breaks that this run takes out do not count: those inside a block within that it
+      // puts on one line, before an open brace that never wraps, or before what place-on-new-line
+      // puts after a close brace.
       SyntaxToken firstIn = open.GetNextToken(), lastIn = close.GetPreviousToken();
-      if (node.DescendantTrivia().Any(t => t.IsKind(SyntaxKind.EndOfLineTrivia) && t.SpanStart > firstIn.SpanStart && t.SpanStart < lastIn.SpanStart))
+      if (node.DescendantTrivia().Any(t => t.IsKind(SyntaxKind.EndOfLineTrivia) && t.SpanStart > firstIn.SpanStart && t.SpanStart < lastIn.SpanStart
+        && !t.Token.Parent.AncestorsAndSelf().TakeWhile(n => n != node).Any(n => n is BlockSyntax block && t.SpanStart > block.OpenBraceToken.SpanStart && t.SpanStart < block.CloseBraceToken.SpanStart && joinsLine(options, block.CloseBraceToken))
+        && !joinsPreviousLine(options, t.Token.SpanStart > t.SpanStart ? t.Token : t.Token.GetNextToken())))
         return false;
       return !node.DescendantTrivia(TextSpan.FromBounds(open.Span.End, close.SpanStart)).Any(t => t.IsKind(SyntaxKind.SingleLineCommentTrivia) || TriviaFormatter.endsLine(t)
         || (t.IsKind(SyntaxKind.MultiLineCommentTrivia) && text.ToString(TextSpan.FromBounds(text.Lines.GetLineFromPosition(t.SpanStart).Start, t.SpanStart)).Trim().Length == 0));
+    }
+
+    /// <summary>
+    /// Whether the token goes on the line of the token before it: an open brace that never wraps,
+    /// or an else, catch, finally or while of a do that place-on-new-line puts after a close brace.
+    /// </summary>
+    internal static bool joinsPreviousLine(FormattingOptions options, SyntaxToken token)
+    {
+      if (token.IsKind(SyntaxKind.OpenBraceToken))
+      {
+        FSharpOption<BracesOptions> group = bracesGroup(options, token.Parent.ChildTokens().LastOrDefault(t => t.IsKind(SyntaxKind.CloseBraceToken)));
+        return group != null && group.Value.WrapOpenBrace is WrapOption._NoWrap;
+      }
+      if (options.placeOnNewLine == null || !token.GetPreviousToken().IsKind(SyntaxKind.CloseBraceToken))
+        return false;
+      PlaceOnNewLineOptions p = options.placeOnNewLine.Value;
+      switch (token.Kind())
+      {
+        case SyntaxKind.ElseKeyword: return !p.ElseOnNewLine;
+        case SyntaxKind.CatchKeyword: return !p.CatchOnNewLine;
+        case SyntaxKind.FinallyKeyword: return !p.FinallyOnNewLine;
+        case SyntaxKind.WhileKeyword: return token.Parent is DoStatementSyntax && !p.WhileOnNewLine;
+        default: return false;
+      }
     }
 
     /// <summary>

@@ -76,7 +76,7 @@ namespace TriviaFormatting
               }
               else
               {
-                ForEachStatementSyntax forEachStatement = parentNode as ForEachStatementSyntax;
+                CommonForEachStatementSyntax forEachStatement = parentNode as CommonForEachStatementSyntax;
                 if (forEachStatement != null)
                 {
                   owner = FSharpOption<SyntaxNode>.Some(forEachStatement);

@@ -30,34 +30,40 @@ namespace TriviaFormatting
       if (trivia == null)
         return;
       // A line the options start without an indent, or with the indent it had, gets the indent
-      // of its place in the braces.
+      // of its place in the braces, before the block comments that begin it.
       List<SyntaxTrivia> items = trivia.ToList();
       int lineEnd = items.FindLastIndex(t => t.IsKind(SyntaxKind.EndOfLineTrivia) || endsLine(t));
-      if (lineEnd >= 0 && items.Skip(lineEnd + 1).All(t => t.IsKind(SyntaxKind.WhitespaceTrivia)))
+      List<SyntaxTrivia> lead = items.Skip(lineEnd + 1).TakeWhile(t => t.IsKind(SyntaxKind.WhitespaceTrivia)).ToList();
+      if (lineEnd >= 0 && items.Skip(lineEnd + 1).All(t => t.IsKind(SyntaxKind.WhitespaceTrivia) || t.IsKind(SyntaxKind.MultiLineCommentTrivia)))
       {
         // Whitespace still in the tree is the existing indent, kept through; an indent the
         // options worked out is new trivia and stays.
-        bool kept = items.Skip(lineEnd + 1).All(t => t.SyntaxTree != null);
+        bool kept = lead.All(t => t.SyntaxTree != null);
         FSharpOption<SyntaxTrivia> indent = kept ? lineStartIndent(context, token2) : null;
+        // The spaces after such comments are one each where existing spaces are not kept.
+        IEnumerable<SyntaxTrivia> comments = items.Skip(lineEnd + 1 + lead.Count).Select(t => t.IsKind(SyntaxKind.WhitespaceTrivia) && t.SyntaxTree != null && !context.options.general.KeepExistSpacesValue ? SyntaxFactory.Space : t);
         if (indent != null)
-          trivia = ListModule.OfSeq(items.Take(lineEnd + 1).Concat(new[] { indent.Value }));
+          trivia = ListModule.OfSeq(items.Take(lineEnd + 1).Concat(new[] { indent.Value }).Concat(comments));
         else if (!laidOut)
           return;
       }
-      ReplaceTokenTrivia(context, token1, token2, alignCommentLines(trivia));
+      ReplaceTokenTrivia(context, token1, token2, alignCommentLines(context, token2, trivia));
     }
 
     /// <summary>
     /// Comments on lines of their own take the indent of the line the gap ends on, the second
-    /// token's line; lines of directives and disabled code keep theirs.
+    /// token's line, one step further in before a close brace, with the lines inside its braces;
+    /// directives go to column 0, and lines of disabled code keep theirs.
     /// </summary>
-    internal static FSharpList<SyntaxTrivia> alignCommentLines(FSharpList<SyntaxTrivia> trivia)
+    internal static FSharpList<SyntaxTrivia> alignCommentLines(FormattingContext context, SyntaxToken token, FSharpList<SyntaxTrivia> trivia)
     {
       List<SyntaxTrivia> items = trivia.ToList();
       int lastBreak = items.FindLastIndex(t => t.IsKind(SyntaxKind.EndOfLineTrivia) || endsLine(t));
       if (lastBreak < 0 || items.Skip(lastBreak + 1).Any(t => !t.IsKind(SyntaxKind.WhitespaceTrivia)))
         return trivia;
       List<SyntaxTrivia> indent = items.Skip(lastBreak + 1).ToList();
+      if (token.IsKind(SyntaxKind.CloseBraceToken))
+        indent = new List<SyntaxTrivia> { stepIn(context, indent) };
       List<SyntaxTrivia> result = new List<SyntaxTrivia>();
       List<SyntaxTrivia> pending = new List<SyntaxTrivia>();
       bool lineStart = false;
@@ -80,28 +86,39 @@ namespace TriviaFormatting
             continue;
           }
         }
-        else if (!t.IsKind(SyntaxKind.EndOfLineTrivia))
+        else if (!t.IsKind(SyntaxKind.EndOfLineTrivia) && !(lineStart && t.IsDirective))
           result.AddRange(pending);
         pending.Clear();
         result.Add(t);
         lineStart = t.IsKind(SyntaxKind.EndOfLineTrivia) || endsLine(t);
       }
-      result.AddRange(indent);
+      result.AddRange(items.Skip(lastBreak + 1));
       return ListModule.OfSeq(result);
     }
 
     /// <summary>
-    /// A gap no option lays out still gets its second token indented when that token starts a
-    /// line: the gap up to its last line end, without the whitespace after it. Null when the
-    /// token does not start a line.
+    /// The given indent one indentation step further in.
+    /// </summary>
+    internal static SyntaxTrivia stepIn(FormattingContext context, IEnumerable<SyntaxTrivia> indent)
+    {
+      int column = 0, tab = context.syntaxTokenStream.TabSize;
+      foreach (char c in string.Concat(indent.Select(t => t.ToFullString())))
+        column = c == '\t' ? column + tab - column % tab : column + 1;
+      return indentAt(context, column + context.tabSettings.IndentationSize).Value;
+    }
+
+    /// <summary>
+    /// A gap no option lays out still gets its second token indented when that token, or block
+    /// comments before it, start a line: the gap without the whitespace after its last line end.
+    /// Null when the token does not start a line.
     /// </summary>
     internal static FSharpList<SyntaxTrivia> existingLineStart(SyntaxToken token1, SyntaxToken token2)
     {
       List<SyntaxTrivia> gap = token1.TrailingTrivia.Concat(token2.LeadingTrivia).ToList();
       int lineEnd = gap.FindLastIndex(t => t.IsKind(SyntaxKind.EndOfLineTrivia) || endsLine(t));
-      if (token1.IsKind(SyntaxKind.None) || lineEnd < 0 || gap.Skip(lineEnd + 1).Any(t => !t.IsKind(SyntaxKind.WhitespaceTrivia)))
+      if (token1.IsKind(SyntaxKind.None) || lineEnd < 0 || gap.Skip(lineEnd + 1).Any(t => !t.IsKind(SyntaxKind.WhitespaceTrivia) && !t.IsKind(SyntaxKind.MultiLineCommentTrivia)))
         return null;
-      return ListModule.OfSeq(gap.Take(lineEnd + 1));
+      return ListModule.OfSeq(gap.Take(lineEnd + 1).Concat(gap.Skip(lineEnd + 1).SkipWhile(t => t.IsKind(SyntaxKind.WhitespaceTrivia))));
     }
 
     /// <summary>
@@ -143,8 +160,9 @@ namespace TriviaFormatting
     /// <summary>
     /// The indent of a token that starts a line the options gave no indent for: one step in from
     /// the open brace of the block, type or namespace around it, or at the level of that brace's
-    /// owner for the close brace itself; embedded statements, catch and finally, open braces of
-    /// bodies and the lines of initializers as told below. None for other lines.
+    /// owner for the close brace itself; embedded statements, catch, finally and else, open braces
+    /// of bodies, labels and the lines of initializers and other braces as told below; column 0
+    /// in the file itself; other lines one step in from the statement or member they continue.
     /// </summary>
     internal static FSharpOption<SyntaxTrivia> lineStartIndent(FormattingContext context, SyntaxToken token)
     {
@@ -170,8 +188,12 @@ namespace TriviaFormatting
           return FSharpOption<SyntaxTrivia>.Some(CreateIndentTrivia(context, UserTrivia.NewIndent(Tuple.Create(DomainHelpers.Stmt, 1)), token.GetPreviousToken(), null));
         // A catch or finally stands at its try, the open brace of a body or an initializer at the
         // statement or declaration that owns it.
-        if (line is CatchClauseSyntax || line is FinallyClauseSyntax || line is InitializerExpressionSyntax || line is BlockSyntax && !(container is BlockSyntax || container is SwitchSectionSyntax || container is LabeledStatementSyntax))
+        if (line is CatchClauseSyntax || line is FinallyClauseSyntax || line is InitializerExpressionSyntax && !(container is InitializerExpressionSyntax) || line is BlockSyntax && !(container is BlockSyntax || container is SwitchSectionSyntax || container is LabeledStatementSyntax))
           return FSharpOption<SyntaxTrivia>.Some(CreateIndentTrivia(context, UserTrivia.NewIndent(Tuple.Create(DomainHelpers.Stmt, 0)), container.GetFirstToken(), null));
+        // An else at the line of its if, the open brace of an accessor list, a switch expression or
+        // an anonymous object at the line of its owner, a labeled statement at its label's.
+        if (line is ElseClauseSyntax || line is AccessorListSyntax || container is LabeledStatementSyntax || token.IsKind(SyntaxKind.OpenBraceToken) && (line is SwitchExpressionSyntax || line is AnonymousObjectCreationExpressionSyntax))
+          return indentFrom(context, container.GetFirstToken(), 0);
         // Attribute lists after the first one begin lines of their declaration.
         if (line is AttributeListSyntax)
           container = container?.Parent;
@@ -179,22 +201,70 @@ namespace TriviaFormatting
         if (container is SwitchSectionSyntax)
         {
           container = container.Parent;
-          level = 2;
+          level = line is SwitchLabelSyntax ? 1 : 2;
         }
       }
-      // The elements of an initializer stand one step in from its statement, its close brace at it.
-      if (container is InitializerExpressionSyntax)
-        return FSharpOption<SyntaxTrivia>.Some(CreateIndentTrivia(context, UserTrivia.NewIndent(Tuple.Create(DomainHelpers.Stmt, level)), container.GetFirstToken(), null));
+      // The lines inside the braces of an initializer, an anonymous object, a switch expression or
+      // a property pattern stand one step in from the line of the open brace, the close brace at it.
+      if (container is InitializerExpressionSyntax || container is AnonymousObjectCreationExpressionSyntax || container is SwitchExpressionSyntax || container is PropertyPatternClauseSyntax)
+        return indentFrom(context, container.ChildTokens().First(t => t.IsKind(SyntaxKind.OpenBraceToken)), level);
+      if (container is CompilationUnitSyntax || container is FileScopedNamespaceDeclarationSyntax)
+        return indentAt(context, 0);
       if (container == null || !(container is BlockSyntax || container is BaseTypeDeclarationSyntax || container is NamespaceDeclarationSyntax || container is AccessorListSyntax || container is SwitchStatementSyntax))
-        return null;
+        return continuationIndent(context, token);
       SyntaxToken open = container.ChildTokens().FirstOrDefault(t => t.IsKind(SyntaxKind.OpenBraceToken));
       if (open.IsKind(SyntaxKind.None) || open == token)
         return null;
+      // A block of a switch section, a label or another block is measured from the line of its
+      // open brace.
+      if (container is BlockSyntax && (container.Parent is SwitchSectionSyntax || container.Parent is LabeledStatementSyntax || container.Parent is BlockSyntax))
+        return indentFrom(context, open, level);
       // A statement block is measured from its statement (the first if of an else-if chain), as
       // the braces options measure it.
       BasedOnKind anchor = container is BlockSyntax && container.Parent != null && OptionClosures.statementBraceIndex(container.Parent) >= 0 ? DomainHelpers.Stmt : DomainHelpers.Decl;
       UserTrivia indent = UserTrivia.NewIndent(Tuple.Create(anchor, level));
       return FSharpOption<SyntaxTrivia>.Some(CreateIndentTrivia(context, indent, open, null));
+    }
+
+    /// <summary>
+    /// A line inside a statement or member that begins on an earlier line stands one step in from
+    /// the first line of that statement or member; the first token after a member's attribute
+    /// lists stands at it. None outside statements and members.
+    /// </summary>
+    internal static FSharpOption<SyntaxTrivia> continuationIndent(FormattingContext context, SyntaxToken token)
+    {
+      SyntaxNode owner = token.Parent.AncestorsAndSelf().FirstOrDefault(n => (n is StatementSyntax || n is MemberDeclarationSyntax || n is AccessorDeclarationSyntax) && n.GetFirstToken() != token);
+      if (owner == null)
+        return null;
+      bool afterAttributes = token.GetPreviousToken().Parent is AttributeListSyntax attributes && attributes.Parent == owner;
+      return indentFrom(context, owner.GetFirstToken(), afterAttributes ? 0 : 1);
+    }
+
+    /// <summary>
+    /// level indentation steps in from the first token of the line the given token stands on, as
+    /// the lines are laid out so far.
+    /// </summary>
+    internal static FSharpOption<SyntaxTrivia> indentFrom(FormattingContext context, SyntaxToken token, int level)
+    {
+      ISyntaxTokenStream stream = context.syntaxTokenStream;
+      for (SyntaxToken previous = token.GetPreviousToken(); !previous.IsKind(SyntaxKind.None) && !stream.GetTriviaInfo(stream.GetTokenIndex(previous)).ToFullString().Contains('\n'); previous = token.GetPreviousToken())
+        token = previous;
+      return indentAt(context, stream.GetCurrentColumn(token) + context.tabSettings.IndentationSize * level);
+    }
+
+    internal static FSharpOption<SyntaxTrivia> indentAt(FormattingContext context, int column)
+    {
+      return FSharpOption<SyntaxTrivia>.Some(SyntaxFactory.SyntaxTrivia(SyntaxKind.WhitespaceTrivia, context.tabSettings.GetIndentationString(column)));
+    }
+
+    /// <summary>
+    /// The trivia without the whitespace before directives, which stand at column 0: the region
+    /// blank-lines rules see a directive alike however it was indented.
+    /// </summary>
+    internal static FSharpList<SyntaxTrivia> withoutDirectiveIndents(FSharpList<SyntaxTrivia> trivia)
+    {
+      List<SyntaxTrivia> items = trivia.ToList();
+      return ListModule.OfSeq(items.Where((t, i) => !(t.IsKind(SyntaxKind.WhitespaceTrivia) && i + 1 < items.Count && items[i + 1].IsDirective)));
     }
 
     internal static bool isLayout(SyntaxTrivia trivia)
