@@ -150,7 +150,7 @@ public class FormattingRuleTests
     }
 
     /// <summary>Lines that no option lays out, where the rules of their constructs put them.</summary>
-    const string WellFormed = "using System;\nusing System.Linq;\nRun();\nclass C : B {\n    int X // note\n    {\n        get { return 1; }\n        set { }\n    }\n    C(int a)\n        : base(a) {\n        switch (a) {\n            case 1: {\n                A();\n                B();\n            }\n            case 2:\n            case 3:\n                {\n                    B();\n                    C();\n                }\n        }\n        start:\n        a++;\n        var p = new { A = 1,\n            B = \"x\"\n        };\n        var l = new List<P> {\n            new P {\n                Name = \"b\"\n            },\n            new P()\n        };\n        var s = a switch {\n            1 => \"one\",\n            _ => \"many\"\n        };\n        if (a) {\n            A();\n            B();\n        } // t\n        else if (b) {\n            C();\n            D();\n        } else {\n            E();\n            F();\n        }\n        if (a)\n            while (b) {\n                A();\n                B();\n            }\n        foreach (var (k, v) in d) {\n            A();\n            // last\n        }\n        Call(a,\n            b);\n#region R\n        /* lead */ B();\n#endregion\n        do { A(); } while(q);\n        if (a) { if (b) { A(); } }\n    }\n}\n";
+    const string WellFormed = "using System;\nusing System.Linq;\nRun();\nclass C : B {\n    int X // note\n    {\n        get { return 1; }\n        set { }\n    }\n    public int Age { get; } = 3;\n    C(int a)\n        : base(a) {\n        switch (a) {\n            case 1: {\n                A();\n                B();\n            }\n            case 2:\n            case 3:\n                {\n                    B();\n                    C();\n                }\n        }\n        start:\n        a++;\n        var p = new { A = 1,\n            B = \"x\"\n        };\n        var l = new List<P> {\n            new P {\n                Name = \"b\"\n            },\n            new P()\n        };\n        var s = a switch {\n            1 => \"one\",\n            _ => \"many\"\n        };\n        if (a) {\n            A();\n            B();\n        } // t\n        else if (b) {\n            C();\n            D();\n        } else {\n            E();\n            F();\n        }\n        if (a)\n            while (b) {\n                A();\n                B();\n            }\n        else C();\n        foreach (var (k, v) in d) {\n            A();\n            // last\n        }\n        if (a)\n            switch (a) {\n                case 1:\n                    break;\n            }\n        var e = new P {\n            Name = a > 0\n                ? \"a\"\n                : \"b\"\n        };\n        int[] r = [\n            1,\n        ];\n        Call(a,\n            b);\n#region R\n        /* lead */ B();\n#endregion\n        do { A(); } while(q);\n        if (a) { if (b) { A(); } }\n    }\n}\n";
 
     [Fact]
     public void AWellFormedFileStaysAsItIs()
@@ -161,11 +161,12 @@ public class FormattingRuleTests
     [Fact]
     public void MessyLinesStandWhereTheirConstructsPutThem()
     {
-        // Labels and the blocks after them, initializers, anonymous objects, switch expressions, an
-        // accessor list and an else after a comment, else-if chains, embedded statements ending in
-        // a block, a comment before a close brace, continuation lines, directives and a block
-        // comment that begins a line, the file's own lines.
-        const string messy = "using System;\n   using System.Linq;\n  Run();\nclass C : B {\n    int X // note\n          {\n        get { return 1; }\n        set { }\n    }\n    C(int a)\n : base(a) {\n        switch (a) {\n            case 1: {\n            A();\n   B();\n        }\n            case 2:\n  case 3:\n      {\n          B();\n       C();\n         }\n        }\n        start:\n            a++;\n        var p = new { A = 1,\n   B = \"x\"\n       };\n        var l = new List<P> {\n    new P {\n  Name = \"b\"\n        },\n            new P()\n                };\n        var s = a switch {\n     1 => \"one\",\n               _ => \"many\"\n  };\n        if (a) {\n            A();\n            B();\n        } // t\n              else if (b) {\n            C();\n            D();\n        } else {\n            E();\n            F();\n        }\n        if (a)\n        while (b) {\n        A();\n        B();\n        }\n        foreach (var (k, v) in d) {\n        A();\n    // last\n        }\n        Call(a,\n b);\n    #region R\n    /* lead */    B();\n        #endregion\n        do { A(); } while(q);\n        if (a) {\n            if (b) {\n                A();\n            }\n        }\n    }\n}\n";
+        // Labels and the blocks after them, initializers, anonymous objects, switch expressions,
+        // collections, an accessor list and an else after a comment, a property's initializer,
+        // else-if chains, embedded statements ending in a block and an else after one, a comment
+        // before a close brace, continuation lines, directives and a block comment that begins a
+        // line, the file's lines.
+        const string messy = "using System;\n   using System.Linq;\n  Run();\nclass C : B {\n    int X // note\n          {\n        get { return 1; }\n        set { }\n    }\n    public int Age { get; }\n       = 3;\n    C(int a)\n : base(a) {\n        switch (a) {\n            case 1: {\n            A();\n   B();\n        }\n            case 2:\n  case 3:\n      {\n          B();\n       C();\n         }\n        }\n        start:\n            a++;\n        var p = new { A = 1,\n   B = \"x\"\n       };\n        var l = new List<P> {\n    new P {\n  Name = \"b\"\n        },\n            new P()\n                };\n        var s = a switch {\n     1 => \"one\",\n               _ => \"many\"\n  };\n        if (a) {\n            A();\n            B();\n        } // t\n              else if (b) {\n            C();\n            D();\n        } else {\n            E();\n            F();\n        }\n        if (a)\n        while (b) {\n        A();\n        B();\n        }\n            else C();\n        foreach (var (k, v) in d) {\n        A();\n    // last\n        }\n        if (a)\n        switch (a) {\n                case 1:\n                    break;\n        }\n        var e = new P {\n            Name = a > 0\n            ? \"a\"\n              : \"b\"\n        };\n        int[] r = [\n          1,\n            ];\n        Call(a,\n b);\n    #region R\n    /* lead */    B();\n        #endregion\n        do { A(); } while(q);\n        if (a) {\n            if (b) {\n                A();\n            }\n        }\n    }\n}\n";
 
         Assert.Equal(WellFormed, Format(messy, GeneralOptions.Default, defaults: true));
     }
@@ -173,12 +174,14 @@ public class FormattingRuleTests
     [Fact]
     public void FormattingTheOutputAgainChangesNothing()
     {
-        // Braces of their own lines joined, an else after a close brace, a blank line before an
-        // indented region.
+        // Braces of their own lines joined, an else after a close brace, blank lines before an
+        // indented region, a trailing comment before blank lines over the limit, accessors on one
+        // line.
         foreach (string code in new[] {
             "class C\n{\n    void M()\n    {\n        if (a)\n        {\n            A();\n        }\n    }\n}\n",
             "class C {\n    void M() {\n        if (a) {\n            if (b) {\n                A();\n            }\n            else B();\n        }\n        X();\n    }\n}\n",
-            "class C {\n    int A;\n\n    #region R\n    int B;\n    #endregion\n}\n" })
+            "class C {\n    int A;\n\n\n    #region R\n    int B;\n    #endregion\n}\n",
+            "class C {\n    void M() {\n        A();   // a\n\n\n\n        B();\n    }\n    int P { get { return a; } set { a = value; } }\n}\n" })
         {
             string once = Format(code, GeneralOptions.Default, defaults: true);
             Assert.Equal(once, Format(once, GeneralOptions.Default, defaults: true));

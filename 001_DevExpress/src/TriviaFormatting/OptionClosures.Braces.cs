@@ -105,10 +105,10 @@ namespace TriviaFormatting
 
     /// <summary>
     /// After a close brace: nothing where the construct goes on (else, catch, finally, the while
-    /// of a do, or a parenthesis, comma, semicolon or dot after a lambda or initializer), and
-    /// otherwise the blank lines and the end of the line. The next line is measured from the
-    /// statement a statement block belongs to (the first if of an else-if chain), or from the
-    /// declaration or statement the brace closes.
+    /// of a do, or a parenthesis, comma, semicolon or dot after a lambda or initializer), a space
+    /// before the initializer of a property, and otherwise the blank lines and the end of the
+    /// line. The next line is measured from the statement a statement block belongs to (the first
+    /// if of an else-if chain), or from the declaration or statement the brace closes.
     /// </summary>
     internal static UserTriviaList afterCloseBrace(FormattingOptions options, SyntaxToken token, int blank)
     {
@@ -121,6 +121,10 @@ namespace TriviaFormatting
         case SyntaxKind.SemicolonToken:
         case SyntaxKind.DotToken:
           return UserTriviaList.Empty;
+        case SyntaxKind.EqualsToken:
+          if (token.Parent is AccessorListSyntax)
+            return trivia(DomainHelpers.WS);
+          break;
       }
       SyntaxNode owner = token.Parent is BlockSyntax ? token.Parent.Parent : null;
       BasedOnKind anchor = owner != null && statementBraceIndex(owner) >= 0 ? DomainHelpers.Stmt : DomainHelpers.Decl;
@@ -532,7 +536,7 @@ namespace TriviaFormatting
         UserTriviaList afterElse = elseClause != null && !(elseClause.Statement is BlockSyntax || elseClause.Statement is IfStatementSyntax || bodyOnLine) ? newLine(DomainHelpers.Stmt, 1) : elseClause?.Statement is BlockSyntax && @this.statementBraces != null ? UserTriviaList.Empty : existTrail(@this, token);
         // An else, or the while of a do, after a statement without braces keeps its own line if it had one.
         SyntaxToken before = token.GetPreviousToken();
-        bool onOwnLine = !before.IsKind(SyntaxKind.CloseBraceToken) && before.TrailingTrivia.Concat(token.LeadingTrivia).Any(t => t.IsKind(SyntaxKind.EndOfLineTrivia));
+        bool onOwnLine = !afterOwnBlock(token) && before.TrailingTrivia.Concat(token.LeadingTrivia).Any(t => t.IsKind(SyntaxKind.EndOfLineTrivia));
         return ListModule.Concat(new[] {
           fixedRows<a, b>(@this, onOwnLine ? newLine(DomainHelpers.Stmt, 0) : lead(p.ElseOnNewLine), afterElse, TokenKind.Tags.ElseOfElseClause),
           fixedRows<a, b>(@this, onOwnLine ? newLine(DomainHelpers.Stmt, 0) : lead(p.WhileOnNewLine), existTrail(@this, token), TokenKind.Tags.WhileOfDoStatement),

@@ -183,13 +183,16 @@ namespace TriviaFormatting
     /// <summary>
     /// How many statements the token ends as the embedded body of another statement: 1 for the
     /// semicolon of "if (a) return;", and for the close brace of "if (a) while (b) { }", whose
-    /// lines are measured from the statement that owns the block. An if after else stays on the
+    /// lines are measured from the statement that owns the brace. An if after else stays on the
     /// else's line and adds none.
     /// </summary>
     internal static int embeddedDepth(SyntaxToken token)
     {
-      if (token.IsKind(SyntaxKind.CloseBraceToken) && token.Parent is BlockSyntax)
-        return Math.Max(0, embeddedDepth(token, token.Parent) - 1);
+      if (token.IsKind(SyntaxKind.CloseBraceToken))
+      {
+        SyntaxNode owner = token.Parent is BlockSyntax ? token.Parent.Parent : token.Parent;
+        return embeddedDepth(token, owner is ElseClauseSyntax ? owner.Parent : owner as StatementSyntax);
+      }
       return token.IsKind(SyntaxKind.SemicolonToken) ? embeddedDepth(token, token.Parent as StatementSyntax) : 0;
     }
 
@@ -330,7 +333,7 @@ namespace TriviaFormatting
         FSharpOption<BracesOptions> group = bracesGroup(options, token.Parent.ChildTokens().LastOrDefault(t => t.IsKind(SyntaxKind.CloseBraceToken)));
         return group != null && group.Value.WrapOpenBrace is WrapOption._NoWrap;
       }
-      if (options.placeOnNewLine == null || !token.GetPreviousToken().IsKind(SyntaxKind.CloseBraceToken))
+      if (options.placeOnNewLine == null || !afterOwnBlock(token))
         return false;
       PlaceOnNewLineOptions p = options.placeOnNewLine.Value;
       switch (token.Kind())
@@ -341,6 +344,20 @@ namespace TriviaFormatting
         case SyntaxKind.WhileKeyword: return token.Parent is DoStatementSyntax && !p.WhileOnNewLine;
         default: return false;
       }
+    }
+
+    /// <summary>
+    /// Whether the token follows the close brace of a block of its own statement: an else after
+    /// the block of its if, the while of a do after the do's, a catch or finally after the try's
+    /// or a catch's.
+    /// </summary>
+    internal static bool afterOwnBlock(SyntaxToken token)
+    {
+      SyntaxToken before = token.GetPreviousToken();
+      SyntaxNode owner = before.Parent is BlockSyntax ? before.Parent.Parent : null;
+      if (owner is CatchClauseSyntax)
+        owner = owner.Parent;
+      return before.IsKind(SyntaxKind.CloseBraceToken) && owner != null && (owner == token.Parent || owner == token.Parent?.Parent);
     }
 
     /// <summary>

@@ -104,7 +104,7 @@ namespace TriviaFormatting
 			// Documentation-comment trivia is filtered by the region blank-line rules only when a
 			// region configuration exists. Otherwise every trivia item is kept, none is rejected,
 			// and the flag stays false.
-			ResultPair tuple2 = isDocComment && region != null ? KeepBlankLinesTrivia(triviaOptions, withoutDirectiveIndents(trivia), region, null) : new ResultPair(false, trivia, FSharpList<SyntaxTrivia>.Empty);
+			ResultPair tuple2 = isDocComment && region != null ? regionBlankLines(triviaOptions, trivia, region) : new ResultPair(false, trivia, FSharpList<SyntaxTrivia>.Empty);
 			bool changed = tuple2.Item1;
 			FSharpList<SyntaxTrivia> keepList = tuple2.Item2;
 			FSharpList<SyntaxTrivia> rejectList = tuple2.Item3;

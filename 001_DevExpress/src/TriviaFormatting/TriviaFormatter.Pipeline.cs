@@ -25,7 +25,8 @@ namespace TriviaFormatting
       // A gap the options keep as it stands, its spaces only, is one that no option lays out.
       bool laidOut = result.Item1 && (result.Item3.IsEmpty || !ListModule.ForAll(new IsExistingSpace(), result.Item3));
       FSharpList<SyntaxTrivia> trivia = laidOut ? result.Item3 : existingLineStart(token1, token2);
-      if (!laidOut && !context.options.general.KeepExistSpacesValue)
+      // So is the spacing of one that the options left as it stood but for line breaks taken out.
+      if ((!laidOut || ListModule.ForAll(new IsExistingTrivia(), trivia)) && !context.options.general.KeepExistSpacesValue)
         trivia = plainSpaces(token1, token2, trivia);
       if (trivia == null)
         return;
@@ -170,7 +171,7 @@ namespace TriviaFormatting
         return null;
       SyntaxNode container;
       int level;
-      if (token.IsKind(SyntaxKind.CloseBraceToken))
+      if (token.IsKind(SyntaxKind.CloseBraceToken) || token.IsKind(SyntaxKind.CloseBracketToken) && token.Parent is CollectionExpressionSyntax)
       {
         container = token.Parent;
         level = 0;
@@ -186,13 +187,15 @@ namespace TriviaFormatting
         // stands one step in from its statement.
         if (line is StatementSyntax && (container is StatementSyntax || container is ElseClauseSyntax) && !(line is BlockSyntax || container is BlockSyntax || container is LabeledStatementSyntax))
           return FSharpOption<SyntaxTrivia>.Some(CreateIndentTrivia(context, UserTrivia.NewIndent(Tuple.Create(DomainHelpers.Stmt, 1)), token.GetPreviousToken(), null));
-        // A catch or finally stands at its try, the open brace of a body or an initializer at the
-        // statement or declaration that owns it.
-        if (line is CatchClauseSyntax || line is FinallyClauseSyntax || line is InitializerExpressionSyntax && !(container is InitializerExpressionSyntax) || line is BlockSyntax && !(container is BlockSyntax || container is SwitchSectionSyntax || container is LabeledStatementSyntax))
+        // A catch or finally stands at its try, the open brace of a body at the statement or
+        // declaration that owns it.
+        if (line is CatchClauseSyntax || line is FinallyClauseSyntax || line is BlockSyntax && !(container is BlockSyntax || container is SwitchSectionSyntax || container is LabeledStatementSyntax))
           return FSharpOption<SyntaxTrivia>.Some(CreateIndentTrivia(context, UserTrivia.NewIndent(Tuple.Create(DomainHelpers.Stmt, 0)), container.GetFirstToken(), null));
-        // An else at the line of its if, the open brace of an accessor list, a switch expression or
-        // an anonymous object at the line of its owner, a labeled statement at its label's.
-        if (line is ElseClauseSyntax || line is AccessorListSyntax || container is LabeledStatementSyntax || token.IsKind(SyntaxKind.OpenBraceToken) && (line is SwitchExpressionSyntax || line is AnonymousObjectCreationExpressionSyntax))
+        // An else at the line of its if, the open brace or bracket of an accessor list, an
+        // initializer, a switch expression, an anonymous object, a property pattern or a
+        // collection at the line of its owner, a labeled statement at its label's.
+        if (line is ElseClauseSyntax || line is AccessorListSyntax || container is LabeledStatementSyntax || line is InitializerExpressionSyntax && !(container is InitializerExpressionSyntax)
+          || (token.IsKind(SyntaxKind.OpenBraceToken) || token.IsKind(SyntaxKind.OpenBracketToken)) && (line is SwitchExpressionSyntax || line is AnonymousObjectCreationExpressionSyntax || line is PropertyPatternClauseSyntax || line is CollectionExpressionSyntax))
           return indentFrom(context, container.GetFirstToken(), 0);
         // Attribute lists after the first one begin lines of their declaration.
         if (line is AttributeListSyntax)
@@ -205,9 +208,10 @@ namespace TriviaFormatting
         }
       }
       // The lines inside the braces of an initializer, an anonymous object, a switch expression or
-      // a property pattern stand one step in from the line of the open brace, the close brace at it.
-      if (container is InitializerExpressionSyntax || container is AnonymousObjectCreationExpressionSyntax || container is SwitchExpressionSyntax || container is PropertyPatternClauseSyntax)
-        return indentFrom(context, container.ChildTokens().First(t => t.IsKind(SyntaxKind.OpenBraceToken)), level);
+      // a property pattern, or the brackets of a collection, stand one step in from the line of
+      // the open brace, the close brace at it.
+      if (container is InitializerExpressionSyntax || container is AnonymousObjectCreationExpressionSyntax || container is SwitchExpressionSyntax || container is PropertyPatternClauseSyntax || container is CollectionExpressionSyntax)
+        return indentFrom(context, container.ChildTokens().First(t => t.IsKind(SyntaxKind.OpenBraceToken) || t.IsKind(SyntaxKind.OpenBracketToken)), level);
       if (container is CompilationUnitSyntax || container is FileScopedNamespaceDeclarationSyntax)
         return indentAt(context, 0);
       if (container == null || !(container is BlockSyntax || container is BaseTypeDeclarationSyntax || container is NamespaceDeclarationSyntax || container is AccessorListSyntax || container is SwitchStatementSyntax))
@@ -227,13 +231,13 @@ namespace TriviaFormatting
     }
 
     /// <summary>
-    /// A line inside a statement or member that begins on an earlier line stands one step in from
-    /// the first line of that statement or member; the first token after a member's attribute
-    /// lists stands at it. None outside statements and members.
+    /// A line inside a statement, member, label or element of braces or brackets that begins on
+    /// an earlier line stands one step in from the first line of that statement, member, label or
+    /// element; the first token after a member's attribute lists stands at it. None outside them.
     /// </summary>
     internal static FSharpOption<SyntaxTrivia> continuationIndent(FormattingContext context, SyntaxToken token)
     {
-      SyntaxNode owner = token.Parent.AncestorsAndSelf().FirstOrDefault(n => (n is StatementSyntax || n is MemberDeclarationSyntax || n is AccessorDeclarationSyntax) && n.GetFirstToken() != token);
+      SyntaxNode owner = token.Parent.AncestorsAndSelf().FirstOrDefault(n => (n is StatementSyntax || n is MemberDeclarationSyntax || n is AccessorDeclarationSyntax || n is SwitchLabelSyntax || n.Parent is InitializerExpressionSyntax || n.Parent is AnonymousObjectCreationExpressionSyntax || n.Parent is SwitchExpressionSyntax || n.Parent is PropertyPatternClauseSyntax || n.Parent is CollectionExpressionSyntax) && n.GetFirstToken() != token);
       if (owner == null)
         return null;
       bool afterAttributes = token.GetPreviousToken().Parent is AttributeListSyntax attributes && attributes.Parent == owner;
@@ -258,13 +262,24 @@ namespace TriviaFormatting
     }
 
     /// <summary>
-    /// The trivia without the whitespace before directives, which stand at column 0: the region
-    /// blank-lines rules see a directive alike however it was indented.
+    /// The region blank-lines rules on a gap without the whitespace before its directives, which
+    /// stand at column 0, so that the rules see a directive alike however it was indented; applied
+    /// again while they take out more, as each pass takes out one line break of a run. Returns
+    /// whether they changed the gap, what they keep and what they take out.
     /// </summary>
-    internal static FSharpList<SyntaxTrivia> withoutDirectiveIndents(FSharpList<SyntaxTrivia> trivia)
+    internal static Tuple<bool, FSharpList<SyntaxTrivia>, FSharpList<SyntaxTrivia>> regionBlankLines(FormattingTrivia.KeepTriviaOptions keepOpts, FSharpList<SyntaxTrivia> trivia, FSharpOption<FullBlankLinesOptions> region)
     {
       List<SyntaxTrivia> items = trivia.ToList();
-      return ListModule.OfSeq(items.Where((t, i) => !(t.IsKind(SyntaxKind.WhitespaceTrivia) && i + 1 < items.Count && items[i + 1].IsDirective)));
+      FSharpList<SyntaxTrivia> kept = ListModule.OfSeq(items.Where((t, i) => !(t.IsKind(SyntaxKind.WhitespaceTrivia) && i + 1 < items.Count && items[i + 1].IsDirective)));
+      FSharpList<SyntaxTrivia> rejected = FSharpList<SyntaxTrivia>.Empty;
+      while (true)
+      {
+        Tuple<bool, FSharpList<SyntaxTrivia>, FSharpList<SyntaxTrivia>> pass = KeepBlankLinesTrivia(keepOpts, kept, region, null);
+        rejected = ListModule.Append(rejected, pass.Item3);
+        if (pass.Item2.Length >= kept.Length)
+          return Tuple.Create(pass.Item1, pass.Item2, rejected);
+        kept = pass.Item2;
+      }
     }
 
     internal static bool isLayout(SyntaxTrivia trivia)
@@ -441,6 +456,18 @@ namespace TriviaFormatting
       public override bool Invoke(SyntaxTrivia trivia)
       {
         return trivia.IsKind(SyntaxKind.WhitespaceTrivia) && trivia.SyntaxTree != null;
+      }
+    }
+
+    /// <summary>
+    /// Trivia still in the tree.
+    /// </summary>
+    [Serializable]
+    internal sealed class IsExistingTrivia : FSharpFunc<SyntaxTrivia, bool>
+    {
+      public override bool Invoke(SyntaxTrivia trivia)
+      {
+        return trivia.SyntaxTree != null;
       }
     }
 
