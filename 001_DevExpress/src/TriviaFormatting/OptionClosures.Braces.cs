@@ -530,10 +530,10 @@ namespace TriviaFormatting
         // parenthesis and the brace after them follow their own options (a block's brace that
         // statement braces lay out takes its line from them). Any statement after else but a
         // block or another if goes on the next line, one step in, unless it stood on the else's
-        // line.
+        // line; an if goes on the else's line, the next of its chain.
         ElseClauseSyntax elseClause = token.Parent as ElseClauseSyntax;
         bool bodyOnLine = !token.TrailingTrivia.Concat(token.GetNextToken().LeadingTrivia).Any(t => t.IsKind(SyntaxKind.EndOfLineTrivia));
-        UserTriviaList afterElse = elseClause != null && !(elseClause.Statement is BlockSyntax || elseClause.Statement is IfStatementSyntax || bodyOnLine) ? newLine(DomainHelpers.Stmt, 1) : elseClause?.Statement is BlockSyntax && @this.statementBraces != null ? UserTriviaList.Empty : existTrail(@this, token);
+        UserTriviaList afterElse = elseClause != null && !(elseClause.Statement is BlockSyntax || elseClause.Statement is IfStatementSyntax || bodyOnLine) ? newLine(DomainHelpers.Stmt, 1) : elseClause?.Statement is BlockSyntax && @this.statementBraces != null ? UserTriviaList.Empty : elseClause?.Statement is IfStatementSyntax ? trivia(DomainHelpers.WS) : existTrail(@this, token);
         // An else, or the while of a do, after a statement without braces keeps its own line if it had one.
         SyntaxToken before = token.GetPreviousToken();
         bool onOwnLine = !afterOwnBlock(token) && before.TrailingTrivia.Concat(token.LeadingTrivia).Any(t => t.IsKind(SyntaxKind.EndOfLineTrivia));

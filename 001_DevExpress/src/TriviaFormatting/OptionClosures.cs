@@ -324,7 +324,8 @@ namespace TriviaFormatting
 
     /// <summary>
     /// Whether the token goes on the line of the token before it: an open brace that never wraps,
-    /// or an else, catch, finally or while of a do that place-on-new-line puts after a close brace.
+    /// an if that place-on-new-line puts after else, or an else, catch, finally or while of a do
+    /// that it puts after a close brace.
     /// </summary>
     internal static bool joinsPreviousLine(FormattingOptions options, SyntaxToken token)
     {
@@ -333,6 +334,8 @@ namespace TriviaFormatting
         FSharpOption<BracesOptions> group = bracesGroup(options, token.Parent.ChildTokens().LastOrDefault(t => t.IsKind(SyntaxKind.CloseBraceToken)));
         return group != null && group.Value.WrapOpenBrace is WrapOption._NoWrap;
       }
+      if (options.placeOnNewLine != null && token.IsKind(SyntaxKind.IfKeyword) && token.Parent.Parent is ElseClauseSyntax)
+        return true;
       if (options.placeOnNewLine == null || !afterOwnBlock(token))
         return false;
       PlaceOnNewLineOptions p = options.placeOnNewLine.Value;

@@ -53,7 +53,7 @@ namespace TriviaFormatting
 
     /// <summary>
     /// Comments on lines of their own take the indent of the line the gap ends on, the second
-    /// token's line, one step further in before a close brace, with the lines inside its braces;
+    /// token's line, one step further in before a close brace or bracket, with the lines inside;
     /// directives go to column 0, and lines of disabled code keep theirs.
     /// </summary>
     internal static FSharpList<SyntaxTrivia> alignCommentLines(FormattingContext context, SyntaxToken token, FSharpList<SyntaxTrivia> trivia)
@@ -63,7 +63,7 @@ namespace TriviaFormatting
       if (lastBreak < 0 || items.Skip(lastBreak + 1).Any(t => !t.IsKind(SyntaxKind.WhitespaceTrivia)))
         return trivia;
       List<SyntaxTrivia> indent = items.Skip(lastBreak + 1).ToList();
-      if (token.IsKind(SyntaxKind.CloseBraceToken))
+      if (token.IsKind(SyntaxKind.CloseBraceToken) || token.IsKind(SyntaxKind.CloseBracketToken) && inBraces(token.Parent))
         indent = new List<SyntaxTrivia> { stepIn(context, indent) };
       List<SyntaxTrivia> result = new List<SyntaxTrivia>();
       List<SyntaxTrivia> pending = new List<SyntaxTrivia>();
@@ -171,7 +171,7 @@ namespace TriviaFormatting
         return null;
       SyntaxNode container;
       int level;
-      if (token.IsKind(SyntaxKind.CloseBraceToken) || token.IsKind(SyntaxKind.CloseBracketToken) && token.Parent is CollectionExpressionSyntax)
+      if (token.IsKind(SyntaxKind.CloseBraceToken) || token.IsKind(SyntaxKind.CloseBracketToken) && inBraces(token.Parent))
       {
         container = token.Parent;
         level = 0;
@@ -191,12 +191,11 @@ namespace TriviaFormatting
         // declaration that owns it.
         if (line is CatchClauseSyntax || line is FinallyClauseSyntax || line is BlockSyntax && !(container is BlockSyntax || container is SwitchSectionSyntax || container is LabeledStatementSyntax))
           return FSharpOption<SyntaxTrivia>.Some(CreateIndentTrivia(context, UserTrivia.NewIndent(Tuple.Create(DomainHelpers.Stmt, 0)), container.GetFirstToken(), null));
-        // An else at the line of its if, the open brace or bracket of an accessor list, an
-        // initializer, a switch expression, an anonymous object, a property pattern or a
-        // collection at the line of its owner, a labeled statement at its label's.
-        if (line is ElseClauseSyntax || line is AccessorListSyntax || container is LabeledStatementSyntax || line is InitializerExpressionSyntax && !(container is InitializerExpressionSyntax)
-          || (token.IsKind(SyntaxKind.OpenBraceToken) || token.IsKind(SyntaxKind.OpenBracketToken)) && (line is SwitchExpressionSyntax || line is AnonymousObjectCreationExpressionSyntax || line is PropertyPatternClauseSyntax || line is CollectionExpressionSyntax))
-          return indentFrom(context, container.GetFirstToken(), 0);
+        // An else at the line of its if, the open brace of an accessor list, and of the braces
+        // and brackets told below but for an element of others, at the line of its owner, a
+        // labeled statement at its label's.
+        if (line is ElseClauseSyntax || line is AccessorListSyntax || container is LabeledStatementSyntax || (token.IsKind(SyntaxKind.OpenBraceToken) || token.IsKind(SyntaxKind.OpenBracketToken)) && inBraces(token.Parent) && !inBraces(container))
+          return indentFrom(context, line.GetFirstToken() != token ? line.GetFirstToken() : container.GetFirstToken(), 0);
         // Attribute lists after the first one begin lines of their declaration.
         if (line is AttributeListSyntax)
           container = container?.Parent;
@@ -208,9 +207,9 @@ namespace TriviaFormatting
         }
       }
       // The lines inside the braces of an initializer, an anonymous object, a switch expression or
-      // a property pattern, or the brackets of a collection, stand one step in from the line of
-      // the open brace, the close brace at it.
-      if (container is InitializerExpressionSyntax || container is AnonymousObjectCreationExpressionSyntax || container is SwitchExpressionSyntax || container is PropertyPatternClauseSyntax || container is CollectionExpressionSyntax)
+      // a property pattern, or the brackets of a collection or a list pattern, stand one step in
+      // from the line of the open brace, the close brace at it.
+      if (inBraces(container))
         return indentFrom(context, container.ChildTokens().First(t => t.IsKind(SyntaxKind.OpenBraceToken) || t.IsKind(SyntaxKind.OpenBracketToken)), level);
       if (container is CompilationUnitSyntax || container is FileScopedNamespaceDeclarationSyntax)
         return indentAt(context, 0);
@@ -237,7 +236,7 @@ namespace TriviaFormatting
     /// </summary>
     internal static FSharpOption<SyntaxTrivia> continuationIndent(FormattingContext context, SyntaxToken token)
     {
-      SyntaxNode owner = token.Parent.AncestorsAndSelf().FirstOrDefault(n => (n is StatementSyntax || n is MemberDeclarationSyntax || n is AccessorDeclarationSyntax || n is SwitchLabelSyntax || n.Parent is InitializerExpressionSyntax || n.Parent is AnonymousObjectCreationExpressionSyntax || n.Parent is SwitchExpressionSyntax || n.Parent is PropertyPatternClauseSyntax || n.Parent is CollectionExpressionSyntax) && n.GetFirstToken() != token);
+      SyntaxNode owner = token.Parent.AncestorsAndSelf().FirstOrDefault(n => (n is StatementSyntax || n is MemberDeclarationSyntax || n is AccessorDeclarationSyntax || n is SwitchLabelSyntax || inBraces(n.Parent)) && n.GetFirstToken() != token);
       if (owner == null)
         return null;
       bool afterAttributes = token.GetPreviousToken().Parent is AttributeListSyntax attributes && attributes.Parent == owner;
@@ -245,15 +244,26 @@ namespace TriviaFormatting
     }
 
     /// <summary>
-    /// level indentation steps in from the first token of the line the given token stands on, as
-    /// the lines are laid out so far.
+    /// The braces of an initializer, an anonymous object, a switch expression or a property
+    /// pattern, the brackets of a collection or a list pattern.
+    /// </summary>
+    internal static bool inBraces(SyntaxNode node)
+    {
+      return node is InitializerExpressionSyntax || node is AnonymousObjectCreationExpressionSyntax || node is SwitchExpressionSyntax || node is PropertyPatternClauseSyntax || node is CollectionExpressionSyntax || node is ListPatternSyntax;
+    }
+
+    /// <summary>
+    /// level indentation steps in from the start of the line the given token stands on, before
+    /// any comment that begins it, as the lines are laid out so far.
     /// </summary>
     internal static FSharpOption<SyntaxTrivia> indentFrom(FormattingContext context, SyntaxToken token, int level)
     {
       ISyntaxTokenStream stream = context.syntaxTokenStream;
-      for (SyntaxToken previous = token.GetPreviousToken(); !previous.IsKind(SyntaxKind.None) && !stream.GetTriviaInfo(stream.GetTokenIndex(previous)).ToFullString().Contains('\n'); previous = token.GetPreviousToken())
+      SyntaxToken previous = token.GetPreviousToken();
+      for (; !previous.IsKind(SyntaxKind.None) && !stream.GetTriviaInfo(stream.GetTokenIndex(previous)).ToFullString().Contains('\n'); previous = token.GetPreviousToken())
         token = previous;
-      return indentAt(context, stream.GetCurrentColumn(token) + context.tabSettings.IndentationSize * level);
+      string gap = previous.IsKind(SyntaxKind.None) ? token.LeadingTrivia.ToFullString() : stream.GetTriviaInfo(stream.GetTokenIndex(previous)).ToFullString();
+      return indentAt(context, stream.GetCurrentColumn(token) - gap.Substring(gap.LastIndexOf('\n') + 1).TrimStart().Length + context.tabSettings.IndentationSize * level);
     }
 
     internal static FSharpOption<SyntaxTrivia> indentAt(FormattingContext context, int column)
