@@ -102,9 +102,7 @@ namespace TriviaFormatting
     /// </summary>
     internal static SyntaxTrivia stepIn(FormattingContext context, IEnumerable<SyntaxTrivia> indent)
     {
-      int column = 0, tab = context.syntaxTokenStream.TabSize;
-      foreach (char c in string.Concat(indent.Select(t => t.ToFullString())))
-        column = c == '\t' ? column + tab - column % tab : column + 1;
+      int column = SeqModule.Fold<char, int>(new ColumnFormatting.TabWidthAccumulator(context.syntaxTokenStream.TabSize), 0, string.Concat(indent.Select(t => t.ToFullString())));
       return indentAt(context, column + context.tabSettings.IndentationSize).Value;
     }
 
