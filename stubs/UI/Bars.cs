@@ -210,7 +210,7 @@ namespace DevExpress.Garsator.Bars {
 	/// visible. A click opens the drop-down of a sub item or, on its arrow, of a split item, and else clicks the item.</summary>
 	public class BarItemLinkControl : Control, IBarItemLinkControl {
 		public static readonly DependencyProperty IsHighlightedProperty = DependencyProperty.Register("IsHighlighted", typeof(bool), typeof(BarItemLinkControl),
-			new FrameworkPropertyMetadata(false, (d, e) => ((BarItemLinkControl)d).UpdateLayoutPanelFontSettingsByContainerType()));
+			new FrameworkPropertyMetadata(false));
 		static readonly ControlTemplate DefaultTemplate = CreateDefaultTemplate();
 		BarItemLink link;
 		public BarItemLink Link { get { return link; } set { link = value; OnLinkChanged(); } }

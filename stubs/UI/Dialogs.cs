@@ -97,6 +97,7 @@ namespace DevExpress.Dialogs.Core {
 		IViewTargetBehavior currentViewBehavior;
 		IFilterInfo[] predefinedFilters;
 		IShellObjectFolder watchedFolder;
+		volatile int latestCalculation;
 		public ItemsViewController(NavigationController navigation) {
 			this.navigation = navigation;
 			navigation.CurrentFolderChanged += (s, e) => { WatchCurrentFolder(); CalculateItems(); };
@@ -151,10 +152,12 @@ namespace DevExpress.Dialogs.Core {
 			if(watchedFolder != null) watchedFolder.Updated += OnCurrentFolderUpdated;
 		}
 		void OnCurrentFolderUpdated(object sender, EventArgs e) { CalculateItems(true); }
-		/// <summary>Reads the current folder's items in the background: folders first, then the files that pass the filter.</summary>
+		/// <summary>Reads the current folder's items in the background: folders first, then the files that pass the filter.
+		/// Only the latest calculation's items are kept; an older one that ends later is dropped.</summary>
 		void CalculateItems(bool updated = false) {
 			var folder = navigation.CurrentFolder;
 			if(!AllowCalculateDataSource || folder == null) return;
+			int calculation = ++latestCalculation;
 			if(ItemsAsyncCalculationBegin != null) ItemsAsyncCalculationBegin(this, EventArgs.Empty);
 			string search = navigation.SearchText;
 			ItemsFilterInfo filter = Filter;
@@ -168,12 +171,14 @@ namespace DevExpress.Dialogs.Core {
 				return items.Where(x => (predefined == null || predefined.All(f => f.Match(x)))
 					&& (string.IsNullOrEmpty(search) || x.DisplayText.IndexOf(search, StringComparison.CurrentCultureIgnoreCase) >= 0)).ToList();
 			}).ContinueWith(task => {
+				if(calculation != latestCalculation) return false;
 				var oldItems = Items;
 				Items = new ItemsCollection<IShellObject>(task.Result);
 				if(oldItems != null) oldItems.Dispose();
 				if(ItemsAsyncCalculationEnd != null) ItemsAsyncCalculationEnd(this, EventArgs.Empty);
+				return true;
 			}).ContinueWith(task => {
-				if(updated && DataSourceUpdated != null) DataSourceUpdated(this, EventArgs.Empty);
+				if(updated && task.Result && DataSourceUpdated != null) DataSourceUpdated(this, EventArgs.Empty);
 			}, updated ? TaskScheduler.FromCurrentSynchronizationContext() : TaskScheduler.Default);
 		}
 		public void MouseUp(DialogMouseButton button, IContextMenuProvider contextMenuProvider) {
@@ -568,7 +573,7 @@ namespace DevExpress.Dialogs.Core.Navigation {
 			set {
 				if(currentFolder == value || (currentFolder != null && value != null && currentFolder.AbsolutePidl == value.AbsolutePidl)) return;
 				currentFolder = value;
-				SearchText = null;
+				Search(null);
 				if(CurrentFolderChanged != null) CurrentFolderChanged(this, EventArgs.Empty);
 			}
 		}
