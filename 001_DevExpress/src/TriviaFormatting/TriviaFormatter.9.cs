@@ -247,9 +247,9 @@ namespace TriviaFormatting
     Microsoft.CodeAnalysis.SyntaxTrivia first = a.HeadOrDefault;
     if (SyntaxKind.EndOfLineTrivia == CSharpExtensions.Kind(first)) {
       // Here a starts with exactly one line break. eol2 goes back in front of rest so it is
-      // processed again, and a is returned whole. Because state is reversed, the emitted order is
+      // processed again, and a loses its break. Because state is reversed, the emitted order is
       // eol1, space, cmt.
-      return FSharpOption<Tuple<FSharpList<Microsoft.CodeAnalysis.SyntaxTrivia>, FSharpList<Microsoft.CodeAnalysis.SyntaxTrivia>, FSharpList<Microsoft.CodeAnalysis.SyntaxTrivia>>>.Some(new Tuple<FSharpList<Microsoft.CodeAnalysis.SyntaxTrivia>, FSharpList<Microsoft.CodeAnalysis.SyntaxTrivia>, FSharpList<Microsoft.CodeAnalysis.SyntaxTrivia>>(FSharpList<Microsoft.CodeAnalysis.SyntaxTrivia>.Cons(eol2, rest), a, FSharpList<Microsoft.CodeAnalysis.SyntaxTrivia>.Cons(cmt, FSharpList<Microsoft.CodeAnalysis.SyntaxTrivia>.Cons(space, FSharpList<Microsoft.CodeAnalysis.SyntaxTrivia>.Cons(eol1, state)))));
+      return FSharpOption<Tuple<FSharpList<Microsoft.CodeAnalysis.SyntaxTrivia>, FSharpList<Microsoft.CodeAnalysis.SyntaxTrivia>, FSharpList<Microsoft.CodeAnalysis.SyntaxTrivia>>>.Some(new Tuple<FSharpList<Microsoft.CodeAnalysis.SyntaxTrivia>, FSharpList<Microsoft.CodeAnalysis.SyntaxTrivia>, FSharpList<Microsoft.CodeAnalysis.SyntaxTrivia>>(FSharpList<Microsoft.CodeAnalysis.SyntaxTrivia>.Cons(eol2, rest), a.TailOrNull, FSharpList<Microsoft.CodeAnalysis.SyntaxTrivia>.Cons(cmt, FSharpList<Microsoft.CodeAnalysis.SyntaxTrivia>.Cons(space, FSharpList<Microsoft.CodeAnalysis.SyntaxTrivia>.Cons(eol1, state)))));
     }
   }
 

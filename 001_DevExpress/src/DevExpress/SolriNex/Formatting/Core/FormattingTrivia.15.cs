@@ -61,8 +61,8 @@ namespace DevExpress.SolriNex.Formatting.Core {
             second = remaining.HeadOrDefault;
             // One user line break is available. FirstEol, indent and Comment go to state, and
             // SecondEol is pushed back onto rest to be matched again with the remaining input.
-            // users is passed on unchanged on this path.
-            return FSharpOption<Tuple<FSharpList<Microsoft.CodeAnalysis.SyntaxTrivia>, FSharpList<Microsoft.CodeAnalysis.SyntaxTrivia>, FSharpList<Microsoft.CodeAnalysis.SyntaxTrivia>>>.Some(new Tuple<FSharpList<Microsoft.CodeAnalysis.SyntaxTrivia>, FSharpList<Microsoft.CodeAnalysis.SyntaxTrivia>, FSharpList<Microsoft.CodeAnalysis.SyntaxTrivia>>(FSharpList<Microsoft.CodeAnalysis.SyntaxTrivia>.Cons(this.SecondEol, this.rest), this.users, FSharpList<Microsoft.CodeAnalysis.SyntaxTrivia>.Cons(this.Comment, FSharpList<Microsoft.CodeAnalysis.SyntaxTrivia>.Cons(indent, FSharpList<Microsoft.CodeAnalysis.SyntaxTrivia>.Cons(this.FirstEol, this.state)))));
+            // The user line break is taken off users on this path.
+            return FSharpOption<Tuple<FSharpList<Microsoft.CodeAnalysis.SyntaxTrivia>, FSharpList<Microsoft.CodeAnalysis.SyntaxTrivia>, FSharpList<Microsoft.CodeAnalysis.SyntaxTrivia>>>.Some(new Tuple<FSharpList<Microsoft.CodeAnalysis.SyntaxTrivia>, FSharpList<Microsoft.CodeAnalysis.SyntaxTrivia>, FSharpList<Microsoft.CodeAnalysis.SyntaxTrivia>>(FSharpList<Microsoft.CodeAnalysis.SyntaxTrivia>.Cons(this.SecondEol, this.rest), remaining.TailOrNull, FSharpList<Microsoft.CodeAnalysis.SyntaxTrivia>.Cons(this.Comment, FSharpList<Microsoft.CodeAnalysis.SyntaxTrivia>.Cons(indent, FSharpList<Microsoft.CodeAnalysis.SyntaxTrivia>.Cons(this.FirstEol, this.state)))));
           }
         }
         // Reached when users is empty or does not start with a line break. The whole FirstEol,
