@@ -129,7 +129,7 @@ namespace DevExpress.SolriNex.Formatting.Core {
                 // After the loop, post holds the items after the last directive, or nothing when
                 // no directive was found.
                 var finalLastTrivia = tupledArg3.Item2;
-                var finalPre = tupledArg3.Item1;
+                var finalPre = tupledArg0.Tag == 1 ? tupledArg3.Item1 : ListModule.Reverse<SyntaxTrivia>(tupledArg3.Item1);
                 var source_17 = ListModule.Reverse<SyntaxTrivia>(tupledArg3.Item3);
                 // With no directive, finalLastTrivia is None; whether a count comes back then is
                 // up to getAfterCount.
