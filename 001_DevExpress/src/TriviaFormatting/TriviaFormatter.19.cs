@@ -80,8 +80,8 @@ namespace TriviaFormatting {
       var ruleNode = Operators.DefaultArg(ruleMatch, (SyntaxNode)null);
       FSharpOption<SyntaxToken> anchor;
       if (ruleNode == null) {
-        // This branch dereferences token.Parent directly, so it assumes the token has a parent.
-        anchor = OptionModule.Map(new NodeToTokenMapper(), SeqModule.TryFind(new BlockOwnerPredicate2(), token.Parent.AncestorsAndSelf(true)));
+        // A token with no parent has no block owner either, and the anchor is None.
+        anchor = parent != null ? OptionModule.Map(new NodeToTokenMapper(), SeqModule.TryFind(new BlockOwnerPredicate2(), parent.AncestorsAndSelf(true))) : null;
       } else {
         var block = ruleNode as BlockSyntax;
         var ifStatement = ruleNode as IfStatementSyntax;

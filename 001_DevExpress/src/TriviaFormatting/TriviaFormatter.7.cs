@@ -110,9 +110,8 @@ namespace TriviaFormatting {
             FSharpOption<SyntaxToken> first_2;
             if (LanguagePrimitives.HashCompare.GenericEqualityIntrinsic<SyntaxNode>(parentNode, null)) {
                 SyntaxNode tokenParent = t.Parent;
-                // t.Parent is dereferenced here without a null check. This branch assumes the
-                // token has a parent even when no selecting ancestor was found.
-                first_2 = OptionModule.Map<SyntaxNode, SyntaxToken>(new AncestorTokenMapper(), SeqModule.TryFind<SyntaxNode>(new AncestorOwnerPredicate(), tokenParent.AncestorsAndSelf(true)));
+                // A token with no parent has no owner either, and the anchor is None.
+                first_2 = tokenParent == null ? null : OptionModule.Map<SyntaxNode, SyntaxToken>(new AncestorTokenMapper(), SeqModule.TryFind<SyntaxNode>(new AncestorOwnerPredicate(), tokenParent.AncestorsAndSelf(true)));
             } else if (parentNode is BlockSyntax block) {
                 first_2 = GetBlockOwnerToken(block, null);
             } else if (parentNode is IfStatementSyntax ifStmt) {

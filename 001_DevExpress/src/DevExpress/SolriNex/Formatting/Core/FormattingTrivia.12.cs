@@ -61,8 +61,8 @@ namespace DevExpress.SolriNex.Formatting.Core {
 				if (self == null) {
 					FSharpFunc<SyntaxNode, bool> neverMatches = new AlwaysFalsePredicate();
 					// Reached only when no statement ancestor was found; the search falls back to
-					// the whole ancestor chain of the token's parent.
-					result = OptionModule.Map<SyntaxNode, SyntaxToken>(new GetTokenAfterAttributes2(), SeqModule.TryFind<SyntaxNode>(new IsStatementBoundary2(neverMatches), token.Parent.AncestorsAndSelf()));
+					// the whole ancestor chain of the token's parent, if it has one.
+					result = parent == null ? null : OptionModule.Map<SyntaxNode, SyntaxToken>(new GetTokenAfterAttributes2(), SeqModule.TryFind<SyntaxNode>(new IsStatementBoundary2(neverMatches), parent.AncestorsAndSelf()));
 				} else {
 					var braceBlock = self as BlockSyntax;
 					if (braceBlock != null) {

@@ -256,7 +256,7 @@ namespace DevExpress.SolriNex.Formatting.Core
                 if (LanguagePrimitives.HashCompare.GenericEqualityIntrinsic<SyntaxNode>(item, null))
                 {
                     FSharpFunc<SyntaxNode, bool> predicate = new NeverMatch();
-                    anchor = OptionModule.Map<SyntaxNode, SyntaxToken>(new TokenSelector(), SeqModule.TryFind<SyntaxNode>(new MatchingAncestorFilter(predicate), this.token.Parent.AncestorsAndSelf(true)));
+                    anchor = (parent != null) ? OptionModule.Map<SyntaxNode, SyntaxToken>(new TokenSelector(), SeqModule.TryFind<SyntaxNode>(new MatchingAncestorFilter(predicate), parent.AncestorsAndSelf(true))) : null;
                 }
                 else
                 {
