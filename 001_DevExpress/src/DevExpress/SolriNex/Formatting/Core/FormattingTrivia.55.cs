@@ -101,7 +101,7 @@ namespace DevExpress.SolriNex.Formatting.Core {
 				if ((object)topNode == null) {
 					FSharpFunc<SyntaxNode, bool> neverMatches = new NeverMatches();
 					parent = Token.Parent;
-					outerToken = OptionModule.Map<SyntaxNode, SyntaxToken>(new GetTokenAfterAttributes(), SeqModule.TryFind<SyntaxNode>(new IsBreakableNode(neverMatches), parent.AncestorsAndSelf(true)));
+					outerToken = (object)parent != null ? OptionModule.Map<SyntaxNode, SyntaxToken>(new GetTokenAfterAttributes(), SeqModule.TryFind<SyntaxNode>(new IsBreakableNode(neverMatches), parent.AncestorsAndSelf(true))) : null;
 				} else {
 					BlockSyntax block = topNode as BlockSyntax;
 					if (block != null) {
