@@ -71,7 +71,7 @@ namespace DevExpress.SolriNex.Formatting.Core {
 					// With no enclosing statement, the anchor is the nearest ancestor the
 					// block-level predicate accepts, moved past that node's attribute lists. If no
 					// ancestor qualifies, the result is None.
-					item1 = OptionModule.Map<SyntaxNode, SyntaxToken>(
+					item1 = parentNode == null ? null : OptionModule.Map<SyntaxNode, SyntaxToken>(
 						new AttributeEndTokenSelector(),
 						SeqModule.TryFind<SyntaxNode>(new IsBlockLevelNodePredicate(alwaysFalse), parentNode.AncestorsAndSelf(true)));
 				} else {
