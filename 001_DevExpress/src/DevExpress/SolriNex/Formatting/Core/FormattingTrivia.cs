@@ -61,7 +61,8 @@ namespace DevExpress.SolriNex.Formatting.Core
 
         internal static bool OptionsEqualWithComparer(KeepTriviaOptions @this, KeepTriviaOptions that, IEqualityComparer comp, Unit unitVar) {
             // The && chain stops at the first field that differs.
-            return @this.KeepExistSpaces2 == that.KeepExistSpaces2
+            return @this.KeepExistLineBreaks2 == that.KeepExistLineBreaks2
+                && @this.KeepExistSpaces2 == that.KeepExistSpaces2
                 && LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic(comp, @this.KeepMaxLinesDeclarations2, that.KeepMaxLinesDeclarations2)
                 && LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic(comp, @this.KeepMaxLinesCode2, that.KeepMaxLinesCode2)
                 && LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic(comp, @this.RemoveBeforeAfterBraceInDeclarations2, that.RemoveBeforeAfterBraceInDeclarations2)
