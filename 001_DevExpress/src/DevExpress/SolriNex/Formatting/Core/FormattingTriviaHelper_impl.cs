@@ -91,7 +91,7 @@ namespace DevExpress.SolriNex.Formatting.Core
                                     }
                                     else
                                     {
-                                        patternInput = 0;
+                                        patternInput = 1;
                                     }
                                     FSharpList<SyntaxTrivia> newState = patternInput != 0 ? FSharpList<SyntaxTrivia>.Cons(ws, state) : FSharpList<SyntaxTrivia>.Cons(ws, FSharpList<SyntaxTrivia>.Cons(eol, state));
                                     return getState<FSharpList<SyntaxTrivia>, SyntaxTrivia, SyntaxTrivia>(newState);
