@@ -45,14 +45,13 @@ public static partial class SyntaxUtils {
         } else {
             var parent = anySomething;
             // The owner is only used to start the walk: the anchor is the nearest local
-            // declaration at or above it, and with none the result is None rather than the block's
-            // first token.
+            // declaration at or above it, and with none the anchor is the owner's first token.
             var arg = FSharpFunc<SyntaxNode, bool>.FromConverter(x =>
                 x.IsKind(SyntaxKind.LocalDeclarationStatement));
             var result = OptionModule.Map(
                 FSharpFunc<SyntaxNode, SyntaxToken>.FromConverter(x => x.GetFirstToken()),
                 SeqModule.TryFind(arg, parent.AncestorsAndSelf()));
-            return result;
+            return result ?? FSharpOption<SyntaxToken>.Some(parent.GetFirstToken());
         }
     }
 
