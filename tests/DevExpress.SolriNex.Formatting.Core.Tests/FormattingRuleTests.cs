@@ -147,6 +147,8 @@ public class FormattingRuleTests
         using var host = new FormattingHost(code);
 
         Assert.Equal("class C\n{\n    int P\n    {\n        get;\n    }\n}\n", FormattingHost.Text(host.Service.FormatDocumentWithOptions(host.Document, options)));
+        // Blank lines over the limit that hold spaces go with their spaces.
+        Assert.Equal("class C {\n    void M() {\n        a = 1;\n\n\n        a++;\n    }\n}\n", Format("class C {\n    void M() {\n        a = 1;\n    \n    \n    \n    \n        a++;\n    }\n}\n", GeneralOptions.Default, defaults: true));
     }
 
     /// <summary>Lines that no option lays out, where the rules of their constructs put them.</summary>

@@ -100,10 +100,8 @@ namespace TriviaFormatting {
                             step = AcceptTrailingWhitespace(state, empty, whitespace, exists.Tail.Tail, eol, null);
                         } else {
                             // A dropped break also drops the whitespace after it: the tail past
-                            // the break is kept as the remaining input, but the whitespace goes
-                            // unaccepted only if the next pass consumes it, since it is now at the
-                            // head.
-                            step = TriviaStep.Some(Tuple.Create(exists.Tail, empty, state));
+                            // the whitespace is kept as the remaining input.
+                            step = TriviaStep.Some(Tuple.Create(exists.Tail.Tail, empty, state));
                         }
                         if (step != null) {
                             exists = step.Value.Item1;
