@@ -24,11 +24,10 @@ namespace DevExpress.Garsator.Dialogs.ContextMenu
         public static readonly DependencyProperty MenuItemDisabledColorProperty = DependencyProperty.Register("MenuItemDisabledColor", typeof(Color), typeof(ContextMenuResources), new PropertyMetadata((PropertyChangedCallback)null));
         public static readonly DependencyProperty MenuItemFontFamilyProperty = DependencyProperty.Register("MenuItemFontFamily", typeof(FontFamily), typeof(ContextMenuResources), new PropertyMetadata((PropertyChangedCallback)null));
         /// <summary>
-        /// This property is registered as "MenuItemFontFamilyProperty", which is not the CLR
-        /// property name; bindings and styles that look it up by name have to use the registered
-        /// string.
+        /// This property is registered as "MenuItemGlyphFontFamily", which is the CLR
+        /// property name; bindings and styles can look it up by that name.
         /// </summary>
-        public static readonly DependencyProperty MenuItemGlyphFontFamilyProperty = DependencyProperty.Register("MenuItemFontFamilyProperty", typeof(FontFamily), typeof(ContextMenuResources), new PropertyMetadata((PropertyChangedCallback)null));
+        public static readonly DependencyProperty MenuItemGlyphFontFamilyProperty = DependencyProperty.Register("MenuItemGlyphFontFamily", typeof(FontFamily), typeof(ContextMenuResources), new PropertyMetadata((PropertyChangedCallback)null));
         /// <summary>
         /// The size properties default to 0.0, so anything that draws with them needs values from a
         /// style or binding.
