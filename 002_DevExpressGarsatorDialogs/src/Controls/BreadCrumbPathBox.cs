@@ -92,8 +92,11 @@ namespace DevExpress.Garsator.Dialogs.Controls {
 		/// the end.
 		/// </summary>
 		void UpdateEditorText() {
+			var selectedItem = VisualClient.GetSelectedItem();
+			if(selectedItem == null)
+				return;
 			FiltrationLocker.DoLockedAction(() => {
-				EditBox.EditValue = VisualClient.GetSelectedItem().ToString();
+				EditBox.EditValue = selectedItem.ToString();
 				EditBox.CaretIndex = EditBox.Text.Length;
 			});
 		}
