@@ -109,7 +109,10 @@ namespace DevExpress.Garsator.Dialogs
                 RootFolder = RootFolder,
                 SelectedPath = SelectedPath
             };
-            return PlatformHelper.ConvertFromDialogResult(dialog.ShowDialog(new Mvvm.UI.Native.Win32WindowWrapper(hwndOwner)));
+            bool result = PlatformHelper.ConvertFromDialogResult(dialog.ShowDialog(new Mvvm.UI.Native.Win32WindowWrapper(hwndOwner)));
+            if (result)
+                SelectedPath = dialog.SelectedPath;
+            return result;
         }
         #region Implementation of IFolderBrowserDialog
         /// <summary>
