@@ -74,7 +74,14 @@ namespace DevExpress.Garsator.Dialogs
                 ReadOnlyChecked = ReadOnlyChecked,
                 ShowReadOnly = ShowReadOnly,
             };
-            return PlatformHelper.ConvertFromDialogResult(dialog.ShowDialog(new Win32WindowWrapper(hwndOwner)));
+            bool result = PlatformHelper.ConvertFromDialogResult(dialog.ShowDialog(new Win32WindowWrapper(hwndOwner)));
+            if (result)
+            {
+                FileNames = dialog.FileNames;
+                FileName = dialog.FileName;
+                ReadOnlyChecked = dialog.ReadOnlyChecked;
+            }
+            return result;
         }
     }
 }

@@ -62,7 +62,13 @@ namespace DevExpress.Garsator.Dialogs
                 CreatePrompt = CreatePrompt,
                 OverwritePrompt = OverwritePrompt
             };
-            return PlatformHelper.ConvertFromDialogResult(dialog.ShowDialog(new Win32WindowWrapper(hwndOwner)));
+            bool result = PlatformHelper.ConvertFromDialogResult(dialog.ShowDialog(new Win32WindowWrapper(hwndOwner)));
+            if (result)
+            {
+                FileNames = dialog.FileNames;
+                FileName = dialog.FileName;
+            }
+            return result;
         }
     }
 }
