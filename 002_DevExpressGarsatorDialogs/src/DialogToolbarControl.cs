@@ -71,6 +71,7 @@ namespace DevExpress.Garsator.Dialogs {
             // controller may arrive last; each call returns early until both exist.
             InitializeBreadCrumb();
             UpdateHelpButton();
+            UpdateCanMakeNewFolder();
         }
         void SubscribeEventss() {
             MakeNewFolderButton.Do(x => x.ItemClick += MakeNewFolder);
@@ -130,10 +131,11 @@ namespace DevExpress.Garsator.Dialogs {
             ShellModel.NavigationController.TypedPaths.ForEach(x => BreadCrumbControl.TypedPaths.Add(x));
         }
         /// <summary>
-        /// Assumes BreadCrumbControl and ShellModel exist; it is reached from the folder-change
+        /// Does nothing while BreadCrumbControl is missing; it is reached from the folder-change
         /// event of a subscribed model.
         /// </summary>
         void UpdateBreadCrumb() {
+            if (BreadCrumbControl == null) return;
             BreadCrumbControl.CurrentItem = ShellModel.NavigationController.CurrentFolder;
         }
         void OnBreadCrumbCurrentItemChanged(object sender, BreadCrumbCurrentItemChangedEventArgs e) {
@@ -184,11 +186,11 @@ namespace DevExpress.Garsator.Dialogs {
         }
         /// <summary>
         /// Order matters: the menu children are released first, then the current item is cleared
-        /// before the controller is detached. Assumes the breadcrumb part was found.
+        /// before the controller is detached. The breadcrumb part may be missing.
         /// </summary>
         public void Dispose() {
             DisposeChildrenDataSource();
-            BreadCrumbControl.CurrentItem = null;
+            BreadCrumbControl.Do(x => x.CurrentItem = null);
             SearchControl.Do(x => x.Dispose());
             ViewModeChooser.Do(x => x.Dispose());
             DialogController = null;

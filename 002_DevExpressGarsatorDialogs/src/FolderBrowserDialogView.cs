@@ -79,6 +79,7 @@ namespace DevExpress.Garsator.Dialogs {
 			NewFolder.Do(x =>
 			{
 				x.Visibility = DialogController.ShowNewFolderButton ? Visibility.Visible : Visibility.Collapsed;
+				x.IsEnabled = ShellModel.Return(m => m.NavigationController.CurrentFolder.CanCreateNewFolder, () => false);
 			});
 			DescriptionBlock.Do(x =>
 			{
