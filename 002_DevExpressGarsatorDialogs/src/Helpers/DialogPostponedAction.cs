@@ -22,8 +22,10 @@ namespace DevExpress.Garsator.Dialogs.Helpers {
                 // is kept for the next call.
                 postponed = false;
                 this.action(parameter);
-                // The parameter is cleared afterwards so it is not held after use.
-                this.parameter = default(T);
+                // The parameter is cleared afterwards so it is not held after use, unless a new
+                // one was posted.
+                if (!postponed)
+                    this.parameter = default(T);
             }
         }
     }
