@@ -340,7 +340,7 @@ namespace DevExpress.Garsator.Accordion {
 		void UpdateActualHighlightOnPress() {
 			// Unlike hover, press highlighting stays on for a selected item. A null
 			// HighlightOnPress again means automatic.
-			ActualHighlightOnPress = HighlightOnPress ?? (CanChangeIsExpandedOnHeaderClick() || IsSelected || HasExecutableCommand());
+			ActualHighlightOnPress = HighlightOnPress ?? (CanChangeIsExpandedOnHeaderClick() || CanSelect() || HasExecutableCommand());
 		}
 		/// <summary>
 		/// Items is a separate collection kept in sync into the base ItemsControl by the sync
