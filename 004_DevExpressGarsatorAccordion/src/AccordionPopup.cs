@@ -20,11 +20,11 @@ namespace DevExpress.Garsator.Accordion {
         }
         /// <summary>
         /// Moves the SizeChanged handler from the old content to the new one, so a replaced content
-        /// stops resizing the popup; content that is not a ContentControl is never tracked.
+        /// stops resizing the popup.
         /// </summary>
         void IsActualContentChanged(DependencyPropertyChangedEventArgs e) {
-            ContentControl oldValue = e.OldValue as ContentControl;
-            ContentControl newValue = e.NewValue as ContentControl;
+            FrameworkElement oldValue = e.OldValue as FrameworkElement;
+            FrameworkElement newValue = e.NewValue as FrameworkElement;
             if(oldValue != null) {
                 oldValue.SizeChanged -= Content_SizeChanged;
             }
