@@ -423,7 +423,10 @@ namespace DevExpress.Garsator.Accordion {
 			while(ancestorsQueue.Any()) {
 				var ancestor = ancestorsQueue.Peek();
 				var index = parent.Items.IndexOf(ancestor);
-				if(index < 0) return;
+				if(index < 0) {
+					selectionLocker.Reset();
+					return;
+				}
 				var container = (ItemsControl)parent.ItemContainerGenerator.ContainerFromIndex(index);
 				bool isNotGenerated = container == null || container.ItemContainerGenerator.Status != GeneratorStatus.ContainersGenerated;
 				if(isNotGenerated || ReferenceEquals(ancestor, itemToShow)) {
@@ -439,6 +442,7 @@ namespace DevExpress.Garsator.Accordion {
 					parent = container;
 				ancestorsQueue.Dequeue();
 			}
+			selectionLocker.Reset();
 		}
 	}
 }
