@@ -117,7 +117,7 @@ namespace DevExpress.Garsator.Accordion.Native {
             do {
                 UIElement child = Children[index];
                 summaryLength -= getItemLength(child);
-                Children[index].Visibility = Visibility.Hidden;
+                Children[index].Visibility = Visibility.Collapsed;
                 summaryChildrenVisible--;
             } while (summaryLength > minLength && !IsLastElement(ref index));
             // Counts hidden children against the full child count, not against those already
