@@ -26,6 +26,7 @@ namespace DevExpress.Garsator.Accordion {
 		AccordionFlyoutControl flyout;
 		ListBoxEditItem decoratorContainer;
 		object storedToolTip;
+		bool toolTipStored;
 
 		private bool CanShowPeekForm {
 			get { return Accordion != null && Item != null && AccordionItem.HasPeekFormTemplate && AccordionItem.GetAllowPeekForm(AccordionItem); }
@@ -70,7 +71,10 @@ namespace DevExpress.Garsator.Accordion {
 			if(!CanShowPeekForm) return;
 			showPeekFormTimer.Stop();
 			hidePeekFormTimer.Stop();
-			storedToolTip = decoratorContainer.ToolTip;
+			if(!toolTipStored) {
+				storedToolTip = decoratorContainer.ToolTip;
+				toolTipStored = true;
+			}
 			// The tooltip is hidden while the peek form is pending or open and put back by
 			// CloseFlyout.
 			decoratorContainer.SetCurrentValue(ToolTipProperty, null);
@@ -123,6 +127,7 @@ namespace DevExpress.Garsator.Accordion {
 			flyout.Popup.Do(x => x.IsOpen = false);
 			isFlyoutOpen = false;
 			decoratorContainer.Do(x => x.SetValue(ToolTipProperty, storedToolTip));
+			toolTipStored = false;
 		}
 
 		private Flyout GetPeekFormFlyout(DataTemplate peekFormTemplate) {
