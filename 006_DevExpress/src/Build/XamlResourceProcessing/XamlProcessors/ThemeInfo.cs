@@ -41,17 +41,16 @@ namespace DevExpress.Build.XamlResourceProcessing.XamlProcessors {
             return string.Equals(this.ToString(), obj.ToString(), StringComparison.Ordinal);
         }
         /// <summary>
-        /// A null left operand returns false for both == and !=, so null == null is false; use
-        /// ReferenceEquals to test for null.
+        /// A null left operand is equal only to null.
         /// </summary>
         public static bool operator ==(XamlPositionInfo lKey, XamlPositionInfo rKey) {
             if(ReferenceEquals(lKey, null))
-                return false;
+                return ReferenceEquals(rKey, null);
             return lKey.Equals(rKey);
         }
         public static bool operator !=(XamlPositionInfo lKey, XamlPositionInfo rKey) {
             if(ReferenceEquals(lKey, null))
-                return false;
+                return !ReferenceEquals(rKey, null);
             return !lKey.Equals(rKey);
         }
     }
@@ -81,11 +80,10 @@ namespace DevExpress.Build.XamlResourceProcessing.XamlProcessors {
             return this.Key == value.Key && this.KeyExtension == value.KeyExtension;
         }
         /// <summary>
-        /// Throws NullReferenceException when KeyExtension or Key is null, even though Equals
-        /// accepts nulls.
+        /// A null KeyExtension or Key contributes zero to the hash, matching Equals.
         /// </summary>
         public override int GetHashCode() {
-            return KeyExtension.GetHashCode() ^ Key.GetHashCode();
+            return (KeyExtension == null ? 0 : KeyExtension.GetHashCode()) ^ (Key == null ? 0 : Key.GetHashCode());
         }
     }
     [Serializable]
