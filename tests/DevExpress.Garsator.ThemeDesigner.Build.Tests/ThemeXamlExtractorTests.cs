@@ -34,6 +34,9 @@ namespace DevExpress.Garsator.ThemeDesigner.Build.Tests {
             Assert.Equal(new[] { "//*[@x:Key='Back']=#FF000001", "//*[@x:Key='Fore']/@Color=#FF000002", "//*[@x:Key='B']/@Background=#FF000003" }, Lines(extracted[""]));
             Assert.Equal(new[] { "//*[@x:Key='Back']=#FF0000AA", "//*[@x:Key='Fore']/@Color=$Deep" }, Lines(extracted["Ocean"]));
             Assert.All(extracted["Ocean"], x => Assert.Equal(@"Themes\Brushes.xaml", x.File));
+            // A colour whose key the page no longer holds is skipped.
+            var gone = ThemeProcessor.CreateColorsFromContent(Page.Replace("x:Key=\"B\"", "x:Key=\"Gone\""), "").Select(x => x.Update(color: "#FF0000AA"));
+            Assert.Contains("<Border x:Key=\"B\" Background=\"#FF000003\" />", ThemeXamlExtractor.EmbedPaletteWithoutPrettyPrint(Page, new[] { ("", Schemes()[0].Item2), ("Ocean", gone) }));
         }
 
         [Fact]

@@ -188,8 +188,9 @@ namespace DevExpress.Garsator.ThemeDesigner.Build.ThemeDesigner {
 				var palette = s.Palette;
 				foreach(var color in colors) {
 					// Only the first node matched by the XPath is updated. If nothing matches, the
-					// cast inside SetColorValue leaves a null node.
+					// color is skipped.
 					var node = (document.XPathEvaluate(color.GetXPath(""), context) as IEnumerable<object>).FirstOrDefault();
+					if(node == null) continue;
 					// With colorValues set, palette references are resolved to the palette's
 					// color. The palette must contain the name, or First throws. Otherwise the "$"
 					// marker is restored.
