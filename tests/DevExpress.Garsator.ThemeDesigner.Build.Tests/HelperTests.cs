@@ -29,6 +29,10 @@ namespace DevExpress.Garsator.ThemeDesigner.Build.Tests {
             Assert.Equal(csproj, FilePathHelper.GetBaseCsProjPath(Path.Combine(dir.Path, "Schemes", "Ocean.clrx"), "Office"));
             Assert.Equal("", FilePathHelper.GetBaseCsProjPath(Path.Combine(dir.Path, "Schemes", "Ocean.clrx"), "Blue"));
             Assert.Null(ProjectHelper.GetCsProjPath(Path.Combine(dir.Path, "none.sln")));
+            // A project with no default namespace, and an item written with Update.
+            string sdk = dir.Write("Sdk/Sdk.csproj", "<Project Sdk=\"Microsoft.NET.Sdk\"><ItemGroup><Page Include=\"Themes/A.xaml\" /><Page Update=\"Themes/B.xaml\" /></ItemGroup></Project>");
+            Assert.Equal(new[] { "Themes/A.xaml" }, XmlUtils.GetXamls(sdk));
+            Assert.Equal(new[] { "Themes/A.xaml" }, ThemeProcessor.GetAllXamlFiles(sdk));
         }
 
         [Theory]

@@ -35,8 +35,10 @@ namespace DevExpress.Garsator.ThemeDesigner.Build.ThemeDesigner {
         }
         public static string[] GetIncludeAttributes(XPathDocument csproj, string name) {
             var namespaceManager = CreateNamespaceManager(csproj);
+            if(!namespaceManager.HasNamespace("DEFAULT"))
+                namespaceManager.AddNamespace("DEFAULT", String.Empty);
             var navigator = csproj.CreateNavigator();
-            // Only elements in the default namespace match, as project files declare.
+            // Only elements in the default namespace match (no namespace if none is declared).
             var itr = navigator.Select(String.Format("//DEFAULT:{0}/@Include", name), namespaceManager);
             return itr.Cast<XPathNavigator>().Select(x => x.Value).ToArray();
         }
