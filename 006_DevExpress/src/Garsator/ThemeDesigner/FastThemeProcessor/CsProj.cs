@@ -41,15 +41,16 @@ namespace DevExpress.Garsator.ThemeDesigner.FastThemeProcessor{
 
 
         /// <summary>
-        /// Each entry is the Include attribute, which is null for an item written without Include.
+        /// Each entry is the Include attribute; an item written without Include, such as one with
+        /// Update or Remove, is left out.
         /// </summary>
-        public IEnumerable<XAttribute> ContentFiles { get { return Elements.Where(e => e.Name.LocalName == "Content").Select(e => e.Attribute("Include")); } }
+        public IEnumerable<XAttribute> ContentFiles { get { return Elements.Where(e => e.Name.LocalName == "Content").Select(e => e.Attribute("Include")).Where(a => a != null); } }
 
         public IEnumerable<XAttribute> SourceFiles {
-            get { return Elements.Where(e => e.Name.LocalName == "Page" || e.Name.LocalName == "Compile").Select(e => e.Attribute("Include")); }
+            get { return Elements.Where(e => e.Name.LocalName == "Page" || e.Name.LocalName == "Compile").Select(e => e.Attribute("Include")).Where(a => a != null); }
         }
-        public IEnumerable<XAttribute> ResourceFiles { get { return Elements.Where(e => e.Name.LocalName == "Resource" || e.Name.LocalName == "EmbeddedResource").Select(e => e.Attribute("Include")); } }
-        public IEnumerable<XAttribute> NoneFiles { get { return Elements.Where(e => e.Name.LocalName == "None").Select(e => e.Attribute("Include")); } }
+        public IEnumerable<XAttribute> ResourceFiles { get { return Elements.Where(e => e.Name.LocalName == "Resource" || e.Name.LocalName == "EmbeddedResource").Select(e => e.Attribute("Include")).Where(a => a != null); } }
+        public IEnumerable<XAttribute> NoneFiles { get { return Elements.Where(e => e.Name.LocalName == "None").Select(e => e.Attribute("Include")).Where(a => a != null); } }
 
         /// <summary>
         /// Recomputed on every read; null rather than an empty array when no source or resource
