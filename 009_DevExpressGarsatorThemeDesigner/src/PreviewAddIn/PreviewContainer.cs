@@ -69,6 +69,7 @@ namespace DevExpress.Garsator.ThemeDesigner.PreviewAddIn {
 
         private void Setup() {
             var newCore = CreateUI();
+            this.Children.Clear();
             newCore.Margin = new Thickness(this.previewMargin);
             this.Children.Add(newCore);
         }
@@ -79,8 +80,7 @@ namespace DevExpress.Garsator.ThemeDesigner.PreviewAddIn {
 
         private void OnContentChanged() {
             this.ResetScale();
-            // Every content change adds a new child built by Setup; children from earlier calls
-            // are never removed here.
+            // Every content change replaces the children with the one built by Setup.
             this.Setup();
             this.ContentContainer.Content = this.Content;
         }
@@ -119,9 +119,8 @@ namespace DevExpress.Garsator.ThemeDesigner.PreviewAddIn {
             var backgroundPanel = this.PreviewViewModel.BackgroundPanel;
             if (backgroundPanel != null)
                 backgroundPanel.Content = this.ScrollViewer;
-            // The returned panel may be null when the model has none, and Setup then reads its
-            // Margin.
-            return backgroundPanel;
+            // With no background panel from the model, the scroll viewer is shown on its own.
+            return (FrameworkElement)backgroundPanel ?? this.ScrollViewer;
         }
 
         private int CalcScale(double wheelDelta) {
