@@ -328,13 +328,13 @@ namespace DevExpress.Garsator.ThemeDesigner.PreviewAddIn {
         }
 
         static Assembly CurrentDomainAssemblyResolve(object sender, ResolveEventArgs args) {
-            // A non-null RequestingAssembly is returned as it is, and no name matching is done.
-            if(args.RequestingAssembly != null)
+            // A non-null RequestingAssembly is returned only when it is the requested assembly.
+            if(args.RequestingAssembly != null && args.RequestingAssembly.FullName == args.Name)
                 return args.RequestingAssembly;
             try {
                 var assemblyName = new AssemblyName(args.Name);
 
-                var loadedAssembly = AppDomain.CurrentDomain.GetAssemblies().FirstOrDefault(x => x.GetName().Equals(assemblyName));
+                var loadedAssembly = AppDomain.CurrentDomain.GetAssemblies().FirstOrDefault(x => AssemblyName.ReferenceMatchesDefinition(assemblyName, x.GetName()));
 
                 if(loadedAssembly != null)
                     return loadedAssembly;
@@ -498,11 +498,12 @@ namespace DevExpress.Garsator.ThemeDesigner.PreviewAddIn {
 
         public void PickElement(string name) {
             CurrentDispatcher?.BeginInvoke(new Action(() => {
-                // This assumes the container content and the named element are both
-                // FrameworkElements. If the name is not found, the cast or TranslatePoint throws
-                // on the dispatcher thread and reaches OnUnhandledException.
+                // This assumes the container content is a FrameworkElement. If the name is not
+                // found, nothing is picked.
                 var container = (FrameworkElement)PreviewContainer.Content;
-                var element = (FrameworkElement)LogicalTreeHelper.FindLogicalNode(container, name);
+                var element = LogicalTreeHelper.FindLogicalNode(container, name) as FrameworkElement;
+                if(element == null)
+                    return;
                 var point = element.TranslatePoint(new Point(), container);
                 PreviewViewModel.Pick(point, container, true);
             }));
