@@ -13,8 +13,8 @@ namespace DevExpress.Garsator.ThemeDesigner.PreviewManagerWrappers {
     /// </summary>
     static class RenderTreeHelperRuntimeWrapper {
         /// <summary>
-        /// "Func`2" matches any two-argument Func by short name, so the callbacks must already have
-        /// the delegate types the library method expects. A Point is boxed and passed as is.
+        /// "Func`2" matches any two-argument Func by short name, so the callbacks are converted into
+        /// delegates that return the library's behavior enums. A Point is boxed and passed as is.
         /// </summary>
         public static void HitTest(FrameworkRenderElementContextRuntimeWrapper context, 
             Func<FrameworkRenderElementContextRuntimeWrapper, RenderHitTestFilterBehaviorRuntimeWrapper> filterCallback, 
@@ -26,7 +26,10 @@ namespace DevExpress.Garsator.ThemeDesigner.PreviewManagerWrappers {
             RuntimeTypesHelper.GetMethods(DevExpress_Garsator_Core_Native_RenderTreeHelper, "HitTest", false).Select(m => new {
                 m,
                 parameters = new[] { "FrameworkRenderElementContext", "Func`2", "Func`2", "Point" }
-            }).Where(a => a.m.GetParameters().Select(x => x.ParameterType.Name).SequenceEqual(a.parameters)).Select(a => a.m).First().Invoke(null, new object[] { ((IWrapper)context).Object, ((object)filterCallback is IWrapper ? ((IWrapper)(object) filterCallback).Object : filterCallback), ((object)resultCallback is IWrapper ? ((IWrapper)(object) resultCallback).Object : resultCallback), ((object)relativePoint is IWrapper ? ((IWrapper)(object) relativePoint).Object : relativePoint) }));
+            }).Where(a => a.m.GetParameters().Select(x => x.ParameterType.Name).SequenceEqual(a.parameters)).Select(a => a.m).First().Invoke(null, new object[] { ((IWrapper)context).Object,
+                WrapHitTestDelegate(DevExpress_Garsator_Core.GetType("DevExpress.Garsator.Core.Native.RenderHitTestFilterBehavior"), o => { object r = filterCallback(FrameworkRenderElementContextRuntimeWrapper.Wrap(o)); return Convert.ToInt32(r is IWrapper ? ((IWrapper)r).Object : r); }),
+                WrapHitTestDelegate(DevExpress_Garsator_Core.GetType("DevExpress.Garsator.Core.Native.RenderHitTestResultBehavior"), o => { object r = resultCallback(FrameworkRenderElementContextRuntimeWrapper.Wrap(o)); return Convert.ToInt32(r is IWrapper ? ((IWrapper)r).Object : r); }),
+                ((object)relativePoint is IWrapper ? ((IWrapper)(object) relativePoint).Object : relativePoint) }));
         }
         /// <summary>
         /// The overload with two parameters returns a context, which is wrapped again before it is
