@@ -66,14 +66,14 @@ namespace DevExpress.Garsator.Dialogs {
             MakeNewFolderButton = GetTemplateChild(PART_MakeNewFolderButton) as BarButtonItem;
             HelpButton = GetTemplateChild(PART_HelpButton) as BarButtonItem;
             ViewModeChooser = GetTemplateChild(PART_ViewModeChooser) as ViewModeChooser;
-            SubscribeEventss();
+            SubscribeEvents();
             // Called here as well as on controller change, because either the template or the
             // controller may arrive last; each call returns early until both exist.
             InitializeBreadCrumb();
             UpdateHelpButton();
             UpdateCanMakeNewFolder();
         }
-        void SubscribeEventss() {
+        void SubscribeEvents() {
             MakeNewFolderButton.Do(x => x.ItemClick += MakeNewFolder);
             HelpButton.Do(x => x.ItemClick += RequestHelp);
             BreadCrumbControl.Do(x => {

@@ -104,10 +104,10 @@ namespace DevExpress.SolriNex.Formatting.Core {
       /// <summary>
       /// Curried: it is applied first to the trivia before, then to the trivia after.
       /// </summary>
-      public FSharpFunc<FSharpOption<SyntaxTrivia>, FSharpFunc<FSharpOption<SyntaxTrivia>, FSharpOption<int>>> getBeetweenCount;
+      public FSharpFunc<FSharpOption<SyntaxTrivia>, FSharpFunc<FSharpOption<SyntaxTrivia>, FSharpOption<int>>> getBetweenCount;
       public FSharpTypeFunc getNewRemovedEols;
       [DebuggerNonUserCode]
-      internal TriviaRules(KeepTriviaOptions general, FSharpFunc<int, FSharpList<SyntaxTrivia>> getEOLs, FSharpTypeFunc isTrivia, FSharpFunc<FSharpOption<SyntaxTrivia>, FSharpList<SyntaxTrivia>> getSeparator, FSharpTypeFunc defaultValue, FSharpFunc<FSharpOption<SyntaxTrivia>, FSharpOption<int>> getBeforeCount, FSharpFunc<FSharpOption<SyntaxTrivia>, FSharpOption<int>> getAfterCount, FSharpFunc<FSharpOption<SyntaxTrivia>, FSharpFunc<FSharpOption<SyntaxTrivia>, FSharpOption<int>>> getBeetweenCount, FSharpTypeFunc getNewRemovedEols) {
+      internal TriviaRules(KeepTriviaOptions general, FSharpFunc<int, FSharpList<SyntaxTrivia>> getEOLs, FSharpTypeFunc isTrivia, FSharpFunc<FSharpOption<SyntaxTrivia>, FSharpList<SyntaxTrivia>> getSeparator, FSharpTypeFunc defaultValue, FSharpFunc<FSharpOption<SyntaxTrivia>, FSharpOption<int>> getBeforeCount, FSharpFunc<FSharpOption<SyntaxTrivia>, FSharpOption<int>> getAfterCount, FSharpFunc<FSharpOption<SyntaxTrivia>, FSharpFunc<FSharpOption<SyntaxTrivia>, FSharpOption<int>>> getBetweenCount, FSharpTypeFunc getNewRemovedEols) {
         this.general = general;
         this.getEOLs = getEOLs;
         this.isTrivia = isTrivia;
@@ -115,12 +115,12 @@ namespace DevExpress.SolriNex.Formatting.Core {
         this.defaultValue = defaultValue;
         this.getBeforeCount = getBeforeCount;
         this.getAfterCount = getAfterCount;
-        this.getBeetweenCount = getBeetweenCount;
+        this.getBetweenCount = getBetweenCount;
         this.getNewRemovedEols = getNewRemovedEols;
       }
       [DebuggerNonUserCode]
       public override object Specialize<a>() {
-        return new FormattingTrivia.TriviaCollector<a>(this.general, this.getEOLs, this.isTrivia, this.getSeparator, this.defaultValue, this.getBeforeCount, this.getAfterCount, this.getBeetweenCount, this.getNewRemovedEols, this);
+        return new FormattingTrivia.TriviaCollector<a>(this.general, this.getEOLs, this.isTrivia, this.getSeparator, this.defaultValue, this.getBeforeCount, this.getAfterCount, this.getBetweenCount, this.getNewRemovedEols, this);
       }
     }
     /// <summary>
@@ -136,12 +136,12 @@ namespace DevExpress.SolriNex.Formatting.Core {
       public FSharpTypeFunc defaultValue;
       public FSharpFunc<FSharpOption<SyntaxTrivia>, FSharpOption<int>> getBeforeCount;
       public FSharpFunc<FSharpOption<SyntaxTrivia>, FSharpOption<int>> getAfterCount;
-      public FSharpFunc<FSharpOption<SyntaxTrivia>, FSharpFunc<FSharpOption<SyntaxTrivia>, FSharpOption<int>>> getBeetweenCount;
+      public FSharpFunc<FSharpOption<SyntaxTrivia>, FSharpFunc<FSharpOption<SyntaxTrivia>, FSharpOption<int>>> getBetweenCount;
       public FSharpTypeFunc getNewRemovedEols;
       [DebuggerBrowsable(DebuggerBrowsableState.Never)]
       public FormattingTrivia.TriviaRules RuleSet;
       [DebuggerNonUserCode]
-      internal TriviaCollector(KeepTriviaOptions general, FSharpFunc<int, FSharpList<SyntaxTrivia>> getEOLs, FSharpTypeFunc isTrivia, FSharpFunc<FSharpOption<SyntaxTrivia>, FSharpList<SyntaxTrivia>> getSeparator, FSharpTypeFunc defaultValue, FSharpFunc<FSharpOption<SyntaxTrivia>, FSharpOption<int>> getBeforeCount, FSharpFunc<FSharpOption<SyntaxTrivia>, FSharpOption<int>> getAfterCount, FSharpFunc<FSharpOption<SyntaxTrivia>, FSharpFunc<FSharpOption<SyntaxTrivia>, FSharpOption<int>>> getBeetweenCount, FSharpTypeFunc getNewRemovedEols, FormattingTrivia.TriviaRules ruleSet) {
+      internal TriviaCollector(KeepTriviaOptions general, FSharpFunc<int, FSharpList<SyntaxTrivia>> getEOLs, FSharpTypeFunc isTrivia, FSharpFunc<FSharpOption<SyntaxTrivia>, FSharpList<SyntaxTrivia>> getSeparator, FSharpTypeFunc defaultValue, FSharpFunc<FSharpOption<SyntaxTrivia>, FSharpOption<int>> getBeforeCount, FSharpFunc<FSharpOption<SyntaxTrivia>, FSharpOption<int>> getAfterCount, FSharpFunc<FSharpOption<SyntaxTrivia>, FSharpFunc<FSharpOption<SyntaxTrivia>, FSharpOption<int>>> getBetweenCount, FSharpTypeFunc getNewRemovedEols, FormattingTrivia.TriviaRules ruleSet) {
         this.general = general;
         this.getEOLs = getEOLs;
         this.isTrivia = isTrivia;
@@ -149,13 +149,13 @@ namespace DevExpress.SolriNex.Formatting.Core {
         this.defaultValue = defaultValue;
         this.getBeforeCount = getBeforeCount;
         this.getAfterCount = getAfterCount;
-        this.getBeetweenCount = getBeetweenCount;
+        this.getBetweenCount = getBetweenCount;
         this.getNewRemovedEols = getNewRemovedEols;
         this.RuleSet = ruleSet;
       }
       [DebuggerNonUserCode]
       public override object Specialize<b>() {
-        return new FormattingTrivia.TriviaWalkerFactory<a, b>(this.general, this.getEOLs, this.isTrivia, this.getSeparator, this.defaultValue, this.getBeforeCount, this.getAfterCount, this.getBeetweenCount, this.getNewRemovedEols, this.RuleSet, this);
+        return new FormattingTrivia.TriviaWalkerFactory<a, b>(this.general, this.getEOLs, this.isTrivia, this.getSeparator, this.defaultValue, this.getBeforeCount, this.getAfterCount, this.getBetweenCount, this.getNewRemovedEols, this.RuleSet, this);
       }
     }
     [Serializable]
@@ -167,7 +167,7 @@ namespace DevExpress.SolriNex.Formatting.Core {
       public FSharpTypeFunc defaultValue;
       public FSharpFunc<FSharpOption<SyntaxTrivia>, FSharpOption<int>> getBeforeCount;
       public FSharpFunc<FSharpOption<SyntaxTrivia>, FSharpOption<int>> getAfterCount;
-      public FSharpFunc<FSharpOption<SyntaxTrivia>, FSharpFunc<FSharpOption<SyntaxTrivia>, FSharpOption<int>>> getBeetweenCount;
+      public FSharpFunc<FSharpOption<SyntaxTrivia>, FSharpFunc<FSharpOption<SyntaxTrivia>, FSharpOption<int>>> getBetweenCount;
       public FSharpTypeFunc getNewRemovedEols;
       [DebuggerBrowsable(DebuggerBrowsableState.Never)]
       public FormattingTrivia.TriviaRules RuleSet;
@@ -177,7 +177,7 @@ namespace DevExpress.SolriNex.Formatting.Core {
       [DebuggerBrowsable(DebuggerBrowsableState.Never)]
       public FormattingTrivia.TriviaCollector<T1> ParentBound;
       [DebuggerNonUserCode]
-      internal TriviaWalkerFactory(KeepTriviaOptions general, FSharpFunc<int, FSharpList<SyntaxTrivia>> getEOLs, FSharpTypeFunc isTrivia, FSharpFunc<FSharpOption<SyntaxTrivia>, FSharpList<SyntaxTrivia>> getSeparator, FSharpTypeFunc defaultValue, FSharpFunc<FSharpOption<SyntaxTrivia>, FSharpOption<int>> getBeforeCount, FSharpFunc<FSharpOption<SyntaxTrivia>, FSharpOption<int>> getAfterCount, FSharpFunc<FSharpOption<SyntaxTrivia>, FSharpFunc<FSharpOption<SyntaxTrivia>, FSharpOption<int>>> getBeetweenCount, FSharpTypeFunc getNewRemovedEols, FormattingTrivia.TriviaRules ruleSet, FormattingTrivia.TriviaCollector<T1> parentBound) {
+      internal TriviaWalkerFactory(KeepTriviaOptions general, FSharpFunc<int, FSharpList<SyntaxTrivia>> getEOLs, FSharpTypeFunc isTrivia, FSharpFunc<FSharpOption<SyntaxTrivia>, FSharpList<SyntaxTrivia>> getSeparator, FSharpTypeFunc defaultValue, FSharpFunc<FSharpOption<SyntaxTrivia>, FSharpOption<int>> getBeforeCount, FSharpFunc<FSharpOption<SyntaxTrivia>, FSharpOption<int>> getAfterCount, FSharpFunc<FSharpOption<SyntaxTrivia>, FSharpFunc<FSharpOption<SyntaxTrivia>, FSharpOption<int>>> getBetweenCount, FSharpTypeFunc getNewRemovedEols, FormattingTrivia.TriviaRules ruleSet, FormattingTrivia.TriviaCollector<T1> parentBound) {
         this.general = general;
         this.getEOLs = getEOLs;
         this.isTrivia = isTrivia;
@@ -185,7 +185,7 @@ namespace DevExpress.SolriNex.Formatting.Core {
         this.defaultValue = defaultValue;
         this.getBeforeCount = getBeforeCount;
         this.getAfterCount = getAfterCount;
-        this.getBeetweenCount = getBeetweenCount;
+        this.getBetweenCount = getBetweenCount;
         this.getNewRemovedEols = getNewRemovedEols;
         this.RuleSet = ruleSet;
         this.ParentBound = parentBound;

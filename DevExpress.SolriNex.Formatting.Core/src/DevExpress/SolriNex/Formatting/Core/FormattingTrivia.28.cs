@@ -12,7 +12,7 @@ namespace DevExpress.SolriNex.Formatting.Core {
       public override object Specialize<T3>() {
         // Every call makes a new closure for that T3. The factory's captured options and helpers
         // are passed through unchanged, and the factory passes itself as the specializer.
-        return new DirectiveWalkClosure<T1, T2, T3>(general, getEOLs, isTrivia, getSeparator, defaultValue, getBeforeCount, getAfterCount, getBeetweenCount, getNewRemovedEols, RuleSet, ParentBound, this);
+        return new DirectiveWalkClosure<T1, T2, T3>(general, getEOLs, isTrivia, getSeparator, defaultValue, getBeforeCount, getAfterCount, getBetweenCount, getNewRemovedEols, RuleSet, ParentBound, this);
       }
     }
 
@@ -33,7 +33,7 @@ namespace DevExpress.SolriNex.Formatting.Core {
       /// This is curried. It takes one optional trivia and returns a function that takes a second
       /// one and yields an optional count.
       /// </summary>
-      public FSharpFunc<FSharpOption<SyntaxTrivia>, FSharpFunc<FSharpOption<SyntaxTrivia>, FSharpOption<int>>> getBeetweenCount;
+      public FSharpFunc<FSharpOption<SyntaxTrivia>, FSharpFunc<FSharpOption<SyntaxTrivia>, FSharpOption<int>>> getBetweenCount;
       public FSharpTypeFunc getNewRemovedEols;
       [DebuggerBrowsable(DebuggerBrowsableState.Never)]
       public TriviaRules ValueCache;
@@ -42,7 +42,7 @@ namespace DevExpress.SolriNex.Formatting.Core {
       [DebuggerBrowsable(DebuggerBrowsableState.Never)]
       public TriviaWalkerFactory<T1, T2> Specializer;
       [DebuggerNonUserCode]
-      internal DirectiveWalkClosure(KeepTriviaOptions general, FSharpFunc<int, FSharpList<SyntaxTrivia>> getEOLs, FSharpTypeFunc isTrivia, FSharpFunc<FSharpOption<SyntaxTrivia>, FSharpList<SyntaxTrivia>> getSeparator, FSharpTypeFunc defaultValue, FSharpFunc<FSharpOption<SyntaxTrivia>, FSharpOption<int>> getBeforeCount, FSharpFunc<FSharpOption<SyntaxTrivia>, FSharpOption<int>> getAfterCount, FSharpFunc<FSharpOption<SyntaxTrivia>, FSharpFunc<FSharpOption<SyntaxTrivia>, FSharpOption<int>>> getBeetweenCount, FSharpTypeFunc getNewRemovedEols, TriviaRules ruleSet, TriviaCollector<T1> parentBound, TriviaWalkerFactory<T1, T2> specializer) {
+      internal DirectiveWalkClosure(KeepTriviaOptions general, FSharpFunc<int, FSharpList<SyntaxTrivia>> getEOLs, FSharpTypeFunc isTrivia, FSharpFunc<FSharpOption<SyntaxTrivia>, FSharpList<SyntaxTrivia>> getSeparator, FSharpTypeFunc defaultValue, FSharpFunc<FSharpOption<SyntaxTrivia>, FSharpOption<int>> getBeforeCount, FSharpFunc<FSharpOption<SyntaxTrivia>, FSharpOption<int>> getAfterCount, FSharpFunc<FSharpOption<SyntaxTrivia>, FSharpFunc<FSharpOption<SyntaxTrivia>, FSharpOption<int>>> getBetweenCount, FSharpTypeFunc getNewRemovedEols, TriviaRules ruleSet, TriviaCollector<T1> parentBound, TriviaWalkerFactory<T1, T2> specializer) {
         this.general = general;
         this.getEOLs = getEOLs;
         this.isTrivia = isTrivia;
@@ -50,7 +50,7 @@ namespace DevExpress.SolriNex.Formatting.Core {
         this.defaultValue = defaultValue;
         this.getBeforeCount = getBeforeCount;
         this.getAfterCount = getAfterCount;
-        this.getBeetweenCount = getBeetweenCount;
+        this.getBetweenCount = getBetweenCount;
         this.getNewRemovedEols = getNewRemovedEols;
         // The ruleSet argument is stored as ValueCache and parentBound as ValueLazy, so readers
         // must use these field names.

@@ -45,7 +45,7 @@ public static partial class FormattingTrivia
                         FSharpList<SyntaxTrivia> right = ListModule.Reverse<SyntaxTrivia>(after_right);
                         // None means no count is set for this pair, and the gap is kept exactly as
                         // written.
-                        FSharpOption<int> before = FSharpFunc<FSharpOption<SyntaxTrivia>, FSharpOption<SyntaxTrivia>>.InvokeFast<FSharpOption<int>>(rules.getBeetweenCount, last, current);
+                        FSharpOption<int> before = FSharpFunc<FSharpOption<SyntaxTrivia>, FSharpOption<SyntaxTrivia>>.InvokeFast<FSharpOption<int>>(rules.getBetweenCount, last, current);
                         FSharpList<SyntaxTrivia> formatted;
                         if (before == null)
                         {

@@ -142,11 +142,11 @@ namespace DevExpress.SolriNex.Formatting.Core
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
             public FSharpFunc<FSharpOption<SyntaxTrivia>, FSharpOption<int>> getAfterCount;
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-            public FSharpFunc<FSharpOption<SyntaxTrivia>, FSharpFunc<FSharpOption<SyntaxTrivia>, FSharpOption<int>>> getBeetweenCount;
+            public FSharpFunc<FSharpOption<SyntaxTrivia>, FSharpFunc<FSharpOption<SyntaxTrivia>, FSharpOption<int>>> getBetweenCount;
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
             public FSharpTypeFunc getNewRemovedEols;
             [DebuggerNonUserCode]
-            internal DirectiveRuleSet(FormattingTrivia.KeepTriviaOptions keepOpts, FSharpFunc<int, FSharpList<SyntaxTrivia>> getEOLs, FSharpTypeFunc isTrivia, FSharpFunc<FSharpOption<SyntaxTrivia>, FSharpList<SyntaxTrivia>> getSeparator, FSharpTypeFunc defaultValue, FSharpFunc<FSharpOption<SyntaxTrivia>, FSharpOption<int>> getBeforeCount, FSharpFunc<FSharpOption<SyntaxTrivia>, FSharpOption<int>> getAfterCount, FSharpFunc<FSharpOption<SyntaxTrivia>, FSharpFunc<FSharpOption<SyntaxTrivia>, FSharpOption<int>>> getBeetweenCount, FSharpTypeFunc getNewRemovedEols)
+            internal DirectiveRuleSet(FormattingTrivia.KeepTriviaOptions keepOpts, FSharpFunc<int, FSharpList<SyntaxTrivia>> getEOLs, FSharpTypeFunc isTrivia, FSharpFunc<FSharpOption<SyntaxTrivia>, FSharpList<SyntaxTrivia>> getSeparator, FSharpTypeFunc defaultValue, FSharpFunc<FSharpOption<SyntaxTrivia>, FSharpOption<int>> getBeforeCount, FSharpFunc<FSharpOption<SyntaxTrivia>, FSharpOption<int>> getAfterCount, FSharpFunc<FSharpOption<SyntaxTrivia>, FSharpFunc<FSharpOption<SyntaxTrivia>, FSharpOption<int>>> getBetweenCount, FSharpTypeFunc getNewRemovedEols)
             {
                 this.keepOpts = keepOpts;
                 this.getEOLs = getEOLs;
@@ -155,7 +155,7 @@ namespace DevExpress.SolriNex.Formatting.Core
                 this.defaultValue = defaultValue;
                 this.getBeforeCount = getBeforeCount;
                 this.getAfterCount = getAfterCount;
-                this.getBeetweenCount = getBeetweenCount;
+                this.getBetweenCount = getBetweenCount;
                 this.getNewRemovedEols = getNewRemovedEols;
             }
             [DebuggerNonUserCode]
@@ -163,7 +163,7 @@ namespace DevExpress.SolriNex.Formatting.Core
             {
                 // Passes itself as gen so later stages keep a link to the rule set before any type
                 // argument was fixed.
-                return new FormattingTrivia.RuleSetHolder<TFirst>(keepOpts, getEOLs, isTrivia, getSeparator, defaultValue, getBeforeCount, getAfterCount, getBeetweenCount, getNewRemovedEols, this);
+                return new FormattingTrivia.RuleSetHolder<TFirst>(keepOpts, getEOLs, isTrivia, getSeparator, defaultValue, getBeforeCount, getAfterCount, getBetweenCount, getNewRemovedEols, this);
             }
         }
         /// <summary>
@@ -186,13 +186,13 @@ namespace DevExpress.SolriNex.Formatting.Core
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
             public FSharpFunc<FSharpOption<SyntaxTrivia>, FSharpOption<int>> getAfterCount;
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-            public FSharpFunc<FSharpOption<SyntaxTrivia>, FSharpFunc<FSharpOption<SyntaxTrivia>, FSharpOption<int>>> getBeetweenCount;
+            public FSharpFunc<FSharpOption<SyntaxTrivia>, FSharpFunc<FSharpOption<SyntaxTrivia>, FSharpOption<int>>> getBetweenCount;
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
             public FSharpTypeFunc getNewRemovedEols;
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
             public FormattingTrivia.DirectiveRuleSet gen;
             [DebuggerNonUserCode]
-            internal RuleSetHolder(FormattingTrivia.KeepTriviaOptions keepOpts, FSharpFunc<int, FSharpList<SyntaxTrivia>> getEOLs, FSharpTypeFunc isTrivia, FSharpFunc<FSharpOption<SyntaxTrivia>, FSharpList<SyntaxTrivia>> getSeparator, FSharpTypeFunc defaultValue, FSharpFunc<FSharpOption<SyntaxTrivia>, FSharpOption<int>> getBeforeCount, FSharpFunc<FSharpOption<SyntaxTrivia>, FSharpOption<int>> getAfterCount, FSharpFunc<FSharpOption<SyntaxTrivia>, FSharpFunc<FSharpOption<SyntaxTrivia>, FSharpOption<int>>> getBeetweenCount, FSharpTypeFunc getNewRemovedEols, FormattingTrivia.DirectiveRuleSet gen)
+            internal RuleSetHolder(FormattingTrivia.KeepTriviaOptions keepOpts, FSharpFunc<int, FSharpList<SyntaxTrivia>> getEOLs, FSharpTypeFunc isTrivia, FSharpFunc<FSharpOption<SyntaxTrivia>, FSharpList<SyntaxTrivia>> getSeparator, FSharpTypeFunc defaultValue, FSharpFunc<FSharpOption<SyntaxTrivia>, FSharpOption<int>> getBeforeCount, FSharpFunc<FSharpOption<SyntaxTrivia>, FSharpOption<int>> getAfterCount, FSharpFunc<FSharpOption<SyntaxTrivia>, FSharpFunc<FSharpOption<SyntaxTrivia>, FSharpOption<int>>> getBetweenCount, FSharpTypeFunc getNewRemovedEols, FormattingTrivia.DirectiveRuleSet gen)
             {
                 this.keepOpts = keepOpts;
                 this.getEOLs = getEOLs;
@@ -201,7 +201,7 @@ namespace DevExpress.SolriNex.Formatting.Core
                 this.defaultValue = defaultValue;
                 this.getBeforeCount = getBeforeCount;
                 this.getAfterCount = getAfterCount;
-                this.getBeetweenCount = getBeetweenCount;
+                this.getBetweenCount = getBetweenCount;
                 this.getNewRemovedEols = getNewRemovedEols;
                 this.gen = gen;
             }
@@ -209,7 +209,7 @@ namespace DevExpress.SolriNex.Formatting.Core
             public override object Specialize<TSecond>()
             {
                 // Passes both gen and this so the factory can reach each earlier stage.
-                return new FormattingTrivia.RuleSetFactory<TFirst, TSecond>(keepOpts, getEOLs, isTrivia, getSeparator, defaultValue, getBeforeCount, getAfterCount, getBeetweenCount, getNewRemovedEols, gen, this);
+                return new FormattingTrivia.RuleSetFactory<TFirst, TSecond>(keepOpts, getEOLs, isTrivia, getSeparator, defaultValue, getBeforeCount, getAfterCount, getBetweenCount, getNewRemovedEols, gen, this);
             }
         }
     }

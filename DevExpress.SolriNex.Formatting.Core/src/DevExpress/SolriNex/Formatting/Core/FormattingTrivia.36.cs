@@ -51,7 +51,7 @@ namespace DevExpress.SolriNex.Formatting.Core
                             // currentList is built by consing and so is in reverse; it is reversed
                             // here so counting and filtering see source order.
                             var betweenTrivia = ListModule.Reverse(currentList);
-                            var betweenCount = FSharpFunc<TriviaOption, TriviaOption>.InvokeFast<FSharpOption<int>>(ruleSet.getBeetweenCount, formatNextItem, addAfter);
+                            var betweenCount = FSharpFunc<TriviaOption, TriviaOption>.InvokeFast<FSharpOption<int>>(ruleSet.getBetweenCount, formatNextItem, addAfter);
 
                             TriviaList insertList;
                             // No count means the keep options set no rule for this pair, so the

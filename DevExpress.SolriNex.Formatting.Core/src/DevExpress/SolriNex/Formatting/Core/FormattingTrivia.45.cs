@@ -133,13 +133,13 @@ namespace DevExpress.SolriNex.Formatting.Core
             public FSharpFunc<FSharpOption<SyntaxTrivia>, FSharpOption<int>> getAfterCount;
 
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-            public FSharpFunc<FSharpOption<SyntaxTrivia>, FSharpFunc<FSharpOption<SyntaxTrivia>, FSharpOption<int>>> getBeetweenCount;
+            public FSharpFunc<FSharpOption<SyntaxTrivia>, FSharpFunc<FSharpOption<SyntaxTrivia>, FSharpOption<int>>> getBetweenCount;
 
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
             public FSharpTypeFunc getNewRemovedEols;
 
             [DebuggerNonUserCode]
-            internal DirectiveTriviaWalker(FormattingTrivia.KeepTriviaOptions keepOpts, FSharpFunc<int, FSharpList<SyntaxTrivia>> getEOLs, FSharpTypeFunc isTrivia, FSharpFunc<FSharpOption<SyntaxTrivia>, FSharpList<SyntaxTrivia>> getSeparator, FSharpTypeFunc defaultValue, FSharpFunc<FSharpOption<SyntaxTrivia>, FSharpOption<int>> getBeforeCount, FSharpFunc<FSharpOption<SyntaxTrivia>, FSharpOption<int>> getAfterCount, FSharpFunc<FSharpOption<SyntaxTrivia>, FSharpFunc<FSharpOption<SyntaxTrivia>, FSharpOption<int>>> getBeetweenCount, FSharpTypeFunc getNewRemovedEols)
+            internal DirectiveTriviaWalker(FormattingTrivia.KeepTriviaOptions keepOpts, FSharpFunc<int, FSharpList<SyntaxTrivia>> getEOLs, FSharpTypeFunc isTrivia, FSharpFunc<FSharpOption<SyntaxTrivia>, FSharpList<SyntaxTrivia>> getSeparator, FSharpTypeFunc defaultValue, FSharpFunc<FSharpOption<SyntaxTrivia>, FSharpOption<int>> getBeforeCount, FSharpFunc<FSharpOption<SyntaxTrivia>, FSharpOption<int>> getAfterCount, FSharpFunc<FSharpOption<SyntaxTrivia>, FSharpFunc<FSharpOption<SyntaxTrivia>, FSharpOption<int>>> getBetweenCount, FSharpTypeFunc getNewRemovedEols)
             {
                 this.keepOpts = keepOpts;
                 this.getEOLs = getEOLs;
@@ -148,7 +148,7 @@ namespace DevExpress.SolriNex.Formatting.Core
                 this.defaultValue = defaultValue;
                 this.getBeforeCount = getBeforeCount;
                 this.getAfterCount = getAfterCount;
-                this.getBeetweenCount = getBeetweenCount;
+                this.getBetweenCount = getBetweenCount;
                 this.getNewRemovedEols = getNewRemovedEols;
             }
 
@@ -157,7 +157,7 @@ namespace DevExpress.SolriNex.Formatting.Core
             {
                 // Passes itself as BaseRules so the later steps can still reach this unspecialized
                 // walker.
-                return new FormattingTrivia.TriviaBuffer<TFirst>(this.keepOpts, this.getEOLs, this.isTrivia, this.getSeparator, this.defaultValue, this.getBeforeCount, this.getAfterCount, this.getBeetweenCount, this.getNewRemovedEols, this);
+                return new FormattingTrivia.TriviaBuffer<TFirst>(this.keepOpts, this.getEOLs, this.isTrivia, this.getSeparator, this.defaultValue, this.getBeforeCount, this.getAfterCount, this.getBetweenCount, this.getNewRemovedEols, this);
             }
         }
 
@@ -185,7 +185,7 @@ namespace DevExpress.SolriNex.Formatting.Core
             public FSharpFunc<FSharpOption<SyntaxTrivia>, FSharpOption<int>> getAfterCount;
 
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-            public FSharpFunc<FSharpOption<SyntaxTrivia>, FSharpFunc<FSharpOption<SyntaxTrivia>, FSharpOption<int>>> getBeetweenCount;
+            public FSharpFunc<FSharpOption<SyntaxTrivia>, FSharpFunc<FSharpOption<SyntaxTrivia>, FSharpOption<int>>> getBetweenCount;
 
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
             public FSharpTypeFunc getNewRemovedEols;
@@ -194,7 +194,7 @@ namespace DevExpress.SolriNex.Formatting.Core
             public FormattingTrivia.DirectiveTriviaWalker BaseRules;
 
             [DebuggerNonUserCode]
-            internal TriviaBuffer(FormattingTrivia.KeepTriviaOptions keepOpts, FSharpFunc<int, FSharpList<SyntaxTrivia>> getEOLs, FSharpTypeFunc isTrivia, FSharpFunc<FSharpOption<SyntaxTrivia>, FSharpList<SyntaxTrivia>> getSeparator, FSharpTypeFunc defaultValue, FSharpFunc<FSharpOption<SyntaxTrivia>, FSharpOption<int>> getBeforeCount, FSharpFunc<FSharpOption<SyntaxTrivia>, FSharpOption<int>> getAfterCount, FSharpFunc<FSharpOption<SyntaxTrivia>, FSharpFunc<FSharpOption<SyntaxTrivia>, FSharpOption<int>>> getBeetweenCount, FSharpTypeFunc getNewRemovedEols, FormattingTrivia.DirectiveTriviaWalker baseRules)
+            internal TriviaBuffer(FormattingTrivia.KeepTriviaOptions keepOpts, FSharpFunc<int, FSharpList<SyntaxTrivia>> getEOLs, FSharpTypeFunc isTrivia, FSharpFunc<FSharpOption<SyntaxTrivia>, FSharpList<SyntaxTrivia>> getSeparator, FSharpTypeFunc defaultValue, FSharpFunc<FSharpOption<SyntaxTrivia>, FSharpOption<int>> getBeforeCount, FSharpFunc<FSharpOption<SyntaxTrivia>, FSharpOption<int>> getAfterCount, FSharpFunc<FSharpOption<SyntaxTrivia>, FSharpFunc<FSharpOption<SyntaxTrivia>, FSharpOption<int>>> getBetweenCount, FSharpTypeFunc getNewRemovedEols, FormattingTrivia.DirectiveTriviaWalker baseRules)
             {
                 this.keepOpts = keepOpts;
                 this.getEOLs = getEOLs;
@@ -203,7 +203,7 @@ namespace DevExpress.SolriNex.Formatting.Core
                 this.defaultValue = defaultValue;
                 this.getBeforeCount = getBeforeCount;
                 this.getAfterCount = getAfterCount;
-                this.getBeetweenCount = getBeetweenCount;
+                this.getBetweenCount = getBetweenCount;
                 this.getNewRemovedEols = getNewRemovedEols;
                 this.BaseRules = baseRules;
             }
@@ -213,7 +213,7 @@ namespace DevExpress.SolriNex.Formatting.Core
             {
                 // Hands on both the walker (BaseRules) and this buffer, so the factory holds each
                 // earlier step of the chain.
-                return new FormattingTrivia.TriviaRuleFactory<TFirst, TSecond>(this.keepOpts, this.getEOLs, this.isTrivia, this.getSeparator, this.defaultValue, this.getBeforeCount, this.getAfterCount, this.getBeetweenCount, this.getNewRemovedEols, this.BaseRules, this);
+                return new FormattingTrivia.TriviaRuleFactory<TFirst, TSecond>(this.keepOpts, this.getEOLs, this.isTrivia, this.getSeparator, this.defaultValue, this.getBeforeCount, this.getAfterCount, this.getBetweenCount, this.getNewRemovedEols, this.BaseRules, this);
             }
         }
     }

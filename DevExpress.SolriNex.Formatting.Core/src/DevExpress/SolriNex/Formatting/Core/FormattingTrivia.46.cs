@@ -35,7 +35,7 @@ namespace DevExpress.SolriNex.Formatting.Core
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
             public FSharpFunc<FSharpOption<SyntaxTrivia>, FSharpOption<int>> getAfterCount;
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-            public FSharpFunc<FSharpOption<SyntaxTrivia>, FSharpFunc<FSharpOption<SyntaxTrivia>, FSharpOption<int>>> getBeetweenCount;
+            public FSharpFunc<FSharpOption<SyntaxTrivia>, FSharpFunc<FSharpOption<SyntaxTrivia>, FSharpOption<int>>> getBetweenCount;
             /// <summary>
             /// isTrivia, defaultValue and this field are type functions. Each must be specialized
             /// to a concrete type before it can be applied.
@@ -48,7 +48,7 @@ namespace DevExpress.SolriNex.Formatting.Core
             public FormattingTrivia.TriviaBuffer<TStart> Buffer;
 
             [DebuggerNonUserCode]
-            internal TriviaRuleFactory(FormattingTrivia.KeepTriviaOptions keepOpts, FSharpFunc<int, FSharpList<SyntaxTrivia>> getEOLs, FSharpTypeFunc isTrivia, FSharpFunc<FSharpOption<SyntaxTrivia>, FSharpList<SyntaxTrivia>> getSeparator, FSharpTypeFunc defaultValue, FSharpFunc<FSharpOption<SyntaxTrivia>, FSharpOption<int>> getBeforeCount, FSharpFunc<FSharpOption<SyntaxTrivia>, FSharpOption<int>> getAfterCount, FSharpFunc<FSharpOption<SyntaxTrivia>, FSharpFunc<FSharpOption<SyntaxTrivia>, FSharpOption<int>>> getBeetweenCount, FSharpTypeFunc getNewRemovedEols, FormattingTrivia.DirectiveTriviaWalker cursor, FormattingTrivia.TriviaBuffer<TStart> buffer)
+            internal TriviaRuleFactory(FormattingTrivia.KeepTriviaOptions keepOpts, FSharpFunc<int, FSharpList<SyntaxTrivia>> getEOLs, FSharpTypeFunc isTrivia, FSharpFunc<FSharpOption<SyntaxTrivia>, FSharpList<SyntaxTrivia>> getSeparator, FSharpTypeFunc defaultValue, FSharpFunc<FSharpOption<SyntaxTrivia>, FSharpOption<int>> getBeforeCount, FSharpFunc<FSharpOption<SyntaxTrivia>, FSharpOption<int>> getAfterCount, FSharpFunc<FSharpOption<SyntaxTrivia>, FSharpFunc<FSharpOption<SyntaxTrivia>, FSharpOption<int>>> getBetweenCount, FSharpTypeFunc getNewRemovedEols, FormattingTrivia.DirectiveTriviaWalker cursor, FormattingTrivia.TriviaBuffer<TStart> buffer)
             {
                 this.keepOpts = keepOpts;
                 this.getEOLs = getEOLs;
@@ -57,7 +57,7 @@ namespace DevExpress.SolriNex.Formatting.Core
                 this.defaultValue = defaultValue;
                 this.getBeforeCount = getBeforeCount;
                 this.getAfterCount = getAfterCount;
-                this.getBeetweenCount = getBeetweenCount;
+                this.getBetweenCount = getBetweenCount;
                 this.getNewRemovedEols = getNewRemovedEols;
                 Cursor = cursor;
                 Buffer = buffer;
@@ -71,7 +71,7 @@ namespace DevExpress.SolriNex.Formatting.Core
             /// </summary>
             [DebuggerNonUserCode]
             public override object Specialize<TEnd>() =>
-                ((object)new FormattingTrivia.TriviaRuleClosure<TStart, TMiddle, TEnd>(this.keepOpts, this.getEOLs, this.isTrivia, this.getSeparator, this.defaultValue, this.getBeforeCount, this.getAfterCount, this.getBeetweenCount, this.getNewRemovedEols, this.Cursor, this.Buffer, this));
+                ((object)new FormattingTrivia.TriviaRuleClosure<TStart, TMiddle, TEnd>(this.keepOpts, this.getEOLs, this.isTrivia, this.getSeparator, this.defaultValue, this.getBeforeCount, this.getAfterCount, this.getBetweenCount, this.getNewRemovedEols, this.Cursor, this.Buffer, this));
         }
 
         [Serializable]
@@ -96,7 +96,7 @@ namespace DevExpress.SolriNex.Formatting.Core
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
             public FSharpFunc<FSharpOption<SyntaxTrivia>, FSharpOption<int>> getAfterCount;
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-            public FSharpFunc<FSharpOption<SyntaxTrivia>, FSharpFunc<FSharpOption<SyntaxTrivia>, FSharpOption<int>>> getBeetweenCount;
+            public FSharpFunc<FSharpOption<SyntaxTrivia>, FSharpFunc<FSharpOption<SyntaxTrivia>, FSharpOption<int>>> getBetweenCount;
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
             public FSharpTypeFunc getNewRemovedEols;
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
@@ -112,7 +112,7 @@ namespace DevExpress.SolriNex.Formatting.Core
             /// Specialize, or the closure never sees it.
             /// </summary>
             [DebuggerNonUserCode]
-            internal TriviaRuleClosure(FormattingTrivia.KeepTriviaOptions keepOpts, FSharpFunc<int, FSharpList<SyntaxTrivia>> getEOLs, FSharpTypeFunc isTrivia, FSharpFunc<FSharpOption<SyntaxTrivia>, FSharpList<SyntaxTrivia>> getSeparator, FSharpTypeFunc defaultValue, FSharpFunc<FSharpOption<SyntaxTrivia>, FSharpOption<int>> getBeforeCount, FSharpFunc<FSharpOption<SyntaxTrivia>, FSharpOption<int>> getAfterCount, FSharpFunc<FSharpOption<SyntaxTrivia>, FSharpFunc<FSharpOption<SyntaxTrivia>, FSharpOption<int>>> getBeetweenCount, FSharpTypeFunc getNewRemovedEols, FormattingTrivia.DirectiveTriviaWalker cursor, FormattingTrivia.TriviaBuffer<TStart> buffer, FormattingTrivia.TriviaRuleFactory<TStart, TMiddle> factory)
+            internal TriviaRuleClosure(FormattingTrivia.KeepTriviaOptions keepOpts, FSharpFunc<int, FSharpList<SyntaxTrivia>> getEOLs, FSharpTypeFunc isTrivia, FSharpFunc<FSharpOption<SyntaxTrivia>, FSharpList<SyntaxTrivia>> getSeparator, FSharpTypeFunc defaultValue, FSharpFunc<FSharpOption<SyntaxTrivia>, FSharpOption<int>> getBeforeCount, FSharpFunc<FSharpOption<SyntaxTrivia>, FSharpOption<int>> getAfterCount, FSharpFunc<FSharpOption<SyntaxTrivia>, FSharpFunc<FSharpOption<SyntaxTrivia>, FSharpOption<int>>> getBetweenCount, FSharpTypeFunc getNewRemovedEols, FormattingTrivia.DirectiveTriviaWalker cursor, FormattingTrivia.TriviaBuffer<TStart> buffer, FormattingTrivia.TriviaRuleFactory<TStart, TMiddle> factory)
             {
                 this.keepOpts = keepOpts;
                 this.getEOLs = getEOLs;
@@ -121,7 +121,7 @@ namespace DevExpress.SolriNex.Formatting.Core
                 this.defaultValue = defaultValue;
                 this.getBeforeCount = getBeforeCount;
                 this.getAfterCount = getAfterCount;
-                this.getBeetweenCount = getBeetweenCount;
+                this.getBetweenCount = getBetweenCount;
                 this.getNewRemovedEols = getNewRemovedEols;
                 Cursor = cursor;
                 Buffer = buffer;

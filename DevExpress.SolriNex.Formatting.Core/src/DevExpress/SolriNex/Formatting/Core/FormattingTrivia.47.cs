@@ -38,7 +38,7 @@ namespace DevExpress.SolriNex.Formatting.Core {
                             var source = ListModule.Reverse<SyntaxTrivia>(post);
                             // A None count means no blank-line rule applies, so the gap is kept
                             // exactly as written.
-                            var count = FSharpFunc<FSharpOption<SyntaxTrivia>, FSharpOption<SyntaxTrivia>>.InvokeFast<FSharpOption<int>>(scope.getBeetweenCount, lastTrivia, directive);
+                            var count = FSharpFunc<FSharpOption<SyntaxTrivia>, FSharpOption<SyntaxTrivia>>.InvokeFast<FSharpOption<int>>(scope.getBetweenCount, lastTrivia, directive);
                             FSharpList<SyntaxTrivia> drcEols;
                             if (count == null) {
                                 drcEols = source;

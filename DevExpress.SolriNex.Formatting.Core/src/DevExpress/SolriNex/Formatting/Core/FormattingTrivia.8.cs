@@ -216,10 +216,10 @@ namespace DevExpress.SolriNex.Formatting.Core
         }
 
         [Serializable]
-        internal sealed class DeclarationFlagSelector : FSharpFunc<KeepBlankLinesOptions, bool>
+        internal sealed class CodeFlagSelector : FSharpFunc<KeepBlankLinesOptions, bool>
         {
             [DebuggerNonUserCode]
-            internal DeclarationFlagSelector()
+            internal CodeFlagSelector()
             {
             }
 
@@ -230,10 +230,10 @@ namespace DevExpress.SolriNex.Formatting.Core
         }
 
         [Serializable]
-        internal sealed class CodeFlagSelector : FSharpFunc<KeepBlankLinesOptions, bool>
+        internal sealed class DeclarationFlagSelector : FSharpFunc<KeepBlankLinesOptions, bool>
         {
             [DebuggerNonUserCode]
-            internal CodeFlagSelector()
+            internal DeclarationFlagSelector()
             {
             }
 

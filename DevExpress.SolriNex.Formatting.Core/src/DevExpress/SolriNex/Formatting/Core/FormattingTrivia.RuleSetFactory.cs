@@ -22,7 +22,7 @@ namespace DevExpress.SolriNex.Formatting.Core
             public FSharpTypeFunc defaultValue;
             public FSharpFunc<FSharpOption<SyntaxTrivia>, FSharpOption<int>> getBeforeCount;
             public FSharpFunc<FSharpOption<SyntaxTrivia>, FSharpOption<int>> getAfterCount;
-            public FSharpFunc<FSharpOption<SyntaxTrivia>, FSharpFunc<FSharpOption<SyntaxTrivia>, FSharpOption<int>>> getBeetweenCount;
+            public FSharpFunc<FSharpOption<SyntaxTrivia>, FSharpFunc<FSharpOption<SyntaxTrivia>, FSharpOption<int>>> getBetweenCount;
             public FSharpTypeFunc getNewRemovedEols;
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
             public FormattingTrivia.DirectiveRuleSet gen;
@@ -30,7 +30,7 @@ namespace DevExpress.SolriNex.Formatting.Core
             public FormattingTrivia.RuleSetHolder<TFirst> ruleSetHolder;
 
             [DebuggerNonUserCode]
-            internal RuleSetFactory(FormattingTrivia.KeepTriviaOptions keepOpts, FSharpFunc<int, FSharpList<SyntaxTrivia>> getEOLs, FSharpTypeFunc isTrivia, FSharpFunc<FSharpOption<SyntaxTrivia>, FSharpList<SyntaxTrivia>> getSeparator, FSharpTypeFunc defaultValue, FSharpFunc<FSharpOption<SyntaxTrivia>, FSharpOption<int>> getBeforeCount, FSharpFunc<FSharpOption<SyntaxTrivia>, FSharpOption<int>> getAfterCount, FSharpFunc<FSharpOption<SyntaxTrivia>, FSharpFunc<FSharpOption<SyntaxTrivia>, FSharpOption<int>>> getBeetweenCount, FSharpTypeFunc getNewRemovedEols, FormattingTrivia.DirectiveRuleSet gen, FormattingTrivia.RuleSetHolder<TFirst> ruleSetHolder)
+            internal RuleSetFactory(FormattingTrivia.KeepTriviaOptions keepOpts, FSharpFunc<int, FSharpList<SyntaxTrivia>> getEOLs, FSharpTypeFunc isTrivia, FSharpFunc<FSharpOption<SyntaxTrivia>, FSharpList<SyntaxTrivia>> getSeparator, FSharpTypeFunc defaultValue, FSharpFunc<FSharpOption<SyntaxTrivia>, FSharpOption<int>> getBeforeCount, FSharpFunc<FSharpOption<SyntaxTrivia>, FSharpOption<int>> getAfterCount, FSharpFunc<FSharpOption<SyntaxTrivia>, FSharpFunc<FSharpOption<SyntaxTrivia>, FSharpOption<int>>> getBetweenCount, FSharpTypeFunc getNewRemovedEols, FormattingTrivia.DirectiveRuleSet gen, FormattingTrivia.RuleSetHolder<TFirst> ruleSetHolder)
             {
                 this.keepOpts = keepOpts;
                 this.getEOLs = getEOLs;
@@ -39,7 +39,7 @@ namespace DevExpress.SolriNex.Formatting.Core
                 this.defaultValue = defaultValue;
                 this.getBeforeCount = getBeforeCount;
                 this.getAfterCount = getAfterCount;
-                this.getBeetweenCount = getBeetweenCount;
+                this.getBetweenCount = getBetweenCount;
                 this.getNewRemovedEols = getNewRemovedEols;
                 this.gen = gen;
                 this.ruleSetHolder = ruleSetHolder;

@@ -100,13 +100,13 @@ namespace DevExpress.SolriNex.Formatting.Core
             var keepOption = ListModule.TryPick<BlankLinesOptionWithInfo, KeepBlankLinesOptions>(findOption, context.options.enabledBlankLinesOptions);
             var declarationMaxLines = OptionModule.Map<KeepBlankLinesOptions, int>(new DeclarationMaxLinesSelector(), keepOption);
             var codeMaxLines = OptionModule.Map<KeepBlankLinesOptions, int>(new CodeMaxLinesSelector(), keepOption);
-            var declarationFlag = OptionModule.Map<KeepBlankLinesOptions, bool>(new DeclarationFlagSelector(), keepOption);
+            var codeFlag = OptionModule.Map<KeepBlankLinesOptions, bool>(new CodeFlagSelector(), keepOption);
             return new KeepTriviaOptions(general.KeepExistLineBreaksValue
                                             , general.KeepExistSpacesValue
                                             , declarationMaxLines
                                             , codeMaxLines
-                                            , OptionModule.Map<KeepBlankLinesOptions, bool>(new CodeFlagSelector(), keepOption)
-                                            , declarationFlag
+                                            , OptionModule.Map<KeepBlankLinesOptions, bool>(new DeclarationFlagSelector(), keepOption)
+                                            , codeFlag
                                             , !bracesContext.Equals(SyntaxUtils.BracesContext.NoBraces, LanguagePrimitives.GenericEqualityComparer)
                                             , bracesContext
                                             , isInCodeContext);
