@@ -274,22 +274,22 @@ public static partial class SyntaxUtils {
     public override Tuple<TriviaKind, FSharpList<Tuple<T, TriviaKind>>> Invoke(TriviaKind currentState, TriviaKind newState, FSharpList<T> trivia, FSharpList<Tuple<T, TriviaKind>> result) {
       FSharpList<Tuple<T, TriviaKind>> folded;
       switch (currentState.Tag) {
-        case 2:
+        case TriviaKind.Tags.TriviaMiddle:
           switch (newState.Tag) {
-            case 2:
+            case TriviaKind.Tags.TriviaMiddle:
               folded = ListModule.Fold<T, FSharpList<Tuple<T, TriviaKind>>>(new TriviaMiddleAccumulator<T>(), result, trivia);
               return new Tuple<TriviaKind, FSharpList<Tuple<T, TriviaKind>>>(TriviaKind.TriviaMiddle, folded);
-            case 3:
+            case TriviaKind.Tags.TriviaEnd:
               folded = ListModule.Fold<T, FSharpList<Tuple<T, TriviaKind>>>(new TriviaEndAccumulator<T>(), result, trivia);
               return new Tuple<TriviaKind, FSharpList<Tuple<T, TriviaKind>>>(TriviaKind.TriviaEnd, folded);
           }
           break;
-        case 4:
+        case TriviaKind.Tags.TriviaStartEnd:
           switch (newState.Tag) {
-            case 2:
+            case TriviaKind.Tags.TriviaMiddle:
               folded = ListModule.Fold<T, FSharpList<Tuple<T, TriviaKind>>>(new TriviaStartAccumulator<T>(), result, trivia);
               return new Tuple<TriviaKind, FSharpList<Tuple<T, TriviaKind>>>(TriviaKind.TriviaMiddle, folded);
-            case 3:
+            case TriviaKind.Tags.TriviaEnd:
               folded = ListModule.Fold<T, FSharpList<Tuple<T, TriviaKind>>>(new TriviaStartEndAccumulator<T>(), result, trivia);
               return new Tuple<TriviaKind, FSharpList<Tuple<T, TriviaKind>>>(TriviaKind.TriviaEnd, folded);
           }

@@ -23,7 +23,7 @@ namespace TriviaFormatting {
 				var list1 = tl1;
 				// When tl2 is empty, leading tag-5 entries of tl1 are dropped rather than kept.
 				// With tl1 = [5, 5, x] and tl2 empty, only x reaches state.
-				if (tl2.TailOrNull == null && list1.HeadOrDefault.Tag == 5) {
+				if (tl2.TailOrNull == null && list1.HeadOrDefault.Tag == DevExpress.SolriNex.Formatting.Core.UserTrivia.Tags.ExistTrivia) {
 					tl1 = list1.TailOrNull;
 					return MergeTriviaLists(token1, token2, tl1, tl2, state);
 				};
@@ -32,7 +32,7 @@ namespace TriviaFormatting {
 			// dropped.
 			if (tl1.TailOrNull == null && tl2.TailOrNull != null) {
 				var list2 = tl2;
-				if (list2.HeadOrDefault.Tag == 5) {
+				if (list2.HeadOrDefault.Tag == DevExpress.SolriNex.Formatting.Core.UserTrivia.Tags.ExistTrivia) {
 					tl2 = list2.TailOrNull;
 					return MergeTriviaLists(token1, token2, tl1, tl2, state);
 				};
@@ -50,14 +50,14 @@ namespace TriviaFormatting {
 					// Equal heads keep only the left copy and skip the right one, so a duplicate
 					// is recorded once, against token1.
 					switch (head2.Tag) {
-						case 0:
+						case DevExpress.SolriNex.Formatting.Core.UserTrivia.Tags.Whitespace:
 							// A left tag-1 head against a right tag-0 head keeps the left one and
 							// drops the right.
-							if (head1.Tag == 1) {
+							if (head1.Tag == DevExpress.SolriNex.Formatting.Core.UserTrivia.Tags.EndOfLine) {
 								return MergeWithLeftTrivia(token1, token2, state, rest2, rest1, head1, null);
 							};
 							break;
-						case 5:
+						case DevExpress.SolriNex.Formatting.Core.UserTrivia.Tags.ExistTrivia:
 							// A right tag-5 head is always discarded here, and the left head is
 							// kept.
 							return MergeWithLeftTrivia(token1, token2, state, rest2, rest1, head1, null);
@@ -68,22 +68,22 @@ namespace TriviaFormatting {
 						return MergeWithLeftTrivia(token1, token2, state, rest2, rest1, head1, null);
 					};
 					switch (head1.Tag) {
-						case 0:
+						case DevExpress.SolriNex.Formatting.Core.UserTrivia.Tags.Whitespace:
 							// This is the mirror of the tag 0/1 rule above: a left tag-0 head
 							// against a right tag-1 head keeps the right one.
-							if (head2.Tag == 1) {
+							if (head2.Tag == DevExpress.SolriNex.Formatting.Core.UserTrivia.Tags.EndOfLine) {
 								return MergeWithRightTrivia(token1, token2, state, rest2, rest1, head2, null);
 							};
 							break;
-						case 4:
+						case DevExpress.SolriNex.Formatting.Core.UserTrivia.Tags.Indent:
 							// When both heads are tag 4, the right one is kept only if token2 is a
 							// close brace and token1 is an open brace or a comma. In every other
 							// case both tag-4 heads survive through the fall-through below.
-							if (head2.Tag == 4 && Microsoft.CodeAnalysis.CSharp.CSharpExtensions.Kind(token2) == SyntaxKind.CloseBraceToken && (Microsoft.CodeAnalysis.CSharp.CSharpExtensions.Kind(token1) == SyntaxKind.OpenBraceToken || Microsoft.CodeAnalysis.CSharp.CSharpExtensions.Kind(token1) == SyntaxKind.CommaToken)) {
+							if (head2.Tag == DevExpress.SolriNex.Formatting.Core.UserTrivia.Tags.Indent && Microsoft.CodeAnalysis.CSharp.CSharpExtensions.Kind(token2) == SyntaxKind.CloseBraceToken && (Microsoft.CodeAnalysis.CSharp.CSharpExtensions.Kind(token1) == SyntaxKind.OpenBraceToken || Microsoft.CodeAnalysis.CSharp.CSharpExtensions.Kind(token1) == SyntaxKind.CommaToken)) {
 								return MergeWithRightTrivia(token1, token2, state, rest2, rest1, head2, null);
 							};
 							break;
-						case 5:
+						case DevExpress.SolriNex.Formatting.Core.UserTrivia.Tags.ExistTrivia:
 							// A left tag-5 head is discarded, and the right head is kept in its
 							// place.
 							return MergeWithRightTrivia(token1, token2, state, rest2, rest1, head2, null);
@@ -91,7 +91,7 @@ namespace TriviaFormatting {
 					// When a left tag-4 head meets a right tag-1 head, the right head is consumed
 					// first and tl1 is left whole. The left head is then compared again against
 					// the next right entry.
-					if (head1.Tag == 4 && head2.Tag == 1) {
+					if (head1.Tag == DevExpress.SolriNex.Formatting.Core.UserTrivia.Tags.Indent && head2.Tag == DevExpress.SolriNex.Formatting.Core.UserTrivia.Tags.EndOfLine) {
 						return MergeRightRemainder(token1, token2, tl1, state, rest2, head2, null);
 					};
 					// By default the left head is consumed and tl2 is left whole, so left-side
@@ -257,26 +257,26 @@ namespace TriviaFormatting {
 		/// </summary>
 		internal static Tuple<SyntaxUtils.TriviaKind, Microsoft.FSharp.Collections.FSharpList<Tuple<T, SyntaxUtils.TriviaKind>>> AdvanceTriviaState<T>(SyntaxUtils.TriviaKind currentState, SyntaxUtils.TriviaKind newState, Microsoft.FSharp.Collections.FSharpList<T> trivia, Microsoft.FSharp.Collections.FSharpList<Tuple<T, SyntaxUtils.TriviaKind>> result) {
 			switch (currentState.Tag) {
-				case 2: {
+				case SyntaxUtils.TriviaKind.Tags.TriviaMiddle: {
 					switch (newState.Tag) {
-						case 2: {
+						case SyntaxUtils.TriviaKind.Tags.TriviaMiddle: {
 							// Tag 2 followed by tag 2 continues the run, and the new state is
 							// always TriviaMiddle whatever newState holds.
 							return new Tuple<SyntaxUtils.TriviaKind, Microsoft.FSharp.Collections.FSharpList<Tuple<T, SyntaxUtils.TriviaKind>>>(SyntaxUtils.TriviaKind.TriviaMiddle, Microsoft.FSharp.Collections.ListModule.Fold<T, Microsoft.FSharp.Collections.FSharpList<Tuple<T, SyntaxUtils.TriviaKind>>>(new AppendMiddleFoldAlt<T>(), result, trivia));
 						};
-						case 3: {
+						case SyntaxUtils.TriviaKind.Tags.TriviaEnd: {
 							// Tag 2 followed by tag 3 closes the run with TriviaEnd.
 							return new Tuple<SyntaxUtils.TriviaKind, Microsoft.FSharp.Collections.FSharpList<Tuple<T, SyntaxUtils.TriviaKind>>>(SyntaxUtils.TriviaKind.TriviaEnd, Microsoft.FSharp.Collections.ListModule.Fold<T, Microsoft.FSharp.Collections.FSharpList<Tuple<T, SyntaxUtils.TriviaKind>>>(new AppendEndFoldAlt<T>(), result, trivia));
 						};
 					};
 					break;
 				};
-				case 4: {
+				case SyntaxUtils.TriviaKind.Tags.TriviaStartEnd: {
 					switch (newState.Tag) {
-						case 2: {
+						case SyntaxUtils.TriviaKind.Tags.TriviaMiddle: {
 							return new Tuple<SyntaxUtils.TriviaKind, Microsoft.FSharp.Collections.FSharpList<Tuple<T, SyntaxUtils.TriviaKind>>>(SyntaxUtils.TriviaKind.TriviaMiddle, Microsoft.FSharp.Collections.ListModule.Fold<T, Microsoft.FSharp.Collections.FSharpList<Tuple<T, SyntaxUtils.TriviaKind>>>(new AppendMiddleFold<T>(), result, trivia));
 						};
-						case 3: {
+						case SyntaxUtils.TriviaKind.Tags.TriviaEnd: {
 							return new Tuple<SyntaxUtils.TriviaKind, Microsoft.FSharp.Collections.FSharpList<Tuple<T, SyntaxUtils.TriviaKind>>>(SyntaxUtils.TriviaKind.TriviaEnd, Microsoft.FSharp.Collections.ListModule.Fold<T, Microsoft.FSharp.Collections.FSharpList<Tuple<T, SyntaxUtils.TriviaKind>>>(new AppendEndFold<T>(), result, trivia));
 						};
 					};

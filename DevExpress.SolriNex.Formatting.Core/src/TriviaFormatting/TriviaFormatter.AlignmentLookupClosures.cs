@@ -318,19 +318,19 @@ namespace TriviaFormatting
 				// Whitespace.
 				switch (userTrivia.Tag)
 				{
-					case 1:
+					case UserTrivia.Tags.EndOfLine:
 						trivia = SyntaxUtils.endOfLine;
 						break;
-					case 2:
+					case UserTrivia.Tags.SingleComment:
 						trivia = SyntaxFactory.SyntaxTrivia(SyntaxKind.SingleLineCommentTrivia, ((UserTrivia.SingleComment)userTrivia).Item);
 						break;
-					case 3:
+					case UserTrivia.Tags.MultiComment:
 						trivia = SyntaxFactory.SyntaxTrivia(SyntaxKind.MultiLineCommentTrivia, ((UserTrivia.MultiComment)userTrivia).Item);
 						break;
-					case 4:
+					case UserTrivia.Tags.Indent:
 						trivia = TriviaFormatter.CreateIndentTrivia2(context, userTrivia, token, null);
 						break;
-					case 5:
+					case UserTrivia.Tags.ExistTrivia:
 						// Existing trivia is passed through unchanged, so original source text
 						// survives formatting.
 						trivia = ((UserTrivia.ExistTrivia)userTrivia).Item;
@@ -359,7 +359,7 @@ namespace TriviaFormatting
 				// This is true only for the union case that the converter above routes to
 				// CreateIndentTrivia2 (tag 4), so it selects entries by that tag, not by the type
 				// named in the class name.
-				return tupledArg.Item1.Tag == 4;
+				return tupledArg.Item1.Tag == UserTrivia.Tags.Indent;
 			}
 		}
 

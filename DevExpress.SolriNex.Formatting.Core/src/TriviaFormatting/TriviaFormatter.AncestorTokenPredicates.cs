@@ -502,7 +502,7 @@ namespace TriviaFormatting
                 switch (trivia.Tag)
                 {
                     // Tag 0 and any unlisted tag go through the whitespace branch.
-                    case 0:
+                    case UserTrivia.Tags.Whitespace:
                     default:
                     {
                         DevExpress.SolriNex.Formatting.Core.UserTrivia.Whitespace whitespace =
@@ -513,13 +513,13 @@ namespace TriviaFormatting
                         return SyntaxFactory.SyntaxTrivia(
                             SyntaxKind.WhitespaceTrivia, new string(' ', item));
                     }
-                    case 1:
+                    case UserTrivia.Tags.EndOfLine:
                     {
                         // Every line break uses the one shared end-of-line trivia rather than a
                         // new one.
                         return SyntaxUtils.endOfLine;
                     }
-                    case 2:
+                    case UserTrivia.Tags.SingleComment:
                     {
                         UserTrivia.SingleComment singleComment =
                             (UserTrivia.SingleComment) trivia;
@@ -528,20 +528,20 @@ namespace TriviaFormatting
                         return SyntaxFactory.SyntaxTrivia(
                             SyntaxKind.SingleLineCommentTrivia, singleComment.item);
                     }
-                    case 3:
+                    case UserTrivia.Tags.MultiComment:
                     {
                         UserTrivia.MultiComment multiComment =
                             (UserTrivia.MultiComment) trivia;
                         return SyntaxFactory.SyntaxTrivia(
                             SyntaxKind.MultiLineCommentTrivia, multiComment.item);
                     }
-                    case 4:
+                    case UserTrivia.Tags.Indent:
                     {
                         // Indentation depends on the formatting context and on the token it will
                         // precede, so it is computed here rather than stored as a fixed width.
                         return TriviaFormatter.CreateIndentTrivia(context, trivia, newToken, null);
                     }
-                    case 5:
+                    case UserTrivia.Tags.ExistTrivia:
                     {
                         // Trivia taken from the source tree is passed back unchanged, which keeps
                         // its text exactly as written.

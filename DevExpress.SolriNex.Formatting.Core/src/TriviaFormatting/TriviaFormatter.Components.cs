@@ -317,10 +317,10 @@ namespace TriviaFormatting
         {
             switch (currentState.Tag)
             {
-                case 4:
+                case SyntaxUtils.TriviaKind.Tags.TriviaStartEnd:
                     switch (newState.Tag)
                     {
-                        case 2:
+                        case SyntaxUtils.TriviaKind.Tags.TriviaMiddle:
                         {
                             // Entering Middle from tag 4 uses a different accumulator than staying
                             // in Middle, so the first middle run can be tagged differently from
@@ -328,7 +328,7 @@ namespace TriviaFormatting
                             FSharpList<Tuple<T, SyntaxUtils.TriviaKind>> middle = ListModule.Fold<T, FSharpList<Tuple<T, SyntaxUtils.TriviaKind>>>(new MiddleTriviaAccumulator<T>(), result, trivia);
                             return new Tuple<SyntaxUtils.TriviaKind, FSharpList<Tuple<T, SyntaxUtils.TriviaKind>>>(SyntaxUtils.TriviaKind.TriviaMiddle, middle);
                         }
-                        case 3:
+                        case SyntaxUtils.TriviaKind.Tags.TriviaEnd:
                         {
                             FSharpList<Tuple<T, SyntaxUtils.TriviaKind>> end = ListModule.Fold<T, FSharpList<Tuple<T, SyntaxUtils.TriviaKind>>>(new EndTriviaAccumulator<T>(), result, trivia);
                             return new Tuple<SyntaxUtils.TriviaKind, FSharpList<Tuple<T, SyntaxUtils.TriviaKind>>>(SyntaxUtils.TriviaKind.TriviaEnd, end);
@@ -336,15 +336,15 @@ namespace TriviaFormatting
                     }
                     break;
 
-                case 2:
+                case SyntaxUtils.TriviaKind.Tags.TriviaMiddle:
                     switch (newState.Tag)
                     {
-                        case 2:
+                        case SyntaxUtils.TriviaKind.Tags.TriviaMiddle:
                         {
                             FSharpList<Tuple<T, SyntaxUtils.TriviaKind>> state = ListModule.Fold<T, FSharpList<Tuple<T, SyntaxUtils.TriviaKind>>>(new ContinuedMiddleAccumulator<T>(), result, trivia);
                             return new Tuple<SyntaxUtils.TriviaKind, FSharpList<Tuple<T, SyntaxUtils.TriviaKind>>>(SyntaxUtils.TriviaKind.TriviaMiddle, state);
                         }
-                        case 3:
+                        case SyntaxUtils.TriviaKind.Tags.TriviaEnd:
                         {
                             FSharpList<Tuple<T, SyntaxUtils.TriviaKind>> endState = ListModule.Fold<T, FSharpList<Tuple<T, SyntaxUtils.TriviaKind>>>(new ContinuedEndAccumulator<T>(), result, trivia);
                             return new Tuple<SyntaxUtils.TriviaKind, FSharpList<Tuple<T, SyntaxUtils.TriviaKind>>>(SyntaxUtils.TriviaKind.TriviaEnd, endState);

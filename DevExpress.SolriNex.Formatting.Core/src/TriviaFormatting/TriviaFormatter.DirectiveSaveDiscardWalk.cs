@@ -35,7 +35,7 @@ namespace TriviaFormatting {
             // Tag 1 means a directive was already seen. The trivia between the previous directive
             // and this one is then formatted with the "within" or "around" separator count,
             // instead of the "before" count.
-            if (state.Tag == 1) {
+            if (state.Tag == DevExpress.SolriNex.Formatting.Core.FormattingTrivia.DirectiveWalkerState.Tags.Inside) {
               FSharpFunc<SyntaxTrivia, bool> clo2;
               clo2 = new IsTriviaOfInterest();
               bool acc;
@@ -107,7 +107,7 @@ namespace TriviaFormatting {
               Tuple<FSharpList<SyntaxTrivia>, FSharpList<SyntaxTrivia>> tupledArg;
               // Inside a region, non-directive trivia is provisionally discarded. Before the first
               // directive it is provisionally saved.
-              if (state.Tag == 1) {
+              if (state.Tag == DevExpress.SolriNex.Formatting.Core.FormattingTrivia.DirectiveWalkerState.Tags.Inside) {
                 tupledArg = new Tuple<FSharpList<SyntaxTrivia>, FSharpList<SyntaxTrivia>>(act2save, FSharpList<SyntaxTrivia>.Cons(tr1_, act2discard));
               }
               else {

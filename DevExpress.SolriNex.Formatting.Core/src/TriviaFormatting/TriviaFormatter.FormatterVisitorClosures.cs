@@ -90,7 +90,7 @@ namespace TriviaFormatting
                 // InvalidCastException.
                 switch (userTrivia.Tag)
                 {
-                    case 0:
+                    case UserTrivia.Tags.Whitespace:
                         {
                             whitespace = (UserTrivia.Whitespace)userTrivia;
                             int item1 = whitespace.item;
@@ -99,33 +99,33 @@ namespace TriviaFormatting
                             item = SyntaxFactory.SyntaxTrivia(SyntaxKind.WhitespaceTrivia, new String(' ', item1));
                             return FSharpOption<SyntaxTrivia>.Some(item);
                         }
-                    case 1:
+                    case UserTrivia.Tags.EndOfLine:
                         {
                             // Line breaks share one end-of-line trivia instance rather than
                             // building a new one per break.
                             item = SyntaxUtils.endOfLine;
                             return FSharpOption<SyntaxTrivia>.Some(item);
                         }
-                    case 2:
+                    case UserTrivia.Tags.SingleComment:
                         {
                             singleComment = (UserTrivia.SingleComment)userTrivia;
                             item = SyntaxFactory.SyntaxTrivia(SyntaxKind.SingleLineCommentTrivia, singleComment.item);
                             return FSharpOption<SyntaxTrivia>.Some(item);
                         }
-                    case 3:
+                    case UserTrivia.Tags.MultiComment:
                         {
                             multiComment = (UserTrivia.MultiComment)userTrivia;
                             item = SyntaxFactory.SyntaxTrivia(SyntaxKind.MultiLineCommentTrivia, multiComment.item);
                             return FSharpOption<SyntaxTrivia>.Some(item);
                         }
-                    case 4:
+                    case UserTrivia.Tags.Indent:
                         {
                             // Indentation depends on the formatting context and the token it
                             // precedes, so it is built here rather than as plain spaces.
                             item = TriviaFormatter.CreateUserIndentTrivia(this.context, userTrivia, syntaxToken, null);
                             return FSharpOption<SyntaxTrivia>.Some(item);
                         }
-                    case 5:
+                    case UserTrivia.Tags.ExistTrivia:
                         {
                             // Existing trivia is passed through unchanged.
                             item = ((UserTrivia.ExistTrivia)userTrivia).item;
@@ -151,7 +151,7 @@ namespace TriviaFormatting
             {
                 // Selects only user indent entries (tag 4), which need the context to be turned
                 // into trivia.
-                return tupledArg.Item1.Tag == 4;
+                return tupledArg.Item1.Tag == UserTrivia.Tags.Indent;
             }
         }
 

@@ -40,12 +40,12 @@ namespace TriviaFormatting
                 }
                 // Once tl2 is exhausted, tag-5 items left in tl1 are dropped and not paired with
                 // token1; the next check does the same for tl2.
-                if ((tl1.TailOrNull != null) && (tl2.TailOrNull == null) && (tl1.HeadOrDefault.Tag == 5))
+                if ((tl1.TailOrNull != null) && (tl2.TailOrNull == null) && (tl1.HeadOrDefault.Tag == UserTrivia.Tags.ExistTrivia))
                 {
                     tl1 = tl1.TailOrNull;
                     continue;
                 }
-                if ((tl1.TailOrNull == null) && (tl2.TailOrNull != null) && (tl2.HeadOrDefault.Tag == 5))
+                if ((tl1.TailOrNull == null) && (tl2.TailOrNull != null) && (tl2.HeadOrDefault.Tag == UserTrivia.Tags.ExistTrivia))
                 {
                     tl2 = tl2.TailOrNull;
                     continue;
@@ -61,22 +61,22 @@ namespace TriviaFormatting
                         // Identical heads, a tag-5 head on the right, or a tag-0 right head with a
                         // tag-1 left head keep only the left item; tag 5 acts as filler that
                         // yields to real trivia.
-                        if ((head2.Tag == 5) || ((head2.Tag == 0) && (head1.Tag == 1)) || head1.Equals(head2, LanguagePrimitives.GenericEqualityComparer))
+                        if ((head2.Tag == UserTrivia.Tags.ExistTrivia) || ((head2.Tag == UserTrivia.Tags.Whitespace) && (head1.Tag == UserTrivia.Tags.EndOfLine)) || head1.Equals(head2, LanguagePrimitives.GenericEqualityComparer))
                         {
                             return AppendTrailingUserTrivia(token1, token2, state, rest2, rest1, head1, null);
                         }
                         // Here the right item wins instead; the tag-4 pair is resolved in favour
                         // of token2 only between "{" or "," and a closing "}".
-                        if (((head1.Tag == 0) && (head2.Tag == 1))
-                            || (head1.Tag == 5)
-                            || ((head1.Tag == 4) && (head2.Tag == 4) && (token2.Kind() == SyntaxKind.CloseBraceToken) && ((token1.Kind() == SyntaxKind.OpenBraceToken) || (token1.Kind() == SyntaxKind.CommaToken))))
+                        if (((head1.Tag == UserTrivia.Tags.Whitespace) && (head2.Tag == UserTrivia.Tags.EndOfLine))
+                            || (head1.Tag == UserTrivia.Tags.ExistTrivia)
+                            || ((head1.Tag == UserTrivia.Tags.Indent) && (head2.Tag == UserTrivia.Tags.Indent) && (token2.Kind() == SyntaxKind.CloseBraceToken) && ((token1.Kind() == SyntaxKind.OpenBraceToken) || (token1.Kind() == SyntaxKind.CommaToken))))
                         {
                             return AppendLeadingUserTrivia(token1, token2, state, rest2, rest1, head2, null);
                         }
                         // A tag-4 left head before a tag-1 right head emits the right item first
                         // and keeps the whole left list for later, so nothing from tl1 is consumed
                         // yet.
-                        if ((head1.Tag == 4) && (head2.Tag == 1))
+                        if ((head1.Tag == UserTrivia.Tags.Indent) && (head2.Tag == UserTrivia.Tags.EndOfLine))
                         {
                             return AddRightTrivia(token1, token2, tl1, state, rest2, head2, null);
                         }
@@ -246,23 +246,23 @@ namespace TriviaFormatting
         {
             switch (currentState.Tag)
             {
-                case 4:
-                    if ((newState.Tag == 2))
+                case SyntaxUtils.TriviaKind.Tags.TriviaStartEnd:
+                    if ((newState.Tag == SyntaxUtils.TriviaKind.Tags.TriviaMiddle))
                     {
                         return new Tuple<SyntaxUtils.TriviaKind, FSharpList<Tuple<T, SyntaxUtils.TriviaKind>>>(SyntaxUtils.TriviaKind.TriviaMiddle, ListModule.Fold<T, FSharpList<Tuple<T, SyntaxUtils.TriviaKind>>>(new MiddleTriviaFolder2<T>(), result, trivia));
                     }
-                    else if ((newState.Tag == 3))
+                    else if ((newState.Tag == SyntaxUtils.TriviaKind.Tags.TriviaEnd))
                     {
                         return new Tuple<SyntaxUtils.TriviaKind, FSharpList<Tuple<T, SyntaxUtils.TriviaKind>>>(SyntaxUtils.TriviaKind.TriviaEnd, ListModule.Fold<T, FSharpList<Tuple<T, SyntaxUtils.TriviaKind>>>(new EndTriviaFolder2<T>(), result, trivia));
                     }
                     break;
 
-                case 2:
-                    if ((newState.Tag == 2))
+                case SyntaxUtils.TriviaKind.Tags.TriviaMiddle:
+                    if ((newState.Tag == SyntaxUtils.TriviaKind.Tags.TriviaMiddle))
                     {
                         return new Tuple<SyntaxUtils.TriviaKind, FSharpList<Tuple<T, SyntaxUtils.TriviaKind>>>(SyntaxUtils.TriviaKind.TriviaMiddle, ListModule.Fold<T, FSharpList<Tuple<T, SyntaxUtils.TriviaKind>>>(new MiddleStateFolder<T>(), result, trivia));
                     }
-                    else if ((newState.Tag == 3))
+                    else if ((newState.Tag == SyntaxUtils.TriviaKind.Tags.TriviaEnd))
                     {
                         return new Tuple<SyntaxUtils.TriviaKind, FSharpList<Tuple<T, SyntaxUtils.TriviaKind>>>(SyntaxUtils.TriviaKind.TriviaEnd, ListModule.Fold<T, FSharpList<Tuple<T, SyntaxUtils.TriviaKind>>>(new EndStateFolder<T>(), result, trivia));
                     }

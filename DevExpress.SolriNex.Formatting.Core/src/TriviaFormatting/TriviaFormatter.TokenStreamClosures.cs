@@ -84,7 +84,7 @@ namespace TriviaFormatting {
 					}
 					return new Tuple<Microsoft.CodeAnalysis.SyntaxToken, bool>(resultToken, resultMultiLine);
 				}
-				case 1:
+				case TokenStreamItem.Tags.TriviaItem:
 				{
 					TokenStreamItem.TriviaItem triviaItem = (TokenStreamItem.TriviaItem)tokenStreamItem;
 					TriviaData triviaData = triviaItem.item;
@@ -93,7 +93,7 @@ namespace TriviaFormatting {
 					// one seen.
 					return new Tuple<Microsoft.CodeAnalysis.SyntaxToken, bool>(lastToken, isMultiLine || triviaData.tokenStream.GetTriviaInfo(triviaData.triviaInfoIdx).ContainsLineBreaks);
 				}
-				case 3:
+				case TokenStreamItem.Tags.StreamItem:
 				{
 					TokenStreamItem.StreamItem streamItem = (TokenStreamItem.StreamItem)tokenStreamItem;
 					TokenStream stream = streamItem.item;
@@ -102,7 +102,7 @@ namespace TriviaFormatting {
 					// set.
 					return new Tuple<Microsoft.CodeAnalysis.SyntaxToken, bool>(stream.GetLastToken(), isMultiLine || stream.IsMultiLine());
 				}
-				case 2:
+				case TokenStreamItem.Tags.HandledTriviaItem:
 				{
 					TokenStreamItem.HandledTriviaItem handledTriviaItem = (TokenStreamItem.HandledTriviaItem)tokenStreamItem;
 					TriviaData triviaData = handledTriviaItem.item;
@@ -130,19 +130,19 @@ namespace TriviaFormatting {
 				// Token items have no trivia, so they add an empty list.
 				default:
 					return FSharpList<TriviaData>.Empty;
-				case 1:
+				case TokenStreamItem.Tags.TriviaItem:
 				{
 					TriviaData item = ((TokenStreamItem.TriviaItem)tokenStreamItem).item;
 					// Each trivia item, handled or not, adds one entry in a one-element list, so a
 					// caller can concatenate the results.
 					return FSharpList<TriviaData>.Cons(item, FSharpList<TriviaData>.Empty);
 				}
-				case 2:
+				case TokenStreamItem.Tags.HandledTriviaItem:
 				{
 					TriviaData item = ((TokenStreamItem.HandledTriviaItem)tokenStreamItem).item;
 					return FSharpList<TriviaData>.Cons(item, FSharpList<TriviaData>.Empty);
 				}
-				case 3:
+				case TokenStreamItem.Tags.StreamItem:
 				{
 					TokenStreamItem.StreamItem streamItem = (TokenStreamItem.StreamItem)tokenStreamItem;
 					// A nested stream adds all of its trivia data, so one item can add many
@@ -246,7 +246,7 @@ namespace TriviaFormatting {
 			{
 				// Only tag 1, unhandled trivia, gets a new predicate here, and it stays a
 				// TriviaItem. Handled trivia, tokens and streams pass through as they are.
-				if (item.Tag == 1)
+				if (item.Tag == TokenStreamItem.Tags.TriviaItem)
 				{
 					TokenStreamItem.TriviaItem triviaItem = (TokenStreamItem.TriviaItem)item;
 					TriviaData data = triviaItem.item;
@@ -318,7 +318,7 @@ namespace TriviaFormatting {
 				TokenStreamItem tokenStreamItem = item;
 				switch (tokenStreamItem.Tag)
 				{
-				case 2:
+				case TokenStreamItem.Tags.HandledTriviaItem:
 				{
 					TriviaData data = ((TokenStreamItem.HandledTriviaItem)item).item;
 					// Trivia that is already handled keeps its stored isLong result through
@@ -330,13 +330,13 @@ namespace TriviaFormatting {
 				// Unhandled trivia gets a predicate bound to this stream, the parent and the
 				// stream map, and comes back as handled trivia. A second pass therefore takes the
 				// branch above and freezes the result.
-				case 1:
+				case TokenStreamItem.Tags.TriviaItem:
 				{
 					TriviaData data = ((TokenStreamItem.TriviaItem)item).item;
 					FSharpFunc<Microsoft.CodeAnalysis.SyntaxNode, FSharpFunc<int, bool>> fSharpFunc = new TriviaFormatter.LongOrMultiLinePredicate(this.@this, parentStream, streams);
 					return TokenStreamItem.NewHandledTriviaItem(new TriviaData(context, data.token1, data.token2, fSharpFunc, false));
 				}
-				case 3:
+				case TokenStreamItem.Tags.StreamItem:
 				{
 					TokenStreamItem.StreamItem streamItem = (TokenStreamItem.StreamItem)item;
 					TokenStream tokenStream = streamItem.item;

@@ -154,21 +154,21 @@ namespace TriviaFormatting
     {
       switch (currentState.Tag)
       {
-        case 2:
+        case TriviaKind.Tags.TriviaMiddle:
           switch (newState.Tag)
           {
-            case 2:
+            case TriviaKind.Tags.TriviaMiddle:
               return new Tuple<TriviaKind, FSharpList<Tuple<TItem, TriviaKind>>>(TriviaKind.TriviaMiddle, ListModule.Fold<TItem, FSharpList<Tuple<TItem, TriviaKind>>>(new MiddleAppender<TItem>(), result, trivia));
-            case 3:
+            case TriviaKind.Tags.TriviaEnd:
               return new Tuple<TriviaKind, FSharpList<Tuple<TItem, TriviaKind>>>(TriviaKind.TriviaEnd, ListModule.Fold<TItem, FSharpList<Tuple<TItem, TriviaKind>>>(new EndAppender<TItem>(), result, trivia));
           }
           break;
-        case 4:
+        case TriviaKind.Tags.TriviaStartEnd:
           switch (newState.Tag)
           {
-            case 2:
+            case TriviaKind.Tags.TriviaMiddle:
               return new Tuple<TriviaKind, FSharpList<Tuple<TItem, TriviaKind>>>(TriviaKind.TriviaMiddle, ListModule.Fold<TItem, FSharpList<Tuple<TItem, TriviaKind>>>(new MiddleCollector<TItem>(), result, trivia));
-            case 3:
+            case TriviaKind.Tags.TriviaEnd:
               return new Tuple<TriviaKind, FSharpList<Tuple<TItem, TriviaKind>>>(TriviaKind.TriviaEnd, ListModule.Fold<TItem, FSharpList<Tuple<TItem, TriviaKind>>>(new EndCollector<TItem>(), result, trivia));
           }
           break;

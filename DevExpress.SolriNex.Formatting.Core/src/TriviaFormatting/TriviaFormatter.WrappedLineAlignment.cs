@@ -359,24 +359,24 @@ namespace TriviaFormatting
         {
             switch (currentState.Tag)
             {
-                case 2:
+                case SyntaxUtils.TriviaKind.Tags.TriviaMiddle:
                     switch (newState.Tag)
                     {
-                        case 2:
+                        case SyntaxUtils.TriviaKind.Tags.TriviaMiddle:
                             // Both the 2→2 and 4→2 transitions end in TriviaMiddle but use
                             // different accumulators. From tag 4 the first element is treated as a
                             // start.
                             return new Tuple<SyntaxUtils.TriviaKind, FSharpList<Tuple<TTrivia, SyntaxUtils.TriviaKind>>>(SyntaxUtils.TriviaKind.TriviaMiddle, ListModule.Fold<TTrivia, FSharpList<Tuple<TTrivia, SyntaxUtils.TriviaKind>>>(new TriviaMiddleAccumulator<TTrivia>(), result, trivia));
-                        case 3:
+                        case SyntaxUtils.TriviaKind.Tags.TriviaEnd:
                             return new Tuple<SyntaxUtils.TriviaKind, FSharpList<Tuple<TTrivia, SyntaxUtils.TriviaKind>>>(SyntaxUtils.TriviaKind.TriviaEnd, ListModule.Fold<TTrivia, FSharpList<Tuple<TTrivia, SyntaxUtils.TriviaKind>>>(new TriviaEndAccumulator<TTrivia>(), result, trivia));
                     }
                     break;
-                case 4:
+                case SyntaxUtils.TriviaKind.Tags.TriviaStartEnd:
                     switch (newState.Tag)
                     {
-                        case 2:
+                        case SyntaxUtils.TriviaKind.Tags.TriviaMiddle:
                             return new Tuple<SyntaxUtils.TriviaKind, FSharpList<Tuple<TTrivia, SyntaxUtils.TriviaKind>>>(SyntaxUtils.TriviaKind.TriviaMiddle, ListModule.Fold<TTrivia, FSharpList<Tuple<TTrivia, SyntaxUtils.TriviaKind>>>(new TriviaStartAccumulator<TTrivia>(), result, trivia));
-                        case 3:
+                        case SyntaxUtils.TriviaKind.Tags.TriviaEnd:
                             return new Tuple<SyntaxUtils.TriviaKind, FSharpList<Tuple<TTrivia, SyntaxUtils.TriviaKind>>>(SyntaxUtils.TriviaKind.TriviaEnd, ListModule.Fold<TTrivia, FSharpList<Tuple<TTrivia, SyntaxUtils.TriviaKind>>>(new TriviaStartEndAccumulator<TTrivia>(), result, trivia));
                     }
                     break;

@@ -56,7 +56,7 @@ namespace DevExpress.SolriNex.Formatting.Core
             {
                 // Each Is… property tests one tag. It must use the same number that the matching
                 // case passes to the base constructor.
-                return Tag == 0;
+                return Tag == Tags.RegionBlankLines;
             }
         }
 
@@ -77,7 +77,7 @@ namespace DevExpress.SolriNex.Formatting.Core
             [DebuggerNonUserCode]
             get
             {
-                return Tag == 1;
+                return Tag == Tags.NamespaceBlankLines;
             }
         }
 
@@ -94,7 +94,7 @@ namespace DevExpress.SolriNex.Formatting.Core
             [DebuggerNonUserCode]
             get
             {
-                return Tag == 2;
+                return Tag == Tags.TypeBlankLines;
             }
         }
 
@@ -115,7 +115,7 @@ namespace DevExpress.SolriNex.Formatting.Core
             [DebuggerNonUserCode]
             get
             {
-                return Tag == 3;
+                return Tag == Tags.MethodBlankLines;
             }
         }
 
@@ -132,7 +132,7 @@ namespace DevExpress.SolriNex.Formatting.Core
             [DebuggerNonUserCode]
             get
             {
-                return Tag == 4;
+                return Tag == Tags.SingleLineMethodBlankLines;
             }
         }
 
@@ -149,7 +149,7 @@ namespace DevExpress.SolriNex.Formatting.Core
             [DebuggerNonUserCode]
             get
             {
-                return Tag == 5;
+                return Tag == Tags.PropertyBlankLines;
             }
         }
 
@@ -166,7 +166,7 @@ namespace DevExpress.SolriNex.Formatting.Core
             [DebuggerNonUserCode]
             get
             {
-                return Tag == 6;
+                return Tag == Tags.FieldBlankLines;
             }
         }
 
@@ -186,7 +186,7 @@ namespace DevExpress.SolriNex.Formatting.Core
             [DebuggerNonUserCode]
             get
             {
-                return Tag == 7;
+                return Tag == Tags.KeepBlankLines;
             }
         }
 
@@ -247,7 +247,7 @@ namespace DevExpress.SolriNex.Formatting.Core
                             // Default shares the Region branch. The case constructors only ever
                             // pass 0–7. Any other tag would reach this branch and the cast to
                             // RegionBlankLines would then throw.
-                            case 0:
+                            case Tags.RegionBlankLines:
                             default:
                                 BlankLinesOption.RegionBlankLines regionBlankLines1 = (BlankLinesOption.RegionBlankLines)(object)this;
                                 BlankLinesOption.RegionBlankLines regionBlankLines2 = (BlankLinesOption.RegionBlankLines)(object)obj;
@@ -258,49 +258,49 @@ namespace DevExpress.SolriNex.Formatting.Core
                                 FullBlankLinesOptions fullBlankLinesOptions1 = regionBlankLines1.item;
                                 FullBlankLinesOptions fullBlankLinesOptions2 = regionBlankLines2.item;
                                 return fullBlankLinesOptions1.CompareTo((object)fullBlankLinesOptions2, genericComparer1);
-                            case 1:
+                            case Tags.NamespaceBlankLines:
                                 BlankLinesOption.NamespaceBlankLines namespaceBlankLines1 = (BlankLinesOption.NamespaceBlankLines)(object)this;
                                 BlankLinesOption.NamespaceBlankLines namespaceBlankLines2 = (BlankLinesOption.NamespaceBlankLines)(object)obj;
                                 IComparer genericComparer2 = LanguagePrimitives.GenericComparer;
                                 FullBlankLinesOptions fullBlankLinesOptions3 = namespaceBlankLines1.item;
                                 FullBlankLinesOptions fullBlankLinesOptions4 = namespaceBlankLines2.item;
                                 return fullBlankLinesOptions3.CompareTo((object)fullBlankLinesOptions4, genericComparer2);
-                            case 2:
+                            case Tags.TypeBlankLines:
                                 BlankLinesOption.TypeBlankLines typeBlankLines1 = (BlankLinesOption.TypeBlankLines)(object)this;
                                 BlankLinesOption.TypeBlankLines typeBlankLines2 = (BlankLinesOption.TypeBlankLines)(object)obj;
                                 IComparer genericComparer3 = LanguagePrimitives.GenericComparer;
                                 FullBlankLinesOptions fullBlankLinesOptions5 = typeBlankLines1.item;
                                 FullBlankLinesOptions fullBlankLinesOptions6 = typeBlankLines2.item;
                                 return fullBlankLinesOptions5.CompareTo((object)fullBlankLinesOptions6, genericComparer3);
-                            case 3:
+                            case Tags.MethodBlankLines:
                                 BlankLinesOption.MethodBlankLines methodBlankLines1 = (BlankLinesOption.MethodBlankLines)(object)this;
                                 BlankLinesOption.MethodBlankLines methodBlankLines2 = (BlankLinesOption.MethodBlankLines)(object)obj;
                                 IComparer genericComparer4 = LanguagePrimitives.GenericComparer;
                                 AroundBlankLinesOptions aroundBlankLinesOptions1 = methodBlankLines1.item;
                                 AroundBlankLinesOptions aroundBlankLinesOptions2 = methodBlankLines2.item;
                                 return aroundBlankLinesOptions1.CompareTo((object)aroundBlankLinesOptions2, genericComparer4);
-                            case 4:
+                            case Tags.SingleLineMethodBlankLines:
                                 BlankLinesOption.SingleLineMethodBlankLines methodBlankLines3 = (BlankLinesOption.SingleLineMethodBlankLines)(object)this;
                                 BlankLinesOption.SingleLineMethodBlankLines methodBlankLines4 = (BlankLinesOption.SingleLineMethodBlankLines)(object)obj;
                                 IComparer genericComparer5 = LanguagePrimitives.GenericComparer;
                                 AroundBlankLinesOptions aroundBlankLinesOptions3 = methodBlankLines3.item;
                                 AroundBlankLinesOptions aroundBlankLinesOptions4 = methodBlankLines4.item;
                                 return aroundBlankLinesOptions3.CompareTo((object)aroundBlankLinesOptions4, genericComparer5);
-                            case 5:
+                            case Tags.PropertyBlankLines:
                                 BlankLinesOption.PropertyBlankLines propertyBlankLines1 = (BlankLinesOption.PropertyBlankLines)(object)this;
                                 BlankLinesOption.PropertyBlankLines propertyBlankLines2 = (BlankLinesOption.PropertyBlankLines)(object)obj;
                                 IComparer genericComparer6 = LanguagePrimitives.GenericComparer;
                                 AroundBlankLinesOptions aroundBlankLinesOptions5 = propertyBlankLines1.item;
                                 AroundBlankLinesOptions aroundBlankLinesOptions6 = propertyBlankLines2.item;
                                 return aroundBlankLinesOptions5.CompareTo((object)aroundBlankLinesOptions6, genericComparer6);
-                            case 6:
+                            case Tags.FieldBlankLines:
                                 BlankLinesOption.FieldBlankLines fieldBlankLines1 = (BlankLinesOption.FieldBlankLines)(object)this;
                                 BlankLinesOption.FieldBlankLines fieldBlankLines2 = (BlankLinesOption.FieldBlankLines)(object)obj;
                                 IComparer genericComparer7 = LanguagePrimitives.GenericComparer;
                                 AroundBlankLinesOptions aroundBlankLinesOptions7 = fieldBlankLines1.item;
                                 AroundBlankLinesOptions aroundBlankLinesOptions8 = fieldBlankLines2.item;
                                 return aroundBlankLinesOptions7.CompareTo((object)aroundBlankLinesOptions8, genericComparer7);
-                            case 7:
+                            case Tags.KeepBlankLines:
                                 BlankLinesOption.KeepBlankLines keepBlankLines1 = (BlankLinesOption.KeepBlankLines)(object)this;
                                 BlankLinesOption.KeepBlankLines keepBlankLines2 = (BlankLinesOption.KeepBlankLines)(object)obj;
                                 IComparer genericComparer8 = LanguagePrimitives.GenericComparer;
@@ -352,50 +352,50 @@ namespace DevExpress.SolriNex.Formatting.Core
                     {
                         switch (Tag)
                         {
-                            case 0:
+                            case Tags.RegionBlankLines:
                             default:
                                 BlankLinesOption.RegionBlankLines regionBlankLines1 = (BlankLinesOption.RegionBlankLines)(object)this;
                                 BlankLinesOption.RegionBlankLines regionBlankLines2 = (BlankLinesOption.RegionBlankLines)blankLinesOption;
                                 FullBlankLinesOptions fullBlankLinesOptions1 = regionBlankLines1.item;
                                 FullBlankLinesOptions fullBlankLinesOptions2 = regionBlankLines2.item;
                                 return fullBlankLinesOptions1.CompareTo((object)fullBlankLinesOptions2, comp);
-                            case 1:
+                            case Tags.NamespaceBlankLines:
                                 BlankLinesOption.NamespaceBlankLines namespaceBlankLines1 = (BlankLinesOption.NamespaceBlankLines)(object)this;
                                 BlankLinesOption.NamespaceBlankLines namespaceBlankLines2 = (BlankLinesOption.NamespaceBlankLines)blankLinesOption;
                                 FullBlankLinesOptions fullBlankLinesOptions3 = namespaceBlankLines1.item;
                                 FullBlankLinesOptions fullBlankLinesOptions4 = namespaceBlankLines2.item;
                                 return fullBlankLinesOptions3.CompareTo((object)fullBlankLinesOptions4, comp);
-                            case 2:
+                            case Tags.TypeBlankLines:
                                 BlankLinesOption.TypeBlankLines typeBlankLines1 = (BlankLinesOption.TypeBlankLines)(object)this;
                                 BlankLinesOption.TypeBlankLines typeBlankLines2 = (BlankLinesOption.TypeBlankLines)blankLinesOption;
                                 FullBlankLinesOptions fullBlankLinesOptions5 = typeBlankLines1.item;
                                 FullBlankLinesOptions fullBlankLinesOptions6 = typeBlankLines2.item;
                                 return fullBlankLinesOptions5.CompareTo((object)fullBlankLinesOptions6, comp);
-                            case 3:
+                            case Tags.MethodBlankLines:
                                 BlankLinesOption.MethodBlankLines methodBlankLines1 = (BlankLinesOption.MethodBlankLines)(object)this;
                                 BlankLinesOption.MethodBlankLines methodBlankLines2 = (BlankLinesOption.MethodBlankLines)blankLinesOption;
                                 AroundBlankLinesOptions aroundBlankLinesOptions1 = methodBlankLines1.item;
                                 AroundBlankLinesOptions aroundBlankLinesOptions2 = methodBlankLines2.item;
                                 return aroundBlankLinesOptions1.CompareTo((object)aroundBlankLinesOptions2, comp);
-                            case 4:
+                            case Tags.SingleLineMethodBlankLines:
                                 BlankLinesOption.SingleLineMethodBlankLines methodBlankLines3 = (BlankLinesOption.SingleLineMethodBlankLines)(object)this;
                                 BlankLinesOption.SingleLineMethodBlankLines methodBlankLines4 = (BlankLinesOption.SingleLineMethodBlankLines)blankLinesOption;
                                 AroundBlankLinesOptions aroundBlankLinesOptions3 = methodBlankLines3.item;
                                 AroundBlankLinesOptions aroundBlankLinesOptions4 = methodBlankLines4.item;
                                 return aroundBlankLinesOptions3.CompareTo((object)aroundBlankLinesOptions4, comp);
-                            case 5:
+                            case Tags.PropertyBlankLines:
                                 BlankLinesOption.PropertyBlankLines propertyBlankLines1 = (BlankLinesOption.PropertyBlankLines)(object)this;
                                 BlankLinesOption.PropertyBlankLines propertyBlankLines2 = (BlankLinesOption.PropertyBlankLines)blankLinesOption;
                                 AroundBlankLinesOptions aroundBlankLinesOptions5 = propertyBlankLines1.item;
                                 AroundBlankLinesOptions aroundBlankLinesOptions6 = propertyBlankLines2.item;
                                 return aroundBlankLinesOptions5.CompareTo((object)aroundBlankLinesOptions6, comp);
-                            case 6:
+                            case Tags.FieldBlankLines:
                                 BlankLinesOption.FieldBlankLines fieldBlankLines1 = (BlankLinesOption.FieldBlankLines)(object)this;
                                 BlankLinesOption.FieldBlankLines fieldBlankLines2 = (BlankLinesOption.FieldBlankLines)blankLinesOption;
                                 AroundBlankLinesOptions aroundBlankLinesOptions7 = fieldBlankLines1.item;
                                 AroundBlankLinesOptions aroundBlankLinesOptions8 = fieldBlankLines2.item;
                                 return aroundBlankLinesOptions7.CompareTo((object)aroundBlankLinesOptions8, comp);
-                            case 7:
+                            case Tags.KeepBlankLines:
                                 BlankLinesOption.KeepBlankLines keepBlankLines1 = (BlankLinesOption.KeepBlankLines)(object)this;
                                 BlankLinesOption.KeepBlankLines keepBlankLines2 = (BlankLinesOption.KeepBlankLines)blankLinesOption;
                                 KeepBlankLinesOptions keepBlankLinesOptions1 = keepBlankLines1.item;
@@ -436,7 +436,7 @@ namespace DevExpress.SolriNex.Formatting.Core
                 // from the shifts, tag 5 adds 320 + 1 = 321, and tag 7 adds 448 + 1 = 449.
                 switch (Tag)
                 {
-                    case 0:
+                    case Tags.RegionBlankLines:
                     default:
                         BlankLinesOption.RegionBlankLines regionBlankLines1 = (BlankLinesOption.RegionBlankLines)(object)this;
                         num = 0;
@@ -446,37 +446,37 @@ namespace DevExpress.SolriNex.Formatting.Core
                         // taken mod 2^32, which is h + 192 - 1640531527 with wraparound.
                         num = (int)(2654435769L + (long)(regionBlankLines1.item.GetHashCode(comp) + ((num << 6) + (num >> 2))));
                         return num;
-                    case 1:
+                    case Tags.NamespaceBlankLines:
                         BlankLinesOption.NamespaceBlankLines namespaceBlankLines1 = (BlankLinesOption.NamespaceBlankLines)(object)this;
                         num = 1;
                         num = (int)(2654435769L + (long)(namespaceBlankLines1.item.GetHashCode(comp) + ((num << 6) + (num >> 2))));
                         return num;
-                    case 2:
+                    case Tags.TypeBlankLines:
                         BlankLinesOption.TypeBlankLines typeBlankLines1 = (BlankLinesOption.TypeBlankLines)(object)this;
                         num = 2;
                         num = (int)(2654435769L + (long)(typeBlankLines1.item.GetHashCode(comp) + ((num << 6) + (num >> 2))));
                         return num;
-                    case 3:
+                    case Tags.MethodBlankLines:
                         BlankLinesOption.MethodBlankLines methodBlankLines1 = (BlankLinesOption.MethodBlankLines)(object)this;
                         num = 3;
                         num = (int)(2654435769L + (long)(methodBlankLines1.item.GetHashCode(comp) + ((num << 6) + (num >> 2))));
                         return num;
-                    case 4:
+                    case Tags.SingleLineMethodBlankLines:
                         BlankLinesOption.SingleLineMethodBlankLines methodBlankLines2 = (BlankLinesOption.SingleLineMethodBlankLines)(object)this;
                         num = 4;
                         num = (int)(2654435769L + (long)(methodBlankLines2.item.GetHashCode(comp) + ((num << 6) + (num >> 2))));
                         return num;
-                    case 5:
+                    case Tags.PropertyBlankLines:
                         BlankLinesOption.PropertyBlankLines propertyBlankLines1 = (BlankLinesOption.PropertyBlankLines)(object)this;
                         num = 5;
                         num = (int)(2654435769L + (long)(propertyBlankLines1.item.GetHashCode(comp) + ((num << 6) + (num >> 2))));
                         return num;
-                    case 6:
+                    case Tags.FieldBlankLines:
                         BlankLinesOption.FieldBlankLines fieldBlankLines1 = (BlankLinesOption.FieldBlankLines)(object)this;
                         num = 6;
                         num = (int)(2654435769L + (long)(fieldBlankLines1.item.GetHashCode(comp) + ((num << 6) + (num >> 2))));
                         return num;
-                    case 7:
+                    case Tags.KeepBlankLines:
                         BlankLinesOption.KeepBlankLines keepBlankLines1 = (BlankLinesOption.KeepBlankLines)(object)this;
                         num = 7;
                         num = (int)(2654435769L + (long)(keepBlankLines1.item.GetHashCode(comp) + ((num << 6) + (num >> 2))));
@@ -514,50 +514,50 @@ namespace DevExpress.SolriNex.Formatting.Core
                     {
                         switch (Tag)
                         {
-                            case 0:
+                            case Tags.RegionBlankLines:
                             default:
                                 BlankLinesOption.RegionBlankLines regionBlankLines1 = (BlankLinesOption.RegionBlankLines)(object)this;
                                 BlankLinesOption.RegionBlankLines regionBlankLines2 = (BlankLinesOption.RegionBlankLines)blankLinesOption;
                                 FullBlankLinesOptions fullBlankLinesOptions1 = regionBlankLines1.item;
                                 FullBlankLinesOptions fullBlankLinesOptions2 = regionBlankLines2.item;
                                 return fullBlankLinesOptions1.Equals((object)fullBlankLinesOptions2, comp);
-                            case 1:
+                            case Tags.NamespaceBlankLines:
                                 BlankLinesOption.NamespaceBlankLines namespaceBlankLines1 = (BlankLinesOption.NamespaceBlankLines)(object)this;
                                 BlankLinesOption.NamespaceBlankLines namespaceBlankLines2 = (BlankLinesOption.NamespaceBlankLines)blankLinesOption;
                                 FullBlankLinesOptions fullBlankLinesOptions3 = namespaceBlankLines1.item;
                                 FullBlankLinesOptions fullBlankLinesOptions4 = namespaceBlankLines2.item;
                                 return fullBlankLinesOptions3.Equals((object)fullBlankLinesOptions4, comp);
-                            case 2:
+                            case Tags.TypeBlankLines:
                                 BlankLinesOption.TypeBlankLines typeBlankLines1 = (BlankLinesOption.TypeBlankLines)(object)this;
                                 BlankLinesOption.TypeBlankLines typeBlankLines2 = (BlankLinesOption.TypeBlankLines)blankLinesOption;
                                 FullBlankLinesOptions fullBlankLinesOptions5 = typeBlankLines1.item;
                                 FullBlankLinesOptions fullBlankLinesOptions6 = typeBlankLines2.item;
                                 return fullBlankLinesOptions5.Equals((object)fullBlankLinesOptions6, comp);
-                            case 3:
+                            case Tags.MethodBlankLines:
                                 BlankLinesOption.MethodBlankLines methodBlankLines1 = (BlankLinesOption.MethodBlankLines)(object)this;
                                 BlankLinesOption.MethodBlankLines methodBlankLines2 = (BlankLinesOption.MethodBlankLines)blankLinesOption;
                                 AroundBlankLinesOptions aroundBlankLinesOptions1 = methodBlankLines1.item;
                                 AroundBlankLinesOptions aroundBlankLinesOptions2 = methodBlankLines2.item;
                                 return aroundBlankLinesOptions1.Equals((object)aroundBlankLinesOptions2, comp);
-                            case 4:
+                            case Tags.SingleLineMethodBlankLines:
                                 BlankLinesOption.SingleLineMethodBlankLines methodBlankLines3 = (BlankLinesOption.SingleLineMethodBlankLines)(object)this;
                                 BlankLinesOption.SingleLineMethodBlankLines methodBlankLines4 = (BlankLinesOption.SingleLineMethodBlankLines)blankLinesOption;
                                 AroundBlankLinesOptions aroundBlankLinesOptions3 = methodBlankLines3.item;
                                 AroundBlankLinesOptions aroundBlankLinesOptions4 = methodBlankLines4.item;
                                 return aroundBlankLinesOptions3.Equals((object)aroundBlankLinesOptions4, comp);
-                            case 5:
+                            case Tags.PropertyBlankLines:
                                 BlankLinesOption.PropertyBlankLines propertyBlankLines1 = (BlankLinesOption.PropertyBlankLines)(object)this;
                                 BlankLinesOption.PropertyBlankLines propertyBlankLines2 = (BlankLinesOption.PropertyBlankLines)blankLinesOption;
                                 AroundBlankLinesOptions aroundBlankLinesOptions5 = propertyBlankLines1.item;
                                 AroundBlankLinesOptions aroundBlankLinesOptions6 = propertyBlankLines2.item;
                                 return aroundBlankLinesOptions5.Equals((object)aroundBlankLinesOptions6, comp);
-                            case 6:
+                            case Tags.FieldBlankLines:
                                 BlankLinesOption.FieldBlankLines fieldBlankLines1 = (BlankLinesOption.FieldBlankLines)(object)this;
                                 BlankLinesOption.FieldBlankLines fieldBlankLines2 = (BlankLinesOption.FieldBlankLines)blankLinesOption;
                                 AroundBlankLinesOptions aroundBlankLinesOptions7 = fieldBlankLines1.item;
                                 AroundBlankLinesOptions aroundBlankLinesOptions8 = fieldBlankLines2.item;
                                 return aroundBlankLinesOptions7.Equals((object)aroundBlankLinesOptions8, comp);
-                            case 7:
+                            case Tags.KeepBlankLines:
                                 BlankLinesOption.KeepBlankLines keepBlankLines1 = (BlankLinesOption.KeepBlankLines)(object)this;
                                 BlankLinesOption.KeepBlankLines keepBlankLines2 = (BlankLinesOption.KeepBlankLines)blankLinesOption;
                                 KeepBlankLinesOptions keepBlankLinesOptions1 = keepBlankLines1.item;
@@ -591,36 +591,36 @@ namespace DevExpress.SolriNex.Formatting.Core
                     {
                         switch (Tag)
                         {
-                            case 0:
+                            case Tags.RegionBlankLines:
                             default:
                                 BlankLinesOption.RegionBlankLines regionBlankLines1 = (BlankLinesOption.RegionBlankLines)(object)this;
                                 BlankLinesOption.RegionBlankLines regionBlankLines2 = (BlankLinesOption.RegionBlankLines)obj;
                                 return regionBlankLines1.item.Equals(regionBlankLines2.item);
-                            case 1:
+                            case Tags.NamespaceBlankLines:
                                 BlankLinesOption.NamespaceBlankLines namespaceBlankLines1 = (BlankLinesOption.NamespaceBlankLines)(object)this;
                                 BlankLinesOption.NamespaceBlankLines namespaceBlankLines2 = (BlankLinesOption.NamespaceBlankLines)obj;
                                 return namespaceBlankLines1.item.Equals(namespaceBlankLines2.item);
-                            case 2:
+                            case Tags.TypeBlankLines:
                                 BlankLinesOption.TypeBlankLines typeBlankLines1 = (BlankLinesOption.TypeBlankLines)(object)this;
                                 BlankLinesOption.TypeBlankLines typeBlankLines2 = (BlankLinesOption.TypeBlankLines)obj;
                                 return typeBlankLines1.item.Equals(typeBlankLines2.item);
-                            case 3:
+                            case Tags.MethodBlankLines:
                                 BlankLinesOption.MethodBlankLines methodBlankLines1 = (BlankLinesOption.MethodBlankLines)(object)this;
                                 BlankLinesOption.MethodBlankLines methodBlankLines2 = (BlankLinesOption.MethodBlankLines)obj;
                                 return methodBlankLines1.item.Equals(methodBlankLines2.item);
-                            case 4:
+                            case Tags.SingleLineMethodBlankLines:
                                 BlankLinesOption.SingleLineMethodBlankLines methodBlankLines3 = (BlankLinesOption.SingleLineMethodBlankLines)(object)this;
                                 BlankLinesOption.SingleLineMethodBlankLines methodBlankLines4 = (BlankLinesOption.SingleLineMethodBlankLines)obj;
                                 return methodBlankLines3.item.Equals(methodBlankLines4.item);
-                            case 5:
+                            case Tags.PropertyBlankLines:
                                 BlankLinesOption.PropertyBlankLines propertyBlankLines1 = (BlankLinesOption.PropertyBlankLines)(object)this;
                                 BlankLinesOption.PropertyBlankLines propertyBlankLines2 = (BlankLinesOption.PropertyBlankLines)obj;
                                 return propertyBlankLines1.item.Equals(propertyBlankLines2.item);
-                            case 6:
+                            case Tags.FieldBlankLines:
                                 BlankLinesOption.FieldBlankLines fieldBlankLines1 = (BlankLinesOption.FieldBlankLines)(object)this;
                                 BlankLinesOption.FieldBlankLines fieldBlankLines2 = (BlankLinesOption.FieldBlankLines)obj;
                                 return fieldBlankLines1.item.Equals(fieldBlankLines2.item);
-                            case 7:
+                            case Tags.KeepBlankLines:
                                 BlankLinesOption.KeepBlankLines keepBlankLines1 = (BlankLinesOption.KeepBlankLines)(object)this;
                                 BlankLinesOption.KeepBlankLines keepBlankLines2 = (BlankLinesOption.KeepBlankLines)obj;
                                 return keepBlankLines1.item.Equals(keepBlankLines2.item);

@@ -401,23 +401,23 @@ namespace DevExpress.SolriNex.Formatting.Core{
         public string DisplayName {
             get {
                 switch (this.Tag) {
-                    case 0:
+                    case Tags.WithExpression:
                         return "Expression";
 
-                    case 1:
+                    case Tags.WithStatement:
                         return "Statement";
 
-                    case 2:
+                    case Tags.WithDeclarationName:
                         return "Declaration Name";
 
-                    case 3:
+                    case Tags.WithDeclaration:
                         return "Declaration";
 
                     // WithFirstListItem is labelled "First Item", not "First List Item".
-                    case 4:
+                    case Tags.WithFirstListItem:
                         return "First Item";
 
-                    case 5:
+                    case Tags.WithFirstDot:
                         return "First Dot";
 
                     // Tags outside 0 to 5 get the same label as WithExpression.

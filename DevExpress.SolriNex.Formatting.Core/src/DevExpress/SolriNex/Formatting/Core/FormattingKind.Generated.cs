@@ -95,7 +95,7 @@ namespace DevExpress.SolriNex.Formatting.Core
 			[DebuggerNonUserCode]
 			get
 			{
-				return this.Tag == 0;
+				return this.Tag == Tags.TernaryExpression;
 			}
 		}
 		
@@ -151,7 +151,7 @@ namespace DevExpress.SolriNex.Formatting.Core
 			[DebuggerNonUserCode]
 			get
 			{
-				return this.Tag == 1;
+				return this.Tag == Tags.QueryExpression;
 			}
 		}
 		
@@ -202,7 +202,7 @@ namespace DevExpress.SolriNex.Formatting.Core
 			[DebuggerNonUserCode]
 			get
 			{
-				return this.Tag == 2;
+				return this.Tag == Tags.BinaryExpression;
 			}
 		}
 		
@@ -252,7 +252,7 @@ namespace DevExpress.SolriNex.Formatting.Core
 			[DebuggerNonUserCode]
 			get
 			{
-				return this.Tag == 3;
+				return this.Tag == Tags.RelationalExpression;
 			}
 		}
 		
@@ -302,7 +302,7 @@ namespace DevExpress.SolriNex.Formatting.Core
 			[DebuggerNonUserCode]
 			get
 			{
-				return this.Tag == 4;
+				return this.Tag == Tags.BitwiseExpression;
 			}
 		}
 		
@@ -352,7 +352,7 @@ namespace DevExpress.SolriNex.Formatting.Core
 			[DebuggerNonUserCode]
 			get
 			{
-				return this.Tag == 5;
+				return this.Tag == Tags.AssignmentExpression;
 			}
 		}
 		
@@ -403,7 +403,7 @@ namespace DevExpress.SolriNex.Formatting.Core
 			[DebuggerNonUserCode]
 			get
 			{
-				return this.Tag == 6;
+				return this.Tag == Tags.LogicalExpression;
 			}
 		}
 		
@@ -455,7 +455,7 @@ namespace DevExpress.SolriNex.Formatting.Core
 			[DebuggerNonUserCode]
 			get
 			{
-				return this.Tag == 7;
+				return this.Tag == Tags.DeclarationParameterList;
 			}
 		}
 		
@@ -505,7 +505,7 @@ namespace DevExpress.SolriNex.Formatting.Core
 			[DebuggerNonUserCode]
 			get
 			{
-				return this.Tag == 8;
+				return this.Tag == Tags.InvocationArgumentList;
 			}
 		}
 		
@@ -557,7 +557,7 @@ namespace DevExpress.SolriNex.Formatting.Core
 			[DebuggerNonUserCode]
 			get
 			{
-				return this.Tag == 9;
+				return this.Tag == Tags.ArrayInitializer;
 			}
 		}
 		
@@ -608,7 +608,7 @@ namespace DevExpress.SolriNex.Formatting.Core
 			[DebuggerNonUserCode]
 			get
 			{
-				return this.Tag == 10;
+				return this.Tag == Tags.CollectionInitializer;
 			}
 		}
 		
@@ -658,7 +658,7 @@ namespace DevExpress.SolriNex.Formatting.Core
 			[DebuggerNonUserCode]
 			get
 			{
-				return this.Tag == 11;
+				return this.Tag == Tags.ObjectInitializer;
 			}
 		}
 		
@@ -709,7 +709,7 @@ namespace DevExpress.SolriNex.Formatting.Core
 			[DebuggerNonUserCode]
 			get
 			{
-				return this.Tag == 12;
+				return this.Tag == Tags.ChainedMethodCalls;
 			}
 		}
 		
@@ -759,7 +759,7 @@ namespace DevExpress.SolriNex.Formatting.Core
 			[DebuggerNonUserCode]
 			get
 			{
-				return this.Tag == 13;
+				return this.Tag == Tags.LambdaExpression;
 			}
 		}
 		
@@ -810,7 +810,7 @@ namespace DevExpress.SolriNex.Formatting.Core
 			[DebuggerNonUserCode]
 			get
 			{
-				return this.Tag == 14;
+				return this.Tag == Tags.ArrowExpression;
 			}
 		}
 		
@@ -860,7 +860,7 @@ namespace DevExpress.SolriNex.Formatting.Core
 			[DebuggerNonUserCode]
 			get
 			{
-				return this.Tag == 15;
+				return this.Tag == Tags.TypeParameterList;
 			}
 		}
 		
@@ -910,7 +910,7 @@ namespace DevExpress.SolriNex.Formatting.Core
 			[DebuggerNonUserCode]
 			get
 			{
-				return this.Tag == 16;
+				return this.Tag == Tags.CoalesceExpression;
 			}
 		}
 		
@@ -960,7 +960,7 @@ namespace DevExpress.SolriNex.Formatting.Core
 			[DebuggerNonUserCode]
 			get
 			{
-				return this.Tag == 17;
+				return this.Tag == Tags.BaseListWrapping;
 			}
 		}
 		
@@ -1010,7 +1010,7 @@ namespace DevExpress.SolriNex.Formatting.Core
 			[DebuggerNonUserCode]
 			get
 			{
-				return this.Tag == 18;
+				return this.Tag == Tags.CtorInitWrapping;
 			}
 		}
 
@@ -1072,7 +1072,7 @@ namespace DevExpress.SolriNex.Formatting.Core
                     // matches this. A tag outside 0 to 18 falls through to return 0.
                     switch (this.Tag)
                     {
-                        case 0:
+                        case Tags.TernaryExpression:
                             {
                                 WrappingOption.TernaryExpression tag1 = (WrappingOption.TernaryExpression)this; WrappingOption.TernaryExpression tag2 = (WrappingOption.TernaryExpression)obj;
                                 // The plain overload has no comparer from the caller, so it uses
@@ -1081,63 +1081,63 @@ namespace DevExpress.SolriNex.Formatting.Core
                                 TernaryExpressionOptions item1 = tag1.item; TernaryExpressionOptions item2 = tag2.item;
                                 return item1.CompareTo(item2, gencomp1);
                             }
-                        case 1:
+                        case Tags.QueryExpression:
                             {
                                 WrappingOption.QueryExpression tag14 = (WrappingOption.QueryExpression)this; WrappingOption.QueryExpression tag24 = (WrappingOption.QueryExpression)obj;
                                 IComparer gencomp14 = LanguagePrimitives.GenericComparer;
                                 QueryExpressionOptions item14 = tag14.item; QueryExpressionOptions item24 = tag24.item;
                                 return item14.CompareTo(item24, gencomp14);
                             }
-                        case 2:
+                        case Tags.BinaryExpression:
                             {
                                 WrappingOption.BinaryExpression tag15 = (WrappingOption.BinaryExpression)this; WrappingOption.BinaryExpression tag25 = (WrappingOption.BinaryExpression)obj;
                                 IComparer gencomp15 = LanguagePrimitives.GenericComparer;
                                 BinaryExpressionOptions item15 = tag15.item; BinaryExpressionOptions item25 = tag25.item;
                                 return item15.CompareTo(item25, gencomp15);
                             }
-                        case 3:
+                        case Tags.RelationalExpression:
                             {
                                 WrappingOption.RelationalExpression tag16 = (WrappingOption.RelationalExpression)this; WrappingOption.RelationalExpression tag26 = (WrappingOption.RelationalExpression)obj;
                                 IComparer gencomp16 = LanguagePrimitives.GenericComparer;
                                 RelationalExpressionOptions item16 = tag16.item; RelationalExpressionOptions item26 = tag26.item;
                                 return item16.CompareTo(item26, gencomp16);
                             }
-                        case 4:
+                        case Tags.BitwiseExpression:
                             {
                                 WrappingOption.BitwiseExpression tag17 = (WrappingOption.BitwiseExpression)this; WrappingOption.BitwiseExpression tag27 = (WrappingOption.BitwiseExpression)obj;
                                 IComparer gencomp17 = LanguagePrimitives.GenericComparer;
                                 BitwiseExpressionOptions item17 = tag17.item; BitwiseExpressionOptions item27 = tag27.item;
                                 return item17.CompareTo(item27, gencomp17);
                             }
-                        case 5:
+                        case Tags.AssignmentExpression:
                             {
                                 WrappingOption.AssignmentExpression tag18 = (WrappingOption.AssignmentExpression)this; WrappingOption.AssignmentExpression tag28 = (WrappingOption.AssignmentExpression)obj;
                                 IComparer gencomp18 = LanguagePrimitives.GenericComparer;
                                 AssignmentExpressionOptions item18 = tag18.item; AssignmentExpressionOptions item28 = tag28.item;
                                 return item18.CompareTo(item28, gencomp18);
                             }
-                        case 6:
+                        case Tags.LogicalExpression:
                             {
                                 WrappingOption.LogicalExpression tag19 = (WrappingOption.LogicalExpression)this; WrappingOption.LogicalExpression tag29 = (WrappingOption.LogicalExpression)obj;
                                 IComparer gencomp19 = LanguagePrimitives.GenericComparer;
                                 LogicalExpressionOptions item19 = tag19.item; LogicalExpressionOptions item29 = tag29.item;
                                 return item19.CompareTo(item29, gencomp19);
                             }
-                        case 7:
+                        case Tags.DeclarationParameterList:
                             {
                                 WrappingOption.DeclarationParameterList tag110 = (WrappingOption.DeclarationParameterList)this; WrappingOption.DeclarationParameterList tag210 = (WrappingOption.DeclarationParameterList)obj;
                                 IComparer gencomp110 = LanguagePrimitives.GenericComparer;
                                 DeclarationParameterListOptions item110 = tag110.item; DeclarationParameterListOptions item210 = tag210.item;
                                 return item110.CompareTo(item210, gencomp110);
                             }
-                        case 8:
+                        case Tags.InvocationArgumentList:
                             {
                                 WrappingOption.InvocationArgumentList tag111 = (WrappingOption.InvocationArgumentList)this; WrappingOption.InvocationArgumentList tag211 = (WrappingOption.InvocationArgumentList)obj;
                                 IComparer gencomp111 = LanguagePrimitives.GenericComparer;
                                 InvocationArgumentListOptions item111 = tag111.item; InvocationArgumentListOptions item211 = tag211.item;
                                 return item111.CompareTo(item211, gencomp111);
                             }
-                        case 9:
+                        case Tags.ArrayInitializer:
                             {
                                 // Cases 9, 10 and 11 compare the same item type. Items are
                                 // compared only once the tags are known to be equal.
@@ -1146,63 +1146,63 @@ namespace DevExpress.SolriNex.Formatting.Core
                                 InitializerExpressionOptions item112 = tag112.item; InitializerExpressionOptions item212 = tag212.item;
                                 return item112.CompareTo(item212, gencomp112);
                             }
-                        case 10:
+                        case Tags.CollectionInitializer:
                             {
                                 WrappingOption.CollectionInitializer tag113 = (WrappingOption.CollectionInitializer)this; WrappingOption.CollectionInitializer tag213 = (WrappingOption.CollectionInitializer)obj;
                                 IComparer gencomp113 = LanguagePrimitives.GenericComparer;
                                 InitializerExpressionOptions item113 = tag113.item; InitializerExpressionOptions item213 = tag213.item;
                                 return item113.CompareTo(item213, gencomp113);
                             }
-                        case 11:
+                        case Tags.ObjectInitializer:
                             {
                                 WrappingOption.ObjectInitializer tag114 = (WrappingOption.ObjectInitializer)this; WrappingOption.ObjectInitializer tag214 = (WrappingOption.ObjectInitializer)obj;
                                 IComparer gencomp114 = LanguagePrimitives.GenericComparer;
                                 InitializerExpressionOptions item114 = tag114.item; InitializerExpressionOptions item214 = tag214.item;
                                 return item114.CompareTo(item214, gencomp114);
                             }
-                        case 12:
+                        case Tags.ChainedMethodCalls:
                             {
                                 WrappingOption.ChainedMethodCalls tag115 = (WrappingOption.ChainedMethodCalls)this; WrappingOption.ChainedMethodCalls tag215 = (WrappingOption.ChainedMethodCalls)obj;
                                 IComparer gencomp115 = LanguagePrimitives.GenericComparer;
                                 ChainedMethodCallsOptions item115 = tag115.item; ChainedMethodCallsOptions item215 = tag215.item;
                                 return item115.CompareTo(item215, gencomp115);
                             }
-                        case 13:
+                        case Tags.LambdaExpression:
                             {
                                 WrappingOption.LambdaExpression tag116 = (WrappingOption.LambdaExpression)this; WrappingOption.LambdaExpression tag216 = (WrappingOption.LambdaExpression)obj;
                                 IComparer gencomp116 = LanguagePrimitives.GenericComparer;
                                 LambdaExpressionOptions item116 = tag116.item; LambdaExpressionOptions item216 = tag216.item;
                                 return item116.CompareTo(item216, gencomp116);
                             }
-                        case 14:
+                        case Tags.ArrowExpression:
                             {
                                 WrappingOption.ArrowExpression tag117 = (WrappingOption.ArrowExpression)this; WrappingOption.ArrowExpression tag217 = (WrappingOption.ArrowExpression)obj;
                                 IComparer gencomp117 = LanguagePrimitives.GenericComparer;
                                 ArrowExpressionOptions item117 = tag117.item; ArrowExpressionOptions item217 = tag217.item;
                                 return item117.CompareTo(item217, gencomp117);
                             }
-                        case 15:
+                        case Tags.TypeParameterList:
                             {
                                 WrappingOption.TypeParameterList tag118 = (WrappingOption.TypeParameterList)this; WrappingOption.TypeParameterList tag218 = (WrappingOption.TypeParameterList)obj;
                                 IComparer gencomp118 = LanguagePrimitives.GenericComparer;
                                 TypeParameterOptions item118 = tag118.item; TypeParameterOptions item218 = tag218.item;
                                 return item118.CompareTo(item218, gencomp118);
                             }
-                        case 16:
+                        case Tags.CoalesceExpression:
                             {
                                 WrappingOption.CoalesceExpression tag119 = (WrappingOption.CoalesceExpression)this; WrappingOption.CoalesceExpression tag219 = (WrappingOption.CoalesceExpression)obj;
                                 IComparer gencomp119 = LanguagePrimitives.GenericComparer;
                                 CoalesceExpressionOptions item119 = tag119.item; CoalesceExpressionOptions item219 = tag219.item;
                                 return item119.CompareTo(item219, gencomp119);
                             }
-                        case 17:
+                        case Tags.BaseListWrapping:
                             {
                                 WrappingOption.BaseListWrapping tag120 = (WrappingOption.BaseListWrapping)this; WrappingOption.BaseListWrapping tag220 = (WrappingOption.BaseListWrapping)obj;
                                 IComparer gencomp120 = LanguagePrimitives.GenericComparer;
                                 BaseListWrappingOptions item120 = tag120.item; BaseListWrappingOptions item220 = tag220.item;
                                 return item120.CompareTo(item220, gencomp120);
                             }
-                        case 18:
+                        case Tags.CtorInitWrapping:
                             {
                                 WrappingOption.CtorInitWrapping tag121 = (WrappingOption.CtorInitWrapping)this; WrappingOption.CtorInitWrapping tag221 = (WrappingOption.CtorInitWrapping)obj;
                                 IComparer gencomp121 = LanguagePrimitives.GenericComparer;
@@ -1250,7 +1250,7 @@ namespace DevExpress.SolriNex.Formatting.Core
                 {
                     switch (this.Tag)
                     {
-                        case 0:
+                        case Tags.TernaryExpression:
                             {
                                 WrappingOption.TernaryExpression tag1 = (WrappingOption.TernaryExpression)this; WrappingOption.TernaryExpression tag2 = (WrappingOption.TernaryExpression)obj2;
                                 TernaryExpressionOptions item1 = tag1.item; TernaryExpressionOptions item2 = tag2.item;
@@ -1258,109 +1258,109 @@ namespace DevExpress.SolriNex.Formatting.Core
                                 // outcome for equal tags depends entirely on how the item uses it.
                                 return item1.CompareTo(item2, comp);
                             }
-                        case 1:
+                        case Tags.QueryExpression:
                             {
                                 WrappingOption.QueryExpression tag14 = (WrappingOption.QueryExpression)this; WrappingOption.QueryExpression tag24 = (WrappingOption.QueryExpression)obj2;
                                 QueryExpressionOptions item14 = tag14.item; QueryExpressionOptions item24 = tag24.item;
                                 return item14.CompareTo(item24, comp);
                             }
-                        case 2:
+                        case Tags.BinaryExpression:
                             {
                                 WrappingOption.BinaryExpression tag15 = (WrappingOption.BinaryExpression)this; WrappingOption.BinaryExpression tag25 = (WrappingOption.BinaryExpression)obj2;
                                 BinaryExpressionOptions item15 = tag15.item; BinaryExpressionOptions item25 = tag25.item;
                                 return item15.CompareTo(item25, comp);
                             }
-                        case 3:
+                        case Tags.RelationalExpression:
                             {
                                 WrappingOption.RelationalExpression tag16 = (WrappingOption.RelationalExpression)this; WrappingOption.RelationalExpression tag26 = (WrappingOption.RelationalExpression)obj2;
                                 RelationalExpressionOptions item16 = tag16.item; RelationalExpressionOptions item26 = tag26.item;
                                 return item16.CompareTo(item26, comp);
                             }
-                        case 4:
+                        case Tags.BitwiseExpression:
                             {
                                 WrappingOption.BitwiseExpression tag17 = (WrappingOption.BitwiseExpression)this; WrappingOption.BitwiseExpression tag27 = (WrappingOption.BitwiseExpression)obj2;
                                 BitwiseExpressionOptions item17 = tag17.item; BitwiseExpressionOptions item27 = tag27.item;
                                 return item17.CompareTo(item27, comp);
                             }
-                        case 5:
+                        case Tags.AssignmentExpression:
                             {
                                 WrappingOption.AssignmentExpression tag18 = (WrappingOption.AssignmentExpression)this; WrappingOption.AssignmentExpression tag28 = (WrappingOption.AssignmentExpression)obj2;
                                 AssignmentExpressionOptions item18 = tag18.item; AssignmentExpressionOptions item28 = tag28.item;
                                 return item18.CompareTo(item28, comp);
                             }
-                        case 6:
+                        case Tags.LogicalExpression:
                             {
                                 WrappingOption.LogicalExpression tag19 = (WrappingOption.LogicalExpression)this; WrappingOption.LogicalExpression tag29 = (WrappingOption.LogicalExpression)obj2;
                                 LogicalExpressionOptions item19 = tag19.item; LogicalExpressionOptions item29 = tag29.item;
                                 return item19.CompareTo(item29, comp);
                             }
-                        case 7:
+                        case Tags.DeclarationParameterList:
                             {
                                 WrappingOption.DeclarationParameterList tag110 = (WrappingOption.DeclarationParameterList)this; WrappingOption.DeclarationParameterList tag210 = (WrappingOption.DeclarationParameterList)obj2;
                                 DeclarationParameterListOptions item110 = tag110.item; DeclarationParameterListOptions item210 = tag210.item;
                                 return item110.CompareTo(item210, comp);
                             }
-                        case 8:
+                        case Tags.InvocationArgumentList:
                             {
                                 WrappingOption.InvocationArgumentList tag111 = (WrappingOption.InvocationArgumentList)this; WrappingOption.InvocationArgumentList tag211 = (WrappingOption.InvocationArgumentList)obj2;
                                 InvocationArgumentListOptions item111 = tag111.item; InvocationArgumentListOptions item211 = tag211.item;
                                 return item111.CompareTo(item211, comp);
                             }
-                        case 9:
+                        case Tags.ArrayInitializer:
                             {
                                 WrappingOption.ArrayInitializer tag112 = (WrappingOption.ArrayInitializer)this; WrappingOption.ArrayInitializer tag212 = (WrappingOption.ArrayInitializer)obj2;
                                 InitializerExpressionOptions item112 = tag112.item; InitializerExpressionOptions item212 = tag212.item;
                                 return item112.CompareTo(item212, comp);
                             }
-                        case 10:
+                        case Tags.CollectionInitializer:
                             {
                                 WrappingOption.CollectionInitializer tag113 = (WrappingOption.CollectionInitializer)this; WrappingOption.CollectionInitializer tag213 = (WrappingOption.CollectionInitializer)obj2;
                                 InitializerExpressionOptions item113 = tag113.item; InitializerExpressionOptions item213 = tag213.item;
                                 return item113.CompareTo(item213, comp);
                             }
-                        case 11:
+                        case Tags.ObjectInitializer:
                             {
                                 WrappingOption.ObjectInitializer tag114 = (WrappingOption.ObjectInitializer)this; WrappingOption.ObjectInitializer tag214 = (WrappingOption.ObjectInitializer)obj2;
                                 InitializerExpressionOptions item114 = tag114.item; InitializerExpressionOptions item214 = tag214.item;
                                 return item114.CompareTo(item214, comp);
                             }
-                        case 12:
+                        case Tags.ChainedMethodCalls:
                             {
                                 WrappingOption.ChainedMethodCalls tag115 = (WrappingOption.ChainedMethodCalls)this; WrappingOption.ChainedMethodCalls tag215 = (WrappingOption.ChainedMethodCalls)obj2;
                                 ChainedMethodCallsOptions item115 = tag115.item; ChainedMethodCallsOptions item215 = tag215.item;
                                 return item115.CompareTo(item215, comp);
                             }
-                        case 13:
+                        case Tags.LambdaExpression:
                             {
                                 WrappingOption.LambdaExpression tag116 = (WrappingOption.LambdaExpression)this; WrappingOption.LambdaExpression tag216 = (WrappingOption.LambdaExpression)obj2;
                                 LambdaExpressionOptions item116 = tag116.item; LambdaExpressionOptions item216 = tag216.item;
                                 return item116.CompareTo(item216, comp);
                             }
-                        case 14:
+                        case Tags.ArrowExpression:
                             {
                                 WrappingOption.ArrowExpression tag117 = (WrappingOption.ArrowExpression)this; WrappingOption.ArrowExpression tag217 = (WrappingOption.ArrowExpression)obj2;
                                 ArrowExpressionOptions item117 = tag117.item; ArrowExpressionOptions item217 = tag217.item;
                                 return item117.CompareTo(item217, comp);
                             }
-                        case 15:
+                        case Tags.TypeParameterList:
                             {
                                 WrappingOption.TypeParameterList tag118 = (WrappingOption.TypeParameterList)this; WrappingOption.TypeParameterList tag218 = (WrappingOption.TypeParameterList)obj2;
                                 TypeParameterOptions item118 = tag118.item; TypeParameterOptions item218 = tag218.item;
                                 return item118.CompareTo(item218, comp);
                             }
-                        case 16:
+                        case Tags.CoalesceExpression:
                             {
                                 WrappingOption.CoalesceExpression tag119 = (WrappingOption.CoalesceExpression)this; WrappingOption.CoalesceExpression tag219 = (WrappingOption.CoalesceExpression)obj2;
                                 CoalesceExpressionOptions item119 = tag119.item; CoalesceExpressionOptions item219 = tag219.item;
                                 return item119.CompareTo(item219, comp);
                             }
-                        case 17:
+                        case Tags.BaseListWrapping:
                             {
                                 WrappingOption.BaseListWrapping tag120 = (WrappingOption.BaseListWrapping)this; WrappingOption.BaseListWrapping tag220 = (WrappingOption.BaseListWrapping)obj2;
                                 BaseListWrappingOptions item120 = tag120.item; BaseListWrappingOptions item220 = tag220.item;
                                 return item120.CompareTo(item220, comp);
                             }
-                        case 18:
+                        case Tags.CtorInitWrapping:
                             {
                                 WrappingOption.CtorInitWrapping tag121 = (WrappingOption.CtorInitWrapping)this; WrappingOption.CtorInitWrapping tag221 = (WrappingOption.CtorInitWrapping)obj2;
                                 CtorInitWrappingOptions item121 = tag121.item; CtorInitWrappingOptions item221 = tag221.item;
@@ -1385,7 +1385,7 @@ namespace DevExpress.SolriNex.Formatting.Core
                 int rhs = 0;
                 switch (this.Tag)
                 {
-                    case 0:
+                    case Tags.TernaryExpression:
                         {
                             WrappingOption.TernaryExpression tag2 = (WrappingOption.TernaryExpression)this;
                             // The tag seeds the mix, and the shifts spread it out. For tag 3, (3
@@ -1398,126 +1398,126 @@ namespace DevExpress.SolriNex.Formatting.Core
                             rhs = -1640531527 + (tag2.item.GetHashCode(comp) + ((rhs << 6) + (rhs >> 2)));
                             break;
                         }
-                    case 1:
+                    case Tags.QueryExpression:
                         {
                             WrappingOption.QueryExpression tag14 = (WrappingOption.QueryExpression)this;
                             rhs = 1;
                             rhs = -1640531527 + (tag14.item.GetHashCode(comp) + ((rhs << 6) + (rhs >> 2)));
                             break;
                         }
-                    case 2:
+                    case Tags.BinaryExpression:
                         {
                             WrappingOption.BinaryExpression tag15 = (WrappingOption.BinaryExpression)this;
                             rhs = 2;
                             rhs = -1640531527 + (tag15.item.GetHashCode(comp) + ((rhs << 6) + (rhs >> 2)));
                             break;
                         }
-                    case 3:
+                    case Tags.RelationalExpression:
                         {
                             WrappingOption.RelationalExpression tag16 = (WrappingOption.RelationalExpression)this;
                             rhs = 3;
                             rhs = -1640531527 + (tag16.item.GetHashCode(comp) + ((rhs << 6) + (rhs >> 2)));
                             break;
                         }
-                    case 4:
+                    case Tags.BitwiseExpression:
                         {
                             WrappingOption.BitwiseExpression tag17 = (WrappingOption.BitwiseExpression)this;
                             rhs = 4;
                             rhs = -1640531527 + (tag17.item.GetHashCode(comp) + ((rhs << 6) + (rhs >> 2)));
                             break;
                         }
-                    case 5:
+                    case Tags.AssignmentExpression:
                         {
                             WrappingOption.AssignmentExpression tag18 = (WrappingOption.AssignmentExpression)this;
                             rhs = 5;
                             rhs = -1640531527 + (tag18.item.GetHashCode(comp) + ((rhs << 6) + (rhs >> 2)));
                             break;
                         }
-                    case 6:
+                    case Tags.LogicalExpression:
                         {
                             WrappingOption.LogicalExpression tag19 = (WrappingOption.LogicalExpression)this;
                             rhs = 6;
                             rhs = -1640531527 + (tag19.item.GetHashCode(comp) + ((rhs << 6) + (rhs >> 2)));
                             break;
                         }
-                    case 7:
+                    case Tags.DeclarationParameterList:
                         {
                             WrappingOption.DeclarationParameterList tag110 = (WrappingOption.DeclarationParameterList)this;
                             rhs = 7;
                             rhs = -1640531527 + (tag110.item.GetHashCode(comp) + ((rhs << 6) + (rhs >> 2)));
                             break;
                         }
-                    case 8:
+                    case Tags.InvocationArgumentList:
                         {
                             WrappingOption.InvocationArgumentList tag111 = (WrappingOption.InvocationArgumentList)this;
                             rhs = 8;
                             rhs = -1640531527 + (tag111.item.GetHashCode(comp) + ((rhs << 6) + (rhs >> 2)));
                             break;
                         }
-                    case 9:
+                    case Tags.ArrayInitializer:
                         {
                             WrappingOption.ArrayInitializer tag112 = (WrappingOption.ArrayInitializer)this;
                             rhs = 9;
                             rhs = -1640531527 + (tag112.item.GetHashCode(comp) + ((rhs << 6) + (rhs >> 2)));
                             break;
                         }
-                    case 10:
+                    case Tags.CollectionInitializer:
                         {
                             WrappingOption.CollectionInitializer tag113 = (WrappingOption.CollectionInitializer)this;
                             rhs = 10;
                             rhs = -1640531527 + (tag113.item.GetHashCode(comp) + ((rhs << 6) + (rhs >> 2)));
                             break;
                         }
-                    case 11:
+                    case Tags.ObjectInitializer:
                         {
                             WrappingOption.ObjectInitializer tag114 = (WrappingOption.ObjectInitializer)this;
                             rhs = 11;
                             rhs = -1640531527 + (tag114.item.GetHashCode(comp) + ((rhs << 6) + (rhs >> 2)));
                             break;
                         }
-                    case 12:
+                    case Tags.ChainedMethodCalls:
                         {
                             WrappingOption.ChainedMethodCalls tag115 = (WrappingOption.ChainedMethodCalls)this;
                             rhs = 12;
                             rhs = -1640531527 + (tag115.item.GetHashCode(comp) + ((rhs << 6) + (rhs >> 2)));
                             break;
                         }
-                    case 13:
+                    case Tags.LambdaExpression:
                         {
                             WrappingOption.LambdaExpression tag116 = (WrappingOption.LambdaExpression)this;
                             rhs = 13;
                             rhs = -1640531527 + (tag116.item.GetHashCode(comp) + ((rhs << 6) + (rhs >> 2)));
                             break;
                         }
-                    case 14:
+                    case Tags.ArrowExpression:
                         {
                             WrappingOption.ArrowExpression tag117 = (WrappingOption.ArrowExpression)this;
                             rhs = 14;
                             rhs = -1640531527 + (tag117.item.GetHashCode(comp) + ((rhs << 6) + (rhs >> 2)));
                             break;
                         }
-                    case 15:
+                    case Tags.TypeParameterList:
                         {
                             WrappingOption.TypeParameterList tag118 = (WrappingOption.TypeParameterList)this;
                             rhs = 15;
                             rhs = -1640531527 + (tag118.item.GetHashCode(comp) + ((rhs << 6) + (rhs >> 2)));
                             break;
                         }
-                    case 16:
+                    case Tags.CoalesceExpression:
                         {
                             WrappingOption.CoalesceExpression tag119 = (WrappingOption.CoalesceExpression)this;
                             rhs = 16;
                             rhs = -1640531527 + (tag119.item.GetHashCode(comp) + ((rhs << 6) + (rhs >> 2)));
                             break;
                         }
-                    case 17:
+                    case Tags.BaseListWrapping:
                         {
                             WrappingOption.BaseListWrapping tag120 = (WrappingOption.BaseListWrapping)this;
                             rhs = 17;
                             rhs = -1640531527 + (tag120.item.GetHashCode(comp) + ((rhs << 6) + (rhs >> 2)));
                             break;
                         }
-                    case 18:
+                    case Tags.CtorInitWrapping:
                         {
                             WrappingOption.CtorInitWrapping tag121 = (WrappingOption.CtorInitWrapping)this;
                             rhs = 18;
@@ -1566,7 +1566,7 @@ namespace DevExpress.SolriNex.Formatting.Core
                     {
                         switch (this.Tag)
                         {
-                            case 0:
+                            case Tags.TernaryExpression:
                                 {
                                     WrappingOption.TernaryExpression tag1 = (WrappingOption.TernaryExpression)this; WrappingOption.TernaryExpression tag2 = (WrappingOption.TernaryExpression)other;
                                     TernaryExpressionOptions item1 = tag1.item; TernaryExpressionOptions item2 = tag2.item;
@@ -1575,109 +1575,109 @@ namespace DevExpress.SolriNex.Formatting.Core
                                     // type.
                                     return item1.Equals(item2, comp);
                                 }
-                            case 1:
+                            case Tags.QueryExpression:
                                 {
                                     WrappingOption.QueryExpression tag14 = (WrappingOption.QueryExpression)this; WrappingOption.QueryExpression tag24 = (WrappingOption.QueryExpression)other;
                                     QueryExpressionOptions item14 = tag14.item; QueryExpressionOptions item24 = tag24.item;
                                     return item14.Equals(item24, comp);
                                 }
-                            case 2:
+                            case Tags.BinaryExpression:
                                 {
                                     WrappingOption.BinaryExpression tag15 = (WrappingOption.BinaryExpression)this; WrappingOption.BinaryExpression tag25 = (WrappingOption.BinaryExpression)other;
                                     BinaryExpressionOptions item15 = tag15.item; BinaryExpressionOptions item25 = tag25.item;
                                     return item15.Equals(item25, comp);
                                 }
-                            case 3:
+                            case Tags.RelationalExpression:
                                 {
                                     WrappingOption.RelationalExpression tag16 = (WrappingOption.RelationalExpression)this; WrappingOption.RelationalExpression tag26 = (WrappingOption.RelationalExpression)other;
                                     RelationalExpressionOptions item16 = tag16.item; RelationalExpressionOptions item26 = tag26.item;
                                     return item16.Equals(item26, comp);
                                 }
-                            case 4:
+                            case Tags.BitwiseExpression:
                                 {
                                     WrappingOption.BitwiseExpression tag17 = (WrappingOption.BitwiseExpression)this; WrappingOption.BitwiseExpression tag27 = (WrappingOption.BitwiseExpression)other;
                                     BitwiseExpressionOptions item17 = tag17.item; BitwiseExpressionOptions item27 = tag27.item;
                                     return item17.Equals(item27, comp);
                                 }
-                            case 5:
+                            case Tags.AssignmentExpression:
                                 {
                                     WrappingOption.AssignmentExpression tag18 = (WrappingOption.AssignmentExpression)this; WrappingOption.AssignmentExpression tag28 = (WrappingOption.AssignmentExpression)other;
                                     AssignmentExpressionOptions item18 = tag18.item; AssignmentExpressionOptions item28 = tag28.item;
                                     return item18.Equals(item28, comp);
                                 }
-                            case 6:
+                            case Tags.LogicalExpression:
                                 {
                                     WrappingOption.LogicalExpression tag19 = (WrappingOption.LogicalExpression)this; WrappingOption.LogicalExpression tag29 = (WrappingOption.LogicalExpression)other;
                                     LogicalExpressionOptions item19 = tag19.item; LogicalExpressionOptions item29 = tag29.item;
                                     return item19.Equals(item29, comp);
                                 }
-                            case 7:
+                            case Tags.DeclarationParameterList:
                                 {
                                     WrappingOption.DeclarationParameterList tag110 = (WrappingOption.DeclarationParameterList)this; WrappingOption.DeclarationParameterList tag210 = (WrappingOption.DeclarationParameterList)other;
                                     DeclarationParameterListOptions item110 = tag110.item; DeclarationParameterListOptions item210 = tag210.item;
                                     return item110.Equals(item210, comp);
                                 }
-                            case 8:
+                            case Tags.InvocationArgumentList:
                                 {
                                     WrappingOption.InvocationArgumentList tag111 = (WrappingOption.InvocationArgumentList)this; WrappingOption.InvocationArgumentList tag211 = (WrappingOption.InvocationArgumentList)other;
                                     InvocationArgumentListOptions item111 = tag111.item; InvocationArgumentListOptions item211 = tag211.item;
                                     return item111.Equals(item211, comp);
                                 }
-                            case 9:
+                            case Tags.ArrayInitializer:
                                 {
                                     WrappingOption.ArrayInitializer tag112 = (WrappingOption.ArrayInitializer)this; WrappingOption.ArrayInitializer tag212 = (WrappingOption.ArrayInitializer)other;
                                     InitializerExpressionOptions item112 = tag112.item; InitializerExpressionOptions item212 = tag212.item;
                                     return item112.Equals(item212, comp);
                                 }
-                            case 10:
+                            case Tags.CollectionInitializer:
                                 {
                                     WrappingOption.CollectionInitializer tag113 = (WrappingOption.CollectionInitializer)this; WrappingOption.CollectionInitializer tag213 = (WrappingOption.CollectionInitializer)other;
                                     InitializerExpressionOptions item113 = tag113.item; InitializerExpressionOptions item213 = tag213.item;
                                     return item113.Equals(item213, comp);
                                 }
-                            case 11:
+                            case Tags.ObjectInitializer:
                                 {
                                     WrappingOption.ObjectInitializer tag114 = (WrappingOption.ObjectInitializer)this; WrappingOption.ObjectInitializer tag214 = (WrappingOption.ObjectInitializer)other;
                                     InitializerExpressionOptions item114 = tag114.item; InitializerExpressionOptions item214 = tag214.item;
                                     return item114.Equals(item214, comp);
                                 }
-                            case 12:
+                            case Tags.ChainedMethodCalls:
                                 {
                                     WrappingOption.ChainedMethodCalls tag115 = (WrappingOption.ChainedMethodCalls)this; WrappingOption.ChainedMethodCalls tag215 = (WrappingOption.ChainedMethodCalls)other;
                                     ChainedMethodCallsOptions item115 = tag115.item; ChainedMethodCallsOptions item215 = tag215.item;
                                     return item115.Equals(item215, comp);
                                 }
-                            case 13:
+                            case Tags.LambdaExpression:
                                 {
                                     WrappingOption.LambdaExpression tag116 = (WrappingOption.LambdaExpression)this; WrappingOption.LambdaExpression tag216 = (WrappingOption.LambdaExpression)other;
                                     LambdaExpressionOptions item116 = tag116.item; LambdaExpressionOptions item216 = tag216.item;
                                     return item116.Equals(item216, comp);
                                 }
-                            case 14:
+                            case Tags.ArrowExpression:
                                 {
                                     WrappingOption.ArrowExpression tag117 = (WrappingOption.ArrowExpression)this; WrappingOption.ArrowExpression tag217 = (WrappingOption.ArrowExpression)other;
                                     ArrowExpressionOptions item117 = tag117.item; ArrowExpressionOptions item217 = tag217.item;
                                     return item117.Equals(item217, comp);
                                 }
-                            case 15:
+                            case Tags.TypeParameterList:
                                 {
                                     WrappingOption.TypeParameterList tag118 = (WrappingOption.TypeParameterList)this; WrappingOption.TypeParameterList tag218 = (WrappingOption.TypeParameterList)other;
                                     TypeParameterOptions item118 = tag118.item; TypeParameterOptions item218 = tag218.item;
                                     return item118.Equals(item218, comp);
                                 }
-                            case 16:
+                            case Tags.CoalesceExpression:
                                 {
                                     WrappingOption.CoalesceExpression tag119 = (WrappingOption.CoalesceExpression)this; WrappingOption.CoalesceExpression tag219 = (WrappingOption.CoalesceExpression)other;
                                     CoalesceExpressionOptions item119 = tag119.item; CoalesceExpressionOptions item219 = tag219.item;
                                     return item119.Equals(item219, comp);
                                 }
-                            case 17:
+                            case Tags.BaseListWrapping:
                                 {
                                     WrappingOption.BaseListWrapping tag120 = (WrappingOption.BaseListWrapping)this; WrappingOption.BaseListWrapping tag220 = (WrappingOption.BaseListWrapping)other;
                                     BaseListWrappingOptions item120 = tag120.item; BaseListWrappingOptions item220 = tag220.item;
                                     return item120.Equals(item220, comp);
                                 }
-                            case 18:
+                            case Tags.CtorInitWrapping:
                                 {
                                     WrappingOption.CtorInitWrapping tag121 = (WrappingOption.CtorInitWrapping)this; WrappingOption.CtorInitWrapping tag221 = (WrappingOption.CtorInitWrapping)other;
                                     CtorInitWrappingOptions item121 = tag121.item; CtorInitWrappingOptions item221 = tag221.item;
@@ -1712,7 +1712,7 @@ namespace DevExpress.SolriNex.Formatting.Core
                     {
                         switch (this.Tag)
                         {
-                            case 0:
+                            case Tags.TernaryExpression:
                                 {
                                     WrappingOption.TernaryExpression tag1 = (WrappingOption.TernaryExpression)this; WrappingOption.TernaryExpression tag2 = (WrappingOption.TernaryExpression)obj;
                                     // The item's Equals is called on this side's item. A null item
@@ -1720,94 +1720,94 @@ namespace DevExpress.SolriNex.Formatting.Core
                                     // factories accept whatever they are given.
                                     return tag1.item.Equals(tag2.item);
                                 }
-                            case 1:
+                            case Tags.QueryExpression:
                                 {
                                     WrappingOption.QueryExpression tag14 = (WrappingOption.QueryExpression)this; WrappingOption.QueryExpression tag24 = (WrappingOption.QueryExpression)obj;
                                     return tag14.item.Equals(tag24.item);
                                 }
-                            case 2:
+                            case Tags.BinaryExpression:
                                 {
                                     WrappingOption.BinaryExpression tag15 = (WrappingOption.BinaryExpression)this; WrappingOption.BinaryExpression tag25 = (WrappingOption.BinaryExpression)obj;
                                     return tag15.item.Equals(tag25.item);
                                 }
-                            case 3:
+                            case Tags.RelationalExpression:
                                 {
                                     WrappingOption.RelationalExpression tag16 = (WrappingOption.RelationalExpression)this; WrappingOption.RelationalExpression tag26 = (WrappingOption.RelationalExpression)obj;
                                     return tag16.item.Equals(tag26.item);
                                 }
-                            case 4:
+                            case Tags.BitwiseExpression:
                                 {
                                     WrappingOption.BitwiseExpression tag17 = (WrappingOption.BitwiseExpression)this; WrappingOption.BitwiseExpression tag27 = (WrappingOption.BitwiseExpression)obj;
                                     return tag17.item.Equals(tag27.item);
                                 }
-                            case 5:
+                            case Tags.AssignmentExpression:
                                 {
                                     WrappingOption.AssignmentExpression tag18 = (WrappingOption.AssignmentExpression)this; WrappingOption.AssignmentExpression tag28 = (WrappingOption.AssignmentExpression)obj;
                                     return tag18.item.Equals(tag28.item);
                                 }
-                            case 6:
+                            case Tags.LogicalExpression:
                                 {
                                     WrappingOption.LogicalExpression tag19 = (WrappingOption.LogicalExpression)this; WrappingOption.LogicalExpression tag29 = (WrappingOption.LogicalExpression)obj;
                                     return tag19.item.Equals(tag29.item);
                                 }
-                            case 7:
+                            case Tags.DeclarationParameterList:
                                 {
                                     WrappingOption.DeclarationParameterList tag110 = (WrappingOption.DeclarationParameterList)this; WrappingOption.DeclarationParameterList tag210 = (WrappingOption.DeclarationParameterList)obj;
                                     return tag110.item.Equals(tag210.item);
                                 }
-                            case 8:
+                            case Tags.InvocationArgumentList:
                                 {
                                     WrappingOption.InvocationArgumentList tag111 = (WrappingOption.InvocationArgumentList)this; WrappingOption.InvocationArgumentList tag211 = (WrappingOption.InvocationArgumentList)obj;
                                     return tag111.item.Equals(tag211.item);
                                 }
-                            case 9:
+                            case Tags.ArrayInitializer:
                                 {
                                     WrappingOption.ArrayInitializer tag112 = (WrappingOption.ArrayInitializer)this; WrappingOption.ArrayInitializer tag212 = (WrappingOption.ArrayInitializer)obj;
                                     // Cases 9, 10 and 11 compare the same item type, and they only
                                     // get this far when their tags already match.
                                     return tag112.item.Equals(tag212.item);
                                 }
-                            case 10:
+                            case Tags.CollectionInitializer:
                                 {
                                     WrappingOption.CollectionInitializer tag113 = (WrappingOption.CollectionInitializer)this; WrappingOption.CollectionInitializer tag213 = (WrappingOption.CollectionInitializer)obj;
                                     return tag113.item.Equals(tag213.item);
                                 }
-                            case 11:
+                            case Tags.ObjectInitializer:
                                 {
                                     WrappingOption.ObjectInitializer tag114 = (WrappingOption.ObjectInitializer)this; WrappingOption.ObjectInitializer tag214 = (WrappingOption.ObjectInitializer)obj;
                                     return tag114.item.Equals(tag214.item);
                                 }
-                            case 12:
+                            case Tags.ChainedMethodCalls:
                                 {
                                     WrappingOption.ChainedMethodCalls tag115 = (WrappingOption.ChainedMethodCalls)this; WrappingOption.ChainedMethodCalls tag215 = (WrappingOption.ChainedMethodCalls)obj;
                                     return tag115.item.Equals(tag215.item);
                                 }
-                            case 13:
+                            case Tags.LambdaExpression:
                                 {
                                     WrappingOption.LambdaExpression tag116 = (WrappingOption.LambdaExpression)this; WrappingOption.LambdaExpression tag216 = (WrappingOption.LambdaExpression)obj;
                                     return tag116.item.Equals(tag216.item);
                                 }
-                            case 14:
+                            case Tags.ArrowExpression:
                                 {
                                     WrappingOption.ArrowExpression tag117 = (WrappingOption.ArrowExpression)this; WrappingOption.ArrowExpression tag217 = (WrappingOption.ArrowExpression)obj;
                                     return tag117.item.Equals(tag217.item);
                                 }
-                            case 15:
+                            case Tags.TypeParameterList:
                                 {
                                     WrappingOption.TypeParameterList tag118 = (WrappingOption.TypeParameterList)this; WrappingOption.TypeParameterList tag218 = (WrappingOption.TypeParameterList)obj;
                                     return tag118.item.Equals(tag218.item);
                                 }
-                            case 16:
+                            case Tags.CoalesceExpression:
                                 {
                                     WrappingOption.CoalesceExpression tag119 = (WrappingOption.CoalesceExpression)this; WrappingOption.CoalesceExpression tag219 = (WrappingOption.CoalesceExpression)obj;
                                     return tag119.item.Equals(tag219.item);
                                 }
-                            case 17:
+                            case Tags.BaseListWrapping:
                                 {
                                     WrappingOption.BaseListWrapping tag120 = (WrappingOption.BaseListWrapping)this; WrappingOption.BaseListWrapping tag220 = (WrappingOption.BaseListWrapping)obj;
                                     return tag120.item.Equals(tag220.item);
                                 }
-                            case 18:
+                            case Tags.CtorInitWrapping:
                                 {
                                     WrappingOption.CtorInitWrapping tag121 = (WrappingOption.CtorInitWrapping)this; WrappingOption.CtorInitWrapping tag221 = (WrappingOption.CtorInitWrapping)obj;
                                     return tag121.item.Equals(tag221.item);
@@ -1844,76 +1844,76 @@ namespace DevExpress.SolriNex.Formatting.Core
             {
                 // Cases 0 to 6 all offer aligning with the expression or with the statement,
                 // whatever their items hold.
-                case 0:
+                case Tags.TernaryExpression:
                     return new AlignKind[][] { new AlignKind[] { AlignKind.WithExpression, AlignKind.WithStatement } };
-                case 1:
+                case Tags.QueryExpression:
                     return new AlignKind[][] { new AlignKind[] { AlignKind.WithExpression, AlignKind.WithStatement } };
-                case 2:
+                case Tags.BinaryExpression:
                     return new AlignKind[][] { new AlignKind[] { AlignKind.WithExpression, AlignKind.WithStatement } };
-                case 3:
+                case Tags.RelationalExpression:
                     return new AlignKind[][] { new AlignKind[] { AlignKind.WithExpression, AlignKind.WithStatement } };
-                case 4:
+                case Tags.BitwiseExpression:
                     return new AlignKind[][] { new AlignKind[] { AlignKind.WithExpression, AlignKind.WithStatement } };
-                case 5:
+                case Tags.AssignmentExpression:
                     return new AlignKind[][] { new AlignKind[] { AlignKind.WithExpression, AlignKind.WithStatement } };
-                case 6:
+                case Tags.LogicalExpression:
                     return new AlignKind[][] { new AlignKind[] { AlignKind.WithExpression, AlignKind.WithStatement } };
                 // For parameter and argument lists the choices come from the item, so settings of
                 // the same case can offer different alignments. The array is returned as the item
                 // provides it.
-                case 7:
+                case Tags.DeclarationParameterList:
                     {
                         WrappingOption.DeclarationParameterList _model = (WrappingOption.DeclarationParameterList)this;
                         return _model.item.PossibleAligns;
                     }
-                case 8:
+                case Tags.InvocationArgumentList:
                     {
                         WrappingOption.InvocationArgumentList _model2 = (WrappingOption.InvocationArgumentList)this;
                         return _model2.item.PossibleAligns;
                     }
                 // The three initializer cases read the same property on the same item type, so
                 // their choices can differ only through their items.
-                case 9:
+                case Tags.ArrayInitializer:
                     {
                         WrappingOption.ArrayInitializer _model3 = (WrappingOption.ArrayInitializer)this;
                         return _model3.item.PossibleAligns;
                     }
-                case 10:
+                case Tags.CollectionInitializer:
                     {
                         WrappingOption.CollectionInitializer _model4 = (WrappingOption.CollectionInitializer)this;
                         return _model4.item.PossibleAligns;
                     }
-                case 11:
+                case Tags.ObjectInitializer:
                     {
                         WrappingOption.ObjectInitializer _model5 = (WrappingOption.ObjectInitializer)this;
                         return _model5.item.PossibleAligns;
                     }
                 // Chained calls add alignment with the first dot to the two declaration-based
                 // choices. This is the only fixed list with three entries.
-                case 12:
+                case Tags.ChainedMethodCalls:
                     return new AlignKind[][] { new AlignKind[] { AlignKind.WithDeclaration, AlignKind.WithDeclarationName, AlignKind.WithFirstDot } };
                 // Lambdas use the same fixed pair as the operator cases rather than the
                 // declaration-based pair used by arrow expressions.
-                case 13:
+                case Tags.LambdaExpression:
                     return new AlignKind[][] { new AlignKind[] { AlignKind.WithExpression, AlignKind.WithStatement } };
                 // Arrow expressions and type parameter lists share the declaration and
                 // declaration-name pair.
-                case 14:
+                case Tags.ArrowExpression:
                     return new AlignKind[][] { new AlignKind[] { AlignKind.WithDeclaration, AlignKind.WithDeclarationName } };
-                case 15:
+                case Tags.TypeParameterList:
                     return new AlignKind[][] { new AlignKind[] { AlignKind.WithDeclaration, AlignKind.WithDeclarationName } };
-                case 16:
+                case Tags.CoalesceExpression:
                     return new AlignKind[][] { new AlignKind[] { AlignKind.WithExpression, AlignKind.WithStatement } };
                 // Base lists take their choices from the item, like the list and initializer
                 // cases.
-                case 17:
+                case Tags.BaseListWrapping:
                     {
                         WrappingOption.BaseListWrapping _model6 = (WrappingOption.BaseListWrapping)this;
                         return _model6.item.PossibleAligns;
                     }
                 // Constructor initializers use the same fixed pair as arrow expressions and type
                 // parameter lists.
-                case 18:
+                case Tags.CtorInitWrapping:
                     return new AlignKind[][] { new AlignKind[] { AlignKind.WithDeclaration, AlignKind.WithDeclarationName } };
                 // Any tag outside 0 to 18 gets the expression/statement pair instead of an
                 // exception.

@@ -252,27 +252,27 @@ namespace DevExpress.SolriNex.Formatting.Core
                 // TriviaStartEnd. From tag 2, the same moves tag them TriviaMiddle and TriviaEnd.
                 switch (currentState.Tag)
                 {
-                    case 4:
+                    case SyntaxUtils.TriviaKind.Tags.TriviaStartEnd:
                         switch (newState.Tag)
                         {
-                            case 2:
+                            case SyntaxUtils.TriviaKind.Tags.TriviaMiddle:
                                 return new Tuple<SyntaxUtils.TriviaKind, FSharpList<Tuple<T, SyntaxUtils.TriviaKind>>>
                                     (SyntaxUtils.TriviaKind.TriviaMiddle, ListModule.Fold<T, FSharpList<Tuple<T, SyntaxUtils.TriviaKind>>>
                                     (new FormattingTrivia.TriviaStartMarker<T>(), result, trivia));
-                            case 3:
+                            case SyntaxUtils.TriviaKind.Tags.TriviaEnd:
                                 return new Tuple<SyntaxUtils.TriviaKind, FSharpList<Tuple<T, SyntaxUtils.TriviaKind>>>
                                     (SyntaxUtils.TriviaKind.TriviaEnd, ListModule.Fold<T, FSharpList<Tuple<T, SyntaxUtils.TriviaKind>>>
                                     (new FormattingTrivia.StartEndTriviaMarker<T>(), result, trivia));
                         }
                         break;
-                    case 2:
+                    case SyntaxUtils.TriviaKind.Tags.TriviaMiddle:
                         switch (newState.Tag)
                         {
-                            case 2:
+                            case SyntaxUtils.TriviaKind.Tags.TriviaMiddle:
                                 return new Tuple<SyntaxUtils.TriviaKind, FSharpList<Tuple<T, SyntaxUtils.TriviaKind>>>
                                     (SyntaxUtils.TriviaKind.TriviaMiddle, ListModule.Fold<T, FSharpList<Tuple<T, SyntaxUtils.TriviaKind>>>
                                     (new FormattingTrivia.MiddleTriviaMarker<T>(), result, trivia));
-                            case 3:
+                            case SyntaxUtils.TriviaKind.Tags.TriviaEnd:
                                 return new Tuple<SyntaxUtils.TriviaKind, FSharpList<Tuple<T, SyntaxUtils.TriviaKind>>>
                                     (SyntaxUtils.TriviaKind.TriviaEnd, ListModule.Fold<T, FSharpList<Tuple<T, SyntaxUtils.TriviaKind>>>
                                     (new FormattingTrivia.EndTriviaMarker<T>(), result, trivia));

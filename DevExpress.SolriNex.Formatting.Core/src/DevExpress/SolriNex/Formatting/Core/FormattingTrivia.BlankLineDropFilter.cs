@@ -222,10 +222,10 @@ namespace DevExpress.SolriNex.Formatting.Core {
                 // result state is TriviaMiddle, and with tag 3 it is TriviaEnd. Every item in the
                 // run gets the same tag.
                 switch (currentState.Tag) {
-                    case 2:
+                    case SyntaxUtils.TriviaKind.Tags.TriviaMiddle:
                     {
                         switch (newState.Tag) {
-                            case 2:
+                            case SyntaxUtils.TriviaKind.Tags.TriviaMiddle:
                             {
                                 // Fold conses each item onto result, so the run lands reversed.
                                 // For example, trivia [a, b] with current tag 4 and new tag 3
@@ -233,7 +233,7 @@ namespace DevExpress.SolriNex.Formatting.Core {
                                 FSharpList<Tuple<T, SyntaxUtils.TriviaKind>> tagged = ListModule.Fold<T, FSharpList<Tuple<T, SyntaxUtils.TriviaKind>>>(new MiddleTriviaAppender<T>(), result, trivia);
                                 return new Tuple<SyntaxUtils.TriviaKind, FSharpList<Tuple<T, SyntaxUtils.TriviaKind>>>(SyntaxUtils.TriviaKind.TriviaMiddle, tagged);
                             }
-                            case 3:
+                            case SyntaxUtils.TriviaKind.Tags.TriviaEnd:
                             {
                                 FSharpList<Tuple<T, SyntaxUtils.TriviaKind>> tagged = ListModule.Fold<T, FSharpList<Tuple<T, SyntaxUtils.TriviaKind>>>(new EndTriviaAppender<T>(), result, trivia);
                                 return new Tuple<SyntaxUtils.TriviaKind, FSharpList<Tuple<T, SyntaxUtils.TriviaKind>>>(SyntaxUtils.TriviaKind.TriviaEnd, tagged);
@@ -241,15 +241,15 @@ namespace DevExpress.SolriNex.Formatting.Core {
                         }
                         break;
                     }
-                    case 4:
+                    case SyntaxUtils.TriviaKind.Tags.TriviaStartEnd:
                     {
                         switch (newState.Tag) {
-                            case 2:
+                            case SyntaxUtils.TriviaKind.Tags.TriviaMiddle:
                             {
                                 FSharpList<Tuple<T, SyntaxUtils.TriviaKind>> tagged = ListModule.Fold<T, FSharpList<Tuple<T, SyntaxUtils.TriviaKind>>>(new StartTriviaAppender<T>(), result, trivia);
                                 return new Tuple<SyntaxUtils.TriviaKind, FSharpList<Tuple<T, SyntaxUtils.TriviaKind>>>(SyntaxUtils.TriviaKind.TriviaMiddle, tagged);
                             }
-                            case 3:
+                            case SyntaxUtils.TriviaKind.Tags.TriviaEnd:
                             {
                                 FSharpList<Tuple<T, SyntaxUtils.TriviaKind>> tagged = ListModule.Fold<T, FSharpList<Tuple<T, SyntaxUtils.TriviaKind>>>(new StartEndTriviaAppender<T>(), result, trivia);
                                 return new Tuple<SyntaxUtils.TriviaKind, FSharpList<Tuple<T, SyntaxUtils.TriviaKind>>>(SyntaxUtils.TriviaKind.TriviaEnd, tagged);

@@ -87,12 +87,12 @@ namespace DevExpress.SolriNex.Formatting.Core {
             /// </summary>
             public override Tuple<SyntaxUtils.TriviaKind, FSharpList<Tuple<T, SyntaxUtils.TriviaKind>>> Invoke(SyntaxUtils.TriviaKind currentState, SyntaxUtils.TriviaKind newState, FSharpList<T> trivia, FSharpList<Tuple<T, SyntaxUtils.TriviaKind>> result) {
                 switch (currentState.Tag) {
-                    case 2: {
+                    case SyntaxUtils.TriviaKind.Tags.TriviaMiddle: {
                             switch (newState.Tag) {
-                                case 2: {
+                                case SyntaxUtils.TriviaKind.Tags.TriviaMiddle: {
                                         return new Tuple<SyntaxUtils.TriviaKind, FSharpList<Tuple<T, SyntaxUtils.TriviaKind>>>(SyntaxUtils.TriviaKind.TriviaMiddle, ListModule.Fold<T, FSharpList<Tuple<T, SyntaxUtils.TriviaKind>>>(new FormattingTrivia.TriviaMiddleAccumulator3<T>(), result, trivia));
                                     }
-                                case 3: {
+                                case SyntaxUtils.TriviaKind.Tags.TriviaEnd: {
                                         return new Tuple<SyntaxUtils.TriviaKind, FSharpList<Tuple<T, SyntaxUtils.TriviaKind>>>(SyntaxUtils.TriviaKind.TriviaEnd, ListModule.Fold<T, FSharpList<Tuple<T, SyntaxUtils.TriviaKind>>>(new FormattingTrivia.TriviaEndAccumulator3<T>(), result, trivia));
                                     }
                             }
@@ -100,12 +100,12 @@ namespace DevExpress.SolriNex.Formatting.Core {
                         }
                     // Under this state the group is tagged TriviaStart or TriviaStartEnd, not
                     // Middle or End. The returned state is still the same as in the case above.
-                    case 4: {
+                    case SyntaxUtils.TriviaKind.Tags.TriviaStartEnd: {
                             switch (newState.Tag) {
-                                case 2: {
+                                case SyntaxUtils.TriviaKind.Tags.TriviaMiddle: {
                                         return new Tuple<SyntaxUtils.TriviaKind, FSharpList<Tuple<T, SyntaxUtils.TriviaKind>>>(SyntaxUtils.TriviaKind.TriviaMiddle, ListModule.Fold<T, FSharpList<Tuple<T, SyntaxUtils.TriviaKind>>>(new FormattingTrivia.TriviaStartAccumulator3<T>(), result, trivia));
                                     }
-                                case 3: {
+                                case SyntaxUtils.TriviaKind.Tags.TriviaEnd: {
                                         return new Tuple<SyntaxUtils.TriviaKind, FSharpList<Tuple<T, SyntaxUtils.TriviaKind>>>(SyntaxUtils.TriviaKind.TriviaEnd, ListModule.Fold<T, FSharpList<Tuple<T, SyntaxUtils.TriviaKind>>>(new FormattingTrivia.TriviaStartEndAccumulator3<T>(), result, trivia));
                                     }
                             }

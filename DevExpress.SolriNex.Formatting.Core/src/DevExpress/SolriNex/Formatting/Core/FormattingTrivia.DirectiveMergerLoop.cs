@@ -150,13 +150,13 @@ namespace DevExpress.SolriNex.Formatting.Core {
             /// </summary>
             public override Tuple<SyntaxUtils.TriviaKind, FSharpList<Tuple<T, SyntaxUtils.TriviaKind>>> Invoke(SyntaxUtils.TriviaKind currentState, SyntaxUtils.TriviaKind newState, FSharpList<T> trivia, FSharpList<Tuple<T, SyntaxUtils.TriviaKind>> result) {
                 switch (currentState.Tag) {
-                    case 2:
+                    case SyntaxUtils.TriviaKind.Tags.TriviaMiddle:
                         switch (newState.Tag) {
-                            case 2:
+                            case SyntaxUtils.TriviaKind.Tags.TriviaMiddle:
                                 // The fold starts from result, so newly tagged trivia is stacked
                                 // on top of what is already tagged.
                                 return new Tuple<SyntaxUtils.TriviaKind, FSharpList<Tuple<T, SyntaxUtils.TriviaKind>>>(SyntaxUtils.TriviaKind.TriviaMiddle, ListModule.Fold<T, FSharpList<Tuple<T, SyntaxUtils.TriviaKind>>>(new TriviaMiddleTagger3<T>(), result, trivia));
-                            case 3:
+                            case SyntaxUtils.TriviaKind.Tags.TriviaEnd:
                                 // Current tag 2 with new tag 3 closes the group, so the run is
                                 // tagged TriviaEnd.
                                 return new Tuple<SyntaxUtils.TriviaKind, FSharpList<Tuple<T, SyntaxUtils.TriviaKind>>>(SyntaxUtils.TriviaKind.TriviaEnd, ListModule.Fold<T, FSharpList<Tuple<T, SyntaxUtils.TriviaKind>>>(new TriviaEndTagger3<T>(), result, trivia));
@@ -164,14 +164,14 @@ namespace DevExpress.SolriNex.Formatting.Core {
                         // For any other new tag, trivia is not added to result and only the state
                         // changes.
                         return new Tuple<SyntaxUtils.TriviaKind, FSharpList<Tuple<T, SyntaxUtils.TriviaKind>>>(newState, result);
-                    case 4:
+                    case SyntaxUtils.TriviaKind.Tags.TriviaStartEnd:
                         switch (newState.Tag) {
-                            case 2:
+                            case SyntaxUtils.TriviaKind.Tags.TriviaMiddle:
                                 // A run seen under current tag 4 is tagged as the group's start,
                                 // but the state moves to TriviaMiddle so the next run continues
                                 // the group.
                                 return new Tuple<SyntaxUtils.TriviaKind, FSharpList<Tuple<T, SyntaxUtils.TriviaKind>>>(SyntaxUtils.TriviaKind.TriviaMiddle, ListModule.Fold<T, FSharpList<Tuple<T, SyntaxUtils.TriviaKind>>>(new TriviaStartTagger3<T>(), result, trivia));
-                            case 3:
+                            case SyntaxUtils.TriviaKind.Tags.TriviaEnd:
                                 // Here one run both opens and closes the group, hence
                                 // TriviaStartEnd.
                                 return new Tuple<SyntaxUtils.TriviaKind, FSharpList<Tuple<T, SyntaxUtils.TriviaKind>>>(SyntaxUtils.TriviaKind.TriviaEnd, ListModule.Fold<T, FSharpList<Tuple<T, SyntaxUtils.TriviaKind>>>(new TriviaStartEndTagger3<T>(), result, trivia));

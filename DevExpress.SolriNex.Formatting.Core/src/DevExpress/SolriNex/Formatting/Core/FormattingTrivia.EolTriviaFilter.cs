@@ -263,21 +263,21 @@ namespace DevExpress.SolriNex.Formatting.Core
                 // following 3 tags it TriviaEnd.
                 switch (currentState.Tag)
                 {
-                    case 4:
+                    case SyntaxUtils.TriviaKind.Tags.TriviaStartEnd:
                         switch (newState.Tag)
                         {
-                            case 2:
+                            case SyntaxUtils.TriviaKind.Tags.TriviaMiddle:
                                 return new Tuple<SyntaxUtils.TriviaKind, FSharpList<Tuple<T, SyntaxUtils.TriviaKind>>>(SyntaxUtils.TriviaKind.TriviaMiddle, ListModule.Fold<T, FSharpList<Tuple<T, SyntaxUtils.TriviaKind>>>(new FormattingTrivia.TriviaStartTagger<T>(), result, trivia));
-                            case 3:
+                            case SyntaxUtils.TriviaKind.Tags.TriviaEnd:
                                 return new Tuple<SyntaxUtils.TriviaKind, FSharpList<Tuple<T, SyntaxUtils.TriviaKind>>>(SyntaxUtils.TriviaKind.TriviaEnd, ListModule.Fold<T, FSharpList<Tuple<T, SyntaxUtils.TriviaKind>>>(new FormattingTrivia.TriviaStartEndTagger<T>(), result, trivia));
                         }
                         break;
-                    case 2:
+                    case SyntaxUtils.TriviaKind.Tags.TriviaMiddle:
                         switch (newState.Tag)
                         {
-                            case 2:
+                            case SyntaxUtils.TriviaKind.Tags.TriviaMiddle:
                                 return new Tuple<SyntaxUtils.TriviaKind, FSharpList<Tuple<T, SyntaxUtils.TriviaKind>>>(SyntaxUtils.TriviaKind.TriviaMiddle, ListModule.Fold<T, FSharpList<Tuple<T, SyntaxUtils.TriviaKind>>>(new FormattingTrivia.TriviaMiddleTagger<T>(), result, trivia));
-                            case 3:
+                            case SyntaxUtils.TriviaKind.Tags.TriviaEnd:
                                 return new Tuple<SyntaxUtils.TriviaKind, FSharpList<Tuple<T, SyntaxUtils.TriviaKind>>>(SyntaxUtils.TriviaKind.TriviaEnd, ListModule.Fold<T, FSharpList<Tuple<T, SyntaxUtils.TriviaKind>>>(new FormattingTrivia.TriviaEndTagger<T>(), result, trivia));
                         }
                         break;

@@ -360,17 +360,17 @@ namespace DevExpress.SolriNex.Formatting.Core
         // Tag is the index of the TriviaKind union case.
         switch (currentState.Tag)
         {
-          case 4:
+          case TriviaKind.Tags.TriviaStartEnd:
             {
               switch (newState.Tag)
               {
-                case 2:
+                case TriviaKind.Tags.TriviaMiddle:
                   {
                     // From tag 4 to tag 2, each item is tagged TriviaStart, and TriviaMiddle
                     // becomes the next state.
                     return new Tuple<TriviaKind, FSharpList<Tuple<a, TriviaKind>>>(TriviaKind.TriviaMiddle, ListModule.Fold<a, FSharpList<Tuple<a, TriviaKind>>>(new FormattingTrivia.StartTriviaAccumulator<a>(), result, trivia));
                   }
-                case 3:
+                case TriviaKind.Tags.TriviaEnd:
                   {
                     // From tag 4 to tag 3, the run opens and closes in one step, so each item is
                     // tagged TriviaStartEnd.
@@ -383,17 +383,17 @@ namespace DevExpress.SolriNex.Formatting.Core
               }
             }
           
-          case 2:
+          case TriviaKind.Tags.TriviaMiddle:
             {
               switch (newState.Tag)
               {
-                case 2:
+                case TriviaKind.Tags.TriviaMiddle:
                   {
                     // From tag 2 to tag 2, each item is tagged TriviaMiddle. Fold conses items, so
                     // [x; y] ends up as [(y, Middle); (x, Middle)] on top of result.
                     return new Tuple<TriviaKind, FSharpList<Tuple<a, TriviaKind>>>(TriviaKind.TriviaMiddle, ListModule.Fold<a, FSharpList<Tuple<a, TriviaKind>>>(new FormattingTrivia.MiddleTriviaAccumulator<a>(), result, trivia));
                   }
-                case 3:
+                case TriviaKind.Tags.TriviaEnd:
                   {
                     // From tag 2 to tag 3, each item is tagged TriviaEnd, and TriviaEnd becomes
                     // the next state.

@@ -35,7 +35,7 @@ public static partial class FormattingTrivia
                     // In the tag-1 state an earlier match exists, so the gap is measured between
                     // two trivia. Otherwise this is the first match, and only the count before it
                     // applies.
-                    if (tupledArg0.Tag == 1)
+                    if (tupledArg0.Tag == DirectiveWalkerState.Tags.Inside)
                     {
                         FSharpFunc<SyntaxTrivia, bool> is_trivia = new TriviaPredicateMapper(rules.isTrivia);
                         // False when there is no previous trivia, because the option maps to None
@@ -123,7 +123,7 @@ public static partial class FormattingTrivia
                     Tuple<FSharpList<SyntaxTrivia>, FSharpList<SyntaxTrivia>> _arg7;
                     // After a match, unmatched trivia go into the list after the match. Before any
                     // match, they go into the leading list.
-                    if (tupledArg0.Tag == 1)
+                    if (tupledArg0.Tag == DirectiveWalkerState.Tags.Inside)
                     {
                         _arg7 = new Tuple<FSharpList<SyntaxTrivia>, FSharpList<SyntaxTrivia>>(acc, FSharpList<SyntaxTrivia>.Cons(h, after_right));
                     }

@@ -42,7 +42,7 @@ namespace DevExpress.SolriNex.Formatting.Core
                         var item = trivia.HeadOrDefault;
                         // Tag 1 means a directive has already been seen, so the collected trivia
                         // sits between two directives rather than before the first one.
-                        if (tupledArg0.Tag == 1)
+                        if (tupledArg0.Tag == DirectiveWalkerState.Tags.Inside)
                         {
                             // With no previous directive the flag falls back to false, so leading
                             // whitespace is only trimmed when a prior item exists to test.
@@ -136,7 +136,7 @@ namespace DevExpress.SolriNex.Formatting.Core
                         // Ignorable trivia goes to currentList once inside, and to formatted
                         // before any directive, matching where each branch above looks for its
                         // gap.
-                        if (tupledArg0.Tag == 1)
+                        if (tupledArg0.Tag == DirectiveWalkerState.Tags.Inside)
                         {
                             tuple = new Tuple<TriviaList, TriviaList>(formatted, TriviaList.Cons(item, currentList));
                         }

@@ -166,23 +166,23 @@ namespace DevExpress.SolriNex.Formatting.Core
             UserTrivia user = tupledArg.Item1;
             SyntaxToken token = tupledArg.Item2;
             switch (user.Tag) {
-               case 1:
+               case UserTrivia.Tags.EndOfLine:
                   return SyntaxUtils.endOfLine;
-               case 2: {
+               case UserTrivia.Tags.SingleComment: {
                   UserTrivia.SingleComment singleComment = (UserTrivia.SingleComment)(object)user;
                   // The stored text becomes the trivia text as is, so it must already contain its
                   // comment delimiters.
                   return SyntaxFactory.SyntaxTrivia(SyntaxKind.SingleLineCommentTrivia, singleComment.item);
                }
-               case 3: {
+               case UserTrivia.Tags.MultiComment: {
                   UserTrivia.MultiComment multiComment = (UserTrivia.MultiComment)(object)user;
                   return SyntaxFactory.SyntaxTrivia(SyntaxKind.MultiLineCommentTrivia, multiComment.item);
                }
-               case 4: {
+               case UserTrivia.Tags.Indent: {
                   FSharpFunc<Microsoft.FSharp.Core.Unit, SyntaxTrivia> indentation = new FormattingTrivia.IndentationTriviaFactory(context, user, token);
                   return indentation.Invoke((Microsoft.FSharp.Core.Unit)null);
                }
-               case 5:
+               case UserTrivia.Tags.ExistTrivia:
                   // Existing trivia is passed through unchanged.
                   return ((UserTrivia.ExistTrivia)(object)user).item;
                // Whitespace is handled here, so every tag not listed above lands in this branch. A

@@ -179,7 +179,7 @@ namespace DevExpress.SolriNex.Formatting.Core
             public override FSharpOption<KeepBlankLinesOptions> Invoke(BlankLinesOptionWithInfo opt)
             {
                 BlankLinesOption option = opt.option;
-                if (option.Tag == 7)
+                if (option.Tag == BlankLinesOption.Tags.KeepBlankLines)
                 {
                     return FSharpOption<KeepBlankLinesOptions>.Some(((BlankLinesOption.KeepBlankLines) option).item);
                 }

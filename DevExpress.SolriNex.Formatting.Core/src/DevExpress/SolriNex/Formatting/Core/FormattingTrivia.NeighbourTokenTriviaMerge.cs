@@ -156,7 +156,7 @@ namespace DevExpress.SolriNex.Formatting.Core
                             return state;
                         }
 
-                        if (tl2.HeadOrDefault.Tag != 5)
+                        if (tl2.HeadOrDefault.Tag != UserTrivia.Tags.ExistTrivia)
                         {
                             state = FSharpList<Tuple<UserTrivia, SyntaxToken>>.Cons(new Tuple<UserTrivia, SyntaxToken>(tl2.HeadOrDefault, token2), state);
                         }
@@ -169,7 +169,7 @@ namespace DevExpress.SolriNex.Formatting.Core
                     // left items go to token1, again skipping Tag 5.
                     if (tl2.TailOrNull == null)
                     {
-                        if (tl1.HeadOrDefault.Tag != 5)
+                        if (tl1.HeadOrDefault.Tag != UserTrivia.Tags.ExistTrivia)
                         {
                             state = FSharpList<Tuple<UserTrivia, SyntaxToken>>.Cons(new Tuple<UserTrivia, SyntaxToken>(tl1.HeadOrDefault, token1), state);
                         }
@@ -197,14 +197,14 @@ namespace DevExpress.SolriNex.Formatting.Core
                     // when both heads are Tag 5, or when h1 is Tag 1 and h2 is Tag 0.
                     switch (h2.Tag)
                     {
-                        case 0:
-                            if (h1.Tag == 1)
+                        case UserTrivia.Tags.Whitespace:
+                            if (h1.Tag == UserTrivia.Tags.EndOfLine)
                             {
                                 return k3opt.Invoke(null);
                             }
 
                             break;
-                        case 5:
+                        case UserTrivia.Tags.ExistTrivia:
                             return k3opt.Invoke(null);
                     }
 
@@ -216,20 +216,20 @@ namespace DevExpress.SolriNex.Formatting.Core
 
                     switch (h1.Tag)
                     {
-                        case 0:
-                            if (h2.Tag == 1)
+                        case UserTrivia.Tags.Whitespace:
+                            if (h2.Tag == UserTrivia.Tags.EndOfLine)
                             {
                                 return k4opt.Invoke(null);
                             }
 
                             break;
-                        case 5:
+                        case UserTrivia.Tags.ExistTrivia:
                             return k4opt.Invoke(null);
                         // When two Tag 4 items sit between a '{' or ',' and a following '}', only
                         // the right one is kept, owned by the closing brace. Any other token pair
                         // falls through to the ordering below.
-                        case 4:
-                            if (h2.Tag == 4)
+                        case UserTrivia.Tags.Indent:
+                            if (h2.Tag == UserTrivia.Tags.Indent)
                             {
                                 bool closesBlock = CSharpExtensions.Kind(token2) == SyntaxKind.CloseBraceToken
                                     && (CSharpExtensions.Kind(token1) == SyntaxKind.OpenBraceToken || CSharpExtensions.Kind(token1) == SyntaxKind.CommaToken);
@@ -244,7 +244,7 @@ namespace DevExpress.SolriNex.Formatting.Core
 
                     // A Tag 4 on the left with a Tag 1 on the right emits the right item first and
                     // leaves the left list untouched. Every other pair emits the left item first.
-                    if (h1.Tag == 4 && h2.Tag == 1)
+                    if (h1.Tag == UserTrivia.Tags.Indent && h2.Tag == UserTrivia.Tags.EndOfLine)
                     {
                         return k6opt.Invoke(null);
                     }

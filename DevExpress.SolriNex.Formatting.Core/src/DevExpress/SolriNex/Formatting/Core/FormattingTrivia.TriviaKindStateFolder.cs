@@ -21,23 +21,23 @@ namespace DevExpress.SolriNex.Formatting.Core
                 SyntaxTrivia trivia;
                 switch (userTrivia.Tag)
                 {
-                    case 1:
+                    case UserTrivia.Tags.EndOfLine:
                         trivia = SyntaxUtils.endOfLine;
                         break;
-                    case 2:
+                    case UserTrivia.Tags.SingleComment:
                         UserTrivia.SingleComment singleComment = (UserTrivia.SingleComment)userTrivia;
                         trivia = SyntaxFactory.SyntaxTrivia(SyntaxKind.SingleLineCommentTrivia, singleComment.item);
                         break;
-                    case 3:
+                    case UserTrivia.Tags.MultiComment:
                         UserTrivia.MultiComment multiComment = (UserTrivia.MultiComment)userTrivia;
                         trivia = SyntaxFactory.SyntaxTrivia(SyntaxKind.MultiLineCommentTrivia, multiComment.item);
                         break;
-                    case 4:
+                    case UserTrivia.Tags.Indent:
                         FSharpFunc<Unit, SyntaxTrivia> f = new IndentTriviaFactory(context, userTrivia, token);
                         // F# represents unit as null, so null serves as the unit argument.
                         trivia = f.Invoke(null);
                         break;
-                    case 5:
+                    case UserTrivia.Tags.ExistTrivia:
                         // Kept trivia is reused as it stands, without being rebuilt.
                         trivia = ((UserTrivia.ExistTrivia)userTrivia).item;
                         break;
@@ -65,7 +65,7 @@ namespace DevExpress.SolriNex.Formatting.Core
             public override bool Invoke(Tuple<UserTrivia, SyntaxToken> tupledArg)
             {
                 // Matches entries with tag 4, the ones built through IndentTriviaFactory.
-                return tupledArg.Item1.Tag == 4;
+                return tupledArg.Item1.Tag == UserTrivia.Tags.Indent;
             }
         }
 

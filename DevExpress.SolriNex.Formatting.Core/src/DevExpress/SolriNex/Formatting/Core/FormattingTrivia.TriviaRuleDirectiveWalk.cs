@@ -30,7 +30,7 @@ namespace DevExpress.SolriNex.Formatting.Core {
                         // Tag 1 means a directive has already been met, so the items gathered in
                         // post sit between two directives and use the between rules; otherwise
                         // they precede the first directive.
-                        if (tupledArg0.Tag == 1) {
+                        if (tupledArg0.Tag == DirectiveWalkerState.Tags.Inside) {
                             // Becomes false when there is no previous directive, since the mapped
                             // option is then None.
                             var isDirectiveTrivia = Operators.DefaultArg<bool>(OptionModule.Map<SyntaxTrivia, bool>(new TriviaPredicateMapper(scope.isTrivia), lastTrivia), false);
@@ -113,7 +113,7 @@ namespace DevExpress.SolriNex.Formatting.Core {
                         Tuple<FSharpList<SyntaxTrivia>, FSharpList<SyntaxTrivia>> tuple;
                         // Before any directive, items go to pre; after one, they go to post, so
                         // post always holds only what follows the most recent directive.
-                        if (tupledArg0.Tag == 1) {
+                        if (tupledArg0.Tag == DirectiveWalkerState.Tags.Inside) {
                             tuple = new Tuple<FSharpList<SyntaxTrivia>, FSharpList<SyntaxTrivia>>(pre, FSharpList<SyntaxTrivia>.Cons(item, post));
                         }
                         else {
@@ -129,7 +129,7 @@ namespace DevExpress.SolriNex.Formatting.Core {
                 // After the loop, post holds the items after the last directive, or nothing when
                 // no directive was found.
                 var finalLastTrivia = tupledArg3.Item2;
-                var finalPre = tupledArg0.Tag == 1 ? tupledArg3.Item1 : ListModule.Reverse<SyntaxTrivia>(tupledArg3.Item1);
+                var finalPre = tupledArg0.Tag == DirectiveWalkerState.Tags.Inside ? tupledArg3.Item1 : ListModule.Reverse<SyntaxTrivia>(tupledArg3.Item1);
                 var source_17 = ListModule.Reverse<SyntaxTrivia>(tupledArg3.Item3);
                 // With no directive, finalLastTrivia is None; whether a count comes back then is
                 // up to getAfterCount.

@@ -237,25 +237,25 @@ namespace DevExpress.SolriNex.Formatting.Core
             // Whitespace is always built from spaces of the given count, independent of the tab
             // settings.
             switch (trivia.Tag) {
-                case 0: {
+                case UserTrivia.Tags.Whitespace: {
                     UserTrivia.Whitespace wsTrivia = (UserTrivia.Whitespace)trivia;
                     int length = wsTrivia.item;
                     return SyntaxFactory.SyntaxTrivia(CSharpSyntaxKind.WhitespaceTrivia, new string(' ', length));
                 }
-                case 1: {
+                case UserTrivia.Tags.EndOfLine: {
                     return SyntaxUtils.endOfLine;
                 }
-                case 2: {
+                case UserTrivia.Tags.SingleComment: {
                     UserTrivia.SingleComment scomm = (UserTrivia.SingleComment)trivia;
                     string x = scomm.item;
                     return SyntaxFactory.SyntaxTrivia(CSharpSyntaxKind.SingleLineCommentTrivia, x);
                 }
-                case 3: {
+                case UserTrivia.Tags.MultiComment: {
                     UserTrivia.MultiComment mcomm = (UserTrivia.MultiComment)trivia;
                     string x = mcomm.item;
                     return SyntaxFactory.SyntaxTrivia(CSharpSyntaxKind.MultiLineCommentTrivia, x);
                 }
-                case 4: {
+                case UserTrivia.Tags.Indent: {
                     // Deferred trivia is resolved only now, with the context and token of this
                     // call.
                     return new ComputeDeferredTrivia(context, token, trivia).Invoke(null);
@@ -357,27 +357,27 @@ namespace DevExpress.SolriNex.Formatting.Core
             // is at most 0. The pairs are context 1 with kinds 1, 3 and 4, context 2 with kinds 1
             // and 4, and context 3 with kinds 3 and 4. All other pairs keep the limit result.
             switch (general.BracesContextInfo.Tag) {
-                case 1:
+                case SyntaxUtils.BracesContext.Tags.InBraces:
                     switch (kindXtl.Tag) {
-                        case 1:
-                        case 3:
-                        case 4:
+                        case SyntaxUtils.TriviaKind.Tags.TriviaStart:
+                        case SyntaxUtils.TriviaKind.Tags.TriviaEnd:
+                        case SyntaxUtils.TriviaKind.Tags.TriviaStartEnd:
                             return countSeqEol(state) <= 0;
                         default:
                             return done;
                     }
-                case 2:
+                case SyntaxUtils.BracesContext.Tags.AfterOpenBrace:
                     switch (kindXtl.Tag) {
-                        case 1:
-                        case 4:
+                        case SyntaxUtils.TriviaKind.Tags.TriviaStart:
+                        case SyntaxUtils.TriviaKind.Tags.TriviaStartEnd:
                             return countSeqEol(state) <= 0;
                         default:
                             return done;
                     }
-                case 3:
+                case SyntaxUtils.BracesContext.Tags.BeforeCloseBrace:
                     switch (kindXtl.Tag) {
-                        case 3:
-                        case 4:
+                        case SyntaxUtils.TriviaKind.Tags.TriviaEnd:
+                        case SyntaxUtils.TriviaKind.Tags.TriviaStartEnd:
                             return countSeqEol(state) <= 0;
                         default:
                             return done;

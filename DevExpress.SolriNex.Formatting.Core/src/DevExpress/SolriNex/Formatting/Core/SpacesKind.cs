@@ -45,7 +45,7 @@ namespace DevExpress.SolriNex.Formatting.Core
             [DebuggerNonUserCode]
             get
             {
-                return this.Tag == 0;
+                return this.Tag == Tags.NoSpace;
             }
         }
         [DebuggerNonUserCode]
@@ -62,7 +62,7 @@ namespace DevExpress.SolriNex.Formatting.Core
             [DebuggerNonUserCode]
             get
             {
-                return this.Tag == 1;
+                return this.Tag == Tags.Space;
             }
         }
         [DebuggerNonUserCode]

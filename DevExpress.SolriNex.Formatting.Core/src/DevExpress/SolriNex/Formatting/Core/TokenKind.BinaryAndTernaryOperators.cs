@@ -218,7 +218,7 @@ namespace DevExpress.SolriNex.Formatting.Core {
                 // Tag 85 is a kind of its own. The last and previous indexer braces use 86 and 87,
                 // so this check is false for them, and a rule meant for every indexer brace must
                 // test all three.
-                return this.Tag == 85;
+                return this.Tag == Tags.CloseBraceOfIndexerDeclaration;
             }
         }
 
@@ -226,7 +226,7 @@ namespace DevExpress.SolriNex.Formatting.Core {
         public bool IsCloseBraceOfLastIndexerDeclaration {
             [DebuggerNonUserCode]
             get {
-                return this.Tag == 86;
+                return this.Tag == Tags.CloseBraceOfLastIndexerDeclaration;
             }
         }
 
@@ -234,7 +234,7 @@ namespace DevExpress.SolriNex.Formatting.Core {
         public bool IsCloseBraceOfPrevIndexerDeclaration {
             [DebuggerNonUserCode]
             get {
-                return this.Tag == 87;
+                return this.Tag == Tags.CloseBraceOfPrevIndexerDeclaration;
             }
         }
 
@@ -244,7 +244,7 @@ namespace DevExpress.SolriNex.Formatting.Core {
             get {
                 // As with indexers, the plain, last and previous event braces are three tags (88,
                 // 89, 90) that never match one another.
-                return this.Tag == 88;
+                return this.Tag == Tags.CloseBraceOfEventDeclaration;
             }
         }
 
@@ -252,7 +252,7 @@ namespace DevExpress.SolriNex.Formatting.Core {
         public bool IsCloseBraceOfLastEventDeclaration {
             [DebuggerNonUserCode]
             get {
-                return this.Tag == 89;
+                return this.Tag == Tags.CloseBraceOfLastEventDeclaration;
             }
         }
 
@@ -260,7 +260,7 @@ namespace DevExpress.SolriNex.Formatting.Core {
         public bool IsCloseBraceOfPrevEventDeclaration {
             [DebuggerNonUserCode]
             get {
-                return this.Tag == 90;
+                return this.Tag == Tags.CloseBraceOfPrevEventDeclaration;
             }
         }
 
@@ -268,7 +268,7 @@ namespace DevExpress.SolriNex.Formatting.Core {
         public bool IsCloseBraceOfAccessorDeclaration {
             [DebuggerNonUserCode]
             get {
-                return this.Tag == 91;
+                return this.Tag == Tags.CloseBraceOfAccessorDeclaration;
             }
         }
 
@@ -276,7 +276,7 @@ namespace DevExpress.SolriNex.Formatting.Core {
         public bool IsCloseBraceOfAnonymousMethodDeclaration {
             [DebuggerNonUserCode]
             get {
-                return this.Tag == 92;
+                return this.Tag == Tags.CloseBraceOfAnonymousMethodDeclaration;
             }
         }
 
@@ -284,7 +284,7 @@ namespace DevExpress.SolriNex.Formatting.Core {
         public bool IsCloseBraceOfSimpleLambda {
             [DebuggerNonUserCode]
             get {
-                return this.Tag == 93;
+                return this.Tag == Tags.CloseBraceOfSimpleLambda;
             }
         }
 
@@ -292,7 +292,7 @@ namespace DevExpress.SolriNex.Formatting.Core {
         public bool IsCloseBraceOfParenthesizedLambda {
             [DebuggerNonUserCode]
             get {
-                return this.Tag == 94;
+                return this.Tag == Tags.CloseBraceOfParenthesizedLambda;
             }
         }
 
@@ -303,7 +303,7 @@ namespace DevExpress.SolriNex.Formatting.Core {
                 // Only the tag is compared, so this is true for every instance built by
                 // NewOpenParenOfParameterList, whatever pair it carries. The close paren and comma
                 // checks behave the same way.
-                return this.Tag == 95;
+                return this.Tag == Tags.OpenParenOfParameterList;
             }
         }
 
@@ -311,7 +311,7 @@ namespace DevExpress.SolriNex.Formatting.Core {
         public bool IsCloseParenOfParameterList {
             [DebuggerNonUserCode]
             get {
-                return this.Tag == 96;
+                return this.Tag == Tags.CloseParenOfParameterList;
             }
         }
 
@@ -319,7 +319,7 @@ namespace DevExpress.SolriNex.Formatting.Core {
         public bool IsCommaOfParameterList {
             [DebuggerNonUserCode]
             get {
-                return this.Tag == 97;
+                return this.Tag == Tags.CommaOfParameterList;
             }
         }
 
@@ -327,7 +327,7 @@ namespace DevExpress.SolriNex.Formatting.Core {
         public bool IsQuestionOfTernaryExpression {
             [DebuggerNonUserCode]
             get {
-                return this.Tag == 98;
+                return this.Tag == Tags.QuestionOfTernaryExpression;
             }
         }
 
@@ -335,7 +335,7 @@ namespace DevExpress.SolriNex.Formatting.Core {
         public bool IsColonOfTernaryExpression {
             [DebuggerNonUserCode]
             get {
-                return this.Tag == 99;
+                return this.Tag == Tags.ColonOfTernaryExpression;
             }
         }
 
@@ -345,7 +345,7 @@ namespace DevExpress.SolriNex.Formatting.Core {
             get {
                 // The query keyword kinds cover only where, orderby and select (tags 100 to 102).
                 // Other query clauses match none of these checks.
-                return this.Tag == 100;
+                return this.Tag == Tags.WhereOfQueryExpression;
             }
         }
 
@@ -353,7 +353,7 @@ namespace DevExpress.SolriNex.Formatting.Core {
         public bool IsOrderByOfQueryExpression {
             [DebuggerNonUserCode]
             get {
-                return this.Tag == 101;
+                return this.Tag == Tags.OrderByOfQueryExpression;
             }
         }
 
@@ -361,7 +361,7 @@ namespace DevExpress.SolriNex.Formatting.Core {
         public bool IsSelectOfQueryExpression {
             [DebuggerNonUserCode]
             get {
-                return this.Tag == 102;
+                return this.Tag == Tags.SelectOfQueryExpression;
             }
         }
 
@@ -369,7 +369,7 @@ namespace DevExpress.SolriNex.Formatting.Core {
         public bool IsPlusOfBinaryExpression {
             [DebuggerNonUserCode]
             get {
-                return this.Tag == 103;
+                return this.Tag == Tags.PlusOfBinaryExpression;
             }
         }
 
@@ -377,7 +377,7 @@ namespace DevExpress.SolriNex.Formatting.Core {
         public bool IsMinusOfBinaryExpression {
             [DebuggerNonUserCode]
             get {
-                return this.Tag == 104;
+                return this.Tag == Tags.MinusOfBinaryExpression;
             }
         }
 
@@ -385,7 +385,7 @@ namespace DevExpress.SolriNex.Formatting.Core {
         public bool IsAsteriskOfBinaryExpression {
             [DebuggerNonUserCode]
             get {
-                return this.Tag == 105;
+                return this.Tag == Tags.AsteriskOfBinaryExpression;
             }
         }
 
@@ -393,7 +393,7 @@ namespace DevExpress.SolriNex.Formatting.Core {
         public bool IsSlashOfBinaryExpression {
             [DebuggerNonUserCode]
             get {
-                return this.Tag == 106;
+                return this.Tag == Tags.SlashOfBinaryExpression;
             }
         }
 
@@ -401,7 +401,7 @@ namespace DevExpress.SolriNex.Formatting.Core {
         public bool IsPercentOfBinaryExpression {
             [DebuggerNonUserCode]
             get {
-                return this.Tag == 107;
+                return this.Tag == Tags.PercentOfBinaryExpression;
             }
         }
 
@@ -409,7 +409,7 @@ namespace DevExpress.SolriNex.Formatting.Core {
         public bool IsLessThanLessThanOfBinaryExpression {
             [DebuggerNonUserCode]
             get {
-                return this.Tag == 108;
+                return this.Tag == Tags.LessThanLessThanOfBinaryExpression;
             }
         }
 
@@ -417,7 +417,7 @@ namespace DevExpress.SolriNex.Formatting.Core {
         public bool IsGreaterThanGreaterThanOfBinaryExpression {
             [DebuggerNonUserCode]
             get {
-                return this.Tag == 109;
+                return this.Tag == Tags.GreaterThanGreaterThanOfBinaryExpression;
             }
         }
 
@@ -425,7 +425,7 @@ namespace DevExpress.SolriNex.Formatting.Core {
         public bool IsBarBarOfBinaryExpression {
             [DebuggerNonUserCode]
             get {
-                return this.Tag == 110;
+                return this.Tag == Tags.BarBarOfBinaryExpression;
             }
         }
 
@@ -433,7 +433,7 @@ namespace DevExpress.SolriNex.Formatting.Core {
         public bool IsAmperAmperOfBinaryExpression {
             [DebuggerNonUserCode]
             get {
-                return this.Tag == 111;
+                return this.Tag == Tags.AmperAmperOfBinaryExpression;
             }
         }
 
@@ -441,7 +441,7 @@ namespace DevExpress.SolriNex.Formatting.Core {
         public bool IsAmpersandOfBinaryExpression {
             [DebuggerNonUserCode]
             get {
-                return this.Tag == 112;
+                return this.Tag == Tags.AmpersandOfBinaryExpression;
             }
         }
 
@@ -449,7 +449,7 @@ namespace DevExpress.SolriNex.Formatting.Core {
         public bool IsBarOfBinaryExpression {
             [DebuggerNonUserCode]
             get {
-                return this.Tag == 113;
+                return this.Tag == Tags.BarOfBinaryExpression;
             }
         }
 
@@ -457,7 +457,7 @@ namespace DevExpress.SolriNex.Formatting.Core {
         public bool IsCaretOfBinaryExpression {
             [DebuggerNonUserCode]
             get {
-                return this.Tag == 114;
+                return this.Tag == Tags.CaretOfBinaryExpression;
             }
         }
     }

@@ -41,7 +41,7 @@ namespace DevExpress.SolriNex.Formatting.Core {
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         public Boolean IsUnknown {
             [DebuggerNonUserCode]
-            get { return this.Tag == 0; }
+            get { return this.Tag == Tags.Unknown; }
         }
         [DebuggerNonUserCode]
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
@@ -53,7 +53,7 @@ namespace DevExpress.SolriNex.Formatting.Core {
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         public Boolean IsFirstTokenOfNamespaceDeclaration {
             [DebuggerNonUserCode]
-            get { return this.Tag == 1; }
+            get { return this.Tag == Tags.FirstTokenOfNamespaceDeclaration; }
         }
         /// <summary>
         /// Each declaration kind uses three consecutive tags: the plain case, then the First case,
@@ -70,7 +70,7 @@ namespace DevExpress.SolriNex.Formatting.Core {
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         public Boolean IsFirstTokenOfFirstNamespaceDeclaration {
             [DebuggerNonUserCode]
-            get { return this.Tag == 2; }
+            get { return this.Tag == Tags.FirstTokenOfFirstNamespaceDeclaration; }
         }
         [DebuggerNonUserCode]
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
@@ -82,7 +82,7 @@ namespace DevExpress.SolriNex.Formatting.Core {
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         public Boolean IsFirstTokenOfNextNamespaceDeclaration {
             [DebuggerNonUserCode]
-            get { return this.Tag == 3; }
+            get { return this.Tag == Tags.FirstTokenOfNextNamespaceDeclaration; }
         }
         [DebuggerNonUserCode]
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
@@ -99,7 +99,7 @@ namespace DevExpress.SolriNex.Formatting.Core {
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         public Boolean IsFirstTokenOfClassDeclaration {
             [DebuggerNonUserCode]
-            get { return this.Tag == 4; }
+            get { return this.Tag == Tags.FirstTokenOfClassDeclaration; }
         }
         [DebuggerNonUserCode]
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
@@ -111,7 +111,7 @@ namespace DevExpress.SolriNex.Formatting.Core {
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         public Boolean IsFirstTokenOfFirstClassDeclaration {
             [DebuggerNonUserCode]
-            get { return this.Tag == 5; }
+            get { return this.Tag == Tags.FirstTokenOfFirstClassDeclaration; }
         }
         [DebuggerNonUserCode]
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
@@ -123,7 +123,7 @@ namespace DevExpress.SolriNex.Formatting.Core {
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         public Boolean IsFirstTokenOfNextClassDeclaration {
             [DebuggerNonUserCode]
-            get { return this.Tag == 6; }
+            get { return this.Tag == Tags.FirstTokenOfNextClassDeclaration; }
         }
         [DebuggerNonUserCode]
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
@@ -135,7 +135,7 @@ namespace DevExpress.SolriNex.Formatting.Core {
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         public Boolean IsFirstTokenOfInterfaceDeclaration {
             [DebuggerNonUserCode]
-            get { return this.Tag == 7; }
+            get { return this.Tag == Tags.FirstTokenOfInterfaceDeclaration; }
         }
         [DebuggerNonUserCode]
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
@@ -147,7 +147,7 @@ namespace DevExpress.SolriNex.Formatting.Core {
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         public Boolean IsFirstTokenOfFirstInterfaceDeclaration {
             [DebuggerNonUserCode]
-            get { return this.Tag == 8; }
+            get { return this.Tag == Tags.FirstTokenOfFirstInterfaceDeclaration; }
         }
         [DebuggerNonUserCode]
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
@@ -159,7 +159,7 @@ namespace DevExpress.SolriNex.Formatting.Core {
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         public Boolean IsFirstTokenOfNextInterfaceDeclaration {
             [DebuggerNonUserCode]
-            get { return this.Tag == 9; }
+            get { return this.Tag == Tags.FirstTokenOfNextInterfaceDeclaration; }
         }
         [DebuggerNonUserCode]
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
@@ -171,7 +171,7 @@ namespace DevExpress.SolriNex.Formatting.Core {
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         public Boolean IsFirstTokenOfStructDeclaration {
             [DebuggerNonUserCode]
-            get { return this.Tag == 10; }
+            get { return this.Tag == Tags.FirstTokenOfStructDeclaration; }
         }
         [DebuggerNonUserCode]
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
@@ -183,7 +183,7 @@ namespace DevExpress.SolriNex.Formatting.Core {
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         public Boolean IsFirstTokenOfFirstStructDeclaration {
             [DebuggerNonUserCode]
-            get { return this.Tag == 11; }
+            get { return this.Tag == Tags.FirstTokenOfFirstStructDeclaration; }
         }
         [DebuggerNonUserCode]
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
@@ -195,7 +195,7 @@ namespace DevExpress.SolriNex.Formatting.Core {
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         public Boolean IsFirstTokenOfNextStructDeclaration {
             [DebuggerNonUserCode]
-            get { return this.Tag == 12; }
+            get { return this.Tag == Tags.FirstTokenOfNextStructDeclaration; }
         }
         [DebuggerNonUserCode]
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
@@ -207,7 +207,7 @@ namespace DevExpress.SolriNex.Formatting.Core {
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         public Boolean IsFirstTokenOfEnumDeclaration {
             [DebuggerNonUserCode]
-            get { return this.Tag == 13; }
+            get { return this.Tag == Tags.FirstTokenOfEnumDeclaration; }
         }
         [DebuggerNonUserCode]
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
@@ -219,7 +219,7 @@ namespace DevExpress.SolriNex.Formatting.Core {
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         public Boolean IsFirstTokenOfFirstEnumDeclaration {
             [DebuggerNonUserCode]
-            get { return this.Tag == 14; }
+            get { return this.Tag == Tags.FirstTokenOfFirstEnumDeclaration; }
         }
         [DebuggerNonUserCode]
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
@@ -231,7 +231,7 @@ namespace DevExpress.SolriNex.Formatting.Core {
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         public Boolean IsFirstTokenOfNextEnumDeclaration {
             [DebuggerNonUserCode]
-            get { return this.Tag == 15; }
+            get { return this.Tag == Tags.FirstTokenOfNextEnumDeclaration; }
         }
         [DebuggerNonUserCode]
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
@@ -243,7 +243,7 @@ namespace DevExpress.SolriNex.Formatting.Core {
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         public Boolean IsFirstTokenOfConstructorDeclaration {
             [DebuggerNonUserCode]
-            get { return this.Tag == 16; }
+            get { return this.Tag == Tags.FirstTokenOfConstructorDeclaration; }
         }
         [DebuggerNonUserCode]
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
@@ -255,7 +255,7 @@ namespace DevExpress.SolriNex.Formatting.Core {
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         public Boolean IsFirstTokenOfFirstConstructorDeclaration {
             [DebuggerNonUserCode]
-            get { return this.Tag == 17; }
+            get { return this.Tag == Tags.FirstTokenOfFirstConstructorDeclaration; }
         }
         [DebuggerNonUserCode]
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
@@ -267,7 +267,7 @@ namespace DevExpress.SolriNex.Formatting.Core {
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         public Boolean IsFirstTokenOfNextConstructorDeclaration {
             [DebuggerNonUserCode]
-            get { return this.Tag == 18; }
+            get { return this.Tag == Tags.FirstTokenOfNextConstructorDeclaration; }
         }
         /// <summary>
         /// Destructor declarations take tags 19 to 21, placed after constructors at 16 to 18.
@@ -282,7 +282,7 @@ namespace DevExpress.SolriNex.Formatting.Core {
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         public Boolean IsFirstTokenOfDestructorDeclaration {
             [DebuggerNonUserCode]
-            get { return this.Tag == 19; }
+            get { return this.Tag == Tags.FirstTokenOfDestructorDeclaration; }
         }
         [DebuggerNonUserCode]
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
@@ -294,7 +294,7 @@ namespace DevExpress.SolriNex.Formatting.Core {
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         public Boolean IsFirstTokenOfFirstDestructorDeclaration {
             [DebuggerNonUserCode]
-            get { return this.Tag == 20; }
+            get { return this.Tag == Tags.FirstTokenOfFirstDestructorDeclaration; }
         }
         [DebuggerNonUserCode]
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
@@ -306,7 +306,7 @@ namespace DevExpress.SolriNex.Formatting.Core {
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         public Boolean IsFirstTokenOfNextDestructorDeclaration {
             [DebuggerNonUserCode]
-            get { return this.Tag == 21; }
+            get { return this.Tag == Tags.FirstTokenOfNextDestructorDeclaration; }
         }
         /// <summary>
         /// Ordinary method declarations take tags 22 to 24. Tag 22 is the plain case, with the
@@ -322,7 +322,7 @@ namespace DevExpress.SolriNex.Formatting.Core {
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         public Boolean IsFirstTokenOfMethodDeclaration {
             [DebuggerNonUserCode]
-            get { return this.Tag == 22; }
+            get { return this.Tag == Tags.FirstTokenOfMethodDeclaration; }
         }
         [DebuggerNonUserCode]
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
@@ -334,7 +334,7 @@ namespace DevExpress.SolriNex.Formatting.Core {
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         public Boolean IsFirstTokenOfFirstMethodDeclaration {
             [DebuggerNonUserCode]
-            get { return this.Tag == 23; }
+            get { return this.Tag == Tags.FirstTokenOfFirstMethodDeclaration; }
         }
         [DebuggerNonUserCode]
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
@@ -346,7 +346,7 @@ namespace DevExpress.SolriNex.Formatting.Core {
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         public Boolean IsFirstTokenOfNextMethodDeclaration {
             [DebuggerNonUserCode]
-            get { return this.Tag == 24; }
+            get { return this.Tag == Tags.FirstTokenOfNextMethodDeclaration; }
         }
         /// <summary>
         /// Single-line methods have their own group, 25 to 27, separate from ordinary methods at 22
@@ -363,7 +363,7 @@ namespace DevExpress.SolriNex.Formatting.Core {
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         public Boolean IsFirstTokenOfSingleLineMethodDeclaration {
             [DebuggerNonUserCode]
-            get { return this.Tag == 25; }
+            get { return this.Tag == Tags.FirstTokenOfSingleLineMethodDeclaration; }
         }
         [DebuggerNonUserCode]
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
@@ -375,7 +375,7 @@ namespace DevExpress.SolriNex.Formatting.Core {
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         public Boolean IsFirstTokenOfFirstSingleLineMethodDeclaration {
             [DebuggerNonUserCode]
-            get { return this.Tag == 26; }
+            get { return this.Tag == Tags.FirstTokenOfFirstSingleLineMethodDeclaration; }
         }
         [DebuggerNonUserCode]
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
@@ -387,7 +387,7 @@ namespace DevExpress.SolriNex.Formatting.Core {
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         public Boolean IsFirstTokenOfNextSingleLineMethodDeclaration {
             [DebuggerNonUserCode]
-            get { return this.Tag == 27; }
+            get { return this.Tag == Tags.FirstTokenOfNextSingleLineMethodDeclaration; }
         }
         /// <summary>
         /// Property declarations start a new group at 28, the highest tag in this file.

@@ -23,7 +23,7 @@ namespace DevExpress.SolriNex.Formatting.Core
             [DebuggerNonUserCode]
             get
             {
-                return this.Tag == 28;
+                return this.Tag == Tags.FirstTokenOfPropertyDeclaration;
             }
         }
         /// <summary>
@@ -52,7 +52,7 @@ namespace DevExpress.SolriNex.Formatting.Core
             [DebuggerNonUserCode]
             get
             {
-                return this.Tag == 29;
+                return this.Tag == Tags.FirstTokenOfFirstPropertyDeclaration;
             }
         }
         [DebuggerNonUserCode, DebuggerBrowsable(DebuggerBrowsableState.Never)]
@@ -70,7 +70,7 @@ namespace DevExpress.SolriNex.Formatting.Core
             [DebuggerNonUserCode]
             get
             {
-                return this.Tag == 30;
+                return this.Tag == Tags.FirstTokenOfNextPropertyDeclaration;
             }
         }
         [DebuggerBrowsable(DebuggerBrowsableState.Never), DebuggerNonUserCode]
@@ -90,7 +90,7 @@ namespace DevExpress.SolriNex.Formatting.Core
             [DebuggerNonUserCode]
             get
             {
-                return this.Tag == 0x1f;
+                return this.Tag == Tags.FirstTokenOfEventDeclaration;
             }
         }
         [DebuggerNonUserCode, DebuggerBrowsable(DebuggerBrowsableState.Never)]
@@ -108,7 +108,7 @@ namespace DevExpress.SolriNex.Formatting.Core
             [DebuggerNonUserCode]
             get
             {
-                return this.Tag == 0x20;
+                return this.Tag == Tags.FirstTokenOfFirstEventDeclaration;
             }
         }
         [DebuggerBrowsable(DebuggerBrowsableState.Never), DebuggerNonUserCode]
@@ -126,7 +126,7 @@ namespace DevExpress.SolriNex.Formatting.Core
             [DebuggerNonUserCode]
             get
             {
-                return this.Tag == 0x21;
+                return this.Tag == Tags.FirstTokenOfNextEventDeclaration;
             }
         }
         [DebuggerBrowsable(DebuggerBrowsableState.Never), DebuggerNonUserCode]
@@ -147,7 +147,7 @@ namespace DevExpress.SolriNex.Formatting.Core
             [DebuggerNonUserCode]
             get
             {
-                return this.Tag == 0x22;
+                return this.Tag == Tags.FirstTokenOfEventFieldDeclaration;
             }
         }
         [DebuggerBrowsable(DebuggerBrowsableState.Never), DebuggerNonUserCode]
@@ -165,7 +165,7 @@ namespace DevExpress.SolriNex.Formatting.Core
             [DebuggerNonUserCode]
             get
             {
-                return this.Tag == 0x23;
+                return this.Tag == Tags.FirstTokenOfFirstEventFieldDeclaration;
             }
         }
         [DebuggerBrowsable(DebuggerBrowsableState.Never), DebuggerNonUserCode]
@@ -183,7 +183,7 @@ namespace DevExpress.SolriNex.Formatting.Core
             [DebuggerNonUserCode]
             get
             {
-                return this.Tag == 0x24;
+                return this.Tag == Tags.FirstTokenOfNextEventFieldDeclaration;
             }
         }
         [DebuggerBrowsable(DebuggerBrowsableState.Never), DebuggerNonUserCode]
@@ -202,7 +202,7 @@ namespace DevExpress.SolriNex.Formatting.Core
             [DebuggerNonUserCode]
             get
             {
-                return this.Tag == 0x25;
+                return this.Tag == Tags.FirstTokenOfIndexerDeclaration;
             }
         }
         [DebuggerNonUserCode, DebuggerBrowsable(DebuggerBrowsableState.Never)]
@@ -220,7 +220,7 @@ namespace DevExpress.SolriNex.Formatting.Core
             [DebuggerNonUserCode]
             get
             {
-                return this.Tag == 0x26;
+                return this.Tag == Tags.FirstTokenOfFirstIndexerDeclaration;
             }
         }
         [DebuggerBrowsable(DebuggerBrowsableState.Never), DebuggerNonUserCode]
@@ -238,7 +238,7 @@ namespace DevExpress.SolriNex.Formatting.Core
             [DebuggerNonUserCode]
             get
             {
-                return this.Tag == 0x27;
+                return this.Tag == Tags.FirstTokenOfNextIndexerDeclaration;
             }
         }
         [DebuggerNonUserCode, DebuggerBrowsable(DebuggerBrowsableState.Never)]
@@ -260,7 +260,7 @@ namespace DevExpress.SolriNex.Formatting.Core
             [DebuggerNonUserCode]
             get
             {
-                return this.Tag == 40;
+                return this.Tag == Tags.FirstTokenOfFieldDeclaration;
             }
         }
         [DebuggerBrowsable(DebuggerBrowsableState.Never), DebuggerNonUserCode]
@@ -278,7 +278,7 @@ namespace DevExpress.SolriNex.Formatting.Core
             [DebuggerNonUserCode]
             get
             {
-                return this.Tag == 0x29;
+                return this.Tag == Tags.FirstTokenOfFirstFieldDeclaration;
             }
         }
         [DebuggerBrowsable(DebuggerBrowsableState.Never), DebuggerNonUserCode]
@@ -296,7 +296,7 @@ namespace DevExpress.SolriNex.Formatting.Core
             [DebuggerNonUserCode]
             get
             {
-                return this.Tag == 0x2a;
+                return this.Tag == Tags.FirstTokenOfNextFieldDeclaration;
             }
         }
         [DebuggerNonUserCode, DebuggerBrowsable(DebuggerBrowsableState.Never)]
@@ -316,7 +316,7 @@ namespace DevExpress.SolriNex.Formatting.Core
             [DebuggerNonUserCode]
             get
             {
-                return this.Tag == 0x2b;
+                return this.Tag == Tags.OpenBraceOfNamespaceDeclaration;
             }
         }
         [DebuggerBrowsable(DebuggerBrowsableState.Never), DebuggerNonUserCode]
@@ -336,7 +336,7 @@ namespace DevExpress.SolriNex.Formatting.Core
             [DebuggerNonUserCode]
             get
             {
-                return this.Tag == 0x2c;
+                return this.Tag == Tags.OpenBraceOfClassDeclaration;
             }
         }
         [DebuggerNonUserCode, DebuggerBrowsable(DebuggerBrowsableState.Never)]
@@ -354,7 +354,7 @@ namespace DevExpress.SolriNex.Formatting.Core
             [DebuggerNonUserCode]
             get
             {
-                return this.Tag == 0x2d;
+                return this.Tag == Tags.OpenBraceOfInterfaceDeclaration;
             }
         }
         [DebuggerNonUserCode, DebuggerBrowsable(DebuggerBrowsableState.Never)]
@@ -372,7 +372,7 @@ namespace DevExpress.SolriNex.Formatting.Core
             [DebuggerNonUserCode]
             get
             {
-                return this.Tag == 0x2e;
+                return this.Tag == Tags.OpenBraceOfStructDeclaration;
             }
         }
         [DebuggerBrowsable(DebuggerBrowsableState.Never), DebuggerNonUserCode]
@@ -390,7 +390,7 @@ namespace DevExpress.SolriNex.Formatting.Core
             [DebuggerNonUserCode]
             get
             {
-                return this.Tag == 0x2f;
+                return this.Tag == Tags.OpenBraceOfEnumDeclaration;
             }
         }
         [DebuggerBrowsable(DebuggerBrowsableState.Never), DebuggerNonUserCode]
@@ -410,7 +410,7 @@ namespace DevExpress.SolriNex.Formatting.Core
             [DebuggerNonUserCode]
             get
             {
-                return this.Tag == 0x30;
+                return this.Tag == Tags.OpenBraceOfConstructorDeclaration;
             }
         }
         [DebuggerNonUserCode, DebuggerBrowsable(DebuggerBrowsableState.Never)]
@@ -428,7 +428,7 @@ namespace DevExpress.SolriNex.Formatting.Core
             [DebuggerNonUserCode]
             get
             {
-                return this.Tag == 0x31;
+                return this.Tag == Tags.OpenBraceOfDestructorDeclaration;
             }
         }
         [DebuggerNonUserCode, DebuggerBrowsable(DebuggerBrowsableState.Never)]
@@ -448,7 +448,7 @@ namespace DevExpress.SolriNex.Formatting.Core
             [DebuggerNonUserCode]
             get
             {
-                return this.Tag == 50;
+                return this.Tag == Tags.OpenBraceOfMethodDeclaration;
             }
         }
         [DebuggerBrowsable(DebuggerBrowsableState.Never), DebuggerNonUserCode]
@@ -466,7 +466,7 @@ namespace DevExpress.SolriNex.Formatting.Core
             [DebuggerNonUserCode]
             get
             {
-                return this.Tag == 0x33;
+                return this.Tag == Tags.OpenBraceOfPropertyDeclaration;
             }
         }
         [DebuggerBrowsable(DebuggerBrowsableState.Never), DebuggerNonUserCode]
@@ -484,7 +484,7 @@ namespace DevExpress.SolriNex.Formatting.Core
             [DebuggerNonUserCode]
             get
             {
-                return this.Tag == 0x34;
+                return this.Tag == Tags.OpenBraceOfIndexerDeclaration;
             }
         }
         [DebuggerNonUserCode, DebuggerBrowsable(DebuggerBrowsableState.Never)]
@@ -502,7 +502,7 @@ namespace DevExpress.SolriNex.Formatting.Core
             [DebuggerNonUserCode]
             get
             {
-                return this.Tag == 0x35;
+                return this.Tag == Tags.OpenBraceOfEventDeclaration;
             }
         }
         [DebuggerBrowsable(DebuggerBrowsableState.Never), DebuggerNonUserCode]
@@ -520,7 +520,7 @@ namespace DevExpress.SolriNex.Formatting.Core
             [DebuggerNonUserCode]
             get
             {
-                return this.Tag == 0x36;
+                return this.Tag == Tags.OpenBraceOfAccessorDeclaration;
             }
         }
         [DebuggerNonUserCode, DebuggerBrowsable(DebuggerBrowsableState.Never)]
@@ -539,7 +539,7 @@ namespace DevExpress.SolriNex.Formatting.Core
             [DebuggerNonUserCode]
             get
             {
-                return this.Tag == 0x37;
+                return this.Tag == Tags.OpenBraceOfAnonymousMethodDeclaration;
             }
         }
         [DebuggerBrowsable(DebuggerBrowsableState.Never), DebuggerNonUserCode]
@@ -558,7 +558,7 @@ namespace DevExpress.SolriNex.Formatting.Core
             [DebuggerNonUserCode]
             get
             {
-                return this.Tag == 0x38;
+                return this.Tag == Tags.OpenBraceOfSimpleLambda;
             }
         }
     }

@@ -18,7 +18,7 @@ namespace DevExpress.SolriNex.Formatting.Core {
                 // This number must stay equal to the index in the CompilationMapping attribute of
                 // the matching case property. If the two drift apart, the check silently answers
                 // for a different operator.
-                return this.Tag == 115;
+                return this.Tag == Tags.GreaterThanOfBinaryExpression;
             }
         }
         /// <summary>
@@ -39,7 +39,7 @@ namespace DevExpress.SolriNex.Formatting.Core {
             get {
                 // Tag 116 is the less-than comparison. It is a separate case from
                 // less-than-or-equal (118), so one check never matches the other.
-                return this.Tag == 116;
+                return this.Tag == Tags.LessThanOfBinaryExpression;
             }
         }
         [DebuggerBrowsable(DebuggerBrowsableState.Never), DebuggerNonUserCode, CompilationMapping(SourceConstructFlags.UnionCase, 117)]
@@ -52,7 +52,7 @@ namespace DevExpress.SolriNex.Formatting.Core {
         public bool IsGreaterThanOrEqualOfBinaryExpression {
             [DebuggerNonUserCode]
             get {
-                return this.Tag == 117;
+                return this.Tag == Tags.GreaterThanOrEqualOfBinaryExpression;
             }
         }
         [DebuggerBrowsable(DebuggerBrowsableState.Never), DebuggerNonUserCode, CompilationMapping(SourceConstructFlags.UnionCase, 118)]
@@ -65,7 +65,7 @@ namespace DevExpress.SolriNex.Formatting.Core {
         public bool IsLessThanOrEqualOfBinaryExpression {
             [DebuggerNonUserCode]
             get {
-                return this.Tag == 118;
+                return this.Tag == Tags.LessThanOrEqualOfBinaryExpression;
             }
         }
         /// <summary>
@@ -85,7 +85,7 @@ namespace DevExpress.SolriNex.Formatting.Core {
             get {
                 // Only tag 119 is true here. Code that wants every kind of equals token must test
                 // all three cases.
-                return this.Tag == 119;
+                return this.Tag == Tags.EqualsOfBinaryExpression;
             }
         }
         [DebuggerBrowsable(DebuggerBrowsableState.Never), DebuggerNonUserCode, CompilationMapping(SourceConstructFlags.UnionCase, 120)]
@@ -98,7 +98,7 @@ namespace DevExpress.SolriNex.Formatting.Core {
         public bool IsNotEqualsOfBinaryExpression {
             [DebuggerNonUserCode]
             get {
-                return this.Tag == 120;
+                return this.Tag == Tags.NotEqualsOfBinaryExpression;
             }
         }
         /// <summary>
@@ -115,7 +115,7 @@ namespace DevExpress.SolriNex.Formatting.Core {
         public bool IsPlusOfUnaryExpression {
             [DebuggerNonUserCode]
             get {
-                return this.Tag == 121;
+                return this.Tag == Tags.PlusOfUnaryExpression;
             }
         }
         [DebuggerBrowsable(DebuggerBrowsableState.Never), DebuggerNonUserCode, CompilationMapping(SourceConstructFlags.UnionCase, 122)]
@@ -128,7 +128,7 @@ namespace DevExpress.SolriNex.Formatting.Core {
         public bool IsMinusOfUnaryExpression {
             [DebuggerNonUserCode]
             get {
-                return this.Tag == 122;
+                return this.Tag == Tags.MinusOfUnaryExpression;
             }
         }
         /// <summary>
@@ -145,7 +145,7 @@ namespace DevExpress.SolriNex.Formatting.Core {
         public bool IsExclamationOfLogicalNotExpression {
             [DebuggerNonUserCode]
             get {
-                return this.Tag == 123;
+                return this.Tag == Tags.ExclamationOfLogicalNotExpression;
             }
         }
         [DebuggerBrowsable(DebuggerBrowsableState.Never), DebuggerNonUserCode, CompilationMapping(SourceConstructFlags.UnionCase, 124)]
@@ -158,7 +158,7 @@ namespace DevExpress.SolriNex.Formatting.Core {
         public bool IsTildeOfBitwiseNotExpression {
             [DebuggerNonUserCode]
             get {
-                return this.Tag == 124;
+                return this.Tag == Tags.TildeOfBitwiseNotExpression;
             }
         }
         /// <summary>
@@ -178,7 +178,7 @@ namespace DevExpress.SolriNex.Formatting.Core {
             get {
                 // Tag 125 is prefix only. Callers that treat both positions alike must also test
                 // IsPlusPlusOfPostIncrementExpression.
-                return this.Tag == 125;
+                return this.Tag == Tags.PlusPlusOfPreIncrementExpression;
             }
         }
         [DebuggerBrowsable(DebuggerBrowsableState.Never), DebuggerNonUserCode, CompilationMapping(SourceConstructFlags.UnionCase, 126)]
@@ -191,7 +191,7 @@ namespace DevExpress.SolriNex.Formatting.Core {
         public bool IsMinusMinusOfPreDecrementExpression {
             [DebuggerNonUserCode]
             get {
-                return this.Tag == 126;
+                return this.Tag == Tags.MinusMinusOfPreDecrementExpression;
             }
         }
         /// <summary>
@@ -208,7 +208,7 @@ namespace DevExpress.SolriNex.Formatting.Core {
         public bool IsPlusPlusOfPostIncrementExpression {
             [DebuggerNonUserCode]
             get {
-                return this.Tag == 127;
+                return this.Tag == Tags.PlusPlusOfPostIncrementExpression;
             }
         }
         [DebuggerBrowsable(DebuggerBrowsableState.Never), DebuggerNonUserCode, CompilationMapping(SourceConstructFlags.UnionCase, 128)]
@@ -221,7 +221,7 @@ namespace DevExpress.SolriNex.Formatting.Core {
         public bool IsMinusMinusOfPostDecrementExpression {
             [DebuggerNonUserCode]
             get {
-                return this.Tag == 128;
+                return this.Tag == Tags.MinusMinusOfPostDecrementExpression;
             }
         }
         /// <summary>
@@ -238,7 +238,7 @@ namespace DevExpress.SolriNex.Formatting.Core {
         public bool IsEqualsOfAssignmentExpression {
             [DebuggerNonUserCode]
             get {
-                return this.Tag == 129;
+                return this.Tag == Tags.EqualsOfAssignmentExpression;
             }
         }
         /// <summary>
@@ -255,7 +255,7 @@ namespace DevExpress.SolriNex.Formatting.Core {
         public bool IsPlusEqualsOfAssignmentExpression {
             [DebuggerNonUserCode]
             get {
-                return this.Tag == 130;
+                return this.Tag == Tags.PlusEqualsOfAssignmentExpression;
             }
         }
         [DebuggerBrowsable(DebuggerBrowsableState.Never), DebuggerNonUserCode, CompilationMapping(SourceConstructFlags.UnionCase, 131)]
@@ -268,7 +268,7 @@ namespace DevExpress.SolriNex.Formatting.Core {
         public bool IsMinusEqualsOfAssignmentExpression {
             [DebuggerNonUserCode]
             get {
-                return this.Tag == 131;
+                return this.Tag == Tags.MinusEqualsOfAssignmentExpression;
             }
         }
         [DebuggerBrowsable(DebuggerBrowsableState.Never), DebuggerNonUserCode, CompilationMapping(SourceConstructFlags.UnionCase, 132)]
@@ -281,7 +281,7 @@ namespace DevExpress.SolriNex.Formatting.Core {
         public bool IsAsteriskEqualsOfAssignmentExpression {
             [DebuggerNonUserCode]
             get {
-                return this.Tag == 132;
+                return this.Tag == Tags.AsteriskEqualsOfAssignmentExpression;
             }
         }
         [DebuggerBrowsable(DebuggerBrowsableState.Never), DebuggerNonUserCode, CompilationMapping(SourceConstructFlags.UnionCase, 133)]
@@ -294,7 +294,7 @@ namespace DevExpress.SolriNex.Formatting.Core {
         public bool IsSlashEqualsOfAssignmentExpression {
             [DebuggerNonUserCode]
             get {
-                return this.Tag == 133;
+                return this.Tag == Tags.SlashEqualsOfAssignmentExpression;
             }
         }
         [DebuggerBrowsable(DebuggerBrowsableState.Never), DebuggerNonUserCode, CompilationMapping(SourceConstructFlags.UnionCase, 134)]
@@ -307,7 +307,7 @@ namespace DevExpress.SolriNex.Formatting.Core {
         public bool IsPercentEqualsOfAssignmentExpression {
             [DebuggerNonUserCode]
             get {
-                return this.Tag == 134;
+                return this.Tag == Tags.PercentEqualsOfAssignmentExpression;
             }
         }
         /// <summary>
@@ -324,7 +324,7 @@ namespace DevExpress.SolriNex.Formatting.Core {
         public bool IsLessThanLessThanEqualsOfAssignmentExpression {
             [DebuggerNonUserCode]
             get {
-                return this.Tag == 135;
+                return this.Tag == Tags.LessThanLessThanEqualsOfAssignmentExpression;
             }
         }
         [DebuggerBrowsable(DebuggerBrowsableState.Never), DebuggerNonUserCode, CompilationMapping(SourceConstructFlags.UnionCase, 136)]
@@ -337,7 +337,7 @@ namespace DevExpress.SolriNex.Formatting.Core {
         public bool IsGreaterThanGreaterThanEqualsOfAssignmentExpression {
             [DebuggerNonUserCode]
             get {
-                return this.Tag == 136;
+                return this.Tag == Tags.GreaterThanGreaterThanEqualsOfAssignmentExpression;
             }
         }
         [DebuggerBrowsable(DebuggerBrowsableState.Never), DebuggerNonUserCode, CompilationMapping(SourceConstructFlags.UnionCase, 137)]
@@ -350,7 +350,7 @@ namespace DevExpress.SolriNex.Formatting.Core {
         public bool IsAmpersandEqualsOfAssignmentExpression {
             [DebuggerNonUserCode]
             get {
-                return this.Tag == 137;
+                return this.Tag == Tags.AmpersandEqualsOfAssignmentExpression;
             }
         }
         [DebuggerBrowsable(DebuggerBrowsableState.Never), DebuggerNonUserCode, CompilationMapping(SourceConstructFlags.UnionCase, 138)]
@@ -363,7 +363,7 @@ namespace DevExpress.SolriNex.Formatting.Core {
         public bool IsBarEqualsOfAssignmentExpression {
             [DebuggerNonUserCode]
             get {
-                return this.Tag == 138;
+                return this.Tag == Tags.BarEqualsOfAssignmentExpression;
             }
         }
         /// <summary>
@@ -380,7 +380,7 @@ namespace DevExpress.SolriNex.Formatting.Core {
         public bool IsCaretEqualsOfAssignmentExpression {
             [DebuggerNonUserCode]
             get {
-                return this.Tag == 139;
+                return this.Tag == Tags.CaretEqualsOfAssignmentExpression;
             }
         }
         /// <summary>
@@ -399,7 +399,7 @@ namespace DevExpress.SolriNex.Formatting.Core {
             get {
                 // Tag 140 is the plain equals of a statement. It is never true for the same
                 // operator inside an expression (129).
-                return this.Tag == 140;
+                return this.Tag == Tags.EqualsOfAssignmentStmt;
             }
         }
         /// <summary>
@@ -416,7 +416,7 @@ namespace DevExpress.SolriNex.Formatting.Core {
         public bool IsPlusEqualsOfAssignmentStmt {
             [DebuggerNonUserCode]
             get {
-                return this.Tag == 141;
+                return this.Tag == Tags.PlusEqualsOfAssignmentStmt;
             }
         }
         [DebuggerBrowsable(DebuggerBrowsableState.Never), DebuggerNonUserCode, CompilationMapping(SourceConstructFlags.UnionCase, 142)]
@@ -429,7 +429,7 @@ namespace DevExpress.SolriNex.Formatting.Core {
         public bool IsMinusEqualsOfAssignmentStmt {
             [DebuggerNonUserCode]
             get {
-                return this.Tag == 142;
+                return this.Tag == Tags.MinusEqualsOfAssignmentStmt;
             }
         }
         [DebuggerBrowsable(DebuggerBrowsableState.Never), DebuggerNonUserCode, CompilationMapping(SourceConstructFlags.UnionCase, 143)]
@@ -442,7 +442,7 @@ namespace DevExpress.SolriNex.Formatting.Core {
         public bool IsAsteriskEqualsOfAssignmentStmt {
             [DebuggerNonUserCode]
             get {
-                return this.Tag == 143;
+                return this.Tag == Tags.AsteriskEqualsOfAssignmentStmt;
             }
         }
         /// <summary>
