@@ -23,7 +23,7 @@ public class UnionEqualityTests
         Assert.True(UserTrivia.NewWhitespace(99).CompareTo(UserTrivia.EndOfLine, Cmp) < 0);
         Assert.True(UserTrivia.NewSingleComment("b").CompareTo(UserTrivia.NewSingleComment("a"), Cmp) > 0);
         UserTrivia indent = UserTrivia.NewIndent(Tuple.Create(BasedOnKind.ParentStatement, 1));
-        Assert.Equal(UserTrivia.Tags.CodeBlock, indent.Tag);
+        Assert.Equal(UserTrivia.Tags.Indent, indent.Tag);
         Assert.True(indent.Equals(UserTrivia.NewIndent(Tuple.Create(BasedOnKind.ParentStatement, 1)), Eq));
         Assert.True(indent.CompareTo(UserTrivia.NewIndent(Tuple.Create(BasedOnKind.ParentStatement, 2)), Cmp) < 0);
         Assert.True(indent.CompareTo(UserTrivia.NewIndent(Tuple.Create(BasedOnKind.ParentExpression, 9)), Cmp) > 0);

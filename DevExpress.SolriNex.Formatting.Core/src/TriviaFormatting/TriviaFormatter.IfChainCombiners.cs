@@ -133,7 +133,7 @@ namespace TriviaFormatting
                     case UserTrivia.Tags.MultiComment:
                         UserTrivia.MultiComment multiComment = (UserTrivia.MultiComment)userTrivia;
                         return SyntaxFactory.SyntaxTrivia(SyntaxKind.MultiLineCommentTrivia, multiComment.item);
-                    case UserTrivia.Tags.CodeBlock:
+                    case UserTrivia.Tags.Indent:
                         // The last argument is passed as null for every code block converted here.
                         return TriviaFormatter.CreateIndentTrivia3(this.context, userTrivia, syntaxToken, null);
                     case UserTrivia.Tags.ExistTrivia:

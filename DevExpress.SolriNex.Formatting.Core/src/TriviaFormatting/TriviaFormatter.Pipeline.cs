@@ -484,7 +484,7 @@ namespace TriviaFormatting
     {
       public override bool Invoke(Tuple<UserTrivia, SyntaxToken> user)
       {
-        return user.Item1.Tag == UserTrivia.Tags.CodeBlock;
+        return user.Item1.Tag == UserTrivia.Tags.Indent;
       }
     }
   }

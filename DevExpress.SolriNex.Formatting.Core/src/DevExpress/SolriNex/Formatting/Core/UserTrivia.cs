@@ -24,7 +24,6 @@ namespace DevExpress.SolriNex.Formatting.Core
             public const int MultiComment = 3;
             public const int Indent = 4;
             public const int ExistTrivia = 5;
-            public const int CodeBlock = 4;
         }
 
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
