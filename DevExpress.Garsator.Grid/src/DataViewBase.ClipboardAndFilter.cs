@@ -249,10 +249,10 @@ DXDescription("DevExpress.Garsator.Grid.DataViewBase, ColumnSortClearMode"),
 				return GetColumnDisplayText(item, column);
 			}
 			if(IsInLookUpMode(column) || column.ActualEditSettings.DisplayTextConverter != null) {
-				// This cast assumes that any column with a DisplayTextConverter also has
-				// LookUpEditSettingsBase settings. Other edit settings would throw an
-				// InvalidCastException here.
-				var value = ((LookUpEditSettingsBase)column.ActualEditSettings).GetValueFromItem(item);
+				// Lookup settings give the item's value; a column with other settings and a
+				// DisplayTextConverter shows the item itself.
+				var lookUpSettings = column.ActualEditSettings as LookUpEditSettingsBase;
+				var value = lookUpSettings != null ? lookUpSettings.GetValueFromItem(item) : item;
 				return GetColumnDisplayText(value, column);
 			}
 			return item;
